@@ -1,0 +1,49 @@
+using Vallalor.Babel.BabelAppContext;
+using Vallalor.Babel.Interface;
+using Vallalor.Babel.Utility.Logger;
+
+namespace Vallalor.Babel.Dialog
+{
+    public class PalletDialog
+    {
+        private IPalletDialog dialog;
+        private IBabelResourceManager manager = BabelContext.BabelResourceManager;
+        private readonly ILogger log = global::Vallalor.Babel.Utility.Logger.LogManager.GetLogger();
+
+        public PalletDialog(IPalletDialog dialog)
+        {
+            this.dialog = dialog;
+        }
+
+        public PalletDialogResult Show()
+        {
+            // 15 sets all four button bits.
+            return Show(string.Empty, 15);
+        }
+
+        public PalletDialogResult Show(string caption)
+        {
+            return Show(caption, 15);
+        }
+
+        public PalletDialogResult Show(byte buttons)
+        {
+            return Show(string.Empty, buttons);
+        }
+
+        /// <summary>
+        /// Bit 1 is process pallet, bit 2 is break pallet, bit 4 is process scanned container, and
+        /// bit 8 is palletise. For example, 5 shows process pallet and process scanned container.
+        /// </summary>
+        public PalletDialogResult Show(string caption, byte buttons)
+        {
+            PalletDialogResult result = this.dialog.Show(caption, manager.GetString("SCANNED_PALLET"),
+                manager.GetString("BUTTON_PROCESS_PALLET"), manager.GetString("BUTTON_PROCESS_SCANNED_CONTAINER"),
+                manager.GetString("BUTTON_BREAK_PALLET"), manager.GetString("BUTTON_GO_PALLETISE"), manager.GetString("CANCEL"),
+                (buttons & 1) > 0, (buttons & 4) > 0,
+                (buttons & 2) > 0, (buttons & 8) > 0);
+            this.log.DebugFormat("PalletDialog (buttons: {0}, result: {1})",buttons.ToString(),result.ToString());
+            return result;
+        }
+    }
+}

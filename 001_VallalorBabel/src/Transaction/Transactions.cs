@@ -1,0 +1,94 @@
+namespace Vallalor.Babel.Transaction
+{
+    /// <summary>
+    /// Every transaction in the program. None is the last member, so the default value is
+    /// MasterdataMaintenance.
+    /// </summary>
+    public enum Transactions
+    {
+        MasterdataMaintenance,
+        Filling,
+        CheckFilling,
+        Palletisation,
+        Testing,
+        Analysis,
+        ExtraLoad,
+
+        /// <summary>
+        /// Online delivery variants, which differ by the kind of delivery created.
+        /// </summary>
+        OnlineDelivery,
+        OnlineDeliveryCreate,
+        OnlineDeliveryReturn,
+        OnlineDeliveryClaim,
+        OnlineDeliveryCostCenter,
+        OnlineDeliveryProductionOrder,
+        OnlineDeliveryCreateStock,
+        OnlineDeliveryCreateFreeOfCharge,
+        OnlineDeliveryCreateForAllCustomers,
+        OnlineDeliveryCreateWithTransport,
+
+        /// <summary>
+        /// Offline delivery variants.
+        /// </summary>
+        OfflineDelivery,
+        OfflineDeliveryReturn,
+        OfflineDeliveryClaim,
+
+        Picking,
+
+        LoadVehicle,
+        Unloading,
+
+        TollManufacturing,
+
+        /// <summary>
+        /// Sorting sub-transactions. They match the SortDirection members.
+        /// </summary>
+        Sorting,
+        SortingReturnClaims,
+        SortingMoveFromBlocked,
+        SortingMoveToStorageLoc,
+        SortingChangeEmptyProduct,
+
+        SortingArea,
+
+        SortingAreaEmpties,
+
+        StockTaking,
+        ContainerServices,
+        ProductRededication,
+        ExitBabel,
+        CrossBorderMovement,
+        RemoveOfflineLock,
+        Calibration,
+        ContainerList,
+        ScrapGas,
+        ReprintBatchLabel,
+        ShipmentDeliveryOnline,
+        LoginToOtherPlant,
+        AlertExpiredTestDate,
+        GroupFilling,
+        ClaimLabel,
+        ReduceContent,
+        CompletePicking,
+        /// <summary>
+        /// The members marked Containerservice only are used only inside container services.
+        /// </summary>
+        ReturnPlant,     //Containerservice only
+        ToBlockedStock,  //Containerservice only
+        ToClaimedStock,   //Containerservice only
+        DeliverEmpties, //Containerservice only
+        PrintDeliveryAfterCreation,
+        MdmChangeMaterial,
+        ChangeContainerPlant,
+        CorrectContainerPlant,  //Containtainerservice only
+        ChangeFull2Empty,   //Containerservice only
+        ChangeEmpty2Full,   //Containerservice only
+        PackagingRelease,
+        EmptyRededication,
+        FillMassProduct,
+        Lims,
+        None,
+     }
+}

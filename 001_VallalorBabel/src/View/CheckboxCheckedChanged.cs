@@ -1,0 +1,7 @@
+namespace Vallalor.Babel.View
+{
+    /// <summary>
+    /// Raised with the new checked state.
+    /// </summary>
+    public delegate void CheckboxCheckedChanged(bool active);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Vallalor.Babel.Workflow.Operation.Exceptions {
+    /// <summary>
+    /// Carries no data; only its type is used as the signal.
+    /// </summary>
+    internal class PrintDeliveryAfterCreationException : Exception {
+    }
+}

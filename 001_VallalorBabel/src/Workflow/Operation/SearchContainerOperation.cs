@@ -1,0 +1,36 @@
+using Vallalor.Babel.BO;
+using Vallalor.Babel.Session;
+
+namespace Vallalor.Babel.Workflow.Operation
+{   
+    public class SearchContainerOperation
+    {
+        private BabelSession session = BabelSession.Instance;
+
+        /// <summary>
+        /// Each container type is searched with its own type code; only cylinders use the
+        /// manufacturer number. For any other type SearchResults is left unchanged.
+        /// </summary>
+        internal void Operate(string containerNumber, string manufCylNumber)
+        {
+            switch (session.SelectedContainerType)
+            {
+                case ContainerType.Bundle:
+                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, "02");
+                    break;
+                case ContainerType.Cylinder:
+                    session.SearchResults = session.SearchContainer(containerNumber, manufCylNumber, "01");
+                    break;
+                case ContainerType.Generic:
+                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, "05");
+                    break;
+                case ContainerType.IceBin:
+                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, "04");
+                    break;
+                case ContainerType.Pallet:
+                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, "03");
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Vallalor.Babel.Droid.Exceptions
+{
+	class ExitForUpdateException : System.Exception
+	{
+		public ExitForUpdateException() { }
+	}
+}
