@@ -11,7 +11,6 @@ using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Validating.Validators;
 using Vallalor.Babel.Session;
-using Vallalor.Babel.BO.Extensions;
 using Vallalor.Babel.Utility;
 
 namespace Vallalor.Babel.Action {

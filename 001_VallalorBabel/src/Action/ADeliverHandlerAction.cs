@@ -8,7 +8,6 @@ using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Persistence;
-using Vallalor.Babel.Report;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Validating;
 using Vallalor.Babel.Validating.Validators;

@@ -8,10 +8,8 @@ using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Validating;
 using Vallalor.Babel.Validating.ErrorHandler;
 using Vallalor.Babel.Validating.Validators;
-using Vallalor.Babel.BO.Utility;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Utility;
-using Vallalor.Babel.BO.Extensions;
 
 namespace Vallalor.Babel.Action {
   public abstract class AbstractAction : IAction {

@@ -3,7 +3,6 @@ using Vallalor.Babel.BO;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Interface;
-using Vallalor.Babel.Messaging.Outbound.SAP;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Transaction;

@@ -12,7 +12,6 @@ using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
-using Vallalor.Babel.Exception;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Util;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.View;
-using Vallalor.Babel.Actor;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Navigation;
 

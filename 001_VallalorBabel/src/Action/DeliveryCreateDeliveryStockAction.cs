@@ -5,15 +5,12 @@ using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Dialog;
-using Vallalor.Babel.Extension.SAP;
-using Vallalor.Babel.Extension.SAP.SapObjects;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Session;
-using Vallalor.Babel.Validation;
 
 namespace Vallalor.Babel.Action
 {

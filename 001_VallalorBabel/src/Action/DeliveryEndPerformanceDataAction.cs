@@ -1,6 +1,5 @@
 using System;
 using Vallalor.Babel.View;
-using Vallalor.Babel.BO.Container;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Navigation;

@@ -11,7 +11,6 @@ using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 
-using Vallalor.Babel.Right;
 using Vallalor.Babel.Util;
 
 

@@ -6,7 +6,6 @@ using Vallalor.Babel.BO;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Util;
-using Vallalor.Babel.Util.SDC;
 using Vallalor.Babel.View;
 
 namespace Vallalor.Babel.Action

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using Vallalor.Babel.Actor;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Navigation;

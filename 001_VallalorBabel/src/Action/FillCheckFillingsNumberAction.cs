@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Process;
-using Vallalor.Babel.Scanner;
 using Vallalor.Babel.View;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.BabelAppContext;

@@ -11,7 +11,6 @@ using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Navigation;
-using Vallalor.Babel.Extern.LegacyAdapter.Message;
 
 namespace Vallalor.Babel.Action {
     /// <summary>

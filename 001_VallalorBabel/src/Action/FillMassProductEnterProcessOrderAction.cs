@@ -2,13 +2,11 @@ using System;
 
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Process;
-using Vallalor.Babel.SapWas.Util;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.View;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Command;
-using Vallalor.Babel.Workflow.Lookup;
 using Vallalor.Babel.BO;
 
 namespace Vallalor.Babel.Action {

@@ -6,8 +6,6 @@ using Vallalor.Babel.View;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Navigation;
-using Vallalor.Babel.Command;
-using Vallalor.Babel.Printer;
 using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 

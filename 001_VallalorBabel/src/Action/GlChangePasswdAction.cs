@@ -6,7 +6,6 @@ using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Workflow.Command;
-using Vallalor.Babel.Command;
 
 namespace Vallalor.Babel.Action
 {

@@ -1,10 +1,8 @@
 using System;
-using log4net;
 using System.Diagnostics;
 
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
-using Vallalor.Babel.Scanner;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Validating;
 using Vallalor.Babel.BabelAppContext;

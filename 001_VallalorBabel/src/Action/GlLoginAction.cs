@@ -1,15 +1,12 @@
 using System;
 using System.Threading;
-using log4net;
 using System.Diagnostics;
 
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.View;
-using Vallalor.Babel.Scanner;
 using Vallalor.Babel.BabelAppContext;
-using Vallalor.Babel.Device.Comm;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Exceptions;

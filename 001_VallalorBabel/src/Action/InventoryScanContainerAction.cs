@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.BO.Configuration;
 using Vallalor.Babel.Log;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Validating;
@@ -16,8 +15,6 @@ using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Validating.ErrorHandler;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.Extern.LegacyAdapter.Message;
-using Vallalor.Babel.Extern.LegacyAdapter;
 using Vallalor.Babel.Navigation;
 
 namespace Vallalor.Babel.Action {

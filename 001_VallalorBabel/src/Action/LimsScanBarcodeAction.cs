@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.LocalizationService.Label;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Validating;
 using Vallalor.Babel.Validating.Validators;

@@ -3,9 +3,6 @@ namespace Vallalor.Babel.Action {
 	
 	using Vallalor.Babel.BabelAppContext;
 	using Vallalor.Babel.BO;
-	using Configurations = Vallalor.Babel.Configuration.Configurations;
-	using Vallalor.Babel.DataAccess.Host;
-	using Vallalor.Babel.Exceptions.Host;
 	using Vallalor.Babel.Exceptions;
 	using Vallalor.Babel.Navigation;
 	using Session = Vallalor.Babel.Session;
@@ -13,12 +10,10 @@ namespace Vallalor.Babel.Action {
 	using Vallalor.Babel.Transaction;
 	using Vallalor.Babel.Util;
 	using Vallalor.Babel.View;
-	using Vallalor.Babel.View.Button;
 	using Vallalor.Babel.Workflow.Command;
 	using Vallalor.Babel.Workflow.Operation;
     using Vallalor.Babel.Dialog;
     using Vallalor.Babel.Workflow.Operation.Exceptions;
-    using Vallalor.Babel.BackgroundProcessing;
 
 	/// <summary>
 	/// Collects deliveries or tours into the session's offline ticket, for loading or for

@@ -16,7 +16,6 @@ using Vallalor.Babel.Validating.ErrorHandler;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Navigation;
-using Vallalor.Babel.Extern.LegacyAdapter.Message;
 using Vallalor.Babel.Validating.Validators;
 
 namespace Vallalor.Babel.Action {

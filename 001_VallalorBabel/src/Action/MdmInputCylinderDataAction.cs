@@ -13,7 +13,6 @@ using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Validating.Validators;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Workflow.Command;
-using Vallalor.Babel.Service;
 using Vallalor.Babel.Workflow;
 
 namespace Vallalor.Babel.Action

@@ -1,13 +1,11 @@
 using System;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.BabelAppContext;
-using Vallalor.Babel.Device;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Validating;
-using Vallalor.Babel.Validating.Messages;
 using Vallalor.Babel.Validating.Validators;
 using Vallalor.Babel.View;
 using Vallalor.Babel.Workflow;
@@ -16,7 +14,6 @@ using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation;
 using OE = Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.Util.SDC;
 
 using Vallalor.Babel.Action;
 

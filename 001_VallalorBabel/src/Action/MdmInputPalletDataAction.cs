@@ -5,7 +5,6 @@ using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.LocalizationService.Label;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Util;

@@ -13,9 +13,7 @@ namespace Vallalor.Babel.Action
     using Vallalor.Babel.BO;
     using BabelAppContext = Vallalor.Babel.BabelAppContext.BabelContext;
     using Vallalor.Babel.Navigation;
-    using Vallalor.Babel.Session.STK;
     using Vallalor.Babel.View;
-    using Vallalor.Babel.View.STK;
     using Vallalor.Babel.Workflow;
     using Vallalor.Babel.Workflow.Command;
     using Vallalor.Babel.Workflow.Operation;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
-using Vallalor.Babel.Command;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation.Exceptions;

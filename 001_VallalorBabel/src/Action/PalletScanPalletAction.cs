@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Vallalor.Babel.BabelAppContext;
-using Vallalor.Babel.Interface.Controller;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.Util.Logging;
 using Vallalor.Babel.View;
 using Vallalor.Babel.Validating;
 using Vallalor.Babel.Validating.Validators;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BabelInterface.Data;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.BO;

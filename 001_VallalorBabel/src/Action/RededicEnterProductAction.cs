@@ -6,7 +6,6 @@ using Vallalor.Babel.View;
 using Vallalor.Babel.SapWas;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.BabelAppContext;
-using Vallalor.Babel.Validator;
 
 namespace Vallalor.Babel.Action
 {

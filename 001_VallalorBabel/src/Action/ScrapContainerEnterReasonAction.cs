@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using Vallalor.Babel.Communication;
 using Vallalor.Babel.View;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.BO;

@@ -5,7 +5,6 @@ using Vallalor.Babel.Transaction;
 using Vallalor.Babel.View;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Util;
-using Vallalor.Babel.Source;
 
 namespace Vallalor.Babel.Action
 {

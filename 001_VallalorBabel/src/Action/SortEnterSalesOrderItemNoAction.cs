@@ -2,10 +2,7 @@ namespace Vallalor.Babel.Action {
 	using Vallalor.Babel.BabelAppContext;
 	using System.Collections.Generic;
 	using Vallalor.Babel.BO;
-	using Configurations = Vallalor.Babel.Configuration.Configurations;
 	using Vallalor.Babel.Dialog;
-	using Vallalor.Babel.DataAccess.Host;
-	using Vallalor.Babel.Exceptions.Host;
 	using Vallalor.Babel.Interface;
 	using Vallalor.Babel.Navigation;
 	using Session = Vallalor.Babel.Session;

@@ -6,7 +6,6 @@ using Vallalor.Babel.Session;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Validating;
-using Vallalor.Babel.Validating.Messages;
 using Vallalor.Babel.Validating.Validators;
 using Vallalor.Babel.Validating.Validators.Exceptions;
 using Vallalor.Babel.View;

@@ -3,8 +3,6 @@ namespace Vallalor.Babel.Action
 	using System;
 
 	using Vallalor.Babel.Exceptions;
-	using Vallalor.Babel.Localization;
-	using Vallalor.Babel.Messages;
 	using Vallalor.Babel.Navigation;
 	using Vallalor.Babel.Util;
 	using Vallalor.Babel.View;

@@ -9,7 +9,6 @@ namespace Vallalor.Babel.Action {
 	using Session = Vallalor.Babel.Session;
 	using StringUtil = Vallalor.Babel.Util.StringUtil;
 	using Vallalor.Babel.View;
-	using Vallalor.Babel.BackgroundProcessing;
 	using Vallalor.Babel.BabelAppContext;
 
 	using System;

@@ -5,8 +5,6 @@ namespace Vallalor.Babel.Action
 	using Vallalor.Babel.BO;
 	using Vallalor.Babel.Exceptions;
 	using Vallalor.Babel.Interface;
-	using Vallalor.Babel.Localization;
-	using Vallalor.Babel.Messages;
 	using Vallalor.Babel.Navigation;
 	using Vallalor.Babel.Util;
 	using Vallalor.Babel.View;

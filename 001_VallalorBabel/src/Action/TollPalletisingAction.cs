@@ -1,7 +1,6 @@
 using System;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.BO.Validation;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Navigation;

@@ -6,13 +6,10 @@ namespace Vallalor.Babel.Action
 	using Vallalor.Babel.BO;
 	using Vallalor.Babel.Dialog;
 	using Vallalor.Babel.Exceptions;
-	using Vallalor.Babel.Localization;
-	using Vallalor.Babel.Messages;
 	using Vallalor.Babel.Navigation;
 	using Vallalor.Babel.Transaction;
 	using Vallalor.Babel.View;
 	using Vallalor.Babel.Validating;
-	using Vallalor.Babel.Validating.Messages;
 	using Vallalor.Babel.Validating.Validators;
 	using Vallalor.Babel.Workflow;
 	using Vallalor.Babel.Workflow.Command;

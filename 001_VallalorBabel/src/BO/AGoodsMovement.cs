@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Vallalor.Babel.SapWas;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Utility;
-using Vallalor.Babel.Processes;
 using Vallalor.Babel.Exceptions;
 
 namespace Vallalor.Babel.BO {

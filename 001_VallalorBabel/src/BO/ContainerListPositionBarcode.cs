@@ -1,5 +1,4 @@
 using Vallalor.Babel.BO.Util;
-using Vallalor.Babel.BO.Validation;
 using Vallalor.Babel.BO;
 
 namespace Vallalor.Babel.BO

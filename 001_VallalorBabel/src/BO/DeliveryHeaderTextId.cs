@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using Vallalor.Babel.BO.Extensions;
 using Vallalor.Babel.SapWas;
 using Vallalor.Babel.BabelAppContext;
 

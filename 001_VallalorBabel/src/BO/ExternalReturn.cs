@@ -2,7 +2,6 @@ using System;
 using Vallalor.Babel.SapWas;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Interface;
-using Vallalor.Babel.DataSource;
 using Vallalor.Babel.Config;
 
 namespace Vallalor.Babel.BO

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Vallalor.Babel.SapWas;
-using Vallalor.Babel.Transactional;
 using Vallalor.Babel.BO.Util;
 
 namespace Vallalor.Babel.BO

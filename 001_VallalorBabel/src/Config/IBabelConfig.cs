@@ -1,4 +1,3 @@
-using Vallalor.Babel.Types;
 
 namespace Vallalor.Babel.Config 
 {	

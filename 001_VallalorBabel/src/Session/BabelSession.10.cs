@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Interface;
-using Vallalor.Babel.Loader;
-using Vallalor.Babel.Persistence.GPS;
 using Vallalor.Babel.SAP;
 using Vallalor.Babel.SAP.Checkers;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.SapWas;
-using EnDecryption;
 using System.Collections;
-using Vallalor.Babel.Interface.TourManagment;
 using Vallalor.Babel.Persistence;
 
 namespace Vallalor.Babel.Session

@@ -7,7 +7,6 @@ using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.BabelAppContext;
 using Type = System.Type;
 using Vallalor.Babel.Util;
-using Vallalor.Babel.Util.PersistenceXml;
 
 namespace Vallalor.Babel.Session
 {

@@ -7,15 +7,12 @@ using Vallalor.Babel.BO;
 using Vallalor.Babel.SapWas;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Util;
-using Vallalor.Babel.WorkFlow;
 using Vallalor.Babel.Process;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Persistence;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.Workflow.BO;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
-using Vallalor.Babel.Workflow.BO.Workflow;
 using Vallalor.Babel.BabelAppContext;
 
 namespace Vallalor.Babel.Session

@@ -1,5 +1,4 @@
 using Vallalor.Babel.Util;
-using Vallalor.Babel.GeneralLoader;
 
 using Vallalor.Babel.BO;
 

@@ -1,4 +1,3 @@
-using Vallalor.Babel.GeneralLoader;
 
 using Transaction = Vallalor.Babel.Transaction;
 using Vallalor.Babel.Transaction;

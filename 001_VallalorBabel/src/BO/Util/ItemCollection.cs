@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Vallalor.Babel.Session;
-using Vallalor.Babel.ExceptionHandling;
 using Vallalor.Babel.BO;
 
 namespace Vallalor.Babel.BO.Util

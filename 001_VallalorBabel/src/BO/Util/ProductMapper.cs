@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Vallalor.Babel.BO.Persistence;
 using Vallalor.Babel.Persistence;
 
 using Vallalor.Babel.Session;

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.Time;
 using Vallalor.Babel.Utility.Logger;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Session;

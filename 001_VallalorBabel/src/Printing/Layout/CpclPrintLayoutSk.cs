@@ -1,5 +1,4 @@
 using Vallalor.Babel.BO;
-using Vallalor.Babel.Localization;
 using Vallalor.Babel.Process;
 
 namespace Vallalor.Babel.Printing.Layout

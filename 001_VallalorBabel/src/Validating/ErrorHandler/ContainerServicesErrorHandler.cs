@@ -3,14 +3,11 @@ using System.Collections.Generic;
 
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Transaction;
-using Vallalor.Babel.Workflow.ErrorHandlers;
-using Vallalor.Babel.Workflow.ErrorHandlers.Content;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Validating.Validators;
 
 using Vallalor.Babel.BO;
 using Vallalor.Babel.BabelAppContext;
-using Vallalor.Babel.BO.Container;
 
 namespace Vallalor.Babel.Validating.ErrorHandler
 {

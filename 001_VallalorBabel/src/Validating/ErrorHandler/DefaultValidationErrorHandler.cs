@@ -10,8 +10,6 @@ using Vallalor.Babel.Session;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Utility.Logger;
 using Vallalor.Babel.Validating.Validators;
-using Vallalor.Babel.Validating.Validators.ValidatingErrorValidators;
-using Vallalor.Babel.Validating.Validators.ValidatorCheck;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation;

@@ -2,7 +2,6 @@ using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Session;
-using Vallalor.Babel.UI.Error;
 
 namespace Vallalor.Babel.Validating.ErrorHandler
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Vallalor.Babel.GeneralLoader;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View.Basic;
 

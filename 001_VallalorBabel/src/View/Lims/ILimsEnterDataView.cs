@@ -1,4 +1,3 @@
-using Vallalor.Babel.GeneralLoader;
 using Vallalor.Babel.Util;
 
 namespace Vallalor.Babel.View.Lims

@@ -1,4 +1,3 @@
-using Vallalor.Babel.GeneralLoader;
 using Vallalor.Babel.View.Basic;
 
 namespace Vallalor.Babel.View.Lims

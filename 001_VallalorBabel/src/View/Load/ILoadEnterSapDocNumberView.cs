@@ -1,4 +1,3 @@
-using Vallalor.Babel.GeneralLoader;
 using Vallalor.Babel.BO;
 
 namespace Vallalor.Babel.View.Load

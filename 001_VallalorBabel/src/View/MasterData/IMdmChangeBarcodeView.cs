@@ -1,5 +1,4 @@
 using Vallalor.Babel.BO;
-using Vallalor.Babel.GeneralLoader;
 
 namespace Vallalor.Babel.View.MasterData
 {

@@ -1,5 +1,4 @@
 using System;
-using Vallalor.Babel.GeneralLoader;
 
 namespace Vallalor.Babel.View.MasterData
 {

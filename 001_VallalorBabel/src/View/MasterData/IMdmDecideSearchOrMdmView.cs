@@ -1,4 +1,3 @@
-using Vallalor.Babel.GeneralLoader;
 
 namespace Vallalor.Babel.View.MasterData
 {

@@ -1,5 +1,4 @@
 using Vallalor.Babel.BO;
-using Vallalor.Babel.GeneralLoader;
 using Vallalor.Babel.Util;
 
 namespace Vallalor.Babel.View.MasterData

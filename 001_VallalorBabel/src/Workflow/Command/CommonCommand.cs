@@ -1,7 +1,6 @@
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Process;
 using Vallalor.Babel.Workflow.Operation;
-using Vallalor.Babel.SapNwRfc;
 using Vallalor.Babel.Dialog;
 
 namespace Vallalor.Babel.Workflow.Command

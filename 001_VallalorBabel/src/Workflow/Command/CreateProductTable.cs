@@ -1,6 +1,5 @@
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Operation;
-using Vallalor.Babel.Messaging.Outbound.SAP;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 
 

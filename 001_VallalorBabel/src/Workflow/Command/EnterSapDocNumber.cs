@@ -1,7 +1,6 @@
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.BabelAppContext;
-using Vallalor.Babel.BO.Exceptions;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Workflow.Operation.Exceptions;

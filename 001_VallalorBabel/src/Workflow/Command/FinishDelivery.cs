@@ -1,5 +1,4 @@
 using Vallalor.Babel.BO;
-using Vallalor.Babel.ExceptionHandling;
 using Vallalor.Babel.Workflow.Operation;
 
 namespace Vallalor.Babel.Workflow.Command

@@ -1,7 +1,6 @@
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.Messaging.Outbound.SAP;
 using Vallalor.Babel.Persistence;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;

@@ -1,5 +1,4 @@
 using Vallalor.Babel.Persistence;
-using Vallalor.Babel.Messaging.Outbound.SAP;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Helper.PO;

@@ -1,5 +1,3 @@
-using Vallalor.Babel.Environment;
-using Vallalor.Babel.Messaging.Outbound.SAP;
 using Vallalor.Babel.Process;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.BabelAppContext;

@@ -1,4 +1,3 @@
-using Vallalor.Babel.ExceptionHandling;
 using Vallalor.Babel.Workflow.Operation;
 
 namespace Vallalor.Babel.Workflow.Command

@@ -4,7 +4,6 @@ using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Process;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.Messaging.Outbound.SAP;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 
 

@@ -6,7 +6,6 @@ namespace Vallalor.Babel.Workflow.Helper
     using Vallalor.Babel.BO.Util;
     using Vallalor.Babel.Dialog;
     using Vallalor.Babel.Interface;
-    using Vallalor.Babel.Localization.Enums;
     using Vallalor.Babel.Session;
     using Vallalor.Babel.Transaction;
     using Vallalor.Babel.Utility.Logger;

@@ -6,7 +6,6 @@ using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Validating;
-using Vallalor.Babel.Validating.Emptiness;
 using Vallalor.Babel.Workflow.Helper.Delivering;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Exceptions;

@@ -4,8 +4,6 @@ using System.Text;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Session;
-using Vallalor.Babel.Exception;
-using Vallalor.Babel.Connection;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Process;
 

@@ -8,7 +8,6 @@ using Vallalor.Babel.Interface;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Workflow.Command;
-using Vallalor.Babel.Workflow.Dialog;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Utility.Logger;

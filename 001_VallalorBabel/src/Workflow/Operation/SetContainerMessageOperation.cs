@@ -1,7 +1,6 @@
 #region Using
 
 using Vallalor.Babel.BO;
-using Vallalor.Babel.LocalizationService.Label;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Util;
 

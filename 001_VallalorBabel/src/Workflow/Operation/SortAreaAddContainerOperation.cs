@@ -6,8 +6,6 @@ using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Process;
 using Vallalor.Babel.Dialog;
-using Vallalor.Babel.Barcode.Other;
-using Vallalor.Babel.WorkflowStatistical;
 using Vallalor.Babel.Workflow.Helper.SortingArea;
 
 namespace Vallalor.Babel.Workflow.Operation

@@ -9,10 +9,8 @@ using Vallalor.Babel.Persistence;
 using Vallalor.Babel.Printing;
 using Vallalor.Babel.Process;
 using Vallalor.Babel.Session;
-using Vallalor.Babel.Workflow.Process;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Workflow.Helper;
-using Vallalor.Babel.Workflow.Visitor;
 using Vallalor.Babel.Printing.Printer;
 using Vallalor.Babel.Printing.Layout;
 namespace Vallalor.Babel.Workflow.Operation

@@ -1,5 +1,4 @@
 using System;
-using Vallalor.Babel.Printing.Rendering;
 
 namespace Vallalor.Babel.Printing.Printer.Type
 {

@@ -9,8 +9,6 @@ using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
-using Vallalor.Babel.DataAccess.DataAccessObject;
-using Vallalor.Babel.Warehouse.DataAccessObject.Operation;
 using Vallalor.Babel.BabelAppContext;
 
 namespace Vallalor.Babel.Workflow.Helper.Delivering {

@@ -2,7 +2,6 @@ using System;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Session.Http;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.Workflow.View;
 using Vallalor.Babel.Validating;
 using Vallalor.Babel.Dialog;
 

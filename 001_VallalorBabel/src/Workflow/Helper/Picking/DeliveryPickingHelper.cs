@@ -9,8 +9,6 @@ using Vallalor.Babel.Session;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Log;
 using Vallalor.Babel.Transaction;
-using Vallalor.Babel.Exceptions.MasterData;
-using Vallalor.Babel.Exceptions.Message;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 

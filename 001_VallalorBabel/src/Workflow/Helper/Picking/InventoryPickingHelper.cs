@@ -6,7 +6,6 @@ using Vallalor.Babel.BO.Util;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.Status;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Workflow.Command;

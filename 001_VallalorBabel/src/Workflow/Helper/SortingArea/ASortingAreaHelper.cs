@@ -6,13 +6,7 @@ using Vallalor.Babel.Session;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Process;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.BO.NCS;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.Exceptions.BABEL;
-using Vallalor.Babel.AppManager;
-using Vallalor.Babel.BO.Extensions;
-using Vallalor.Babel.BO.Workflow;
-using Vallalor.Babel.BO.Results;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Util;
 

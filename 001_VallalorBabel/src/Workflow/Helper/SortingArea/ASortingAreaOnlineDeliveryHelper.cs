@@ -2,15 +2,8 @@ using System;
 using System.Collections.Generic;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Exceptions;
-using Vallalor.Babel.BO.Workflow;
-using Vallalor.Babel.BO.Results;
-using Vallalor.Babel.ERP.SAP;
-using Vallalor.Babel.Storage;
-using Vallalor.Babel.BO.Authorisierung;
-using Vallalor.Babel.Enums;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Process;
-using Vallalor.Babel.Exceptions.BABEL;
 
 namespace Vallalor.Babel.Workflow.Helper.SortingArea
 {

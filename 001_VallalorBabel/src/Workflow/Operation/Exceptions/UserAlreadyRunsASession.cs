@@ -1,7 +1,6 @@
 using System;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Validating;
-using Vallalor.Babel.Validating.BCEvaluators;
 
 namespace Vallalor.Babel.Workflow.Operation.Exceptions
 {
