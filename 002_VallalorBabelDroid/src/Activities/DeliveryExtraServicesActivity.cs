@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using Android.App;
+using Android.Content.PM;
+using Android.Widget;
+using Vallalor.Babel.BO;
+using Vallalor.Babel.View;
+using Vallalor.Babel.View.Basic;
+using Vallalor.Babel.Droid.CardView.ProductList;
+
+namespace Vallalor.Babel.Droid.Activities
+{
+    /// <summary>
+    /// The screen of IDeliveryExtraServicesView.
+    /// </summary>
+    [Activity(Label = "DeliveryExtraServicesActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
+    public class DeliveryExtraServicesActivity : AActivity, IDeliveryExtraServicesView
+    {
+        private ButtonClicked _okButtonClicked;
+        private ButtonClicked _cancelButtonClicked;
+        private ButtonClicked _saveButtonClicked;
+        private ProductListAdapter productListAdapter = new ProductListAdapter();
+
+        #region --- View overrides ---
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.DeliveryExtraServices);
+            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.DeliveryExtraServicesProductList);
+            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
+            productList.SetAdapter(productListAdapter);
+            FindViewById<Button>(Resource.Id.DeliveryExtraServicesOk).Click += DeliveryExtraServicesOk_Click;
+            FindViewById<Button>(Resource.Id.DeliveryExtraServicesCancel).Click += DeliveryExtraServicesCancel_Click;
+            FindViewById<Button>(Resource.Id.DeliveryExtraServicesSave).Click += DeliveryExtraServicesSave_Click;
+        }
+        #endregion
+
+        #region --- IDeliveryExtraServicesView impl. ---
+        public string DeliveryNoLabelText
+        {
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesDeliveryNoLabel, value); }
+        }
+
+        public string DeliveryNumber
+        {
+            get { return FindViewById<EditText>(Resource.Id.DeliveryExtraServicesDeliveryNumber).Text; }
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesDeliveryNumber, value); }
+        }
+
+        public string BarcodeLabelText
+        {
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesBarcodeLabel, value); }
+        }
+
+        public string Barcode
+        {
+            get { return FindViewById<EditText>(Resource.Id.DeliveryExtraServicesBarcode).Text; }
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesBarcode, value); }
+        }
+
+        public string ScannedQuantityLabelText
+        {
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesScannedQuantityLabel, value); }
+        }
+
+        public string ScannedQuantityValueLabelText
+        {
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesScannedQuantityValueLabel, value); }
+        }
+
+        public string OkButtonText
+        {
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesOk, value); }
+        }
+
+        public bool ProductListFullSize
+        {
+            set { SetCheckBoxChecked(Resource.Id.DeliveryExtraServicesProductListFullSize, value); }
+        }
+
+        public ButtonClicked OkButtonClicked
+        {
+            get { return _okButtonClicked; }
+            set { _okButtonClicked = value; }
+        }
+
+        public void SetDeliveryItems(List<IProductItem> items)
+        {
+            productListAdapter.ClearDisplayedData();
+            foreach (IProductItem item in items)
+            {
+                productListAdapter.AddProductItem(item);
+            }
+        }
+
+        public string CancelButtonText
+        {
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesCancel, value); }
+        }
+
+        public string SaveButtonText
+        {
+            set { SetTextViewValue(Resource.Id.DeliveryExtraServicesSave, value); }
+        }
+
+        public ButtonClicked CancelButtonClicked
+        {
+            get { return _cancelButtonClicked; }
+            set { _cancelButtonClicked = value; }
+        }
+
+        public ButtonClicked SaveButtonClicked
+        {
+            get { return _saveButtonClicked; }
+            set { _saveButtonClicked = value; }
+        }
+
+        public AvailableExtraService ExtraService
+        {
+            get { throw new NotImplementedException(); }
+        }  // TODO(gen)
+
+        public void ClearExtraServices()
+        {
+            throw new NotImplementedException();  // TODO(gen)
+        }
+
+        public void AddExtraService(AvailableExtraService service)
+        {
+            throw new NotImplementedException();  // TODO(gen)
+        }
+
+        public bool SelectExtraService(string matnr)
+        {
+            throw new NotImplementedException();  // TODO(gen)
+        }
+
+        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
+            int sortType, int extraloadType, bool boldText, bool checkboxes)
+        {
+            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
+        }
+
+        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
+        {
+            productListAdapter.SetHandler(columnClick, itemChecked);
+        }
+
+        public void SetListHeader(ProductListColumnType type, String header)
+        {
+            productListAdapter.SetHeaderTitle(type, header);
+        }
+
+        public Boolean CheckItem(IProductItem item)
+        {
+            return productListAdapter.CheckItem(item);
+        }
+        #endregion
+
+        #region --- button clicked handlers ---
+        private void DeliveryExtraServicesOk_Click(object sender, EventArgs e)
+        {
+            PerformButtonClicked(_okButtonClicked);
+        }
+
+        private void DeliveryExtraServicesCancel_Click(object sender, EventArgs e)
+        {
+            PerformButtonClicked(_cancelButtonClicked);
+        }
+
+        private void DeliveryExtraServicesSave_Click(object sender, EventArgs e)
+        {
+            PerformButtonClicked(_saveButtonClicked);
+        }
+        #endregion
+    }
+}

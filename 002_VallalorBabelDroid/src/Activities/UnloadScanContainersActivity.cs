@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using Android.App;
+using Android.Content.PM;
+using Android.Widget;
+using Vallalor.Babel.BO;
+using Vallalor.Babel.View;
+using Vallalor.Babel.View.Basic;
+using Vallalor.Babel.Droid.CardView.ProductList;
+
+namespace Vallalor.Babel.Droid.Activities
+{
+    /// <summary>
+    /// The screen of IUnloadScanContainersView.
+    /// </summary>
+    [Activity(Label = "UnloadScanContainersActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
+    public class UnloadScanContainersActivity : AActivity, IUnloadScanContainersView
+    {
+        private ButtonClicked _okButtonClicked;
+        private ButtonClicked _completeButtonClicked;
+        private ButtonClicked _checkButtonClicked;
+        private ProductListAdapter productListAdapter = new ProductListAdapter();
+
+        #region --- View overrides ---
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.UnloadScanContainers);
+            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.UnloadScanContainersProductList);
+            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
+            productList.SetAdapter(productListAdapter);
+            FindViewById<Button>(Resource.Id.UnloadScanContainersOk).Click += UnloadScanContainersOk_Click;
+            FindViewById<Button>(Resource.Id.UnloadScanContainersComplete).Click += UnloadScanContainersComplete_Click;
+            FindViewById<Button>(Resource.Id.UnloadScanContainersCheck).Click += UnloadScanContainersCheck_Click;
+        }
+        #endregion
+
+        #region --- IUnloadScanContainersView impl. ---
+        public ButtonClicked OkButtonClicked
+        {
+            get { return _okButtonClicked; }
+            set { _okButtonClicked = value; }
+        }
+
+        public ButtonClicked CompleteButtonClicked
+        {
+            get { return _completeButtonClicked; }
+            set { _completeButtonClicked = value; }
+        }
+
+        public ButtonClicked CheckButtonClicked
+        {
+            get { return _checkButtonClicked; }
+            set { _checkButtonClicked = value; }
+        }
+
+        public String Barcode
+        {
+            get { return FindViewById<EditText>(Resource.Id.UnloadScanContainersBarcode).Text; }
+            set { SetTextViewValue(Resource.Id.UnloadScanContainersBarcode, value); }
+        }
+
+        public String BarcodeLabelText
+        {
+            set { SetTextViewValue(Resource.Id.UnloadScanContainersBarcodeLabel, value); }
+        }
+
+        public String CancelButtonText
+        {
+            set { SetTextViewValue(Resource.Id.UnloadScanContainersCancel, value); }
+        }
+
+        public String CheckButtonText
+        {
+            set { SetTextViewValue(Resource.Id.UnloadScanContainersCheck, value); }
+        }
+
+        public String OkButtonText
+        {
+            set { SetTextViewValue(Resource.Id.UnloadScanContainersOk, value); }
+        }
+
+        public void SetUnloadItems(List<IProductItem> items)
+        {
+            productListAdapter.ClearDisplayedData();
+            foreach (IProductItem item in items)
+            {
+                productListAdapter.AddProductItem(item);
+            }
+        }
+
+        public void ClearPickedList()
+        {
+            throw new NotImplementedException();  // TODO(gen)
+        }
+
+        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
+            int sortType, int extraloadType, bool boldText, bool checkboxes)
+        {
+            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
+        }
+
+        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
+        {
+            productListAdapter.SetHandler(columnClick, itemChecked);
+        }
+
+        public void SetListHeader(ProductListColumnType type, String header)
+        {
+            productListAdapter.SetHeaderTitle(type, header);
+        }
+
+        public Boolean CheckItem(IProductItem item)
+        {
+            return productListAdapter.CheckItem(item);
+        }
+        #endregion
+
+        #region --- button clicked handlers ---
+        private void UnloadScanContainersOk_Click(object sender, EventArgs e)
+        {
+            PerformButtonClicked(_okButtonClicked);
+        }
+
+        private void UnloadScanContainersComplete_Click(object sender, EventArgs e)
+        {
+            PerformButtonClicked(_completeButtonClicked);
+        }
+
+        private void UnloadScanContainersCheck_Click(object sender, EventArgs e)
+        {
+            PerformButtonClicked(_checkButtonClicked);
+        }
+        #endregion
+    }
+}
