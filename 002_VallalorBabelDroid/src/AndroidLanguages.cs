@@ -13,7 +13,7 @@ namespace Vallalor.Babel.Droid
 
         protected override string GetConfigFile()
         {
-            return AndroidPathUtil.GetLanguageSettingsFilePath(ALanguages.configName);
+            return AndroidPathUtil.GetLanguageSettingsFilePath(configName);
         }
     }
 }

@@ -17,6 +17,7 @@ using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Workflow.Helper.Delivering;
+using Vallalor.Babel.View.Basic;
 
 namespace Vallalor.Babel.Action {
 

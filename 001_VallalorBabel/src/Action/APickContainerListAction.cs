@@ -11,6 +11,7 @@ using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
+using Vallalor.Babel.View.Basic;
 
 namespace Vallalor.Babel.Action
 {	

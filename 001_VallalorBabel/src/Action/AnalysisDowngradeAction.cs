@@ -13,6 +13,7 @@ using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using System;
 using System.Data;
+using Vallalor.Babel.Workflow;
 
 namespace Vallalor.Babel.Action
 {

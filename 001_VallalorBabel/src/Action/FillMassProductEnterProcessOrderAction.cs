@@ -74,7 +74,7 @@ namespace Vallalor.Babel.Action {
 
                 try {
                     Operation.IWorkflowOperation operation = new ReadFillingStationOperation();
-                    ICommand cmd = new ReadFillingStation(operation , view.FillingStation, session.User);
+                    ICommand cmd = new ReadFillingStation((ReadFillingStationOperation)operation , view.FillingStation, session.User);
                     IWorkflowController wc = BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
                     wc.Process();
                 } catch (Vallalor.Babel.Workflow.Operation.Exceptions.ActionAbortedException ) {
@@ -87,7 +87,7 @@ namespace Vallalor.Babel.Action {
                 session.FillBatch.BookingDate = StringUtil.ConvertDate(System.DateTime.Now);
 
                 Operation.IWorkflowOperation operation2 = new FindProcessOrderOperation();
-                ICommand cmd2 = new FindProcessOrder(operation2 , view.ProcessOrder);
+                ICommand cmd2 = new FindProcessOrder((FindProcessOrderOperation)operation2 , view.ProcessOrder);
                 IWorkflowController wc2 = BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd2);
                 wc2.Process();
 

@@ -12,6 +12,7 @@ using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
+using Vallalor.Babel.View.Inventory;
 
 namespace Vallalor.Babel.Action
 {

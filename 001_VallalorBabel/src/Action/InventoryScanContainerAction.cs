@@ -16,6 +16,7 @@ using Vallalor.Babel.Interface;
 using Vallalor.Babel.Validating.ErrorHandler;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Navigation;
+using Vallalor.Babel.View.Inventory;
 
 namespace Vallalor.Babel.Action {
 

@@ -7,6 +7,7 @@ using Vallalor.Babel.View;
 using Vallalor.Babel.Workflow;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Command;
+using Vallalor.Babel.View.Lims;
 
 namespace Vallalor.Babel.Action {
     /// <summary>
@@ -110,7 +111,7 @@ namespace Vallalor.Babel.Action {
                 this.view.ProcessOrderNumber = processOrder;
 
                 Operation.IWorkflowOperation operation = new ReadLimsDocumentOperation();
-                ICommand cmd = new ReadLimsDocument(operation, processOrder, orderNumber, orderPosition);
+                ICommand cmd = new ReadLimsDocument((ReadLimsDocumentOperation)operation, processOrder, orderNumber, orderPosition);
                 IWorkflowController wc = BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
                 wc.Process();
 

@@ -16,6 +16,7 @@ using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
+using Vallalor.Babel.View.Lims;
 
 #endregion
 

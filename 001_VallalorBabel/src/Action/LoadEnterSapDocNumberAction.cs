@@ -14,6 +14,8 @@ namespace Vallalor.Babel.Action {
 	using Vallalor.Babel.Workflow.Operation;
     using Vallalor.Babel.Dialog;
     using Vallalor.Babel.Workflow.Operation.Exceptions;
+    using Vallalor.Babel.View.Load;
+    using Vallalor.Babel.Workflow;
 
 	/// <summary>
 	/// Collects deliveries or tours into the session's offline ticket, for loading or for

@@ -13,6 +13,7 @@ using Vallalor.Babel.Validating.Validators;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Navigation;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Action
 {

@@ -13,6 +13,7 @@ namespace Vallalor.Babel.Action
     using Vallalor.Babel.Transaction;
     using Vallalor.Babel.Navigation;
     using Vallalor.Babel.Workflow;
+    using Vallalor.Babel.View.MasterData;
 
     /// <summary>
     /// Action for change barcode

@@ -17,6 +17,7 @@ using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Interface;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Validating.Validators;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Action {
     /// <summary>

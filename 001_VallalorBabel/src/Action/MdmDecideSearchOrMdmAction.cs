@@ -16,6 +16,7 @@ namespace Vallalor.Babel.Action
     using Vallalor.Babel.BO.Util;
     using Vallalor.Babel.BO;
     using Vallalor.Babel.Session;
+    using Vallalor.Babel.View.MasterData;
 
     #endregion
 

@@ -14,6 +14,7 @@ using Vallalor.Babel.Validating.Validators;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Action
 {
@@ -565,7 +566,7 @@ namespace Vallalor.Babel.Action
             VisibleExtraData ved = VisibleExtraData.TestDate;
             if (session.MdmScreenPropertyIsVisible(MdmScreenConfig.ManufDate))
             {
-                ved |= VisibleExtraData.ManufDate;
+                ved |= VisibleExtraData.ManufaturerDate;
             }
             if (session.MdmScreenPropertyIsVisible(MdmScreenConfig.CertifNumber))
             {
@@ -573,7 +574,7 @@ namespace Vallalor.Babel.Action
             }
             if (session.MdmScreenPropertyIsVisible(MdmScreenConfig.ManufBatch))
             {
-                ved |= VisibleExtraData.ManufBatch;
+                ved |= VisibleExtraData.ManufacturerBatch;
             }
             if (session.MdmScreenPropertyIsVisible(MdmScreenConfig.OriginCode))
             {

@@ -14,6 +14,7 @@ using Vallalor.Babel.Navigation;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Util;
+using Vallalor.Babel.View.MasterData;
 
 
 namespace Vallalor.Babel.Action

@@ -16,6 +16,7 @@ using OE = Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Exceptions;
 
 using Vallalor.Babel.Action;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Action
 {

@@ -15,6 +15,7 @@ using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Validating.Validators;
+using Vallalor.Babel.View.MasterData;
 
 #endregion
 

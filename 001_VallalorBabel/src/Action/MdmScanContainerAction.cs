@@ -24,6 +24,7 @@ namespace Vallalor.Babel.Action
     using Vallalor.Babel.Transaction;
     using Vallalor.Babel.Dialog;
     using Vallalor.Babel.Resources;
+    using Vallalor.Babel.View.MasterData;
 
     #endregion
     #region AnalysisBO Classes
@@ -103,31 +104,31 @@ namespace Vallalor.Babel.Action
             switch (session.Transaction.Transaction)
             {
                 case Transactions.Analysis:
-                    view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
+                    this.view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
                     BabelAppContext.Navigator.ActionText = manager.GetString("ANALYSIS");
                     // Analysis, calibration, batch label and container services accept any
                     // container type, so the selected type is cleared.
                     session.SelectedContainerType = ContainerType.None;
                     break;
                 case Transactions.Calibration:
-                    view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
+                    this.view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
                     BabelAppContext.Navigator.ActionText = manager.GetString("CALIBRATION");
                     session.SelectedContainerType = ContainerType.None;
                     break;
                 case Transactions.ReprintBatchLabel:
-                    view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
+                    this.view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
                     BabelAppContext.Navigator.ActionText = manager.GetString("BATCH_LABEL");
                     session.SelectedContainerType = ContainerType.None;
                     break;
                 case Transactions.ReduceContent:
-                    view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
+                    this.view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
                     BabelAppContext.Navigator.ActionText = manager.GetString("REDUCE_CONTENT");
                     // Reduce content works only on ice bins, which matches the IceBin type
                     // OkClicked passes to ContainerScanned.
                     session.SelectedContainerType = ContainerType.IceBin;
                     break;
                 case Transactions.ContainerServices:
-                    view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
+                    this.view.MessageLabelText = manager.GetString("SCAN_CONTAINER");
                     BabelAppContext.Navigator.ActionText = manager.GetString("INDIVIDUAL_PROCESSING");
                     session.SelectedContainerType = ContainerType.None;
                     break;

@@ -7,6 +7,7 @@ using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.View;
 using Vallalor.Babel.Workflow.Operation;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Action
 {	

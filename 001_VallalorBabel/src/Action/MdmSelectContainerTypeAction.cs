@@ -7,6 +7,7 @@ using Vallalor.Babel.Workflow.Command;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using Vallalor.Babel.Navigation;
 using Vallalor.Babel.Util;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Action
 {

@@ -95,7 +95,7 @@ namespace Vallalor.Babel.Action {
             try {
                 Operation.IWorkflowOperation operation = new ContainerScannedOperation();
                 ICommand cmd = new ContainerScanned(
-                    operation,
+                    (ContainerScannedOperation)operation,
                     barcode,
                     ContainerType.Cylinder,
                     string.Empty,
@@ -167,7 +167,7 @@ namespace Vallalor.Babel.Action {
 
                                 Operation.IWorkflowOperation operation = new BreakPalletOperation();
                                 ICommand cmd = new BreakPallet(
-                                    operation,
+                                    (BreakPalletOperation)operation,
                                     cylinder.Pallet,
                                     false);
                                 IWorkflowController wc = BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
@@ -190,7 +190,7 @@ namespace Vallalor.Babel.Action {
                                 try {
                                     Operation.IWorkflowOperation operation = new ExtractFromPalletOperation();
                                     ICommand cmd = new ExtractFromPallet(
-                                        operation,
+                                        (ExtractFromPalletOperation)operation,
                                         cylinder.Pallet,
                                         cylinder,
                                         false);

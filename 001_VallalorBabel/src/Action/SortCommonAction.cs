@@ -23,6 +23,17 @@ namespace Vallalor.Babel.Action
 			BabelAppContext.BabelContext.Navigator.Call(nextView);
 		}
 
+        /// <summary>
+        /// Takes over the view, lets the sorting screen fill it (ChildActionPerform) and shows it.
+        /// </summary>
+        public override void Perform(IBabelView view)
+        {
+            this.view = (TView)view;
+            this.view.OKButtonText = manager.GetString("OK");
+            this.ChildActionPerform();
+            this.view.Show();
+        }
+
         protected virtual void ChildActionPerform(){}
 
         protected virtual void BarcodeScanned(string barcode) {}

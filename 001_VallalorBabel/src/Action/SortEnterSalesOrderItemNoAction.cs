@@ -14,6 +14,7 @@ namespace Vallalor.Babel.Action {
 
 	using System;
     using System.Diagnostics;
+    using Vallalor.Babel.Workflow;
 
 	public class SortEnterSalesOrderItemNoAction : AbstractAction {
 		private ISortEnterSalesOrderItemNoView view;

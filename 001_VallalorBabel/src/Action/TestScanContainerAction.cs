@@ -85,7 +85,7 @@ namespace Vallalor.Babel.Action
 				IOperation op = new ContainerScannedOperation();
 				// Unlike unloading, the barcode field is cleared only after the scan succeeds, so
 				// NoContainerFound below still sees the barcode.
-				ICommand cmd = new ContainerScanned(op,view.Barcode,ContainerType.None, "X", true);
+				ICommand cmd = new ContainerScanned((ContainerScannedOperation)op,view.Barcode,ContainerType.None, "X", true);
 				IWorkflowController ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
 				ctrl.Process(false);
 
@@ -120,7 +120,7 @@ namespace Vallalor.Babel.Action
 								IOperation ssxlop = new SetScheduledTestingDateOperation();
 								// An empty date clears the existing assignment; the container is
 								// then not added to the list.
-								ICommand ssxlcmd = new SetScheduledTestingDate(ssxlop, cs, string.Empty);
+								ICommand ssxlcmd = new SetScheduledTestingDate((SetScheduledTestingDateOperation)ssxlop, cs, string.Empty);
 								ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(ssxlcmd);
 								ctrl.Process(false);
 							}
@@ -136,7 +136,7 @@ namespace Vallalor.Babel.Action
 				}
 		
 				IOperation addContOp = new ContainerListAddContainerOperation();
-				cmd = new ContainerListAddContainer(addContOp,session.ScannedContainer,string.Empty);
+				cmd = new ContainerListAddContainer((ContainerListAddContainerOperation)addContOp,session.ScannedContainer,string.Empty);
 				ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
 				ctrl.Process(false);
 				InitData();
@@ -179,7 +179,7 @@ namespace Vallalor.Babel.Action
 				try
 				{
 					IOperation op = new SetScheduledTestingDateOperation();
-					ICommand cmd = new SetScheduledTestingDate(op, containers, session.AssignedTestDate);
+					ICommand cmd = new SetScheduledTestingDate((SetScheduledTestingDateOperation)op, containers, session.AssignedTestDate);
 					IWorkflowController ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
 					ctrl.Process(false);
 				}

@@ -81,7 +81,7 @@ namespace Vallalor.Babel.Action
 				IOperation op = new AddUntracked2DeliverableOperation();
 				// A full product is added under category "02" and an empty one under "01", the
 				// same keys CheckClicked reads.
-				ICommand cmd = new AddUntracked2Deliverable(op, session.ScannedDeliverable, session.ScannedUntracked, session.ScannedUntracked.Product.IsFull ? "02" : "01");
+				ICommand cmd = new AddUntracked2Deliverable((AddUntracked2DeliverableOperation)op, session.ScannedDeliverable, session.ScannedUntracked, session.ScannedUntracked.Product.IsFull ? "02" : "01");
 				IWorkflowController ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
 				ctrl.Process(false);
 			}
@@ -107,7 +107,7 @@ namespace Vallalor.Babel.Action
 				IOperation op = new ContainerScannedOperation();
 				// The barcode field is cleared only after the command has captured it; the
 				// NoContainerFound handler below still reads view.Barcode, which is empty by then.
-				ICommand cmd = new ContainerScanned(op,view.Barcode,ContainerType.None, string.Empty, false);
+				ICommand cmd = new ContainerScanned((ContainerScannedOperation)op,view.Barcode,ContainerType.None, string.Empty, false);
 				view.Barcode = string.Empty;
 				IWorkflowController ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
 				ctrl.Process(false);
@@ -147,7 +147,7 @@ namespace Vallalor.Babel.Action
 					IOperation op = new PickContainerOperation();
 					// Scanned containers are always picked as "01", unlike untracked products,
 					// whose category follows IsFull.
-					ICommand cmd = new PickContainer(op,session.ScannedDeliverable,scannedContainer,"01", this, false);
+					ICommand cmd = new PickContainer((PickContainerOperation)op,session.ScannedDeliverable,scannedContainer,"01", this, false);
 					IWorkflowController ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
 					ctrl.Process(false);
 					InitPickables();
@@ -269,7 +269,7 @@ namespace Vallalor.Babel.Action
 					return;
 			}
 			IOperation completeUnloadingOp = new CompleteUnloadingOperation();
-			ICommand completeUnloadingCmd = new CompleteUnloading(completeUnloadingOp);
+			ICommand completeUnloadingCmd = new CompleteUnloading((CompleteUnloadingOperation)completeUnloadingOp);
 			IWorkflowController ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(completeUnloadingCmd);
 			try
 			{
@@ -291,7 +291,7 @@ namespace Vallalor.Babel.Action
 			try
 			{
 				IOperation dropTicketOp = new DropOfflineTicketOperation();
-				ICommand dropTicketCmd = new DropOfflineTicket(dropTicketOp, session.ScannedOfflineTicket, false);
+				ICommand dropTicketCmd = new DropOfflineTicket((DropOfflineTicketOperation)dropTicketOp, session.ScannedOfflineTicket, false);
 				IWorkflowController ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(dropTicketCmd);
 				ctrl.Process(false);
 			}

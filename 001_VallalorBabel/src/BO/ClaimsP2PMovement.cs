@@ -44,7 +44,7 @@ namespace Vallalor.Babel.BO
             set {}
         }
         #region public methods
-        public override gmAllowsError AllowsContainer(Interface.IContainer container)
+        public override gmAllowsError AllowsContainer(IContainer container)
         {
             // Only the first failing check is returned, in this order: status, plant, storage
             // location, stock type. plantFrom must not be null.

@@ -13,6 +13,18 @@ namespace Vallalor.Babel.BO
         Outbound = 6,
         AnyDeliver = 7,
         AnyReturn = 8,
-        DeliverReturnsPo = 9
+        DeliverReturnsPo = 9,
+        /// <summary>
+        /// Containers delivered to the customer: the same kinds as AnyDeliver.
+        /// </summary>
+        Delivery = AnyDeliver,
+        /// <summary>
+        /// Mass products booked with the services of a delivery.
+        /// </summary>
+        Expendables = 10,
+        /// <summary>
+        /// Containers loaded in addition to the items of a delivery.
+        /// </summary>
+        ExtraLoad = 11
     }
 }

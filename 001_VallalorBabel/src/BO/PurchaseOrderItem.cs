@@ -580,7 +580,7 @@ namespace Vallalor.Babel.BO
             {
                 // Leading zeros are cut for display only. The stored sales order number keeps its
                 // zeros.
-                return Util.StringUtil.CutLeadingZeros(SalesOrder);
+                return Vallalor.Babel.Util.StringUtil.CutLeadingZeros(SalesOrder);
             }
         }
         /// <summary>
@@ -590,7 +590,7 @@ namespace Vallalor.Babel.BO
         {
             get
             {
-                return Util.StringUtil.CutLeadingZeros(SalesOrderItem);
+                return Vallalor.Babel.Util.StringUtil.CutLeadingZeros(SalesOrderItem);
             }
         }
         /// <summary>

@@ -6,6 +6,10 @@ namespace Vallalor.Babel.Dialog
     public enum PalletDialogResult
     {
         None,
+        /// <summary>
+        /// Nothing to choose or not asked yet (same value as None).
+        /// </summary>
+        Information = None,
         TakePallet,
         TakeContainerOut,
         BreakPallet,

@@ -10,6 +10,29 @@ namespace Vallalor.Babel.Dialog
         private IBabelResourceManager manager = BabelContext.BabelResourceManager;
         private readonly ILogger log = global::Vallalor.Babel.Utility.Logger.LogManager.GetLogger();
 
+        /// <summary>
+        /// The single buttons of the dialog as PalletDialogButtons bits; noButton means no dialog.
+        /// </summary>
+        public enum Button : byte
+        {
+            noButton = PalletDialogButtons.None,
+            takePalletButton = PalletDialogButtons.TakePallet,
+            breakPalletButton = PalletDialogButtons.BreakPallet,
+            takeContainerOutButton = PalletDialogButtons.TakeContainerOut,
+            palletiseButton = PalletDialogButtons.Palletise
+        }
+
+        /// <summary>
+        /// Button sets for a situation, as PalletDialogButtons bits.
+        /// </summary>
+        public enum ShowFor : byte
+        {
+            /// <summary>
+            /// The pallet is too small for the loading list: break it or go palletising.
+            /// </summary>
+            CreateLoadingList = PalletDialogButtons.BreakPallet | PalletDialogButtons.Palletise
+        }
+
         public PalletDialog(IPalletDialog dialog)
         {
             this.dialog = dialog;

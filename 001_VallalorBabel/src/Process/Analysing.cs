@@ -331,7 +331,7 @@ namespace Vallalor.Babel.Process
         {
             // True only when the product is not individually analysed and at least one
             // characteristic is set automatically.
-            get { return this.product.AnalysisType != Analysis.IndividualAnalyses && GetIndividualQualitativeChars().Count > 0; }
+            get { return this.product.Analysis != Analysis.IndividualAnalyses && GetIndividualQualitativeChars().Count > 0; }
         }
 
         public ICollection<string> ValidBarcodes

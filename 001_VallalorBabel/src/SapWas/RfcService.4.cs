@@ -7,10 +7,6 @@ namespace Vallalor.Babel.SapWas {
     using System.ComponentModel;
     
     
-    /// <remarks/>
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="RfcBinding", Namespace="urn:sap-com:document:sap:rfc:functions")]
     public partial class RfcService : Vallalor.Babel.Session.Http.SapHttpClientProtocol {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.sap.com/Z_MCT_SOAP_SET_DELIVERY", RequestNamespace="urn:sap-com:document:sap:rfc:functions", ResponseElementName="Z_MCT_SOAP_SET_DELIVERY.Response", ResponseNamespace="urn:sap-com:document:sap:rfc:functions", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

@@ -725,7 +725,7 @@ namespace Vallalor.Babel.Session
             ZMCT_FILLUNTRACK[] fillUntrackSoap = new ZMCT_FILLUNTRACK[0];
             ZMCT_S_INSPCHAR_VALUE[] inspCharValSoap = new ZMCT_S_INSPCHAR_VALUE[0];
 
-            foreach (var analysingGmItem in analysing.GoodsMovement.Items)
+            foreach (GMItem analysingGmItem in analysing.GoodsMovement.Items)
             {
                 gmItemSoap.Add(analysingGmItem.itemData);
 

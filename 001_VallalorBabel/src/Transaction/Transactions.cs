@@ -89,6 +89,16 @@ namespace Vallalor.Babel.Transaction
         EmptyRededication,
         FillMassProduct,
         Lims,
+        /// <summary>
+        /// Delivery sub-transactions other than the kinds above (e.g. after leaving a delivery).
+        /// </summary>
+        OnlineDeliveryOther,
+        OfflineDeliveryOther,
+        /// <summary>
+        /// Adding fulls or empties to the sorting area.
+        /// </summary>
+        AddFullToSortingArea,
+        AddEmptyToSortingArea,
         None,
      }
 }

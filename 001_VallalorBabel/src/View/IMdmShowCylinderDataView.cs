@@ -24,6 +24,7 @@ namespace Vallalor.Babel.View
     /// </summary>
     public enum VisibleMetric : byte
     {
+        None = 0,
         WorkingPressure = 1,
         WaterCapa = 2,
         Weight = 4,

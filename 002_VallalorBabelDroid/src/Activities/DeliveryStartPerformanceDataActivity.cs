@@ -28,7 +28,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// Create activity and set Content view and set UI controlls
         /// </summary>
         /// <param name="savedInstanceState">last state before onCrate calls</param>
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             // The base call comes first, and SetContentView must run before FindViewById, because
             // the button exists only once the layout has been inflated.
@@ -82,7 +82,7 @@ namespace Vallalor.Babel.Droid.Activities
             {
                 // This returns what is currently in the field, which may be the driver's own input
                 // rather than the last value set.
-                View v = FindViewById<EditText>(Resource.Id.date_text_edit);
+                Android.Views.View v = FindViewById<EditText>(Resource.Id.date_text_edit);
                 return ((TextView)v).Text;
             }
         }
@@ -111,7 +111,7 @@ namespace Vallalor.Babel.Droid.Activities
             {
                 // Distance is returned as raw text, so any parsing or range check has to happen in
                 // the caller.
-                View v = this.FindViewById<EditText>(Resource.Id.distance_text_edit);
+                Android.Views.View v = this.FindViewById<EditText>(Resource.Id.distance_text_edit);
                 return ((TextView)v).Text;
             }
         }
@@ -179,7 +179,7 @@ namespace Vallalor.Babel.Droid.Activities
             get
             {
                 // Time is returned exactly as typed, with no format check here.
-                View v = FindViewById<EditText>(Resource.Id.time_text_edit);
+                Android.Views.View v = FindViewById<EditText>(Resource.Id.time_text_edit);
                 return ((TextView)v).Text;
             }
         }

@@ -24,7 +24,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// Create activity and set Content view and set UI controlls
         /// </summary>
         /// <param name="savedInstanceState">last state before onCrate calls</param>
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             // Message writes into progress_label from this layout, so it can only take effect
             // after SetContentView has run.

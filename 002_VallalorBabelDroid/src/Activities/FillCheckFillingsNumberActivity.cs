@@ -40,7 +40,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// Create activity and set Content view and set UI controlls
         /// </summary>
         /// <param name="savedInstanceState">last state before onCrate calls</param>
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             // The base call must come before the layout and the adapter are set up.
             base.OnCreate(savedInstanceState);
@@ -58,10 +58,10 @@ namespace Vallalor.Babel.Droid.Activities
             // on the same instance.
             columns.Clear();
             //Add barcode  type to list columns
-            columns.Add(new ContainerListColumn(ContainerListColumnType.ContainerBarcode, 1));
+            columns.Add(new ContainerListColumn(ContainerListColumnType.Barcode, 1));
             // The barcode column comes first and the filling number column second.
             // FillCounterHeaderText finds the second column by its type, not by its position.
-            columns.Add(new ContainerListColumn(ContainerListColumnType.FillingNumber, 1));
+            columns.Add(new ContainerListColumn(ContainerListColumnType.FillCounter, 1));
             InitContainerList();
         }
 
@@ -117,7 +117,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// <summary>
         /// Set FillCounter Header Text
         /// </summary>
-        public string FillCounterHeaderText { set => SetListHeader(ContainerListColumnType.FillingNumber, value); }
+        public string FillCounterHeaderText { set => SetListHeader(ContainerListColumnType.FillCounter, value); }
         #endregion UI Interaction
 
         #region List Management

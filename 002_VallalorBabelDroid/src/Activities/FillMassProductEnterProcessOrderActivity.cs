@@ -23,7 +23,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// Create activity and set Content view and set UI controlls
         /// </summary>
         /// <param name="savedInstanceState">last state before onCrate calls</param>
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.FillMassProductEnterProcessOrderView);
@@ -76,7 +76,7 @@ namespace Vallalor.Babel.Droid.Activities
 
             get
             {
-                View v = FindViewById<EditText>(Resource.Id.processOrder_oeingabe);
+                Android.Views.View v = FindViewById<EditText>(Resource.Id.processOrder_oeingabe);
                 // The text is returned unparsed, so SetInputFocus tests it against an empty
                 // string.
                 return ((TextView)v).Text;
@@ -105,7 +105,7 @@ namespace Vallalor.Babel.Droid.Activities
             }
             get
             {
-                View v = FindViewById<EditText>(Resource.Id.fillingStation_oeingabe);
+                Android.Views.View v = FindViewById<EditText>(Resource.Id.fillingStation_oeingabe);
                 return ((TextView)v).Text;
             }
         }
@@ -127,7 +127,7 @@ namespace Vallalor.Babel.Droid.Activities
         public bool FillingStationFocused {
             get
             {
-                View v = FindViewById<EditText>(Resource.Id.fillingStation_oeingabe);
+                Android.Views.View v = FindViewById<EditText>(Resource.Id.fillingStation_oeingabe);
                 // This is true only while the filling station field itself has focus. It is false
                 // both when the process order field has focus and when neither field does.
                 return v.IsFocused;

@@ -3,6 +3,7 @@ using System.IO;
 using Android.App;
 using Android.Widget;
 using Android.OS;
+using Android.Content;
 using System.Threading.Tasks;
 using Vallalor.Babel.Droid.Resources;
 using Vallalor.Babel.Droid.Util;
@@ -197,7 +198,7 @@ namespace Vallalor.Babel.Droid.Activities
             // creates the log file
             string strLogPath = AndroidPathUtil.GetLogFilePath();
             // Log file limited to 1048576 bytes (1 MB) with 3 kept files.
-            AppLogger.CreateLogger(strLogPath, LogMode.FILE_ONLY, 1048576L, 3);
+            AppLogger.CreateLogger(strLogPath, LogMode.Debug, 1048576L, 3);
 
             AppLogger.Debug(this, "Babel starts with the android version " + Build.VERSION.Release, "OnFirstCall", 192);
 

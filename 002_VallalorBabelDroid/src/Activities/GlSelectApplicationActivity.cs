@@ -86,10 +86,10 @@ namespace Vallalor.Babel.Droid.Activities
 			FindViewById<Button>(Resource.Id.btSortChangeEmptyProd).Click += sortChangeEmptyProd_Click;
 			FindViewById<Button>(Resource.Id.btRededicateProduct).Click += rededicateProduct_Click;
 			FindViewById<Button>(Resource.Id.btScrapGas).Click += scrapGas_Click;
-			// btToBlockedStock and btToBlockedStock2 are both wired to the same handler, so a tap
-			// on either one runs toBlockedStockButtonClicked.
+			// btToBlockedStock2 is the "to claimed stock" button, so it runs
+			// toClaimedStockButtonClicked.
 			FindViewById<Button>(Resource.Id.btToBlockedStock).Click += toBlockedStock_Click;
-			FindViewById<Button>(Resource.Id.btToBlockedStock2).Click += toBlockedStock_Click;
+			FindViewById<Button>(Resource.Id.btToBlockedStock2).Click += toClaimedStock_Click;
 			FindViewById<Button>(Resource.Id.btScrapContainer).Click += scrapContainer_Click;
 			FindViewById<Button>(Resource.Id.btContainerList).Click += containerList_Click;
 			FindViewById<Button>(Resource.Id.btContainerServices).Click += containerServices_Click;

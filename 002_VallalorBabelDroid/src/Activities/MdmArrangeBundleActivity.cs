@@ -4,6 +4,7 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Widget;
 using Vallalor.Babel.View;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Droid.Activities
 {

@@ -4,6 +4,7 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Widget;
 using Vallalor.Babel.View;
+using Vallalor.Babel.View.MasterData;
 using Vallalor.Babel.Droid.Resources;
 
 namespace Vallalor.Babel.Droid.Activities

@@ -3,6 +3,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Vallalor.Babel.View;
+using Vallalor.Babel.View.MasterData;
 using Vallalor.Babel.Droid.CardView.ContainerSearch;
 
 using Android.Support.V7.Widget;

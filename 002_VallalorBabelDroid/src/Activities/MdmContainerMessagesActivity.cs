@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using Vallalor.Babel.View;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Droid.Activities
 {

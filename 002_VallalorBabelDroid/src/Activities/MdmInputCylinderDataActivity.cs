@@ -3,6 +3,7 @@ using Android.Widget;
 using Android.OS;
 using System;
 using Vallalor.Babel.View;
+using Vallalor.Babel.View.MasterData;
 using Vallalor.Babel.BO;
 
 namespace Vallalor.Babel.Droid.Activities
@@ -26,7 +27,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// Wires the widgets to the presenter callbacks, then empties every selection list. The
         /// presenter can fill them only after these clears have run.
         /// </summary>
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             showSoftInput = true;
@@ -827,17 +828,17 @@ namespace Vallalor.Babel.Droid.Activities
             set
             {
                 // The "> 0" test holds only while each flag is a single positive bit.
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelManufactureYear, (value & VisibleExtraData.ManufacturingYear) > 0);
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextManufYear, (value & VisibleExtraData.ManufacturingYear) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelManufactureYear, (value & VisibleExtraData.ManufaturerDate) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextManufYear, (value & VisibleExtraData.ManufaturerDate) > 0);
 
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelRetestMonthYear, (value & VisibleExtraData.TestDate) > 0);
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextNextImpDate, (value & VisibleExtraData.TestDate) > 0);
 
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelZugelNr, (value & VisibleExtraData.CertificationNumber) > 0);
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextZugelNr, (value & VisibleExtraData.CertificationNumber) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelZugelNr, (value & VisibleExtraData.CertifNumber) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextZugelNr, (value & VisibleExtraData.CertifNumber) > 0);
 
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelManufacturingBatch, (value & VisibleExtraData.ManufacturingBatch) > 0);
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextManufacturingBatch, (value & VisibleExtraData.ManufacturingBatch) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelManufacturingBatch, (value & VisibleExtraData.ManufacturerBatch) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextManufacturingBatch, (value & VisibleExtraData.ManufacturerBatch) > 0);
 
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelCylOriginCode, (value & VisibleExtraData.OriginCode) > 0);
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextCylOriginCode, (value & VisibleExtraData.OriginCode) > 0);
@@ -861,11 +862,11 @@ namespace Vallalor.Babel.Droid.Activities
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelWorkingPressure, (value & VisibleMetric.WorkingPressure) > 0);
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextWorkingPressure, (value & VisibleMetric.WorkingPressure) > 0);
 
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelVolume, (value & VisibleMetric.WatercapaActual) > 0);
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextVolume, (value & VisibleMetric.WatercapaActual) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelVolume, (value & VisibleMetric.WaterCapa) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextVolume, (value & VisibleMetric.WaterCapa) > 0);
 
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelWeight, (value & VisibleMetric.WeightActual) > 0);
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextWeight, (value & VisibleMetric.WeightActual) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelWeight, (value & VisibleMetric.Weight) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextWeight, (value & VisibleMetric.Weight) > 0);
 
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelActualTare, (value & VisibleMetric.ActualTare) > 0);
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextActualTare, (value & VisibleMetric.ActualTare) > 0);
@@ -873,8 +874,8 @@ namespace Vallalor.Babel.Droid.Activities
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelRetestPressure, (value & VisibleMetric.TestPressure) > 0);
                 SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextRetestPressure, (value & VisibleMetric.TestPressure) > 0);
 
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelCompleteTara, (value & VisibleMetric.TotalTare) > 0);
-                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextCompleteTare, (value & VisibleMetric.TotalTare) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_LabelCompleteTara, (value & VisibleMetric.CompleteTare) > 0);
+                SetViewVisibility(Resource.Id.MdmInputCylinderData_EditTextCompleteTare, (value & VisibleMetric.CompleteTare) > 0);
             }
         }
 

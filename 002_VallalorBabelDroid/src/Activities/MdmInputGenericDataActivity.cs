@@ -5,6 +5,7 @@ using System;
 using Android.Runtime;
 using Java.Math;
 using Vallalor.Babel.View;
+using Vallalor.Babel.View.MasterData;
 
 namespace Vallalor.Babel.Droid.Activities
 {

@@ -5,6 +5,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Vallalor.Babel.View;
+using Vallalor.Babel.View.MasterData;
 using System;
 
 namespace Vallalor.Babel.Droid.Activities

@@ -170,7 +170,7 @@ namespace Vallalor.Babel.Droid.Printing
 			AddClaimed(dataView);
 			AddFreeText(dataView);
 
-			AddSignaturePanel(manager.GetString("SIGN_HERE", cultureInfo), CompanyCodeSpecificTextUtil.Instance.GetText(TextId.MessengerLabelName, true, cultureInfo.TwoLetterISOLanguageName), dataView);
+			AddSignaturePanel(manager.GetString("SIGN_HERE", cultureInfo), CompanyCodeSpecificTextUtil.Instance.GetText(TextId.CompanyName, true, cultureInfo.TwoLetterISOLanguageName), dataView);
 		}
 
 		public void ClearSignature()
@@ -231,7 +231,7 @@ namespace Vallalor.Babel.Droid.Printing
 
 		protected void AddDelivered(LinearLayout parent)
 		{
-			List<BO.DeliveryItem> deliveredItems = delivery.GetDeliveryItems(DeliveryItemType.Deliver);
+			List<BO.DeliveryItem> deliveredItems = delivery.GetDeliveryItems(DeliveryItemType.AnyDeliver);
 			if (deliveredItems.Count > 0)
 			{
 				SortItemList(deliveredItems, "BOTTLES", parent);

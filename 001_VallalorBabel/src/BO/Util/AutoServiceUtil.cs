@@ -314,7 +314,7 @@ namespace Vallalor.Babel.BO.Util
 
                 try
                 {
-                    quantity = delivery.DeliveredQuantity(availableData, product, containerType, containerStatus, deliveryItemType);
+                    quantity = delivery.DeliveredQuantity((Util.AvailableDataForQuantity)availableData, product, containerType, containerStatus, deliveryItemType);
                 }
                 catch (ProductNotFoundException)
                 {

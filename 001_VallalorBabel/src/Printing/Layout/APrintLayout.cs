@@ -9,7 +9,7 @@ using Vallalor.Babel.Util;
 
 namespace Vallalor.Babel.Printing.Layout
 {
-    public abstract class APrintLayout : List<Vallalor.Babel.Printing.PrintItem>, IPrintLayout
+    public abstract class APrintLayout : List<PrintItem>, IPrintLayout
     {
         #region fields
         protected static readonly ILogger log = LogManager.GetLogger();
@@ -62,7 +62,7 @@ namespace Vallalor.Babel.Printing.Layout
             }
         }
 
-        public List<Vallalor.Babel.Printing.PrintItem> Items
+        public List<PrintItem> Items
         {
             get
             {
@@ -128,30 +128,30 @@ namespace Vallalor.Babel.Printing.Layout
             this.Clear();
         }
 
-        public virtual void AddLine(Vallalor.Babel.Printing.PrintItem item)
+        public virtual void AddLine(PrintItem item)
         {
             Add(item);
         }
 
-        public void InsertLine(int index, Vallalor.Babel.Printing.PrintItem item)
+        public void InsertLine(int index, PrintItem item)
         {
             Insert(index, item);
         }
 
         public virtual void AddText(string text)
         {
-            Add(new Vallalor.Babel.Printing.PrintItem(text));
+            Add(new PrintItem(text));
         }
 
         protected virtual void LineFeed()
         {
-            AddLine(new Vallalor.Babel.Printing.PrintItem(StringUtil.FillLeadingBlanks(string.Empty, LineLength), DefaultFontSize));
+            AddLine(new PrintItem(StringUtil.FillLeadingBlanks(string.Empty, LineLength), DefaultFontSize));
         }
 
-        public Vallalor.Babel.Printing.PrintItem GetItem(int index)
+        public PrintItem GetItem(int index)
         {
             int i = 0;
-            foreach (Vallalor.Babel.Printing.PrintItem pi in this)
+            foreach (PrintItem pi in this)
             {
                 if (i == index)
                 {

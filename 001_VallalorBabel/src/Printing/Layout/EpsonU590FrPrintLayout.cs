@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Globalization;
 using System.Collections;
-using Vallalor.Babel.Ctr.Session;
-using Vallalor.Babel.Printing.Util;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.BO;

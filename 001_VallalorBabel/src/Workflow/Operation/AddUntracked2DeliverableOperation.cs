@@ -14,7 +14,7 @@ namespace Vallalor.Babel.Workflow.Operation
     /// Adds a scanned untracked item to a purchase order, a picking or a delivery through a helper
     /// from the matching factory.
     /// </summary>
-    public class AddUntracked2DeliverableOperation
+    public class AddUntracked2DeliverableOperation : Common.IOperation
     {
         BabelSession session;
 

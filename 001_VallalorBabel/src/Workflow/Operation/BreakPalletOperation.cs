@@ -5,7 +5,7 @@ using Vallalor.Babel.Session;
 
 namespace Vallalor.Babel.Workflow.Operation
 {
-  public class BreakPalletOperation
+  public class BreakPalletOperation : Action.Operation.IWorkflowOperation
   {
     BabelSession session = BabelSession.Instance;
 

@@ -4,7 +4,7 @@ using Vallalor.Babel.Session;
 
 namespace Vallalor.Babel.Workflow.Operation
 {
-  public class CompleteUnloadingOperation
+  public class CompleteUnloadingOperation : Common.IOperation
   {
     BabelSession session = BabelSession.Instance;
     IBabelResourceManager manager = BabelContext.BabelResourceManager;

@@ -9,7 +9,7 @@ namespace Vallalor.Babel.Workflow.Operation
     /// <summary>
     /// Added container form other location then stock.
     /// </summary>
-    public class ContainerListAddContainerOperation
+    public class ContainerListAddContainerOperation : Common.IOperation
     {
         /// <param name="container"> the added or returned container</param>
         /// <param name="returnPlant">The plant, where the container is returned to.</param>

@@ -20,7 +20,7 @@ using Vallalor.Babel.BO.Util;
 
 namespace Vallalor.Babel.Workflow.Operation
 {
-    public class ContainerScannedOperation
+    public class ContainerScannedOperation : Common.IOperation, Action.Operation.IWorkflowOperation
     {
         private BabelSession session = BabelSession.Instance;
         private IBabelResourceManager manager = BabelContext.BabelResourceManager;

@@ -10,7 +10,7 @@ namespace Vallalor.Babel.Workflow.Operation
 	using Vallalor.Babel.BabelAppContext;
     
 
-    public class DropOfflineTicketOperation
+    public class DropOfflineTicketOperation : Common.IOperation
     {
 
         private static readonly ILogger log = LogManager.GetLogger();

@@ -5,7 +5,7 @@ using Vallalor.Babel.Session;
 
 namespace Vallalor.Babel.Workflow.Operation
 {
-    public class ExtractFromPalletOperation
+    public class ExtractFromPalletOperation : Action.Operation.IWorkflowOperation
     {
         private BabelSession session = BabelSession.Instance;
         

@@ -9,7 +9,7 @@ using Vallalor.Babel.Process;
 
 namespace Vallalor.Babel.Workflow.Operation
 {
-    public class FindProcessOrderOperation
+    public class FindProcessOrderOperation : Action.Operation.IWorkflowOperation
     {
         private BabelSession session = BabelSession.Instance;
         private IBabelResourceManager manager = BabelContext.BabelResourceManager;

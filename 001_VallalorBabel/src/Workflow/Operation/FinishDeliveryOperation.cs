@@ -187,7 +187,7 @@ namespace Vallalor.Babel.Workflow.Operation
                 {
                     // After upload the result is Ok or Cancel, never Yes. The Yes case below is
                     // reached only when upload was not attempted.
-                    dialogresult = session.UploadDelivery(delivery) ? BabelDialogResult.Ok : BabelDialogResult.Cancel;
+                    dialogresult = session.UploadDelivery(delivery) ? BabelDialogResult.OK : BabelDialogResult.Cancel;
                     delivery.ResetNewNumber();
                 }
 

@@ -93,7 +93,7 @@ namespace Vallalor.Babel.Workflow.Operation
 	                    return;
 					}
 					
-					limsFillBatch.AddContainer(container);
+					limsFillBatch.AddContainer((IBatchable)container);
 				}
 			}
 		}

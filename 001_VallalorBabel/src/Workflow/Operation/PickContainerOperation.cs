@@ -13,7 +13,7 @@ namespace Vallalor.Babel.Workflow.Operation
     /// <summary>
     /// Scan an erfassten Container delivern, generelle Pruefung, ob Container eingelesen werden darf.
     /// </summary>
-    public sealed class PickContainerOperation
+    public sealed class PickContainerOperation : Common.IOperation
     {
         private BabelSession session = BabelSession.Instance;
         private IBabelResourceManager manager = BabelContext.BabelResourceManager;

@@ -14,7 +14,7 @@ using Vallalor.Babel.Printing.Printer;
 using Vallalor.Babel.Printing.Layout;
 namespace Vallalor.Babel.Workflow.Operation
 {
-    public class ReadFillingStationOperation
+    public class ReadFillingStationOperation : Action.Operation.IWorkflowOperation
     {
         private BabelSession session = BabelSession.Instance;
         private IBabelResourceManager manager = BabelContext.BabelResourceManager;

@@ -19,7 +19,7 @@ namespace Vallalor.Babel.Workflow.Operation
     /// Functions to read a complete LimsDocument from a process order number or sales order number and item.
     /// Sets the session variables limsSelectedOrder and limsFillBatch.
     /// </summary>
-    public class ReadLimsDocumentOperation
+    public class ReadLimsDocumentOperation : Action.Operation.IWorkflowOperation
     {
         // attributes
         private BabelSession session = BabelSession.Instance;

@@ -8,7 +8,7 @@ namespace Vallalor.Babel.Workflow.Operation {
     /// Sets the scheduled testing date on all given containers; a false result from the session
     /// becomes ActionAbortedException, which the caller must handle.
     /// </summary>
-    internal class SetScheduledTestingDateOperation
+    internal class SetScheduledTestingDateOperation : Common.IOperation
     {
         private BabelSession session = BabelSession.Instance;
 

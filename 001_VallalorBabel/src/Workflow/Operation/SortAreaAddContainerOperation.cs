@@ -63,19 +63,19 @@ namespace Vallalor.Babel.Workflow.Operation
                 string containerType = string.Empty;
                 switch (container.ContainerType)
                 {
-                    case ContainerType.Cylinder:
+                    case AContainer.ContainerTypeCylinder:
                         containerType = manager.GetString("CYLINDER");
                         break;
-                    case ContainerType.Bundle:
+                    case AContainer.ContainerTypeBundle:
                         containerType = manager.GetString("BUNDLE");
                         break;
-                    case ContainerType.Icebin:
+                    case AContainer.ContainerTypeIceBin:
                         containerType = manager.GetString("ICEBIN");
                         break;
-                    case ContainerType.Pallet:
+                    case AContainer.ContainerTypePallet:
                         containerType = manager.GetString("PALLET");
                         break;
-                    case ContainerType.GenericContainer:
+                    case AContainer.ContainerTypeGeneric:
                         containerType = manager.GetString("GENERIC_CONTAINER");
                         break;
                 }

@@ -16,7 +16,7 @@ namespace Vallalor.Babel.Droid.CardView.ContainerList
     {
         private ViewStates checkBoxVisible;
 
-        public ContainerListViewHolder(View itemView, Action<int> listener, ViewStates checkBoxVisible, Action<int, CompoundButton.CheckedChangeEventArgs> checkBoxListener)
+        public ContainerListViewHolder(Android.Views.View itemView, Action<int> listener, ViewStates checkBoxVisible, Action<int, CompoundButton.CheckedChangeEventArgs> checkBoxListener)
             : base(itemView)
         {
             // LayoutPosition is read when the click happens, not captured here, so a recycled
@@ -87,13 +87,13 @@ namespace Vallalor.Babel.Droid.CardView.ContainerList
                     return null;
                 case ContainerListColumnType.ContainerType:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_container_type_label);
-                case ContainerListColumnType.MaterialText:
+                case ContainerListColumnType.MaterialDescr:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_material_descr_label);
                 case ContainerListColumnType.MaterialNumber:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_material_number_label);
                 case ContainerListColumnType.ReturnPlant:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_return_plant_label);
-                case ContainerListColumnType.ScanType:
+                case ContainerListColumnType.ScannedType:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_s_nr_barcode_label);
                 case ContainerListColumnType.FillCounter:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_fill_counter_label);
@@ -114,13 +114,13 @@ namespace Vallalor.Babel.Droid.CardView.ContainerList
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_container_barcode);
                 case ContainerListColumnType.ContainerType:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_container_type);
-                case ContainerListColumnType.MaterialText:
+                case ContainerListColumnType.MaterialDescr:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_material_descr);
                 case ContainerListColumnType.MaterialNumber:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_material_number);
                 case ContainerListColumnType.ReturnPlant:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_return_plant);
-                case ContainerListColumnType.ScanType:
+                case ContainerListColumnType.ScannedType:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_s_nr_barcode);
                 case ContainerListColumnType.FillCounter:
                     return ItemView.FindViewById<TextView>(Resource.Id.tv_fill_counter);
@@ -140,13 +140,13 @@ namespace Vallalor.Babel.Droid.CardView.ContainerList
                     return item.DisplayedBarcode;
                 case ContainerListColumnType.ContainerType:
                     return item.DisplayedContainerType;
-                case ContainerListColumnType.MaterialText:
+                case ContainerListColumnType.MaterialDescr:
                     return item.DisplayedMaterialDescr;
                 case ContainerListColumnType.MaterialNumber:
                     return item.DisplayedMaterialNumber;
                 case ContainerListColumnType.ReturnPlant:
                     return item.DisplayedReturnPlant;
-                case ContainerListColumnType.ScanType:
+                case ContainerListColumnType.ScannedType:
                     return item.DisplayedScannedType;
                 case ContainerListColumnType.FillCounter:
                     return item.DisplayedFillCounter;

@@ -16,10 +16,10 @@ namespace Vallalor.Babel.Droid.CardView.ContainerSearch
     {
         private ContainerSearchData containerSearchData;
         /// <summary>
-        /// AllColumns shows both optional fields, AdditionalColumn3 only field 3, any other value
+        /// FifthColumn shows both optional fields, FourthColumn only field 3, any other value
         /// neither.
         /// </summary>
-        private MdmContainerListColumns columns = MdmContainerListColumns.AllColumns;
+        private MdmContainerListColumns columns = MdmContainerListColumns.FifthColumn;
         private string columnHeader1 = string.Empty;
         private string columnHeader2 = string.Empty;
         private string columnHeader3 = string.Empty;
@@ -85,8 +85,8 @@ namespace Vallalor.Babel.Droid.CardView.ContainerSearch
             // row.
             customHolder.SetContainerSearchItem(containerSearchData.GetBarcode(position), containerSearchData.GetItemField(position, 1), containerSearchData.GetItemField(position, 2),
                 containerSearchData.GetItemField(position, 3), containerSearchData.GetItemField(position, 4), ColumnHeader2,
-                ColumnHeader3, ColumnHeader4, ColumnHeader5, columns.Equals(MdmContainerListColumns.AdditionalColumn3) || columns.Equals(MdmContainerListColumns.AllColumns) ? ViewStates.Visible : ViewStates.Gone,
-                columns.Equals(MdmContainerListColumns.AllColumns) ? ViewStates.Visible : ViewStates.Gone);
+                ColumnHeader3, ColumnHeader4, ColumnHeader5, columns.Equals(MdmContainerListColumns.FourthColumn) || columns.Equals(MdmContainerListColumns.FifthColumn) ? ViewStates.Visible : ViewStates.Gone,
+                columns.Equals(MdmContainerListColumns.FifthColumn) ? ViewStates.Visible : ViewStates.Gone);
         }
 
         public override int ItemCount

@@ -8,6 +8,7 @@ using Android.Widget;
 
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
+using Vallalor.Babel.View.Basic;
 using Java.Interop;
 using Android.Runtime;
 
@@ -220,7 +221,7 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             //inflate your layout and pass it to view holder
-            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.materiallistcard, parent, false);
+            Android.Views.View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.materiallistcard, parent, false);
             ProductListViewHolder vh = new ProductListViewHolder(view, OnClick, OnCheckBoxCheckChanged, OnMaterialButtonClick);
             return vh;
         }

@@ -92,12 +92,12 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
         {
             switch (type)
             {
-                case ProductListColumnType.Actual: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_quantity_actual_label);
+                case ProductListColumnType.ActualQuantity: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_quantity_actual_label);
                 // Description has a value view but no label.
                 case ProductListColumnType.Description: return null;
                 case ProductListColumnType.ItemType: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_item_type_label);
                 case ProductListColumnType.MaterialNumber: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_material_number_label);
-                case ProductListColumnType.Ordered: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_quantity_ordered_label);
+                case ProductListColumnType.OrderedQuantity: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_quantity_ordered_label);
                 case ProductListColumnType.SalesOrder: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_sales_order_label);
                 case ProductListColumnType.SalesOrderItem: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_sales_order_item_label);
                 case ProductListColumnType.SalesUnit: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_sales_unit_label);
@@ -114,11 +114,11 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
         {
             switch (type)
             {
-                case ProductListColumnType.Actual: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_quantity_actual);
+                case ProductListColumnType.ActualQuantity: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_quantity_actual);
                 case ProductListColumnType.Description: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_description);
                 case ProductListColumnType.ItemType: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_item_type);
                 case ProductListColumnType.MaterialNumber: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_material_number);
-                case ProductListColumnType.Ordered: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_quantity_ordered);
+                case ProductListColumnType.OrderedQuantity: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_quantity_ordered);
                 case ProductListColumnType.SalesOrder: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_sales_order);
                 case ProductListColumnType.SalesOrderItem: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_sales_order_item);
                 case ProductListColumnType.SalesUnit: return ItemView.FindViewById<TextView>(Resource.Id.productlist_item_sales_unit);
@@ -135,11 +135,11 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
         {
             switch (type)
             {
-                case ProductListColumnType.Actual: return item.DisplayedQuantityActual.ToString();
+                case ProductListColumnType.ActualQuantity: return item.DisplayedQuantityActual.ToString();
                 case ProductListColumnType.Description: return item.DisplayedDescription;
                 case ProductListColumnType.ItemType: return item.DisplayedItemType;
                 case ProductListColumnType.MaterialNumber: return item.DisplayedMaterialNumber;
-                case ProductListColumnType.Ordered: return item.DisplayedQuantityOrdered.ToString();
+                case ProductListColumnType.OrderedQuantity: return item.DisplayedQuantityOrdered.ToString();
                 case ProductListColumnType.SalesOrder: return item.DisplayedSalesOrder;
                 case ProductListColumnType.SalesOrderItem: return item.DisplayedSalesOrderItem;
                 case ProductListColumnType.SalesUnit: return item.DisplayedSalesUnit;

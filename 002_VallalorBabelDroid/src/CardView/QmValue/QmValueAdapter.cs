@@ -74,7 +74,7 @@ namespace Vallalor.Babel.Droid.CardView.QmValue
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             //inflate your layout and pass it to view holder
-            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.qmvaluecard, parent, false);
+            Android.Views.View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.qmvaluecard, parent, false);
             QmValueViewHolder vh = new QmValueViewHolder(view);
             return vh;
         }

@@ -9,7 +9,7 @@ namespace Vallalor.Babel.Droid.CardView.QmValue
 {
     class QmValueViewHolder : RecyclerView.ViewHolder
     {
-        public QmValueViewHolder(View itemView) : base(itemView)
+        public QmValueViewHolder(Android.Views.View itemView) : base(itemView)
         {
         }
 

@@ -95,7 +95,7 @@ namespace Vallalor.Babel.Droid.CardView.TestContainerSearch
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             //inflate your layout and pass it to view holder
-            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.testcontainersearchcard, parent, false);
+            Android.Views.View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.testcontainersearchcard, parent, false);
             TestContainerSearchViewHolder vh = new TestContainerSearchViewHolder(view, OnClick, columnConfig);
             return vh;
         }

@@ -19,7 +19,7 @@ namespace Vallalor.Babel.Droid.CardView.TestContainerSearch
     {
         private List<TestingListViewConfigItem> columnConfig;
 
-        public TestContainerSearchViewHolder(View itemView, Action<int> listener, List<TestingListViewConfigItem> columnConfig) : base(itemView)
+        public TestContainerSearchViewHolder(Android.Views.View itemView, Action<int> listener, List<TestingListViewConfigItem> columnConfig) : base(itemView)
         {
             // LayoutPosition is read when the click happens, not when the holder is created, so a
             // recycled holder reports the item it currently shows.

@@ -10,6 +10,7 @@ using Vallalor.Babel.Workflow.Operation;
 using Vallalor.Babel.Workflow.Operation.Exceptions;
 using System;
 using System.Collections.Generic;
+using Vallalor.Babel.Exceptions;
 
 namespace Vallalor.Babel.Workflow.Helper.Picking
 {

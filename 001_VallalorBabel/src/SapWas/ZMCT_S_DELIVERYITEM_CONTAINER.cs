@@ -1,0 +1,75 @@
+namespace Vallalor.Babel.SapWas {
+    using System.Xml.Serialization;
+    
+    /// <remarks/>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:sap-com:document:sap:rfc:functions")]
+    public partial class ZMCT_S_DELIVERYITEM_CONTAINER {
+        
+        private string bARCODEField;
+        
+        private string bATCHField;
+        
+        private string cLAIMLABELField;
+        
+        private string dELIVERY_NUMBERField;
+        
+        private string iTEM_NUMBERField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string BARCODE {
+            get {
+                return this.bARCODEField;
+            }
+            set {
+                this.bARCODEField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string BATCH {
+            get {
+                return this.bATCHField;
+            }
+            set {
+                this.bATCHField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string CLAIMLABEL {
+            get {
+                return this.cLAIMLABELField;
+            }
+            set {
+                this.cLAIMLABELField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string DELIVERY_NUMBER {
+            get {
+                return this.dELIVERY_NUMBERField;
+            }
+            set {
+                this.dELIVERY_NUMBERField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string ITEM_NUMBER {
+            get {
+                return this.iTEM_NUMBERField;
+            }
+            set {
+                this.iTEM_NUMBERField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,153 @@
+namespace Vallalor.Babel.SapWas {
+    using System.Xml.Serialization;
+    
+    /// <remarks/>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:sap-com:document:sap:rfc:functions")]
+    public partial class ZMCT_S_SEARCH_RESULT {
+        
+        private string bARCODEField;
+        
+        private string cONTAINERIDField;
+        
+        private string cONTAINERNUMBField;
+        
+        private string cUSTOMERNUMBERField;
+        
+        private string gEWEIField;
+        
+        private string mANUFACTURERIDField;
+        
+        private string mANUFCYLNUMBERField;
+        
+        private string mATNRField;
+        
+        private decimal wATERCAPAField;
+        
+        private string wATERVOLUNITField;
+        
+        private decimal wEIGHTField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string BARCODE {
+            get {
+                return this.bARCODEField;
+            }
+            set {
+                this.bARCODEField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string CONTAINERID {
+            get {
+                return this.cONTAINERIDField;
+            }
+            set {
+                this.cONTAINERIDField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string CONTAINERNUMB {
+            get {
+                return this.cONTAINERNUMBField;
+            }
+            set {
+                this.cONTAINERNUMBField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string CUSTOMERNUMBER {
+            get {
+                return this.cUSTOMERNUMBERField;
+            }
+            set {
+                this.cUSTOMERNUMBERField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string GEWEI {
+            get {
+                return this.gEWEIField;
+            }
+            set {
+                this.gEWEIField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string MANUFACTURERID {
+            get {
+                return this.mANUFACTURERIDField;
+            }
+            set {
+                this.mANUFACTURERIDField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string MANUFCYLNUMBER {
+            get {
+                return this.mANUFCYLNUMBERField;
+            }
+            set {
+                this.mANUFCYLNUMBERField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string MATNR {
+            get {
+                return this.mATNRField;
+            }
+            set {
+                this.mATNRField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public decimal WATERCAPA {
+            get {
+                return this.wATERCAPAField;
+            }
+            set {
+                this.wATERCAPAField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string WATERVOLUNIT {
+            get {
+                return this.wATERVOLUNITField;
+            }
+            set {
+                this.wATERVOLUNITField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public decimal WEIGHT {
+            get {
+                return this.wEIGHTField;
+            }
+            set {
+                this.wEIGHTField = value;
+            }
+        }
+    }
+}

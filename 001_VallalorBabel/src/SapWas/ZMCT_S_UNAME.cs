@@ -1,0 +1,23 @@
+namespace Vallalor.Babel.SapWas {
+    using System.Xml.Serialization;
+    
+    /// <remarks/>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:sap-com:document:sap:rfc:functions")]
+    public partial class ZMCT_S_UNAME {
+        
+        private string uSERIDField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string USERID {
+            get {
+                return this.uSERIDField;
+            }
+            set {
+                this.uSERIDField = value;
+            }
+        }
+    }
+}
