@@ -87,7 +87,7 @@ namespace Vallalor.Babel.Action
                 // Handlers are added only while ExitButtonClicked has no subscribers, so a reused
                 // view does not get duplicate handlers that would start a work area twice per
                 // press.
-                this.view.ExitButtonClicked += this.ExitClicked;
+                this.view.ExitButtonClicked += ExitClicked;
                 this.view.MasterDataButtonClicked += this.MasterDataClicked;
                 this.view.PalletizeButtonClicked += this.PalletiseClicked;
                 this.view.FillBottlesButtonClicked += this.FillBottlesClicked;

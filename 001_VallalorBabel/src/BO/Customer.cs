@@ -383,6 +383,17 @@ namespace Vallalor.Babel.BO
 			}
 		}
 
+		/// <summary>
+		/// <para>Same as IsFenvovanPlantCustomer: the customer is one of the company's own plants.</para>
+		/// </summary>
+		public bool IsMesserPlantCustomer
+		{
+			get
+			{
+				return this.IsFenvovanPlantCustomer;
+			}
+		}
+
         private CustomerText defaultCustomerText = null;
 		public CustomerText DefaultCustomerText
 		{ 

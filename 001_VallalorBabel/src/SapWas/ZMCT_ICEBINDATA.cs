@@ -21,6 +21,16 @@ namespace Vallalor.Babel.SapWas {
         
         private string aMOUNTUNITField;
         
+        private string bESTBEFOREDATEField;
+        
+        private string cLEANDATEField;
+        
+        private string nEXTIMPDATEField;
+        
+        private string fILLDATEField;
+        
+        private int fILLCOUNTERField;
+        
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string CONTAINERID {
@@ -95,6 +105,61 @@ namespace Vallalor.Babel.SapWas {
             }
             set {
                 this.aMOUNTUNITField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string BESTBEFOREDATE {
+            get {
+                return this.bESTBEFOREDATEField;
+            }
+            set {
+                this.bESTBEFOREDATEField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string CLEANDATE {
+            get {
+                return this.cLEANDATEField;
+            }
+            set {
+                this.cLEANDATEField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string NEXTIMPDATE {
+            get {
+                return this.nEXTIMPDATEField;
+            }
+            set {
+                this.nEXTIMPDATEField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string FILLDATE {
+            get {
+                return this.fILLDATEField;
+            }
+            set {
+                this.fILLDATEField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public int FILLCOUNTER {
+            get {
+                return this.fILLCOUNTERField;
+            }
+            set {
+                this.fILLCOUNTERField = value;
             }
         }
     }

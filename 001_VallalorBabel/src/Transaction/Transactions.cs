@@ -100,5 +100,39 @@ namespace Vallalor.Babel.Transaction
         AddFullToSortingArea,
         AddEmptyToSortingArea,
         None,
+
+        /// <summary>
+        /// SAP authorisation keys of the menu applications (PT_AUTHORISATION). Each one is the same
+        /// value as the transaction it grants, so a key received from SAP and the transaction
+        /// checked inside the application are one right.
+        /// </summary>
+        masterdata = MasterdataMaintenance,
+        palletize = Palletisation,
+        produceProducts = Filling,              //fill bottles and check filling
+        batchCookingAtBreweryUnit = FillMassProduct,
+        analyse = Analysis,
+        releasePackaging = PackagingRelease,
+        prodCost = TollManufacturing,
+        onlineDelivery = OnlineDelivery,
+        pickBottle = Picking,
+        loading = LoadVehicle,
+        unloading = Unloading,
+        claimsPic = SortingReturnClaims,
+        frozenstockPic = SortingMoveFromBlocked,
+        warehousePic = SortingMoveToStorageLoc,
+        emptiesPic = SortingChangeEmptyProduct,
+        sortingPic = SortingArea,
+        inventory = StockTaking,
+        containerSearch = ContainerServices,
+        rededicateProductTara = ProductRededication,
+        containerList = ContainerList,
+        switchOff = ScrapGas,
+        reprintLabelHuManagement = ReprintBatchLabel,
+        reduceContent = ReduceContent,
+        containerMovementPlant = ReturnPlant,
+        quarantine = ToBlockedStock,
+        claims = ToClaimedStock,
+        containerMovement = Testing,            //scrap container and testing
+        lims = Lims,
      }
 }

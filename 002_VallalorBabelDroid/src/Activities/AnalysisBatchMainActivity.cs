@@ -139,12 +139,17 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void AddBarcode(string barcode)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() =>
+            {
+                TextView barcodeView = new TextView(this);
+                barcodeView.Text = barcode;
+                FindViewById<LinearLayout>(Resource.Id.AnalysisBatchMainBarcodeList).AddView(barcodeView);
+            });
         }
 
         public void InitContainerList()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => FindViewById<LinearLayout>(Resource.Id.AnalysisBatchMainBarcodeList).RemoveAllViews());
         }
         #endregion
 

@@ -26,6 +26,7 @@ namespace Vallalor.Babel.Droid.Activities
             SetContentView(Resource.Layout.AnalysisDowngrade);
             FindViewById<Button>(Resource.Id.AnalysisDowngradeOk).Click += AnalysisDowngradeOk_Click;
             FindViewById<Button>(Resource.Id.AnalysisDowngradeCancel).Click += AnalysisDowngradeCancel_Click;
+            FindViewById<EditText>(Resource.Id.AnalysisDowngradeProductNumber).TextChanged += AnalysisDowngradeProductNumber_TextChanged;
         }
         #endregion
 
@@ -84,6 +85,21 @@ namespace Vallalor.Babel.Droid.Activities
         private void AnalysisDowngradeCancel_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_cancelButtonClicked);
+        }
+
+        /// <summary>
+        /// Every change of the product number asks the action for the product's description,
+        /// which is shown in the description label.
+        /// </summary>
+        private void AnalysisDowngradeProductNumber_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
+        {
+            ProductNumberChanged productNumberChanged = _productNumberChanged;
+            if (productNumberChanged == null)
+            {
+                return;
+            }
+            string productNumber = FindViewById<EditText>(Resource.Id.AnalysisDowngradeProductNumber).Text;
+            PerformButtonClicked(() => ProductDescriptionLabelText = productNumberChanged(productNumber));
         }
         #endregion
     }

@@ -105,12 +105,17 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void AddBarcode(string barcode)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() =>
+            {
+                TextView barcodeView = new TextView(this);
+                barcodeView.Text = barcode;
+                FindViewById<LinearLayout>(Resource.Id.AnalysisIndividualMainBarcodeList).AddView(barcodeView);
+            });
         }
 
         public void ClearBarcodes()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => FindViewById<LinearLayout>(Resource.Id.AnalysisIndividualMainBarcodeList).RemoveAllViews());
         }
 
         public void SetQtyLabelText(string qty)

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.Content.PM;
+using Android.Support.V7.Widget;
 using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
+using Vallalor.Babel.Droid.CardView.ContainerList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -17,6 +19,7 @@ namespace Vallalor.Babel.Droid.Activities
     {
         private ButtonClicked _okButtonClickedEvent;
         private ButtonClicked _completeButtonClickedEvent;
+        private ContainerListAdapter invalidContainerListAdapter = new ContainerListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
@@ -24,8 +27,11 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.AnalysisSetInvalidContainer);
             InitAdapter(Resource.Id.AnalysisSetInvalidContainerContainerList);
-            FindViewById<Button>(Resource.Id.AnalysisSetInvalidContainerOkButtonClickedEvent).Click += AnalysisSetInvalidContainerOkButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.AnalysisSetInvalidContainerCompleteButtonClickedEvent).Click += AnalysisSetInvalidContainerCompleteButtonClickedEvent_Click;
+            RecyclerView invalidContainerList = FindViewById<RecyclerView>(Resource.Id.AnalysisSetInvalidContainerInvalidContainerList);
+            invalidContainerList.SetLayoutManager(new LinearLayoutManager(this));
+            invalidContainerList.SetAdapter(invalidContainerListAdapter);
+            FindViewById<Button>(Resource.Id.AnalysisSetInvalidContainerOk).Click += AnalysisSetInvalidContainerOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.AnalysisSetInvalidContainerComplete).Click += AnalysisSetInvalidContainerCompleteButtonClickedEvent_Click;
         }
         #endregion
 
@@ -63,29 +69,36 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetTextViewValue(Resource.Id.AnalysisSetInvalidContainerComplete, value); }
         }
 
+        /// <summary>
+        /// The containers marked invalid are shown in a second list, below the scanned ones.
+        /// </summary>
         public void ClearInvalidContainers()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => invalidContainerListAdapter.ClearDisplayedData());
         }
 
         public void AddInvalidContainer(IContainerItem containerItem)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => invalidContainerListAdapter.AddContainerItem(containerItem));
         }
 
         public void RemoveInvalidContainer(IContainerItem containerItem)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => invalidContainerListAdapter.RemoveContainerItem(containerItem));
         }
 
         public void InitInvalidContainerListColumns(List<ContainerListColumn> columns, bool largeScreen, bool checkboxes)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => invalidContainerListAdapter.Init(columns, checkboxes));
         }
 
         public void SetInvalidListHeader(ContainerListColumnType type, string header)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() =>
+            {
+                invalidContainerListAdapter.SetHeaderTitle(type, header);
+                invalidContainerListAdapter.NotifyDataSetChanged();
+            });
         }
         #endregion
 

@@ -24,8 +24,8 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.ContainerListScanContainer);
             InitAdapter(Resource.Id.ContainerListScanContainerContainerList);
-            FindViewById<Button>(Resource.Id.ContainerListScanContainerOkButtonClickedEvent).Click += ContainerListScanContainerOkButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.ContainerListScanContainerCompleteButtonClickedEvent).Click += ContainerListScanContainerCompleteButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ContainerListScanContainerOk).Click += ContainerListScanContainerOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ContainerListScanContainerComplete).Click += ContainerListScanContainerCompleteButtonClickedEvent_Click;
         }
         #endregion
 

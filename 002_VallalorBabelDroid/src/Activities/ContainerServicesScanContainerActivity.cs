@@ -24,8 +24,8 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.ContainerServicesScanContainer);
             InitAdapter(Resource.Id.ContainerServicesScanContainerContainerList);
-            FindViewById<Button>(Resource.Id.ContainerServicesScanContainerOkButtonClickedEvent).Click += ContainerServicesScanContainerOkButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.ContainerServicesScanContainerCompleteButtonClickedEvent).Click += ContainerServicesScanContainerCompleteButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ContainerServicesScanContainerOk).Click += ContainerServicesScanContainerOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ContainerServicesScanContainerComplete).Click += ContainerServicesScanContainerCompleteButtonClickedEvent_Click;
         }
         #endregion
 

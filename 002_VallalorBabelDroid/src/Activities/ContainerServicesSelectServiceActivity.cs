@@ -25,9 +25,9 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.ContainerServicesSelectService);
             InitAdapter(Resource.Id.ContainerServicesSelectServiceContainerList);
-            FindViewById<Button>(Resource.Id.ContainerServicesSelectServiceIndividualButtonClickedEvent).Click += ContainerServicesSelectServiceIndividualButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.ContainerServicesSelectServiceContinueButtonClickedEvent).Click += ContainerServicesSelectServiceContinueButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.ContainerServicesSelectServiceOkButtonClickedEvent).Click += ContainerServicesSelectServiceOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ContainerServicesSelectServiceIndividual).Click += ContainerServicesSelectServiceIndividualButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ContainerServicesSelectServiceContinue).Click += ContainerServicesSelectServiceContinueButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ContainerServicesSelectServiceOk).Click += ContainerServicesSelectServiceOkButtonClickedEvent_Click;
         }
         #endregion
 

@@ -15,6 +15,7 @@ namespace Vallalor.Babel.Droid.Activities
     [Activity(Label = "DeliveryCreateDeliveryActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
     public class DeliveryCreateDeliveryActivity : AActivity, IDeliveryCreateDeliveryView
     {
+        private List<SalesDocumentType> salesDocumentTypes = new List<SalesDocumentType>();
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _searchCustomerButtonClicked;
 

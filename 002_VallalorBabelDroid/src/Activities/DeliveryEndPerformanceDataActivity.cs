@@ -22,7 +22,7 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryEndPerformanceData);
-            FindViewById<Button>(Resource.Id.DeliveryEndPerformanceDataOkButtonClickedEvent).Click += DeliveryEndPerformanceDataOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.DeliveryEndPerformanceDataOk).Click += DeliveryEndPerformanceDataOkButtonClickedEvent_Click;
         }
         #endregion
 

@@ -23,8 +23,8 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.FillEnterProcessOrder);
-            FindViewById<Button>(Resource.Id.FillEnterProcessOrderOkButtonClickedEvent).Click += FillEnterProcessOrderOkButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.FillEnterProcessOrderCancelButtonClickedEvent).Click += FillEnterProcessOrderCancelButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.FillEnterProcessOrderOk).Click += FillEnterProcessOrderOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.FillEnterProcessOrderCancel).Click += FillEnterProcessOrderCancelButtonClickedEvent_Click;
         }
         #endregion
 

@@ -22,7 +22,7 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.FillMassProductDetails);
-            FindViewById<Button>(Resource.Id.FillMassProductDetailsCompleteButtonClickedEvent).Click += FillMassProductDetailsCompleteButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.FillMassProductDetailsComplete).Click += FillMassProductDetailsCompleteButtonClickedEvent_Click;
         }
         #endregion
 

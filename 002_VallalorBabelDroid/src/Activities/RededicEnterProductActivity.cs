@@ -26,6 +26,7 @@ namespace Vallalor.Babel.Droid.Activities
             SetContentView(Resource.Layout.RededicEnterProduct);
             FindViewById<Button>(Resource.Id.RededicEnterProductCancel).Click += RededicEnterProductCancel_Click;
             FindViewById<Button>(Resource.Id.RededicEnterProductOk).Click += RededicEnterProductOk_Click;
+            FindViewById<EditText>(Resource.Id.RededicEnterProductNewProduct).TextChanged += RededicEnterProductNewProduct_TextChanged;
         }
         #endregion
 
@@ -84,6 +85,21 @@ namespace Vallalor.Babel.Droid.Activities
         private void RededicEnterProductOk_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_okButtonClicked);
+        }
+
+        /// <summary>
+        /// NewProductChanged is optional: when the action set it, every change of the product
+        /// number shows the description it returns.
+        /// </summary>
+        private void RededicEnterProductNewProduct_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
+        {
+            ProductNumberChanged newProductChanged = _newProductChanged;
+            if (newProductChanged == null)
+            {
+                return;
+            }
+            string productNumber = FindViewById<EditText>(Resource.Id.RededicEnterProductNewProduct).Text;
+            PerformButtonClicked(() => ProductDescritpionLabel = newProductChanged(productNumber));
         }
         #endregion
     }

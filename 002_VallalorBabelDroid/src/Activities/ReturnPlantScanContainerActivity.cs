@@ -24,8 +24,8 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.ReturnPlantScanContainer);
             InitAdapter(Resource.Id.ReturnPlantScanContainerContainerList);
-            FindViewById<Button>(Resource.Id.ReturnPlantScanContainerCompleteButtonClickedEvent).Click += ReturnPlantScanContainerCompleteButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.ReturnPlantScanContainerOkButtonClickedEvent).Click += ReturnPlantScanContainerOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ReturnPlantScanContainerComplete).Click += ReturnPlantScanContainerCompleteButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ReturnPlantScanContainerOk).Click += ReturnPlantScanContainerOkButtonClickedEvent_Click;
         }
         #endregion
 

@@ -22,7 +22,7 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.ScrapContainerEnterReason);
-            FindViewById<Button>(Resource.Id.ScrapContainerEnterReasonOkButtonClickedEvent).Click += ScrapContainerEnterReasonOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.ScrapContainerEnterReasonOk).Click += ScrapContainerEnterReasonOkButtonClickedEvent_Click;
         }
         #endregion
 

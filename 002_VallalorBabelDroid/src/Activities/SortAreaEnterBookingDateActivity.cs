@@ -23,8 +23,8 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.SortAreaEnterBookingDate);
-            FindViewById<Button>(Resource.Id.SortAreaEnterBookingDateOkButtonClickedEvent).Click += SortAreaEnterBookingDateOkButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.SortAreaEnterBookingDateCancelButtonClickedEvent).Click += SortAreaEnterBookingDateCancelButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.SortAreaEnterBookingDateOk).Click += SortAreaEnterBookingDateOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.SortAreaEnterBookingDateCancel).Click += SortAreaEnterBookingDateCancelButtonClickedEvent_Click;
         }
         #endregion
 

@@ -26,9 +26,9 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.SortAreaScanContainer);
             InitAdapter(Resource.Id.SortAreaScanContainerContainerList);
-            FindViewById<Button>(Resource.Id.SortAreaScanContainerOkButtonClickedEvent).Click += SortAreaScanContainerOkButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.SortAreaScanContainerCompleteButtonClickedEvent).Click += SortAreaScanContainerCompleteButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.SortAreaScanContainerCancelButtonClickedEvent).Click += SortAreaScanContainerCancelButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.SortAreaScanContainerOk).Click += SortAreaScanContainerOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.SortAreaScanContainerComplete).Click += SortAreaScanContainerCompleteButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.SortAreaScanContainerCancel).Click += SortAreaScanContainerCancelButtonClickedEvent_Click;
         }
         #endregion
 

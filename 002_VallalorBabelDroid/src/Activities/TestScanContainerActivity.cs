@@ -24,8 +24,8 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.TestScanContainer);
             InitAdapter(Resource.Id.TestScanContainerContainerList);
-            FindViewById<Button>(Resource.Id.TestScanContainerOkButtonClickedEvent).Click += TestScanContainerOkButtonClickedEvent_Click;
-            FindViewById<Button>(Resource.Id.TestScanContainerCompleteButtonClickedEvent).Click += TestScanContainerCompleteButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.TestScanContainerOk).Click += TestScanContainerOkButtonClickedEvent_Click;
+            FindViewById<Button>(Resource.Id.TestScanContainerComplete).Click += TestScanContainerCompleteButtonClickedEvent_Click;
         }
         #endregion
 

@@ -183,6 +183,27 @@ namespace Android.App
 		{
 		}
 
+		public void FinishAffinity()
+		{
+			Device.FinishAffinity(this);
+		}
+
+		public void Recreate()
+		{
+			Device.Recreate(this);
+		}
+
+		// The runtime permissions were granted at install; the answer comes on the main thread.
+		public void RequestPermissions(string[] permissions, int requestCode)
+		{
+			Android.Content.PM.Permission[] results = permissions.Select(p => CheckSelfPermission(p)).ToArray();
+			MainLoop.Post(() => OnRequestPermissionsResult(requestCode, permissions, results));
+		}
+
+		public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults)
+		{
+		}
+
 		public virtual void OnBackPressed()
 		{
 			Finish();

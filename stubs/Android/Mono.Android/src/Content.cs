@@ -15,6 +15,8 @@ namespace Android.Content
 		public const string LayoutInflaterService = "layout_inflater";
 		public const string InputMethodService = "input_method";
 		public const string WindowService = "window";
+		public const string ConnectivityService = "connectivity";
+		public const string WifiService = "wifi";
 
 		public virtual Context ApplicationContext => Device.Application;
 
@@ -67,6 +69,18 @@ namespace Android.Content
 			StartActivity(new Intent(this, type));
 		}
 
+		// The device grants the app's runtime permissions when it is installed.
+		public PM.Permission CheckSelfPermission(string permission)
+		{
+			return PM.Permission.Granted;
+		}
+
+		// A context whose resources use the given configuration (e.g. another locale).
+		public virtual Context CreateConfigurationContext(Res.Configuration overrideConfiguration)
+		{
+			return new ConfigurationContext(new Res.Resources(new Res.Configuration(overrideConfiguration)));
+		}
+
 		public virtual Java.Lang.Object GetSystemService(string name)
 		{
 			switch (name)
@@ -75,6 +89,10 @@ namespace Android.Content
 					return Android.Views.LayoutInflater.From(this);
 				case InputMethodService:
 					return new Android.Views.InputMethods.InputMethodManager();
+				case ConnectivityService:
+					return new Android.Net.ConnectivityManager();
+				case WifiService:
+					return new Android.Net.Wifi.WifiManager();
 				default:
 					return null;
 			}
@@ -83,6 +101,18 @@ namespace Android.Content
 
 	public class ContextWrapper : Context
 	{
+	}
+
+	internal sealed class ConfigurationContext : ContextWrapper
+	{
+		private readonly Res.Resources resources;
+
+		public ConfigurationContext(Res.Resources resources)
+		{
+			this.resources = resources;
+		}
+
+		public override Res.Resources Resources => resources;
 	}
 
 	public enum FileCreationMode
@@ -105,6 +135,7 @@ namespace Android.Content
 	public class Intent : Java.Lang.Object
 	{
 		public const string ActionMain = "android.intent.action.MAIN";
+		public const string ActionView = "android.intent.action.VIEW";
 
 		private readonly Dictionary<string, object> extras = new Dictionary<string, object>();
 
@@ -126,12 +157,23 @@ namespace Android.Content
 
 		public ActivityFlags Flags { get; set; }
 
+		public Android.Net.Uri Data { get; private set; }
+
+		public string Type { get; private set; }
+
 		// The activity class the intent names (explicit intent).
 		internal Type Component { get; private set; }
 
 		public Intent SetAction(string action)
 		{
 			Action = action;
+			return this;
+		}
+
+		public Intent SetDataAndType(Android.Net.Uri data, string type)
+		{
+			Data = data;
+			Type = type;
 			return this;
 		}
 
@@ -527,6 +569,12 @@ namespace Android.Content.PM
 		SingleInstance = 3
 	}
 
+	public enum Permission
+	{
+		Granted = 0,
+		Denied = -1
+	}
+
 	[Flags]
 	public enum PackageInfoFlags
 	{
@@ -564,6 +612,18 @@ namespace Android.Content.PM
 			};
 		}
 
+		// The intent that starts the package's launcher activity; null for other packages.
+		public Intent GetLaunchIntentForPackage(string packageName)
+		{
+			if (packageName != AppResources.PackageName || Device.Launcher == null)
+			{
+				return null;
+			}
+			Intent intent = new Intent(Device.Application, Device.Launcher);
+			intent.SetAction(Intent.ActionMain);
+			return intent;
+		}
+
 		public class NameNotFoundException : Exception
 		{
 			public NameNotFoundException(string name) : base(name)
@@ -575,11 +635,20 @@ namespace Android.Content.PM
 
 namespace Android.Content.Res
 {
+	// The app's resources in one configuration: the device's (Instance, whose locale follows
+	// Java.Util.Locale.Default) or one made with Context.CreateConfigurationContext.
 	public class Resources : Java.Lang.Object
 	{
-		internal static readonly Resources Instance = new Resources();
+		internal static readonly Resources Instance = new Resources(new Configuration());
 
-		public Configuration Configuration { get; } = new Configuration();
+		internal Resources(Configuration configuration)
+		{
+			Configuration = configuration;
+		}
+
+		private Java.Util.Locale locale => Configuration.FixedLocale;
+
+		public Configuration Configuration { get; }
 
 		public Android.Util.DisplayMetrics DisplayMetrics
 		{
@@ -593,12 +662,18 @@ namespace Android.Content.Res
 
 		public string GetString(int id)
 		{
-			return AppResources.GetString(id);
+			return AppResources.GetString(id, locale);
 		}
 
 		public string[] GetStringArray(int id)
 		{
-			return AppResources.GetStringArray(Name("Array", id));
+			return AppResources.GetStringArray(Name("Array", id), locale);
+		}
+
+		// The id of a named resource (e.g. ("SETTINGS", "string", package)), 0 when there is none.
+		public int GetIdentifier(string name, string defType, string defPackage)
+		{
+			return AppResources.Identifier(name, defType);
 		}
 
 		public int GetInteger(int id)
@@ -641,6 +716,18 @@ namespace Android.Content.Res
 	public class Configuration : Java.Lang.Object
 	{
 		private Java.Util.Locale locale;
+
+		public Configuration()
+		{
+		}
+
+		public Configuration(Configuration other)
+		{
+			locale = other.Locale;
+		}
+
+		// The locale set on this configuration, null when it follows the device's.
+		internal Java.Util.Locale FixedLocale => locale;
 
 		public Java.Util.Locale Locale
 		{

@@ -773,15 +773,7 @@ namespace Android.Views
 
 		public static View Create(Context context, int resource)
 		{
-			TextView text;
-			if (resource == Android.Resource.Layout.SimpleListItemChecked || resource == Android.Resource.Layout.SimpleListItemSingleChoice)
-			{
-				text = new CheckedTextView(context);
-			}
-			else
-			{
-				text = new TextView(context);
-			}
+			TextView text = new TextView(context);
 			text.Id = Android.Resource.Id.Text1;
 			return text;
 		}

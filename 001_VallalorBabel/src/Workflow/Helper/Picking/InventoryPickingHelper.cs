@@ -19,7 +19,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
     {
         #region Attributes
         private Inventory inventory;
-        private BabelSession babelSession = BabelSession.Instance;
+        private Session.BabelSession babelSession = Session.BabelSession.Instance;
 
         private List<IContainer> containers = new List<IContainer>();
 

@@ -19,7 +19,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
 	public class POPickingHelper : APickingHelper
 	{
         private PurchaseOrder purchaseOrder;
-        private BabelSession services = BabelSession.Instance;
+        private Session.BabelSession services = Session.BabelSession.Instance;
         private ContainerItemMapping containerItemMapping;
         private bool useContainerAsIs;
         private List<IContainer> containers = new List<IContainer>();

@@ -17,7 +17,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
     {
         #region Attributes
         private Shipment shipment;
-        private BabelSession babelSession = BabelSession.Instance;
+        private Session.BabelSession babelSession = Session.BabelSession.Instance;
 
         private List<IContainer> extraload = new List<IContainer>();
         #endregion

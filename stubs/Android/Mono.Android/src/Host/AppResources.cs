@@ -165,6 +165,46 @@ namespace Android.Host
 			return 0;
 		}
 
+		// Resources.GetIdentifier: defType is the resource type as in XML (string, id, layout, ...).
+		internal static int Identifier(string name, string defType)
+		{
+			string kind = defType;
+			int slash = name.IndexOf('/');
+			if (slash >= 0)
+			{
+				kind = name.Substring(0, slash).TrimStart('@');
+				name = name.Substring(slash + 1);
+			}
+			int colon = (kind ?? string.Empty).IndexOf(':');
+			if (colon >= 0)
+			{
+				kind = kind.Substring(colon + 1);
+			}
+			switch (kind)
+			{
+				case "attr":
+					kind = "Attribute";
+					break;
+				case "dimen":
+					kind = "Dimension";
+					break;
+				case "bool":
+					kind = "Boolean";
+					break;
+				case "anim":
+					kind = "Animation";
+					break;
+				default:
+					kind = string.IsNullOrEmpty(kind) ? kind : char.ToUpperInvariant(kind[0]) + kind.Substring(1);
+					break;
+			}
+			if (byName.TryGetValue(kind ?? string.Empty, out var names) && names.TryGetValue(name, out int id))
+			{
+				return id;
+			}
+			return 0;
+		}
+
 		internal static IEnumerable<KeyValuePair<string, int>> All(string kind)
 		{
 			return byName.TryGetValue(kind, out var names) ? names : Enumerable.Empty<KeyValuePair<string, int>>();
@@ -192,9 +232,9 @@ namespace Android.Host
 		}
 
 		// A value resource (string, color, integer, bool, dimen, array) for the current locale.
-		internal static XElement FindValue(string kind, string name)
+		internal static XElement FindValue(string kind, string name, Java.Util.Locale locale = null)
 		{
-			foreach (string qualifier in LocaleQualifiers())
+			foreach (string qualifier in LocaleQualifiers(locale ?? Java.Util.Locale.Default))
 			{
 				if (values.TryGetValue(qualifier, out var kinds) && kinds.TryGetValue(kind, out var entries) && entries.TryGetValue(name, out XElement e))
 				{
@@ -204,9 +244,8 @@ namespace Android.Host
 			throw new Android.Content.Res.Resources.NotFoundException("No " + kind + " resource named " + name);
 		}
 
-		private static IEnumerable<string> LocaleQualifiers()
+		private static IEnumerable<string> LocaleQualifiers(Java.Util.Locale locale)
 		{
-			Java.Util.Locale locale = Java.Util.Locale.Default;
 			if (locale.Language.Length > 0)
 			{
 				if (locale.Country.Length > 0)
@@ -218,20 +257,20 @@ namespace Android.Host
 			yield return string.Empty;
 		}
 
-		public static string GetString(int id)
+		public static string GetString(int id, Java.Util.Locale locale = null)
 		{
 			string name = NameOf("String", id) ?? throw new Android.Content.Res.Resources.NotFoundException("String resource ID #0x" + id.ToString("x"));
-			return GetString(name);
+			return GetString(name, locale);
 		}
 
-		internal static string GetString(string name)
+		internal static string GetString(string name, Java.Util.Locale locale = null)
 		{
-			return Unescape(FindValue("string", name).Value);
+			return Unescape(FindValue("string", name, locale).Value);
 		}
 
-		internal static string[] GetStringArray(string name)
+		internal static string[] GetStringArray(string name, Java.Util.Locale locale = null)
 		{
-			return FindValue("array", name).Elements("item").Select(i => Resolve(Unescape(i.Value))).ToArray();
+			return FindValue("array", name, locale).Elements("item").Select(i => Resolve(Unescape(i.Value), locale)).ToArray();
 		}
 
 		internal static int GetInteger(string name)
@@ -260,7 +299,7 @@ namespace Android.Host
 		}
 
 		// Resolves a reference like @string/name, @color/name or @integer/name in an attribute value.
-		public static string Resolve(string value)
+		public static string Resolve(string value, Java.Util.Locale locale = null)
 		{
 			if (value == null || !value.StartsWith("@", StringComparison.Ordinal) || value.StartsWith("@+", StringComparison.Ordinal))
 			{
@@ -280,12 +319,12 @@ namespace Android.Host
 			switch (kind)
 			{
 				case "string":
-					return GetString(name);
+					return GetString(name, locale);
 				case "integer":
 				case "bool":
 				case "dimen":
 				case "color":
-					return Resolve(FindValue(kind, name).Value.Trim());
+					return Resolve(FindValue(kind, name, locale).Value.Trim(), locale);
 				default:
 					return value;
 			}

@@ -30,6 +30,8 @@ namespace Android.Host
 
 		public static Application Application { get; private set; }
 
+		internal static Type Launcher { get; private set; }
+
 		// How long a command may keep the app busy before the screen is printed anyway.
 		public static TimeSpan BusyTimeout { get; set; } = TimeSpan.FromSeconds(120);
 
@@ -70,10 +72,16 @@ namespace Android.Host
 			Java.Util.Locale.Reset();
 
 			string appPath = Path.GetFullPath(appAssemblyPath);
+			// The app assembly's folder holds the assemblies it references.
+			AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+			{
+				string candidate = Path.Combine(Path.GetDirectoryName(appPath), new AssemblyName(e.Name).Name + ".dll");
+				return File.Exists(candidate) ? Assembly.LoadFrom(candidate) : null;
+			};
 			AppAssembly = Assembly.LoadFrom(appPath);
 			AppResources.Load(AppAssembly, Path.GetDirectoryName(appPath));
 
-			Type launcher = FindLauncher(AppAssembly);
+			Type launcher = Launcher = FindLauncher(AppAssembly);
 			if (launcher == null)
 			{
 				throw new InvalidOperationException("No activity with [Activity(MainLauncher = true)] in " + appAssemblyPath);
@@ -171,7 +179,63 @@ namespace Android.Host
 
 		internal static void StartActivity(Context from, Intent intent)
 		{
+			if (intent.Component == null)
+			{
+				// Only the system's viewer takes implicit intents here (e.g. the package installer for
+				// an update); it is outside the app and shows up as a note.
+				if (intent.Action != Intent.ActionView)
+				{
+					throw new ActivityNotFoundException("No Activity found to handle " + intent);
+				}
+				AddNote("system opens " + intent.Data + " (" + intent.Type + ")");
+				return;
+			}
 			MainLoop.Post(() => Launch(from as Activity, intent));
+		}
+
+		// Finishes the activity and all below it (Activity.FinishAffinity).
+		internal static void FinishAffinity(Activity activity)
+		{
+			foreach (Activity a in Activities.TakeWhile(a => a != activity).Concat(new[] { activity }))
+			{
+				a.Finish();
+			}
+		}
+
+		// A new instance of the activity replaces it, with the same intent (Activity.Recreate).
+		internal static void Recreate(Activity activity)
+		{
+			MainLoop.Post(() =>
+			{
+				int index;
+				lock (sync)
+				{
+					index = stack.IndexOf(activity);
+				}
+				if (index < 0)
+				{
+					return;
+				}
+				bool top = activity == TopActivity;
+				activity.PerformPause();
+				activity.PerformStop();
+				activity.PerformDestroy();
+				Activity fresh = (Activity)Activator.CreateInstance(activity.GetType(), true);
+				fresh.Attach(Application, activity.Intent);
+				lock (sync)
+				{
+					stack[index] = fresh;
+				}
+				fresh.PerformCreate();
+				if (top && !fresh.IsFinishing)
+				{
+					fresh.PerformStart();
+					if (!fresh.IsFinishing)
+					{
+						fresh.PerformResume();
+					}
+				}
+			});
 		}
 
 		private static void Launch(Activity from, Intent intent)

@@ -1,0 +1,205 @@
+// Stand-in for the Android SDK (Mono.Android) so the app runs without a device: Android.Graphics.
+// A bitmap is a plain ARGB pixel array; Compress and BitmapFactory use System.Drawing (libgdiplus
+// under Mono) to write and read image files. Views draw nothing of themselves here.
+using System;
+using System.IO;
+
+namespace Android.Graphics
+{
+	public struct Color
+	{
+		private readonly int argb;
+
+		public Color(int argb)
+		{
+			this.argb = argb;
+		}
+
+		public static Color White => new Color(unchecked((int)0xFFFFFFFF));
+
+		public static Color Black => new Color(unchecked((int)0xFF000000));
+
+		public int ToArgb()
+		{
+			return argb;
+		}
+
+		public static implicit operator int(Color color)
+		{
+			return color.argb;
+		}
+	}
+
+	public sealed class Bitmap : Java.Lang.Object
+	{
+		private readonly int[] pixels;
+
+		private Bitmap(int width, int height)
+		{
+			Width = width;
+			Height = height;
+			pixels = new int[width * height];
+		}
+
+		public int Width { get; }
+
+		public int Height { get; }
+
+		public static Bitmap CreateBitmap(int width, int height, Config config)
+		{
+			if (width <= 0 || height <= 0)
+			{
+				throw new ArgumentException("width and height must be > 0");
+			}
+			return new Bitmap(width, height);
+		}
+
+		// Nearest-neighbour scaling.
+		public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter)
+		{
+			Bitmap dst = CreateBitmap(dstWidth, dstHeight, Config.Argb8888);
+			for (int y = 0; y < dstHeight; y++)
+			{
+				for (int x = 0; x < dstWidth; x++)
+				{
+					dst.pixels[y * dstWidth + x] = src.pixels[(y * src.Height / dstHeight) * src.Width + x * src.Width / dstWidth];
+				}
+			}
+			return dst;
+		}
+
+		public int GetPixel(int x, int y)
+		{
+			return pixels[y * Width + x];
+		}
+
+		public void SetPixel(int x, int y, int color)
+		{
+			pixels[y * Width + x] = color;
+		}
+
+		public bool Compress(CompressFormat format, int quality, Stream stream)
+		{
+			using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(Width, Height))
+			{
+				for (int y = 0; y < Height; y++)
+				{
+					for (int x = 0; x < Width; x++)
+					{
+						image.SetPixel(x, y, System.Drawing.Color.FromArgb(pixels[y * Width + x]));
+					}
+				}
+				image.Save(stream, format == CompressFormat.Png ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg);
+			}
+			return true;
+		}
+
+		internal static Bitmap Decode(string path)
+		{
+			using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(path))
+			{
+				Bitmap bitmap = new Bitmap(image.Width, image.Height);
+				for (int y = 0; y < image.Height; y++)
+				{
+					for (int x = 0; x < image.Width; x++)
+					{
+						bitmap.pixels[y * image.Width + x] = image.GetPixel(x, y).ToArgb();
+					}
+				}
+				return bitmap;
+			}
+		}
+
+		internal void Fill(int left, int top, int right, int bottom, int color)
+		{
+			for (int y = Math.Max(0, top); y < Math.Min(Height, bottom); y++)
+			{
+				for (int x = Math.Max(0, left); x < Math.Min(Width, right); x++)
+				{
+					pixels[y * Width + x] = color;
+				}
+			}
+		}
+
+		public sealed class Config : Java.Lang.Object
+		{
+			public static readonly Config Argb8888 = new Config();
+			public static readonly Config Rgb565 = new Config();
+
+			private Config()
+			{
+			}
+		}
+
+		public enum CompressFormat
+		{
+			Jpeg = 0,
+			Png = 1
+		}
+	}
+
+	public static class BitmapFactory
+	{
+		// Null when the file is missing or not an image, as on Android.
+		public static Bitmap DecodeFile(string pathName)
+		{
+			try
+			{
+				return File.Exists(pathName) ? Bitmap.Decode(pathName) : null;
+			}
+			catch (ArgumentException)
+			{
+				return null;
+			}
+		}
+	}
+
+	public class Paint : Java.Lang.Object
+	{
+		public Color Color { get; set; } = Color.Black;
+
+		internal Style PaintStyle { get; private set; } = Style.Fill;
+
+		public void SetStyle(Style style)
+		{
+			PaintStyle = style;
+		}
+
+		public enum Style
+		{
+			Fill = 0,
+			Stroke = 1,
+			FillAndStroke = 2
+		}
+	}
+
+	public class Canvas : Java.Lang.Object
+	{
+		private readonly Bitmap bitmap;
+
+		public Canvas(Bitmap bitmap)
+		{
+			this.bitmap = bitmap;
+		}
+
+		public int Width => bitmap.Width;
+
+		public int Height => bitmap.Height;
+
+		public void DrawRect(float left, float top, float right, float bottom, Paint paint)
+		{
+			int l = (int)left, t = (int)top, r = (int)right, b = (int)bottom;
+			if (paint.PaintStyle == Paint.Style.Stroke)
+			{
+				bitmap.Fill(l, t, r, t + 1, paint.Color);
+				bitmap.Fill(l, b - 1, r, b, paint.Color);
+				bitmap.Fill(l, t, l + 1, b, paint.Color);
+				bitmap.Fill(r - 1, t, r, b, paint.Color);
+			}
+			else
+			{
+				bitmap.Fill(l, t, r, b, paint.Color);
+			}
+		}
+	}
+}
