@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.Log;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Validating;
 using Vallalor.Babel.Validating.Validators;

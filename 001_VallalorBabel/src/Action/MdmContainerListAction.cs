@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.BO.Util;
-using Vallalor.Babel.Log;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.View;

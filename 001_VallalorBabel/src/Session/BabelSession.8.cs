@@ -576,7 +576,7 @@ namespace Vallalor.Babel.Session
             var returnStructure = new BAPIRET2[0];
             var returnErpMessage = new BAPIRET2[0];
 
-            foreach (var purchaseOrderItem in purchaseOrder.Items)
+            foreach (PurchaseOrderItem purchaseOrderItem in purchaseOrder.Items)
             {
                 if (purchaseOrderItem.PickedContainerCount > 0)
                 {

@@ -8,7 +8,6 @@ using Vallalor.Babel.Common;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Interface;
-using Vallalor.Babel.Logging;
 using Vallalor.Babel.Printing.ESign;
 using Vallalor.Babel.Process;
 using Vallalor.Babel.SapWas;

@@ -15,7 +15,7 @@ namespace Vallalor.Babel.Droid.Activities
     [Activity(Label = "DeliveryCreateDeliveryActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
     public class DeliveryCreateDeliveryActivity : AActivity, IDeliveryCreateDeliveryView
     {
-        private List<SalesDocumentType> salesDocumentTypes = new List<SalesDocumentType>();
+        private List<SalesDocumentType> _salesDocumentTypes = new List<SalesDocumentType>();
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _searchCustomerButtonClicked;
 
@@ -26,6 +26,7 @@ namespace Vallalor.Babel.Droid.Activities
             SetContentView(Resource.Layout.DeliveryCreateDelivery);
             FindViewById<Button>(Resource.Id.DeliveryCreateDeliveryOk).Click += DeliveryCreateDeliveryOk_Click;
             FindViewById<Button>(Resource.Id.DeliveryCreateDeliverySearchCustomer).Click += DeliveryCreateDeliverySearchCustomer_Click;
+            ClearSpinnerStringSelection(Resource.Id.DeliveryCreateDeliverySalesDocumentType);
         }
         #endregion
 
@@ -135,11 +136,26 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetTextViewValue(Resource.Id.DeliveryCreateDeliveryCustomerPoDate, value); }
         }
 
+        /// <summary>
+        /// The type selected in the spinner; setting a type that was not added leaves the selection
+        /// as it is.
+        /// </summary>
         public SalesDocumentType SalesDocumentType
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get
+            {
+                int position = FindViewById<Spinner>(Resource.Id.DeliveryCreateDeliverySalesDocumentType).SelectedItemPosition;
+                return position >= 0 && position < _salesDocumentTypes.Count ? _salesDocumentTypes[position] : null;
+            }
+            set
+            {
+                int position = _salesDocumentTypes.IndexOf(value);
+                if (position >= 0)
+                {
+                    RunOnUiThread(() => FindViewById<Spinner>(Resource.Id.DeliveryCreateDeliverySalesDocumentType).SetSelection(position));
+                }
+            }
+        }
 
         public string SalesOrganisation
         {
@@ -256,12 +272,17 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void ClearSalesDocumentTypes()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _salesDocumentTypes.Clear();
+            ClearSpinnerStringSelection(Resource.Id.DeliveryCreateDeliverySalesDocumentType);
         }
 
+        /// <summary>
+        /// The spinner shows the type's text (SalesDocumentType.ToString).
+        /// </summary>
         public void AddSalesDocumentType(SalesDocumentType docType)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _salesDocumentTypes.Add(docType);
+            AddSpinnerStringSelectionItem(Resource.Id.DeliveryCreateDeliverySalesDocumentType, docType.ToString());
         }
         #endregion
 

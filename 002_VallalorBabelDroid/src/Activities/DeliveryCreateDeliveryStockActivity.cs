@@ -15,6 +15,7 @@ namespace Vallalor.Babel.Droid.Activities
     [Activity(Label = "DeliveryCreateDeliveryStockActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
     public class DeliveryCreateDeliveryStockActivity : AActivity, IDeliveryCreateDeliveryStockView
     {
+        private List<Plant> _receivingPlants = new List<Plant>();
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _receivingPlantChanged;
         private ButtonClicked _selectedRecPlantChanged;
@@ -25,8 +26,10 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryCreateDeliveryStock);
             FindViewById<Button>(Resource.Id.DeliveryCreateDeliveryStockOk).Click += DeliveryCreateDeliveryStockOk_Click;
-            FindViewById<Button>(Resource.Id.DeliveryCreateDeliveryStockReceivingPlantChanged).Click += DeliveryCreateDeliveryStockReceivingPlantChanged_Click;
-            FindViewById<Button>(Resource.Id.DeliveryCreateDeliveryStockSelectedRecPlantChanged).Click += DeliveryCreateDeliveryStockSelectedRecPlantChanged_Click;
+            // The receiving plant can be typed or picked from the list; each reports its change.
+            FindViewById<EditText>(Resource.Id.DeliveryCreateDeliveryStockReceivingPlant).TextChanged += DeliveryCreateDeliveryStockReceivingPlant_TextChanged;
+            FindViewById<Spinner>(Resource.Id.DeliveryCreateDeliveryStockReceivingPlantList).ItemSelected += DeliveryCreateDeliveryStockReceivingPlantList_ItemSelected;
+            ClearSpinnerStringSelection(Resource.Id.DeliveryCreateDeliveryStockReceivingPlantList);
         }
         #endregion
 
@@ -142,11 +145,26 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetCheckBoxChecked(Resource.Id.DeliveryCreateDeliveryStockConfirmStatusChange, value); }
         }
 
+        /// <summary>
+        /// The plant selected in the list (the first entry, an empty plant, when nothing was
+        /// picked).
+        /// </summary>
         public Plant ReceivingPlant
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get
+            {
+                int position = FindViewById<Spinner>(Resource.Id.DeliveryCreateDeliveryStockReceivingPlantList).SelectedItemPosition;
+                return position >= 0 && position < _receivingPlants.Count ? _receivingPlants[position] : null;
+            }
+            set
+            {
+                int position = _receivingPlants.IndexOf(value);
+                if (position >= 0)
+                {
+                    RunOnUiThread(() => FindViewById<Spinner>(Resource.Id.DeliveryCreateDeliveryStockReceivingPlantList).SetSelection(position));
+                }
+            }
+        }
 
         public string ReceivingPlantText
         {
@@ -219,22 +237,40 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void ClearReceivingPlants()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _receivingPlants.Clear();
+            ClearSpinnerStringSelection(Resource.Id.DeliveryCreateDeliveryStockReceivingPlantList);
         }
 
         public void AddReceivingPlant(Plant p)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _receivingPlants.Add(p);
+            AddSpinnerStringSelectionItem(Resource.Id.DeliveryCreateDeliveryStockReceivingPlantList, p.ToString());
         }
 
+        /// <summary>
+        /// The plant picked from the list is written into the text field.
+        /// </summary>
         public void SetEnteredReceivingPlant()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ReceivingPlantText = ReceivingPlant.Werks;
         }
 
+        /// <summary>
+        /// The list follows the typed plant (compared in upper case); a plant not in the list
+        /// selects the empty entry.
+        /// </summary>
         public void SetSelectedReceivingPlant()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            string werks = ReceivingPlantText.ToUpper();
+            int position = _receivingPlants.FindIndex(p => p.Werks.Equals(werks));
+            if (position < 0)
+            {
+                position = _receivingPlants.FindIndex(p => p.Werks.Equals(string.Empty));
+            }
+            if (position >= 0)
+            {
+                RunOnUiThread(() => FindViewById<Spinner>(Resource.Id.DeliveryCreateDeliveryStockReceivingPlantList).SetSelection(position));
+            }
         }
         #endregion
 
@@ -244,12 +280,12 @@ namespace Vallalor.Babel.Droid.Activities
             PerformButtonClicked(_okButtonClicked);
         }
 
-        private void DeliveryCreateDeliveryStockReceivingPlantChanged_Click(object sender, EventArgs e)
+        private void DeliveryCreateDeliveryStockReceivingPlant_TextChanged(object sender, EventArgs e)
         {
             PerformButtonClicked(_receivingPlantChanged);
         }
 
-        private void DeliveryCreateDeliveryStockSelectedRecPlantChanged_Click(object sender, EventArgs e)
+        private void DeliveryCreateDeliveryStockReceivingPlantList_ItemSelected(object sender, EventArgs e)
         {
             PerformButtonClicked(_selectedRecPlantChanged);
         }

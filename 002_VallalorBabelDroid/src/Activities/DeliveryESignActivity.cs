@@ -6,6 +6,8 @@ using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
+using Vallalor.Babel.Droid.Printing;
+using Vallalor.Babel.Printing.ESign;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -17,6 +19,7 @@ namespace Vallalor.Babel.Droid.Activities
     {
         private ButtonClicked _lastPageClicked;
         private ButtonClicked _nextPageClicked;
+        private IESign _eSign;
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
@@ -24,7 +27,9 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryESign);
             FindViewById<Button>(Resource.Id.DeliveryESignLastPage).Click += DeliveryESignLastPage_Click;
-            FindViewById<Button>(Resource.Id.DeliveryESignNextPage).Click += DeliveryESignNextPage_Click;
+            // Complete turns past the last page, which makes the action ask whether to finish.
+            FindViewById<Button>(Resource.Id.DeliveryESignComplete).Click += DeliveryESignNextPage_Click;
+            FindViewById<Button>(Resource.Id.DeliveryESignResetSignature).Click += DeliveryESignResetSignature_Click;
         }
         #endregion
 
@@ -56,19 +61,42 @@ namespace Vallalor.Babel.Droid.Activities
             set { _nextPageClicked = value; }
         }
 
+        /// <summary>
+        /// Called when the screen is left: the note is let go, so the next SetESignPage builds the
+        /// data panel anew. Its views stay until then, because the eSign draws them once more
+        /// when a new delivery gets its number (AndroidESign.SetNewDeliveryNumber).
+        /// </summary>
         public void RemoveDataPanel()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _eSign = null;
         }
 
         public void SetResetButtonVisibility(bool visible)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            SetViewVisibility(Resource.Id.DeliveryESignResetSignature, visible);
         }
 
-        public bool SetESignPage(Printing.ESign.IESign eSign, int displayedPageIndex, bool pageUp)
+        /// <summary>
+        /// The note is one scrollable page (deliveryESignDataLayout) that the eSign fills itself;
+        /// a page index outside the note cannot be shown.
+        /// </summary>
+        public bool SetESignPage(IESign eSign, int displayedPageIndex, bool pageUp)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            if (displayedPageIndex < 0 || displayedPageIndex >= eSign.NumberOfPages)
+            {
+                return false;
+            }
+
+            if (eSign != _eSign)
+            {
+                _eSign = eSign;
+                RunOnUiThread(() =>
+                {
+                    FindViewById<LinearLayout>(Resource.Id.deliveryESignDataLayout).RemoveAllViews();
+                    ((AndroidESign)eSign).Init(this);
+                });
+            }
+            return true;
         }
         #endregion
 
@@ -81,6 +109,14 @@ namespace Vallalor.Babel.Droid.Activities
         private void DeliveryESignNextPage_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_nextPageClicked);
+        }
+
+        private void DeliveryESignResetSignature_Click(object sender, EventArgs e)
+        {
+            if (_eSign != null)
+            {
+                _eSign.ClearSignature();
+            }
         }
         #endregion
     }

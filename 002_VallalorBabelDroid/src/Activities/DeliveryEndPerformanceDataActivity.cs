@@ -23,6 +23,7 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryEndPerformanceData);
             FindViewById<Button>(Resource.Id.DeliveryEndPerformanceDataOk).Click += DeliveryEndPerformanceDataOkButtonClickedEvent_Click;
+            ClearSpinnerStringSelection(Resource.Id.DeliveryEndPerformanceDataDistanceUnit);
         }
         #endregion
 
@@ -47,8 +48,8 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string DistanceUnit
         {
-            get { return FindViewById<EditText>(Resource.Id.DeliveryEndPerformanceDataDistanceUnit).Text; }
-            set { SetTextViewValue(Resource.Id.DeliveryEndPerformanceDataDistanceUnit, value); }
+            get { return GetSpinnerStringSelection(Resource.Id.DeliveryEndPerformanceDataDistanceUnit); }
+            set { SetSpinnerStringSelection(Resource.Id.DeliveryEndPerformanceDataDistanceUnit, value); }
         }
 
         public string DateLabelText
@@ -84,12 +85,12 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void AddDistanceUnit(string unit)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddSpinnerStringSelectionItem(Resource.Id.DeliveryEndPerformanceDataDistanceUnit, unit);
         }
 
         public void ClearDistanceUnits()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ClearSpinnerStringSelection(Resource.Id.DeliveryEndPerformanceDataDistanceUnit);
         }
 
         public string EndPlant

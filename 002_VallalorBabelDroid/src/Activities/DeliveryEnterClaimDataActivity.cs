@@ -15,6 +15,7 @@ namespace Vallalor.Babel.Droid.Activities
     [Activity(Label = "DeliveryEnterClaimDataActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
     public class DeliveryEnterClaimDataActivity : AActivity, IDeliveryEnterClaimDataView
     {
+        private List<OrderReason> _orderReasons = new List<OrderReason>();
         private ClaimDataOkClicked _okButtonClicked;
         private ButtonClicked _cancelButtonClicked;
 
@@ -23,7 +24,9 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryEnterClaimData);
+            FindViewById<Button>(Resource.Id.DeliveryEnterClaimDataOk).Click += DeliveryEnterClaimDataOk_Click;
             FindViewById<Button>(Resource.Id.DeliveryEnterClaimDataCancel).Click += DeliveryEnterClaimDataCancel_Click;
+            ClearSpinnerStringSelection(Resource.Id.DeliveryEnterClaimDataOrderReasons);
         }
         #endregion
 
@@ -34,10 +37,17 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetViewVisibility(Resource.Id.DeliveryEnterClaimDataOrderReasons, value); }
         }
 
+        /// <summary>
+        /// The order reason selected in the list, or null.
+        /// </summary>
         public OrderReason Description
         {
-            get { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get
+            {
+                int position = FindViewById<Spinner>(Resource.Id.DeliveryEnterClaimDataOrderReasons).SelectedItemPosition;
+                return position >= 0 && position < _orderReasons.Count ? _orderReasons[position] : null;
+            }
+        }
 
         public ClaimDataOkClicked OkButtonClicked
         {
@@ -97,16 +107,34 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void ClearOrderReasons()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _orderReasons.Clear();
+            ClearSpinnerStringSelection(Resource.Id.DeliveryEnterClaimDataOrderReasons);
         }
 
         public void AddOrderReason(OrderReason reason)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _orderReasons.Add(reason);
+            AddSpinnerStringSelectionItem(Resource.Id.DeliveryEnterClaimDataOrderReasons, reason.ToString());
         }
         #endregion
 
         #region --- button clicked handlers ---
+        /// <summary>
+        /// OK hands the typed document number and the code (Augru) of the selected order reason,
+        /// empty when none is selected, to the action.
+        /// </summary>
+        private void DeliveryEnterClaimDataOk_Click(object sender, EventArgs e)
+        {
+            ClaimDataOkClicked okButtonClicked = _okButtonClicked;
+            if (okButtonClicked == null)
+            {
+                return;
+            }
+            string number = DocumentNumber;
+            string reason = Description == null ? string.Empty : Description.Augru;
+            PerformButtonClicked(() => okButtonClicked(number, reason));
+        }
+
         private void DeliveryEnterClaimDataCancel_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_cancelButtonClicked);

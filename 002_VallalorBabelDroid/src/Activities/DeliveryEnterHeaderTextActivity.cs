@@ -15,6 +15,7 @@ namespace Vallalor.Babel.Droid.Activities
     [Activity(Label = "DeliveryEnterHeaderTextActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
     public class DeliveryEnterHeaderTextActivity : AActivity, IDeliveryEnterHeaderTextView
     {
+        private List<ComboBoxItem> _textIds = new List<ComboBoxItem>();
         private DeliveryHeaderTextIdSelected _textIdSelected;
         private ButtonClicked _resetButtonClicked;
         private ButtonClicked _okButtonClicked;
@@ -26,6 +27,8 @@ namespace Vallalor.Babel.Droid.Activities
             SetContentView(Resource.Layout.DeliveryEnterHeaderText);
             FindViewById<Button>(Resource.Id.DeliveryEnterHeaderTextReset).Click += DeliveryEnterHeaderTextReset_Click;
             FindViewById<Button>(Resource.Id.DeliveryEnterHeaderTextOk).Click += DeliveryEnterHeaderTextOk_Click;
+            FindViewById<Spinner>(Resource.Id.DeliveryEnterHeaderTextTextId).ItemSelected += DeliveryEnterHeaderTextTextId_ItemSelected;
+            ClearSpinnerStringSelection(Resource.Id.DeliveryEnterHeaderTextTextId);
         }
         #endregion
 
@@ -70,8 +73,12 @@ namespace Vallalor.Babel.Droid.Activities
 
         public ComboBoxItem SelectedId
         {
-            get { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get
+            {
+                int position = FindViewById<Spinner>(Resource.Id.DeliveryEnterHeaderTextTextId).SelectedItemPosition;
+                return position >= 0 && position < _textIds.Count ? _textIds[position] : null;
+            }
+        }
 
         public ButtonClicked OkButtonClicked
         {
@@ -79,19 +86,31 @@ namespace Vallalor.Babel.Droid.Activities
             set { _okButtonClicked = value; }
         }
 
+        /// <summary>
+        /// Selects the text id whose value (ComboBoxItem.Value) is the given id.
+        /// </summary>
         public void SetDefaultTextId(string textId)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            int position = _textIds.FindIndex(item => item.Value.Equals(textId));
+            if (position >= 0)
+            {
+                RunOnUiThread(() => FindViewById<Spinner>(Resource.Id.DeliveryEnterHeaderTextTextId).SetSelection(position));
+            }
         }
 
         public void SetTextIds(IEnumerable<ComboBoxItem> textIds)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            foreach (ComboBoxItem textId in textIds)
+            {
+                _textIds.Add(textId);
+                AddSpinnerStringSelectionItem(Resource.Id.DeliveryEnterHeaderTextTextId, textId.ToString());
+            }
         }
 
         public void ResetTextIds()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _textIds.Clear();
+            ClearSpinnerStringSelection(Resource.Id.DeliveryEnterHeaderTextTextId);
         }
         #endregion
 
@@ -104,6 +123,21 @@ namespace Vallalor.Babel.Droid.Activities
         private void DeliveryEnterHeaderTextOk_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_okButtonClicked);
+        }
+
+        /// <summary>
+        /// Every selection the spinner reports, also the one made while it is filled, is handed to
+        /// the action with the selected item.
+        /// </summary>
+        private void DeliveryEnterHeaderTextTextId_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+        {
+            DeliveryHeaderTextIdSelected textIdSelected = _textIdSelected;
+            ComboBoxItem selectedId = SelectedId;
+            if (textIdSelected == null || selectedId == null)
+            {
+                return;
+            }
+            PerformButtonClicked(() => textIdSelected(selectedId));
         }
         #endregion
     }

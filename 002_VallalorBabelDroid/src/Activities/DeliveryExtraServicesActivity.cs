@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using Android.App;
 using Android.Content.PM;
 using Android.Widget;
@@ -16,6 +17,7 @@ namespace Vallalor.Babel.Droid.Activities
     [Activity(Label = "DeliveryExtraServicesActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
     public class DeliveryExtraServicesActivity : AActivity, IDeliveryExtraServicesView
     {
+        private List<AvailableExtraService> _extraServices = new List<AvailableExtraService>();
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _cancelButtonClicked;
         private ButtonClicked _saveButtonClicked;
@@ -32,6 +34,7 @@ namespace Vallalor.Babel.Droid.Activities
             FindViewById<Button>(Resource.Id.DeliveryExtraServicesOk).Click += DeliveryExtraServicesOk_Click;
             FindViewById<Button>(Resource.Id.DeliveryExtraServicesCancel).Click += DeliveryExtraServicesCancel_Click;
             FindViewById<Button>(Resource.Id.DeliveryExtraServicesSave).Click += DeliveryExtraServicesSave_Click;
+            ClearSpinnerStringSelection(Resource.Id.DeliveryExtraServicesExtraService);
         }
         #endregion
 
@@ -115,24 +118,51 @@ namespace Vallalor.Babel.Droid.Activities
             set { _saveButtonClicked = value; }
         }
 
+        /// <summary>
+        /// The service selected in the list, or null.
+        /// </summary>
         public AvailableExtraService ExtraService
         {
-            get { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get
+            {
+                int position = FindViewById<Spinner>(Resource.Id.DeliveryExtraServicesExtraService).SelectedItemPosition;
+                return position >= 0 && position < _extraServices.Count ? _extraServices[position] : null;
+            }
+        }
 
         public void ClearExtraServices()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _extraServices.Clear();
+            ClearSpinnerStringSelection(Resource.Id.DeliveryExtraServicesExtraService);
         }
 
         public void AddExtraService(AvailableExtraService service)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _extraServices.Add(service);
+            AddSpinnerStringSelectionItem(Resource.Id.DeliveryExtraServicesExtraService, service.ToString());
         }
 
+        /// <summary>
+        /// Selects the service with the given product number (a scanned barcode); false when no
+        /// listed service has it. Returns once the selection is made, since the action reads
+        /// ExtraService right afterwards.
+        /// </summary>
         public bool SelectExtraService(string matnr)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            int position = _extraServices.FindIndex(service => service.ProductNumber.Equals(matnr));
+            if (position < 0)
+            {
+                return false;
+            }
+
+            ManualResetEvent selected = new ManualResetEvent(false);
+            RunOnUiThread(() =>
+            {
+                FindViewById<Spinner>(Resource.Id.DeliveryExtraServicesExtraService).SetSelection(position);
+                selected.Set();
+            });
+            selected.WaitOne();
+            return true;
         }
 
         public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,

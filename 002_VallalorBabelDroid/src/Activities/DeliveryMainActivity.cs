@@ -122,7 +122,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool ExtraServiceButtonVisible
         {
-            set { SetViewVisibility(Resource.Id.DeliveryMainExtraServiceButton, value); }
+            set { SetViewVisibility(Resource.Id.DeliveryMainExtraServices, value); }
         }
 
         public bool HeaderTextButtonVisible
@@ -132,37 +132,37 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool PrintButtonVisible
         {
-            set { SetViewVisibility(Resource.Id.DeliveryMainPrintButton, value); }
+            set { SetViewVisibility(Resource.Id.DeliveryMainPrintNote, value); }
         }
 
         public bool DeliverButtonEnable
         {
-            set { SetCheckBoxChecked(Resource.Id.DeliveryMainDeliverButtonEnable, value); }
+            set { SetViewItemEnabled(Resource.Id.DeliveryMainDeliver, value); }
         }
 
         public bool ReturnButtonEnable
         {
-            set { SetCheckBoxChecked(Resource.Id.DeliveryMainReturnButtonEnable, value); }
+            set { SetViewItemEnabled(Resource.Id.DeliveryMainReturn, value); }
         }
 
         public bool ClaimButtonEnable
         {
-            set { SetCheckBoxChecked(Resource.Id.DeliveryMainClaimButtonEnable, value); }
+            set { SetViewItemEnabled(Resource.Id.DeliveryMainClaim, value); }
         }
 
         public bool ExtraServiceButtonEnable
         {
-            set { SetCheckBoxChecked(Resource.Id.DeliveryMainExtraServiceButtonEnable, value); }
+            set { SetViewItemEnabled(Resource.Id.DeliveryMainExtraServices, value); }
         }
 
         public bool PrintButtonEnable
         {
-            set { SetCheckBoxChecked(Resource.Id.DeliveryMainPrintButtonEnable, value); }
+            set { SetViewItemEnabled(Resource.Id.DeliveryMainPrintNote, value); }
         }
 
         public string DeliveryButtonText
         {
-            set { SetTextViewValue(Resource.Id.DeliveryMainDelivery, value); }
+            set { SetTextViewValue(Resource.Id.DeliveryMainDeliver, value); }
         }
 
         public string ReturnButtonText
@@ -182,7 +182,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string SpecialServicesButtonText
         {
-            set { SetTextViewValue(Resource.Id.DeliveryMainSpecialServices, value); }
+            set { SetTextViewValue(Resource.Id.DeliveryMainExtraServices, value); }
         }
 
         public string FinishDeliveryButtonText
@@ -258,14 +258,45 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetCheckBoxChecked(Resource.Id.DeliveryMainDeliverProductionOrder, value); }
         }
 
+        /// <summary>
+        /// Runs the finish handler as a click on the finish button does.
+        /// </summary>
         public void PerformFinishClick()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            PerformButtonClicked(_finishDeliveryClicked);
         }
 
+        /// <summary>
+        /// Colours the captions of the deliver, return, claim and service buttons: green when done,
+        /// red when something is still open, the default colour when nothing is planned.
+        /// </summary>
         public void SetButtonsStyle(DeliveryButtonsStyle style)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() =>
+            {
+                SetButtonColor(Resource.Id.DeliveryMainDeliver, style.DeliverButtonColor);
+                SetButtonColor(Resource.Id.DeliveryMainReturn, style.ReturnButtonColor);
+                SetButtonColor(Resource.Id.DeliveryMainClaim, style.ClaimButtonColor);
+                SetButtonColor(Resource.Id.DeliveryMainExtraServices, style.ServiceButtonColor);
+            });
+        }
+
+        private void SetButtonColor(int buttonId, DeliveryButtonColor color)
+        {
+            int colorId;
+            switch (color)
+            {
+                case DeliveryButtonColor.Green:
+                    colorId = Resource.Color.textview_ok_color;
+                    break;
+                case DeliveryButtonColor.Red:
+                    colorId = Resource.Color.textview_error_color;
+                    break;
+                default:
+                    colorId = Resource.Color.textview_default_color;
+                    break;
+            }
+            FindViewById<Button>(buttonId).SetTextColor(GetColorStateList(colorId));
         }
         #endregion
 

@@ -17,22 +17,49 @@ namespace Vallalor.Babel.Droid.Activities
     {
         private ButtonClicked _deliveryNumberSelectionChanged;
         private ButtonClicked _okButtonClicked;
+        private List<DeliveryEntry> _deliveries = new List<DeliveryEntry>();
+
+        /// <summary>
+        /// One entry of the delivery list: the number, the text shown for it and the delivery.
+        /// </summary>
+        private class DeliveryEntry
+        {
+            public string Number;
+            public string DisplayedText;
+            public Delivery Delivery;
+        }
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliverySelectDelivery);
-            FindViewById<Button>(Resource.Id.DeliverySelectDeliveryDeliveryNumberSelectionChanged).Click += DeliverySelectDeliveryDeliveryNumberSelectionChanged_Click;
+            FindViewById<Spinner>(Resource.Id.DeliverySelectDeliveryDeliveryNumber).ItemSelected += DeliverySelectDeliveryDeliveryNumber_ItemSelected;
+            ClearSpinnerStringSelection(Resource.Id.DeliverySelectDeliveryDeliveryNumber);
             FindViewById<Button>(Resource.Id.DeliverySelectDeliveryOk).Click += DeliverySelectDeliveryOk_Click;
         }
         #endregion
 
         #region --- IDeliverySelectDeliveryView impl. ---
+        /// <summary>
+        /// The number of the selected delivery (empty when none is selected). Setting selects the
+        /// entry whose displayed text, or number, is the value.
+        /// </summary>
         public string DeliveryNumber
         {
-            get { return FindViewById<EditText>(Resource.Id.DeliverySelectDeliveryDeliveryNumber).Text; }
-            set { SetTextViewValue(Resource.Id.DeliverySelectDeliveryDeliveryNumber, value); }
+            get
+            {
+                int position = FindViewById<Spinner>(Resource.Id.DeliverySelectDeliveryDeliveryNumber).SelectedItemPosition;
+                return position >= 0 && position < _deliveries.Count ? _deliveries[position].Number : string.Empty;
+            }
+            set
+            {
+                int position = _deliveries.FindIndex(entry => entry.DisplayedText.Equals(value) || entry.Number.Equals(value));
+                if (position >= 0)
+                {
+                    RunOnUiThread(() => FindViewById<Spinner>(Resource.Id.DeliverySelectDeliveryDeliveryNumber).SetSelection(position));
+                }
+            }
         }
 
         public string CustomerNoLabelText
@@ -74,17 +101,23 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void AddDeliveryNumber(string number, string displayedText, Delivery delivery)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            DeliveryEntry entry = new DeliveryEntry();
+            entry.Number = number;
+            entry.DisplayedText = displayedText;
+            entry.Delivery = delivery;
+            _deliveries.Add(entry);
+            AddSpinnerStringSelectionItem(Resource.Id.DeliverySelectDeliveryDeliveryNumber, displayedText);
         }
 
         public void ClearDeliveries()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _deliveries.Clear();
+            ClearSpinnerStringSelection(Resource.Id.DeliverySelectDeliveryDeliveryNumber);
         }
         #endregion
 
         #region --- button clicked handlers ---
-        private void DeliverySelectDeliveryDeliveryNumberSelectionChanged_Click(object sender, EventArgs e)
+        private void DeliverySelectDeliveryDeliveryNumber_ItemSelected(object sender, EventArgs e)
         {
             PerformButtonClicked(_deliveryNumberSelectionChanged);
         }

@@ -27,6 +27,7 @@ namespace Vallalor.Babel.Droid.Activities
             FindViewById<Button>(Resource.Id.DeliverySelectPrintLanguagePrint).Click += DeliverySelectPrintLanguagePrint_Click;
             FindViewById<Button>(Resource.Id.DeliverySelectPrintLanguageESign).Click += DeliverySelectPrintLanguageESign_Click;
             FindViewById<Button>(Resource.Id.DeliverySelectPrintLanguageCallingCard).Click += DeliverySelectPrintLanguageCallingCard_Click;
+            ClearSpinnerStringSelection(Resource.Id.DeliverySelectPrintLanguageLanguage);
         }
         #endregion
 
@@ -63,8 +64,8 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string Language
         {
-            get { return FindViewById<EditText>(Resource.Id.DeliverySelectPrintLanguageLanguage).Text; }
-            set { SetTextViewValue(Resource.Id.DeliverySelectPrintLanguageLanguage, value); }
+            get { return GetSpinnerStringSelection(Resource.Id.DeliverySelectPrintLanguageLanguage); }
+            set { SetSpinnerStringSelection(Resource.Id.DeliverySelectPrintLanguageLanguage, value); }
         }
 
         public string SignerName
@@ -126,12 +127,12 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void AddLanguage(string lang)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddSpinnerStringSelectionItem(Resource.Id.DeliverySelectPrintLanguageLanguage, lang);
         }
 
         public void ClearLanguages()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ClearSpinnerStringSelection(Resource.Id.DeliverySelectPrintLanguageLanguage);
         }
         #endregion
 

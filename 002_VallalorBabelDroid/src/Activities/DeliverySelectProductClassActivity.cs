@@ -25,21 +25,35 @@ namespace Vallalor.Babel.Droid.Activities
         private ButtonClicked _bundleButtonActivated;
         private ButtonClicked _iceBoxButtonActivated;
         private ButtonClicked _propertyOfCustomerButtonClicked;
+        /// <summary>
+        /// The container type check boxes act as radio buttons: ids of the boxes, the box checked
+        /// last, and a flag that is set while the boxes are changed in code.
+        /// </summary>
+        private int[] _containerTypeIds = new int[]
+        {
+            Resource.Id.DeliverySelectProductClassBottleLabel,
+            Resource.Id.DeliverySelectProductClassBundleLabel,
+            Resource.Id.DeliverySelectProductClassPalletLabel,
+            Resource.Id.DeliverySelectProductClassIceBoxLabel,
+            Resource.Id.DeliverySelectProductClassGenericContainerLabel
+        };
+        private int _containerTypeId = 0;
+        private bool _settingContainerType = false;
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliverySelectProductClass);
-            FindViewById<Button>(Resource.Id.DeliverySelectProductClassProductNumberChanged).Click += DeliverySelectProductClassProductNumberChanged_Click;
+            FindViewById<EditText>(Resource.Id.DeliverySelectProductClassProductNumber).TextChanged += DeliverySelectProductClassProductNumber_TextChanged;
             FindViewById<Button>(Resource.Id.DeliverySelectProductClassOk).Click += DeliverySelectProductClassOk_Click;
             FindViewById<Button>(Resource.Id.DeliverySelectProductClassCancel).Click += DeliverySelectProductClassCancel_Click;
-            FindViewById<Button>(Resource.Id.DeliverySelectProductClassGenericButtonActivated).Click += DeliverySelectProductClassGenericButtonActivated_Click;
-            FindViewById<Button>(Resource.Id.DeliverySelectProductClassBottleButtonActivated).Click += DeliverySelectProductClassBottleButtonActivated_Click;
-            FindViewById<Button>(Resource.Id.DeliverySelectProductClassPalletButtonActivated).Click += DeliverySelectProductClassPalletButtonActivated_Click;
-            FindViewById<Button>(Resource.Id.DeliverySelectProductClassBundleButtonActivated).Click += DeliverySelectProductClassBundleButtonActivated_Click;
-            FindViewById<Button>(Resource.Id.DeliverySelectProductClassIceBoxButtonActivated).Click += DeliverySelectProductClassIceBoxButtonActivated_Click;
-            FindViewById<Button>(Resource.Id.DeliverySelectProductClassPropertyOfCustomer).Click += DeliverySelectProductClassPropertyOfCustomer_Click;
+            FindViewById<Button>(Resource.Id.DeliverySelectProductClassSearch).Click += DeliverySelectProductClassSearch_Click;
+            foreach (int containerTypeId in _containerTypeIds)
+            {
+                FindViewById<CheckBox>(containerTypeId).CheckedChange += DeliverySelectProductClassContainerType_CheckedChange;
+            }
+            FindViewById<CheckBox>(Resource.Id.DeliverySelectProductClassCustomerPropertyIs).CheckedChange += DeliverySelectProductClassCustomerPropertyIs_CheckedChange;
         }
         #endregion
 
@@ -157,8 +171,12 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool BatchVisible
         {
-            get { return GetVisibility(FindViewById(Resource.Id.DeliverySelectProductClassBatch).Visibility); }
-            set { SetViewVisibility(Resource.Id.DeliverySelectProductClassBatch, value); }
+            get { return GetVisibility(FindViewById(Resource.Id.DeliverySelectProductClassBatchNumber).Visibility); }
+            set
+            {
+                SetViewVisibility(Resource.Id.DeliverySelectProductClassBatchNumber, value);
+                SetViewVisibility(Resource.Id.DeliverySelectProductClassBatchNumberLabel, value);
+            }
         }
 
         public bool ValuationVisible
@@ -168,7 +186,11 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool PalletGenericVisible
         {
-            set { SetViewVisibility(Resource.Id.DeliverySelectProductClassPalletGeneric, value); }
+            set
+            {
+                SetViewVisibility(Resource.Id.DeliverySelectProductClassPalletLabel, value);
+                SetViewVisibility(Resource.Id.DeliverySelectProductClassGenericContainerLabel, value);
+            }
         }
 
         public ButtonClicked ProductNumberChanged
@@ -231,24 +253,139 @@ namespace Vallalor.Babel.Droid.Activities
             set { _propertyOfCustomerButtonClicked = value; }
         }
 
+        /// <summary>
+        /// Checks the bottle type and runs its handler at once, on the caller's thread, as a
+        /// click on it would.
+        /// </summary>
         public void ClickBottleButton()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ActivateContainerType(Resource.Id.DeliverySelectProductClassBottleLabel);
         }
 
+        /// <summary>
+        /// Restores a search made before: its container type ("01" cylinder, "02" bundle, "03"
+        /// pallet, "04" ice bin, "05" generic) is activated and its ownership checked.
+        /// </summary>
         public void SetProductSearchParameter(ProductSearchParameter searchParameter)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            CustomerPropertyIsChecked = searchParameter.CustomerOwned;
+            switch (searchParameter.ContainerType)
+            {
+                case "02":
+                    ActivateContainerType(Resource.Id.DeliverySelectProductClassBundleLabel);
+                    break;
+                case "03":
+                    ActivateContainerType(Resource.Id.DeliverySelectProductClassPalletLabel);
+                    break;
+                case "04":
+                    ActivateContainerType(Resource.Id.DeliverySelectProductClassIceBoxLabel);
+                    break;
+                case "05":
+                    ActivateContainerType(Resource.Id.DeliverySelectProductClassGenericContainerLabel);
+                    break;
+                default:
+                    ActivateContainerType(Resource.Id.DeliverySelectProductClassBottleLabel);
+                    break;
+            }
         }
 
+        /// <summary>
+        /// No container type is selected at the start.
+        /// </summary>
         public void InitButtons()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _containerTypeId = 0;
+            RunOnUiThread(() => CheckContainerType(0));
+        }
+        #endregion
+
+        #region --- container type ---
+        /// <summary>
+        /// Checks the box of the given container type and unchecks the others, without raising
+        /// their handlers.
+        /// </summary>
+        private void CheckContainerType(int containerTypeId)
+        {
+            _settingContainerType = true;
+            foreach (int id in _containerTypeIds)
+            {
+                FindViewById<CheckBox>(id).Checked = id == containerTypeId;
+            }
+            _settingContainerType = false;
+        }
+
+        private ButtonClicked GetContainerTypeHandler(int containerTypeId)
+        {
+            if (containerTypeId == Resource.Id.DeliverySelectProductClassBundleLabel)
+            {
+                return _bundleButtonActivated;
+            }
+            if (containerTypeId == Resource.Id.DeliverySelectProductClassPalletLabel)
+            {
+                return _palletButtonActivated;
+            }
+            if (containerTypeId == Resource.Id.DeliverySelectProductClassIceBoxLabel)
+            {
+                return _iceBoxButtonActivated;
+            }
+            if (containerTypeId == Resource.Id.DeliverySelectProductClassGenericContainerLabel)
+            {
+                return _genericButtonActivated;
+            }
+            return _bottleButtonActivated;
+        }
+
+        /// <summary>
+        /// Selects a container type from code and runs its handler on the calling thread.
+        /// </summary>
+        private void ActivateContainerType(int containerTypeId)
+        {
+            _containerTypeId = containerTypeId;
+            RunOnUiThread(() => CheckContainerType(containerTypeId));
+            ButtonClicked handler = GetContainerTypeHandler(containerTypeId);
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+
+        /// <summary>
+        /// A type checked by the user becomes the only checked one and its handler runs; the
+        /// checked type cannot be unchecked, as with radio buttons.
+        /// </summary>
+        private void DeliverySelectProductClassContainerType_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
+        {
+            if (_settingContainerType)
+            {
+                return;
+            }
+
+            int containerTypeId = 0;
+            foreach (int id in _containerTypeIds)
+            {
+                if (FindViewById<CheckBox>(id) == sender)
+                {
+                    containerTypeId = id;
+                }
+            }
+
+            if (!e.IsChecked)
+            {
+                if (containerTypeId == _containerTypeId)
+                {
+                    CheckContainerType(containerTypeId);
+                }
+                return;
+            }
+
+            _containerTypeId = containerTypeId;
+            CheckContainerType(containerTypeId);
+            PerformButtonClicked(GetContainerTypeHandler(containerTypeId));
         }
         #endregion
 
         #region --- button clicked handlers ---
-        private void DeliverySelectProductClassProductNumberChanged_Click(object sender, EventArgs e)
+        private void DeliverySelectProductClassProductNumber_TextChanged(object sender, EventArgs e)
         {
             PerformButtonClicked(_productNumberChanged);
         }
@@ -263,32 +400,28 @@ namespace Vallalor.Babel.Droid.Activities
             PerformButtonClicked(_cancelButtonClicked);
         }
 
-        private void DeliverySelectProductClassGenericButtonActivated_Click(object sender, EventArgs e)
+        /// <summary>
+        /// The search returns the product number found, which is put into the product field (an
+        /// empty result, e.g. when the search opened its own screen, leaves the field as it is).
+        /// </summary>
+        private void DeliverySelectProductClassSearch_Click(object sender, EventArgs e)
         {
-            PerformButtonClicked(_genericButtonActivated);
+            SearchButtonClicked searchButtonClicked = _searchButtonClicked;
+            if (searchButtonClicked == null)
+            {
+                return;
+            }
+            PerformButtonClicked(() =>
+            {
+                string productNumber = searchButtonClicked();
+                if (!string.IsNullOrEmpty(productNumber))
+                {
+                    ProductNumber = productNumber;
+                }
+            });
         }
 
-        private void DeliverySelectProductClassBottleButtonActivated_Click(object sender, EventArgs e)
-        {
-            PerformButtonClicked(_bottleButtonActivated);
-        }
-
-        private void DeliverySelectProductClassPalletButtonActivated_Click(object sender, EventArgs e)
-        {
-            PerformButtonClicked(_palletButtonActivated);
-        }
-
-        private void DeliverySelectProductClassBundleButtonActivated_Click(object sender, EventArgs e)
-        {
-            PerformButtonClicked(_bundleButtonActivated);
-        }
-
-        private void DeliverySelectProductClassIceBoxButtonActivated_Click(object sender, EventArgs e)
-        {
-            PerformButtonClicked(_iceBoxButtonActivated);
-        }
-
-        private void DeliverySelectProductClassPropertyOfCustomer_Click(object sender, EventArgs e)
+        private void DeliverySelectProductClassCustomerPropertyIs_CheckedChange(object sender, EventArgs e)
         {
             PerformButtonClicked(_propertyOfCustomerButtonClicked);
         }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Vallalor.Babel.BO;
 using Vallalor.Babel.Dialog;
-using Vallalor.Babel.Logging;
 
 namespace Vallalor.Babel.Validating.ErrorHandler
 {

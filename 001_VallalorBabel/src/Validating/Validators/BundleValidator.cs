@@ -1,6 +1,5 @@
 using System;
 using Vallalor.Babel.BO;
-using Vallalor.Babel.Log;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Validating.Validators.Exceptions;

@@ -158,6 +158,8 @@ namespace Android.Graphics
 	{
 		public Color Color { get; set; } = Color.Black;
 
+		public float StrokeWidth { get; set; } = 1f;
+
 		internal Style PaintStyle { get; private set; } = Style.Fill;
 
 		public void SetStyle(Style style)
@@ -173,6 +175,31 @@ namespace Android.Graphics
 		}
 	}
 
+	// A polyline figure: MoveTo starts a stroke, LineTo extends it.
+	public class Path : Java.Lang.Object
+	{
+		internal readonly System.Collections.Generic.List<System.Collections.Generic.List<float[]>> strokes = new System.Collections.Generic.List<System.Collections.Generic.List<float[]>>();
+
+		public void MoveTo(float x, float y)
+		{
+			strokes.Add(new System.Collections.Generic.List<float[]> { new[] { x, y } });
+		}
+
+		public void LineTo(float x, float y)
+		{
+			if (strokes.Count == 0)
+			{
+				MoveTo(0, 0);
+			}
+			strokes[strokes.Count - 1].Add(new[] { x, y });
+		}
+
+		public void Reset()
+		{
+			strokes.Clear();
+		}
+	}
+
 	public class Canvas : Java.Lang.Object
 	{
 		private readonly Bitmap bitmap;
@@ -185,6 +212,32 @@ namespace Android.Graphics
 		public int Width => bitmap.Width;
 
 		public int Height => bitmap.Height;
+
+		public void DrawColor(Color color)
+		{
+			bitmap.Fill(0, 0, bitmap.Width, bitmap.Height, color);
+		}
+
+		// Each segment is drawn as a line of the paint's stroke width.
+		public void DrawPath(Path path, Paint paint)
+		{
+			int half = Math.Max(0, (int)(paint.StrokeWidth / 2));
+			foreach (var stroke in path.strokes)
+			{
+				for (int i = 0; i < stroke.Count; i++)
+				{
+					float[] from = stroke[i == 0 ? 0 : i - 1];
+					float[] to = stroke[i];
+					int steps = (int)Math.Max(1, Math.Max(Math.Abs(to[0] - from[0]), Math.Abs(to[1] - from[1])));
+					for (int s = 0; s <= steps; s++)
+					{
+						int x = (int)(from[0] + (to[0] - from[0]) * s / steps);
+						int y = (int)(from[1] + (to[1] - from[1]) * s / steps);
+						bitmap.Fill(x - half, y - half, x + half + 1, y + half + 1, paint.Color);
+					}
+				}
+			}
+		}
 
 		public void DrawRect(float left, float top, float right, float bottom, Paint paint)
 		{

@@ -35,7 +35,13 @@ namespace Android.Support.V7.Widget
 		public void SetLayoutManager(LayoutManager layout)
 		{
 			layoutManager = layout;
+			layout.Recycler = this;
 			dirty = true;
+		}
+
+		// All rows are laid out here, so every row is in view already.
+		public void ScrollToPosition(int position)
+		{
 		}
 
 		public Adapter GetAdapter()
@@ -166,6 +172,14 @@ namespace Android.Support.V7.Widget
 
 		public abstract class LayoutManager : Java.Lang.Object
 		{
+			internal RecyclerView Recycler { get; set; }
+
+			// The row's view after a layout pass; null for a row that does not exist.
+			public View FindViewByPosition(int position)
+			{
+				IList<ViewHolder> rows = Recycler?.Layout();
+				return rows != null && position >= 0 && position < rows.Count ? rows[position].ItemView : null;
+			}
 		}
 	}
 

@@ -200,8 +200,19 @@ namespace Android.Views
 		{
 		}
 
+		// Views draw only what the app draws itself (OnDraw); there is no text or widget rendering.
 		public virtual void Draw(Android.Graphics.Canvas canvas)
 		{
+			OnDraw(canvas);
+		}
+
+		protected virtual void OnDraw(Android.Graphics.Canvas canvas)
+		{
+		}
+
+		public virtual bool OnTouchEvent(MotionEvent e)
+		{
+			return false;
 		}
 
 		public bool Post(Action action)
@@ -238,6 +249,39 @@ namespace Android.Views
 			public Keycode KeyCode { get; }
 
 			public KeyEvent Event { get; }
+		}
+	}
+
+	public enum MotionEventActions
+	{
+		Down = 0,
+		Up = 1,
+		Move = 2,
+		Cancel = 3
+	}
+
+	public sealed class MotionEvent : Java.Lang.Object
+	{
+		private readonly float x;
+		private readonly float y;
+
+		public MotionEvent(MotionEventActions action, float x, float y)
+		{
+			Action = action;
+			this.x = x;
+			this.y = y;
+		}
+
+		public MotionEventActions Action { get; }
+
+		public float GetX()
+		{
+			return x;
+		}
+
+		public float GetY()
+		{
+			return y;
 		}
 	}
 
@@ -349,6 +393,18 @@ namespace Android.Views
 		}
 
 		public override bool HasFocus => IsFocused || children.Any(c => c.HasFocus);
+
+		public override void Draw(Android.Graphics.Canvas canvas)
+		{
+			base.Draw(canvas);
+			foreach (View child in children)
+			{
+				if (child.Visibility == ViewStates.Visible)
+				{
+					child.Draw(canvas);
+				}
+			}
+		}
 
 		public override View FindViewById(int id)
 		{

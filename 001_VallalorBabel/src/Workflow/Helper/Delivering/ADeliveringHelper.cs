@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using BabelUtility;
 
 using Vallalor.Babel.BO;
 using Vallalor.Babel.BO.Util;
-using Vallalor.Babel.BO.Util.CylinderFilter;
 using Vallalor.Babel.DataAccess;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Session;

@@ -7,7 +7,6 @@ using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Exceptions;
 using Vallalor.Babel.Session;
 using Vallalor.Babel.Workflow.Operation;
-using Vallalor.Babel.Log;
 using Vallalor.Babel.Transaction;
 using Vallalor.Babel.Util;
 using Vallalor.Babel.Workflow.Operation.Exceptions;

@@ -498,7 +498,7 @@ namespace Android.Host
 
 		// <device>/build.prop (key=value lines, as on Android) can set ro.product.brand,
 		// ro.product.manufacturer, ro.product.model, ro.build.version.sdk, ro.build.version.release
-		// and persist.sys.locale; without it the device is a generic one.
+		// persist.sys.locale, wifi.connected and wifi.rssi; the defaults are in Build and Android.Net.
 		private static void LoadBuildProps()
 		{
 			buildProps.Clear();

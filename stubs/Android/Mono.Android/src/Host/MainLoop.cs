@@ -99,6 +99,11 @@ namespace Android.Host
 			return Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, Scheduler);
 		}
 
+		public static Task<T> RunInBackground<T>(Func<T> function)
+		{
+			return Task.Factory.StartNew(function, CancellationToken.None, TaskCreationOptions.None, Scheduler);
+		}
+
 		private static void Loop()
 		{
 			while (true)
