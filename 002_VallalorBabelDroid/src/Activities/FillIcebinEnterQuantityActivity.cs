@@ -19,13 +19,19 @@ namespace Vallalor.Babel.Droid.Activities
         private QuantityButtonClicked _removeButtonClicked;
         private ResidualQuantityButtonClicked _fillButtonClicked;
         private ResidualQuantityButtonClicked _prepareOnlyButtonClicked;
+        private List<ProductUnit> _units = new List<ProductUnit>();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.FillIcebinEnterQuantity);
-
+            // The add button completes the filling, the preparation button only prepares it.
+            FindViewById<Button>(Resource.Id.FillIcebinEnterQuantityAdd).Click += FillIcebinEnterQuantityAdd_Click;
+            FindViewById<Button>(Resource.Id.FillIcebinEnterQuantityRemove).Click += FillIcebinEnterQuantityRemove_Click;
+            FindViewById<Button>(Resource.Id.FillIcebinEnterQuantityPreparation).Click += FillIcebinEnterQuantityPreparation_Click;
+            ClearSpinnerStringSelection(Resource.Id.FillIcebinEnterQuantityQtyUnit);
+            ClearSpinnerStringSelection(Resource.Id.FillIcebinEnterQuantityResidualQtyUnit);
         }
         #endregion
 
@@ -69,8 +75,12 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool BatchVisible
         {
-            get { return GetVisibility(FindViewById(Resource.Id.FillIcebinEnterQuantityBatchLabel).Visibility); }
-            set { SetViewVisibility(Resource.Id.FillIcebinEnterQuantityBatchLabel, value); }
+            get { return GetVisibility(FindViewById(Resource.Id.FillIcebinEnterQuantityBatchNumber).Visibility); }
+            set
+            {
+                SetViewVisibility(Resource.Id.FillIcebinEnterQuantityBatchNumber, value);
+                SetViewVisibility(Resource.Id.FillIcebinEnterQuantityBatchLabel, value);
+            }
         }
 
         public string QtyLabelText
@@ -100,9 +110,20 @@ namespace Vallalor.Babel.Droid.Activities
             set { _removeButtonClicked = value; }
         }
 
+        /// <summary>
+        /// The given batch numbers are offered while the batch number is typed.
+        /// </summary>
         public void SetAutoCompleteDataSource(IEnumerable<string> source)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() =>
+            {
+                ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, Resource.Layout.SimpleSpinnerDropDownItem);
+                foreach (string batchNumber in source)
+                {
+                    adapter.Add(batchNumber);
+                }
+                FindViewById<AutoCompleteTextView>(Resource.Id.FillIcebinEnterQuantityBatchNumber).Adapter = adapter;
+            });
         }
 
         public string ResidualQtyLabelText
@@ -118,9 +139,9 @@ namespace Vallalor.Babel.Droid.Activities
 
         public ProductUnit SelectedResidualQtyUnit
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get { return GetSelectedUnit(Resource.Id.FillIcebinEnterQuantityResidualQtyUnit); }
+            set { SelectUnit(Resource.Id.FillIcebinEnterQuantityResidualQtyUnit, value); }
+        }
 
         public string PreparationButtonText
         {
@@ -129,9 +150,9 @@ namespace Vallalor.Babel.Droid.Activities
 
         public ProductUnit SelectedQtyUnit
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get { return GetSelectedUnit(Resource.Id.FillIcebinEnterQuantityQtyUnit); }
+            set { SelectUnit(Resource.Id.FillIcebinEnterQuantityQtyUnit, value); }
+        }
 
         public ResidualQuantityButtonClicked FillButtonClicked
         {
@@ -145,19 +166,89 @@ namespace Vallalor.Babel.Droid.Activities
             set { _prepareOnlyButtonClicked = value; }
         }
 
+        /// <summary>
+        /// The unit list serves both quantities: each has a spinner with the same units.
+        /// </summary>
         public void ClearUnits()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _units.Clear();
+            ClearSpinnerStringSelection(Resource.Id.FillIcebinEnterQuantityQtyUnit);
+            ClearSpinnerStringSelection(Resource.Id.FillIcebinEnterQuantityResidualQtyUnit);
         }
 
         public void AddUnit(ProductUnit unit)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _units.Add(unit);
+            AddSpinnerStringSelectionItem(Resource.Id.FillIcebinEnterQuantityQtyUnit, unit.ToString());
+            AddSpinnerStringSelectionItem(Resource.Id.FillIcebinEnterQuantityResidualQtyUnit, unit.ToString());
+        }
+        #endregion
+
+        #region --- units ---
+        private ProductUnit GetSelectedUnit(int spinnerId)
+        {
+            int position = FindViewById<Spinner>(spinnerId).SelectedItemPosition;
+            return position >= 0 && position < _units.Count ? _units[position] : null;
+        }
+
+        private void SelectUnit(int spinnerId, ProductUnit unit)
+        {
+            int position = _units.IndexOf(unit);
+            if (position >= 0)
+            {
+                RunOnUiThread(() => FindViewById<Spinner>(spinnerId).SetSelection(position));
+            }
         }
         #endregion
 
         #region --- button clicked handlers ---
+        /// <summary>
+        /// Hands the entered quantity with the batch number (AddButtonClicked) and with the
+        /// residual quantity (FillButtonClicked) to the handlers the action set.
+        /// </summary>
+        private void FillIcebinEnterQuantityAdd_Click(object sender, EventArgs e)
+        {
+            QuantityButtonClicked addButtonClicked = _addButtonClicked;
+            ResidualQuantityButtonClicked fillButtonClicked = _fillButtonClicked;
+            string quantity = Quantity;
+            string batchNumber = BatchNumber;
+            string residualQty = ResidualQty;
+            PerformButtonClicked(() =>
+            {
+                if (addButtonClicked != null)
+                {
+                    addButtonClicked(quantity, batchNumber);
+                }
+                if (fillButtonClicked != null)
+                {
+                    fillButtonClicked(quantity, residualQty);
+                }
+            });
+        }
 
+        private void FillIcebinEnterQuantityRemove_Click(object sender, EventArgs e)
+        {
+            QuantityButtonClicked removeButtonClicked = _removeButtonClicked;
+            if (removeButtonClicked == null)
+            {
+                return;
+            }
+            string quantity = Quantity;
+            string batchNumber = BatchNumber;
+            PerformButtonClicked(() => removeButtonClicked(quantity, batchNumber));
+        }
+
+        private void FillIcebinEnterQuantityPreparation_Click(object sender, EventArgs e)
+        {
+            ResidualQuantityButtonClicked prepareOnlyButtonClicked = _prepareOnlyButtonClicked;
+            if (prepareOnlyButtonClicked == null)
+            {
+                return;
+            }
+            string quantity = Quantity;
+            string residualQty = ResidualQty;
+            PerformButtonClicked(() => prepareOnlyButtonClicked(quantity, residualQty));
+        }
         #endregion
     }
 }

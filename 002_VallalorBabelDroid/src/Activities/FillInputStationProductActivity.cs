@@ -15,6 +15,7 @@ namespace Vallalor.Babel.Droid.Activities
     [Activity(Label = "FillInputStationProductActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
     public class FillInputStationProductActivity : AActivity, IFillInputStationProductView
     {
+        private List<StorageLocation> _storageLocations = new List<StorageLocation>();
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _searchButtonClicked;
         private ButtonClicked _productNumberChangedEvent;
@@ -26,7 +27,8 @@ namespace Vallalor.Babel.Droid.Activities
             SetContentView(Resource.Layout.FillInputStationProduct);
             FindViewById<Button>(Resource.Id.FillInputStationProductOk).Click += FillInputStationProductOk_Click;
             FindViewById<Button>(Resource.Id.FillInputStationProductSearch).Click += FillInputStationProductSearch_Click;
-            FindViewById<Button>(Resource.Id.FillInputStationProductProductNumberChangedEvent).Click += FillInputStationProductProductNumberChangedEvent_Click;
+            FindViewById<EditText>(Resource.Id.FillInputStationProductProductNumber).TextChanged += FillInputStationProductProductNumber_TextChanged;
+            ClearSpinnerStringSelection(Resource.Id.FillInputStationProductStorageLocation);
         }
         #endregion
 
@@ -124,9 +126,20 @@ namespace Vallalor.Babel.Droid.Activities
 
         public StorageLocation StorageLocation
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get
+            {
+                int position = FindViewById<Spinner>(Resource.Id.FillInputStationProductStorageLocation).SelectedItemPosition;
+                return position >= 0 && position < _storageLocations.Count ? _storageLocations[position] : null;
+            }
+            set
+            {
+                int position = _storageLocations.IndexOf(value);
+                if (position >= 0)
+                {
+                    RunOnUiThread(() => FindViewById<Spinner>(Resource.Id.FillInputStationProductStorageLocation).SetSelection(position));
+                }
+            }
+        }
 
         public string StorageLocationLabelText
         {
@@ -140,12 +153,14 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void AddStorageLocation(StorageLocation location)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _storageLocations.Add(location);
+            AddSpinnerStringSelectionItem(Resource.Id.FillInputStationProductStorageLocation, location.ToString());
         }
 
         public void ClearStorageLocations()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _storageLocations.Clear();
+            ClearSpinnerStringSelection(Resource.Id.FillInputStationProductStorageLocation);
         }
         #endregion
 
@@ -160,7 +175,7 @@ namespace Vallalor.Babel.Droid.Activities
             PerformButtonClicked(_searchButtonClicked);
         }
 
-        private void FillInputStationProductProductNumberChangedEvent_Click(object sender, EventArgs e)
+        private void FillInputStationProductProductNumber_TextChanged(object sender, EventArgs e)
         {
             PerformButtonClicked(_productNumberChangedEvent);
         }

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.Content.PM;
+using Android.Support.V7.Widget;
 using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
+using Vallalor.Babel.Droid.CardView.ContainerList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -19,6 +21,7 @@ namespace Vallalor.Babel.Droid.Activities
         private ButtonClicked _chargeCompleteButtonClicked;
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _palletizeButtonClicked;
+        private ContainerListAdapter _containerListAdapter = new ContainerListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
@@ -28,6 +31,10 @@ namespace Vallalor.Babel.Droid.Activities
             FindViewById<Button>(Resource.Id.FillScanBarcodeChargeComplete).Click += FillScanBarcodeChargeComplete_Click;
             FindViewById<Button>(Resource.Id.FillScanBarcodeOk).Click += FillScanBarcodeOk_Click;
             FindViewById<Button>(Resource.Id.FillScanBarcodePalletize).Click += FillScanBarcodePalletize_Click;
+            FindViewById<CheckBox>(Resource.Id.FillScanBarcodeAutoCBM).CheckedChange += FillScanBarcodeAutoCBM_CheckedChange;
+            RecyclerView containerList = FindViewById<RecyclerView>(Resource.Id.FillScanBarcodeContainerList);
+            containerList.SetLayoutManager(new LinearLayoutManager(this));
+            containerList.SetAdapter(_containerListAdapter);
         }
         #endregion
 
@@ -55,7 +62,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string AutomaticCrossBorderMovementCheckBoxText
         {
-            set { SetTextViewValue(Resource.Id.FillScanBarcodeAutomaticCrossBorderMovement, value); }
+            set { SetTextViewValue(Resource.Id.FillScanBarcodeAutoCBM, value); }
         }
 
         public string PalletizeButtonText
@@ -123,28 +130,49 @@ namespace Vallalor.Babel.Droid.Activities
             set { _palletizeButtonClicked = value; }
         }
 
+        /// <summary>
+        /// The scanned containers are shown in the container list (no check boxes).
+        /// </summary>
         public void ClearBarcodes()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => _containerListAdapter.ClearDisplayedData());
         }
 
         public void AddContainer(ContainerListPosition container)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => _containerListAdapter.AddContainerItem(container));
         }
 
         public void InitContainerListColumns(List<ContainerListColumn> columns, bool largeScreen)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => _containerListAdapter.Init(columns, false));
         }
 
         public void InitContainerListHeader(ContainerListColumnType type, string headerText)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() =>
+            {
+                _containerListAdapter.SetHeaderTitle(type, headerText);
+                _containerListAdapter.NotifyDataSetChanged();
+            });
         }
         #endregion
 
         #region --- button clicked handlers ---
+        /// <summary>
+        /// The automatic cross border movement box hands its new state to the action.
+        /// </summary>
+        private void FillScanBarcodeAutoCBM_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
+        {
+            CheckboxCheckedChanged automaticCrossBorderMovementButtonClicked = _automaticCrossBorderMovementButtonClicked;
+            if (automaticCrossBorderMovementButtonClicked == null)
+            {
+                return;
+            }
+            bool active = e.IsChecked;
+            PerformButtonClicked(() => automaticCrossBorderMovementButtonClicked(active));
+        }
+
         private void FillScanBarcodeChargeComplete_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_chargeCompleteButtonClicked);

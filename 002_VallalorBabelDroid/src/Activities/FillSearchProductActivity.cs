@@ -16,6 +16,7 @@ namespace Vallalor.Babel.Droid.Activities
     public class FillSearchProductActivity : AActivity, IFillSearchProductView
     {
         private ButtonClicked _okButtonClicked;
+        private List<string> _productNumbers = new List<string>();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
@@ -23,6 +24,7 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.FillSearchProduct);
             FindViewById<Button>(Resource.Id.FillSearchProductOk).Click += FillSearchProductOk_Click;
+            ClearSpinnerStringSelection(Resource.Id.FillSearchProductProductNumber);
         }
         #endregion
 
@@ -50,17 +52,26 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string ProductNumber
         {
-            get { return FindViewById<EditText>(Resource.Id.FillSearchProductProductNumber).Text; }
+            get
+            {
+                int position = FindViewById<Spinner>(Resource.Id.FillSearchProductProductNumber).SelectedItemPosition;
+                return position >= 0 && position < _productNumbers.Count ? _productNumbers[position] : string.Empty;
+            }
         }
 
         public void ClearProducts()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _productNumbers.Clear();
+            ClearSpinnerStringSelection(Resource.Id.FillSearchProductProductNumber);
         }
 
+        /// <summary>
+        /// Each product is listed as "number - description".
+        /// </summary>
         public void AddProduct(string matNr, string description)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _productNumbers.Add(matNr);
+            AddSpinnerStringSelectionItem(Resource.Id.FillSearchProductProductNumber, matNr + " - " + description);
         }
         #endregion
 

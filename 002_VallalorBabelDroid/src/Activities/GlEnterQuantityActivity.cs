@@ -23,7 +23,8 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.GlEnterQuantity);
-
+            FindViewById<Button>(Resource.Id.GlEnterQuantityAdd).Click += GlEnterQuantityAdd_Click;
+            FindViewById<Button>(Resource.Id.GlEnterQuantityRemove).Click += GlEnterQuantityRemove_Click;
         }
         #endregion
 
@@ -67,8 +68,12 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool BatchVisible
         {
-            get { return GetVisibility(FindViewById(Resource.Id.GlEnterQuantityBatchLabel).Visibility); }
-            set { SetViewVisibility(Resource.Id.GlEnterQuantityBatchLabel, value); }
+            get { return GetVisibility(FindViewById(Resource.Id.GlEnterQuantityBatchNumber).Visibility); }
+            set
+            {
+                SetViewVisibility(Resource.Id.GlEnterQuantityBatchNumber, value);
+                SetViewVisibility(Resource.Id.GlEnterQuantityBatchLabel, value);
+            }
         }
 
         public string QtyLabelText
@@ -100,12 +105,45 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void SetAutoCompleteDataSource(IEnumerable<string> source)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() =>
+            {
+                ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, Resource.Layout.SimpleSpinnerDropDownItem);
+                foreach (string batchNumber in source)
+                {
+                    adapter.Add(batchNumber);
+                }
+                FindViewById<AutoCompleteTextView>(Resource.Id.GlEnterQuantityBatchNumber).Adapter = adapter;
+            });
         }
         #endregion
 
         #region --- button clicked handlers ---
+        /// <summary>
+        /// Add and remove hand the entered quantity and batch number to their handler.
+        /// </summary>
+        private void GlEnterQuantityAdd_Click(object sender, EventArgs e)
+        {
+            QuantityButtonClicked addButtonClicked = _addButtonClicked;
+            if (addButtonClicked == null)
+            {
+                return;
+            }
+            string quantity = Quantity;
+            string batchNumber = BatchNumber;
+            PerformButtonClicked(() => addButtonClicked(quantity, batchNumber));
+        }
 
+        private void GlEnterQuantityRemove_Click(object sender, EventArgs e)
+        {
+            QuantityButtonClicked removeButtonClicked = _removeButtonClicked;
+            if (removeButtonClicked == null)
+            {
+                return;
+            }
+            string quantity = Quantity;
+            string batchNumber = BatchNumber;
+            PerformButtonClicked(() => removeButtonClicked(quantity, batchNumber));
+        }
         #endregion
     }
 }

@@ -4,6 +4,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.Widget;
 using Vallalor.Babel.BO;
+using Vallalor.Babel.Util;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Inventory;
 using Vallalor.Babel.View.Basic;
@@ -26,6 +27,9 @@ namespace Vallalor.Babel.Droid.Activities
             SetContentView(Resource.Layout.InventoryEnterSapDocNumber);
             FindViewById<Button>(Resource.Id.InventoryEnterSapDocNumberOk).Click += InventoryEnterSapDocNumberOk_Click;
             FindViewById<Button>(Resource.Id.InventoryEnterSapDocNumberCancel).Click += InventoryEnterSapDocNumberCancel_Click;
+            ClearComboBox(Resource.Id.InventoryEnterSapDocNumberContainerState);
+            ClearComboBox(Resource.Id.InventoryEnterSapDocNumberStockType);
+            ClearComboBox(Resource.Id.InventoryEnterSapDocNumberStorageLocation);
         }
         #endregion
 
@@ -44,7 +48,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string ContainerState
         {
-            get { return FindViewById<EditText>(Resource.Id.InventoryEnterSapDocNumberContainerState).Text; }
+            get { return GetComboBoxValue(Resource.Id.InventoryEnterSapDocNumberContainerState); }
         }
 
         public string ContainerStateLabelText
@@ -54,8 +58,8 @@ namespace Vallalor.Babel.Droid.Activities
 
         public int ContainerStatesCount
         {
-            get { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get { return _comboBoxItems[Resource.Id.InventoryEnterSapDocNumberContainerState].Count; }
+        }
 
         public string FiscalYear
         {
@@ -86,7 +90,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string StockType
         {
-            get { return FindViewById<EditText>(Resource.Id.InventoryEnterSapDocNumberStockType).Text; }
+            get { return GetComboBoxValue(Resource.Id.InventoryEnterSapDocNumberStockType); }
         }
 
         public string StockTypeLabelText
@@ -96,7 +100,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string StorageLocation
         {
-            get { return FindViewById<EditText>(Resource.Id.InventoryEnterSapDocNumberStorageLocation).Text; }
+            get { return GetComboBoxValue(Resource.Id.InventoryEnterSapDocNumberStorageLocation); }
         }
 
         public string StorageLocationLabelText
@@ -106,37 +110,90 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void AddContainerState(ComboBoxItem newState)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddComboBoxItem(Resource.Id.InventoryEnterSapDocNumberContainerState, newState);
         }
 
         public void AddStockType(ComboBoxItem newType)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddComboBoxItem(Resource.Id.InventoryEnterSapDocNumberStockType, newType);
         }
 
         public void AddStorageLocation(ComboBoxItem newStoreLoc)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddComboBoxItem(Resource.Id.InventoryEnterSapDocNumberStorageLocation, newStoreLoc);
         }
 
+        /// <summary>
+        /// Empties the container state, stock type and storage location lists.
+        /// </summary>
         public void ResetComboboxes()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ClearComboBox(Resource.Id.InventoryEnterSapDocNumberContainerState);
+            ClearComboBox(Resource.Id.InventoryEnterSapDocNumberStockType);
+            ClearComboBox(Resource.Id.InventoryEnterSapDocNumberStorageLocation);
         }
 
         public void SetDefaultContainerState(string value)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            SelectComboBoxValue(Resource.Id.InventoryEnterSapDocNumberContainerState, value);
         }
 
         public void SetDefaultStockType(string value)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            SelectComboBoxValue(Resource.Id.InventoryEnterSapDocNumberStockType, value);
         }
 
         public void SetDefaultStorageLocation(string value)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            SelectComboBoxValue(Resource.Id.InventoryEnterSapDocNumberStorageLocation, value);
+        }
+        #endregion
+
+        #region --- combo boxes ---
+        /// <summary>
+        /// The items of each spinner (by spinner id); a spinner shows their texts and gives back
+        /// the value (ComboBoxItem.Value) of the selected one.
+        /// </summary>
+        private Dictionary<int, List<ComboBoxItem>> _comboBoxItems = new Dictionary<int, List<ComboBoxItem>>();
+
+        private void ClearComboBox(int spinnerId)
+        {
+            _comboBoxItems[spinnerId] = new List<ComboBoxItem>();
+            ClearSpinnerStringSelection(spinnerId);
+        }
+
+        private void AddComboBoxItem(int spinnerId, ComboBoxItem item)
+        {
+            _comboBoxItems[spinnerId].Add(item);
+            AddSpinnerStringSelectionItem(spinnerId, item.ToString());
+        }
+
+        /// <summary>
+        /// Selects the item with the given value; an unknown value leaves the selection as it is.
+        /// </summary>
+        private void SelectComboBoxValue(int spinnerId, string value)
+        {
+            int position = _comboBoxItems[spinnerId].FindIndex(item => item.Value.Equals(value));
+            if (position >= 0)
+            {
+                RunOnUiThread(() => FindViewById<Spinner>(spinnerId).SetSelection(position));
+            }
+        }
+
+        private ComboBoxItem GetSelectedComboBoxItem(int spinnerId)
+        {
+            List<ComboBoxItem> items = _comboBoxItems[spinnerId];
+            int position = FindViewById<Spinner>(spinnerId).SelectedItemPosition;
+            return position >= 0 && position < items.Count ? items[position] : null;
+        }
+
+        /// <summary>
+        /// The value of the selected item, or an empty string.
+        /// </summary>
+        private string GetComboBoxValue(int spinnerId)
+        {
+            ComboBoxItem item = GetSelectedComboBoxItem(spinnerId);
+            return item == null ? string.Empty : item.Value;
         }
         #endregion
 

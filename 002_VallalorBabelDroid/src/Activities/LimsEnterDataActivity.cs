@@ -4,6 +4,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.Widget;
 using Vallalor.Babel.BO;
+using Vallalor.Babel.Util;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Lims;
 using Vallalor.Babel.View.Basic;
@@ -25,6 +26,8 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.LimsEnterData);
             FindViewById<Button>(Resource.Id.LimsEnterDataOk).Click += LimsEnterDataOk_Click;
+            FindViewById<Spinner>(Resource.Id.LimsEnterDataOrderType).ItemSelected += LimsEnterDataOrderType_ItemSelected;
+            ClearComboBox(Resource.Id.LimsEnterDataOrderType);
         }
         #endregion
 
@@ -84,36 +87,103 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetTextViewValue(Resource.Id.LimsEnterDataOk, value); }
         }
 
+        /// <summary>
+        /// Shows the process order field, for the process order type.
+        /// </summary>
         public bool DisplayProcessOrder
         {
-            get { return FindViewById<CheckBox>(Resource.Id.LimsEnterDataDisplayProcessOrder).Checked; }
-            set { SetCheckBoxChecked(Resource.Id.LimsEnterDataDisplayProcessOrder, value); }
+            get { return GetVisibility(FindViewById(Resource.Id.LimsEnterDataProcessOrderNumber).Visibility); }
+            set
+            {
+                SetViewVisibility(Resource.Id.LimsEnterDataProcessOrderNumber, value);
+                SetViewVisibility(Resource.Id.LimsEnterDataProcessOrderNumberLabel, value);
+            }
         }
 
+        /// <summary>
+        /// Shows the sales order and item fields, for the sales order type.
+        /// </summary>
         public bool DisplaySalesOrder
         {
-            get { return FindViewById<CheckBox>(Resource.Id.LimsEnterDataDisplaySalesOrder).Checked; }
-            set { SetCheckBoxChecked(Resource.Id.LimsEnterDataDisplaySalesOrder, value); }
+            get { return GetVisibility(FindViewById(Resource.Id.LimsEnterDataSalesOrderNumber).Visibility); }
+            set
+            {
+                SetViewVisibility(Resource.Id.LimsEnterDataSalesOrderNumber, value);
+                SetViewVisibility(Resource.Id.LimsEnterDataSalesOrderNumberLabel, value);
+                SetViewVisibility(Resource.Id.LimsEnterDataSalesOrderItem, value);
+                SetViewVisibility(Resource.Id.LimsEnterDataSalesOrderItemLabel, value);
+            }
         }
 
         public void AddOrderType(ComboBoxItem orderType)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddComboBoxItem(Resource.Id.LimsEnterDataOrderType, orderType);
         }
 
         public void ResetOrderTypes()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ClearComboBox(Resource.Id.LimsEnterDataOrderType);
         }
 
         public void SetSelectedOrderType(ComboBoxItem orderType)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            SelectComboBoxValue(Resource.Id.LimsEnterDataOrderType, orderType.Value);
         }
 
+        /// <summary>
+        /// The value (ComboBoxItem.Value) of the selected order type.
+        /// </summary>
         public string GetSelectedOrderType()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            return GetComboBoxValue(Resource.Id.LimsEnterDataOrderType);
+        }
+        #endregion
+
+        #region --- combo boxes ---
+        /// <summary>
+        /// The items of each spinner (by spinner id); a spinner shows their texts and gives back
+        /// the value (ComboBoxItem.Value) of the selected one.
+        /// </summary>
+        private Dictionary<int, List<ComboBoxItem>> _comboBoxItems = new Dictionary<int, List<ComboBoxItem>>();
+
+        private void ClearComboBox(int spinnerId)
+        {
+            _comboBoxItems[spinnerId] = new List<ComboBoxItem>();
+            ClearSpinnerStringSelection(spinnerId);
+        }
+
+        private void AddComboBoxItem(int spinnerId, ComboBoxItem item)
+        {
+            _comboBoxItems[spinnerId].Add(item);
+            AddSpinnerStringSelectionItem(spinnerId, item.ToString());
+        }
+
+        /// <summary>
+        /// Selects the item with the given value; an unknown value leaves the selection as it is.
+        /// </summary>
+        private void SelectComboBoxValue(int spinnerId, string value)
+        {
+            int position = _comboBoxItems[spinnerId].FindIndex(item => item.Value.Equals(value));
+            if (position >= 0)
+            {
+                RunOnUiThread(() => FindViewById<Spinner>(spinnerId).SetSelection(position));
+            }
+        }
+
+        private ComboBoxItem GetSelectedComboBoxItem(int spinnerId)
+        {
+            List<ComboBoxItem> items = _comboBoxItems[spinnerId];
+            int position = FindViewById<Spinner>(spinnerId).SelectedItemPosition;
+            return position >= 0 && position < items.Count ? items[position] : null;
+        }
+
+        /// <summary>
+        /// The value of the selected item, or an empty string.
+        /// </summary>
+        private string GetComboBoxValue(int spinnerId)
+        {
+            ComboBoxItem item = GetSelectedComboBoxItem(spinnerId);
+            return item == null ? string.Empty : item.Value;
         }
         #endregion
 
@@ -121,6 +191,20 @@ namespace Vallalor.Babel.Droid.Activities
         private void LimsEnterDataOk_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_okButtonClicked);
+        }
+
+        /// <summary>
+        /// A selected order type is handed to the action, which shows the fields of that type.
+        /// </summary>
+        private void LimsEnterDataOrderType_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+        {
+            OrderTypeSelected orderTypeSelected = _orderTypeSelected;
+            ComboBoxItem orderType = GetSelectedComboBoxItem(Resource.Id.LimsEnterDataOrderType);
+            if (orderTypeSelected == null || orderType == null)
+            {
+                return;
+            }
+            PerformButtonClicked(() => orderTypeSelected(orderType));
         }
         #endregion
     }

@@ -84,9 +84,12 @@ namespace Vallalor.Babel.Droid.Activities
             SetTextViewValue(Resource.Id.LimsScanBarcodeSalesItemLabel, text);
         }
 
+        /// <summary>
+        /// Empties the list of scanned containers.
+        /// </summary>
         public void ClearBarcodes()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ClearContainers();
         }
         #endregion
 

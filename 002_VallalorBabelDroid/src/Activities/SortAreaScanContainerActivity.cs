@@ -4,6 +4,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.Widget;
 using Vallalor.Babel.BO;
+using Vallalor.Babel.Process;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
 

@@ -4,6 +4,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.Widget;
 using Vallalor.Babel.BO;
+using Vallalor.Babel.Util;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
 
@@ -17,13 +18,19 @@ namespace Vallalor.Babel.Droid.Activities
     {
         private ProductNumberEntered _changeEmptyProductClicked;
         private ProductNumberChanged _productNumberChanged;
+        /// <summary>
+        /// The storage locations the sort screens share (ISortView); this screen offers none, so
+        /// the list is kept but not shown.
+        /// </summary>
+        private List<ComboBoxItem> _storageLocations = new List<ComboBoxItem>();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.SortChangeEmptyProduct);
-
+            FindViewById<Button>(Resource.Id.SortChangeEmptyProductOK).Click += SortChangeEmptyProductOK_Click;
+            FindViewById<EditText>(Resource.Id.SortChangeEmptyProductProductNumber).TextChanged += SortChangeEmptyProductProductNumber_TextChanged;
         }
         #endregion
 
@@ -35,22 +42,25 @@ namespace Vallalor.Babel.Droid.Activities
 
         public Boolean InitStorageLocations
         {
-            get { return FindViewById<CheckBox>(Resource.Id.SortChangeEmptyProductInitStorageLocations).Checked; }
+            get { return _storageLocations.Count == 0; }
         }
 
+        /// <summary>
+        /// Enter does what OK does: the entered product is taken.
+        /// </summary>
         public void PressEnter()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ChangeEmptyProduct();
         }
 
         public void AddStorageLocation(ComboBoxItem newStoreLoc)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _storageLocations.Add(newStoreLoc);
         }
 
         public void ResetStorageLocations()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _storageLocations.Clear();
         }
 
         public ProductNumberEntered ChangeEmptyProductClicked
@@ -83,7 +93,38 @@ namespace Vallalor.Babel.Droid.Activities
         #endregion
 
         #region --- button clicked handlers ---
+        private void SortChangeEmptyProductOK_Click(object sender, EventArgs e)
+        {
+            ChangeEmptyProduct();
+        }
 
+        /// <summary>
+        /// Hands the entered product number to the action.
+        /// </summary>
+        private void ChangeEmptyProduct()
+        {
+            ProductNumberEntered changeEmptyProductClicked = _changeEmptyProductClicked;
+            if (changeEmptyProductClicked == null)
+            {
+                return;
+            }
+            string productNumber = ProductNumber;
+            PerformButtonClicked(() => changeEmptyProductClicked(productNumber));
+        }
+
+        /// <summary>
+        /// Every change of the product number shows the description the action returns for it.
+        /// </summary>
+        private void SortChangeEmptyProductProductNumber_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
+        {
+            ProductNumberChanged productNumberChanged = _productNumberChanged;
+            if (productNumberChanged == null)
+            {
+                return;
+            }
+            string productNumber = ProductNumber;
+            PerformButtonClicked(() => ProductDescriptionLabelText = productNumberChanged(productNumber));
+        }
         #endregion
     }
 }

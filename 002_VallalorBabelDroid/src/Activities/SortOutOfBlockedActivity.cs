@@ -4,6 +4,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.Widget;
 using Vallalor.Babel.BO;
+using Vallalor.Babel.Util;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
 
@@ -22,7 +23,10 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.SortOutOfBlocked);
-
+            FindViewById<Button>(Resource.Id.SortOutOfBlockedOK).Click += SortOutOfBlockedOK_Click;
+            ClearComboBox(Resource.Id.SortOutOfBlockedStorageLocation);
+            ClearComboBox(Resource.Id.SortOutOfBlockedContainerState);
+            ClearComboBox(Resource.Id.SortOutOfBlockedStockType);
         }
         #endregion
 
@@ -32,24 +36,30 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetTextViewValue(Resource.Id.SortOutOfBlockedOK, value); }
         }
 
+        /// <summary>
+        /// The storage location list still has to be filled while it is empty.
+        /// </summary>
         public Boolean InitStorageLocations
         {
-            get { return FindViewById<CheckBox>(Resource.Id.SortOutOfBlockedInitStorageLocations).Checked; }
+            get { return _comboBoxItems[Resource.Id.SortOutOfBlockedStorageLocation].Count == 0; }
         }
 
+        /// <summary>
+        /// Enter does what OK does: the movement out of blocked stock starts.
+        /// </summary>
         public void PressEnter()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            OutOfBlockedStock();
         }
 
         public void AddStorageLocation(ComboBoxItem newStoreLoc)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddComboBoxItem(Resource.Id.SortOutOfBlockedStorageLocation, newStoreLoc);
         }
 
         public void ResetStorageLocations()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ClearComboBox(Resource.Id.SortOutOfBlockedStorageLocation);
         }
 
         public OutOfBlockedStockClicked OutOfBlockedStockButtonClicked
@@ -75,42 +85,115 @@ namespace Vallalor.Babel.Droid.Activities
 
         public Int32 ContainerStatesCount
         {
-            get { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get { return _comboBoxItems[Resource.Id.SortOutOfBlockedContainerState].Count; }
+        }
 
         public void AddContainerState(ComboBoxItem newState)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddComboBoxItem(Resource.Id.SortOutOfBlockedContainerState, newState);
         }
 
         public void AddStockType(ComboBoxItem newState)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            AddComboBoxItem(Resource.Id.SortOutOfBlockedStockType, newState);
         }
 
         public void SetDefaultContainerState(string value)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            SelectComboBoxValue(Resource.Id.SortOutOfBlockedContainerState, value);
         }
 
         public void SetDefaultStockType(string value)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            SelectComboBoxValue(Resource.Id.SortOutOfBlockedStockType, value);
         }
 
         public void SetDefaultStorageLocation(string value)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            SelectComboBoxValue(Resource.Id.SortOutOfBlockedStorageLocation, value);
         }
 
+        /// <summary>
+        /// Empties the container state and stock type lists; the storage locations have their own
+        /// reset (ResetStorageLocations).
+        /// </summary>
         public void ResetComboboxes()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ClearComboBox(Resource.Id.SortOutOfBlockedContainerState);
+            ClearComboBox(Resource.Id.SortOutOfBlockedStockType);
+        }
+        #endregion
+
+        #region --- combo boxes ---
+        /// <summary>
+        /// The items of each spinner (by spinner id); a spinner shows their texts and gives back
+        /// the value (ComboBoxItem.Value) of the selected one.
+        /// </summary>
+        private Dictionary<int, List<ComboBoxItem>> _comboBoxItems = new Dictionary<int, List<ComboBoxItem>>();
+
+        private void ClearComboBox(int spinnerId)
+        {
+            _comboBoxItems[spinnerId] = new List<ComboBoxItem>();
+            ClearSpinnerStringSelection(spinnerId);
+        }
+
+        private void AddComboBoxItem(int spinnerId, ComboBoxItem item)
+        {
+            _comboBoxItems[spinnerId].Add(item);
+            AddSpinnerStringSelectionItem(spinnerId, item.ToString());
+        }
+
+        /// <summary>
+        /// Selects the item with the given value; an unknown value leaves the selection as it is.
+        /// </summary>
+        private void SelectComboBoxValue(int spinnerId, string value)
+        {
+            int position = _comboBoxItems[spinnerId].FindIndex(item => item.Value.Equals(value));
+            if (position >= 0)
+            {
+                RunOnUiThread(() => FindViewById<Spinner>(spinnerId).SetSelection(position));
+            }
+        }
+
+        private ComboBoxItem GetSelectedComboBoxItem(int spinnerId)
+        {
+            List<ComboBoxItem> items = _comboBoxItems[spinnerId];
+            int position = FindViewById<Spinner>(spinnerId).SelectedItemPosition;
+            return position >= 0 && position < items.Count ? items[position] : null;
+        }
+
+        /// <summary>
+        /// The value of the selected item, or an empty string.
+        /// </summary>
+        private string GetComboBoxValue(int spinnerId)
+        {
+            ComboBoxItem item = GetSelectedComboBoxItem(spinnerId);
+            return item == null ? string.Empty : item.Value;
         }
         #endregion
 
         #region --- button clicked handlers ---
+        private void SortOutOfBlockedOK_Click(object sender, EventArgs e)
+        {
+            OutOfBlockedStock();
+        }
 
+        /// <summary>
+        /// Hands the values of the selected storage location, container state and stock type to
+        /// the action; an empty value means none is selected.
+        /// </summary>
+        private void OutOfBlockedStock()
+        {
+            OutOfBlockedStockClicked outOfBlockedStockButtonClicked = _outOfBlockedStockButtonClicked;
+            if (outOfBlockedStockButtonClicked == null)
+            {
+                return;
+            }
+            string storageLocation = GetComboBoxValue(Resource.Id.SortOutOfBlockedStorageLocation);
+            string status = GetComboBoxValue(Resource.Id.SortOutOfBlockedContainerState);
+            string stockType = GetComboBoxValue(Resource.Id.SortOutOfBlockedStockType);
+            PerformButtonClicked(() => outOfBlockedStockButtonClicked(storageLocation, status, stockType));
+        }
         #endregion
     }
 }

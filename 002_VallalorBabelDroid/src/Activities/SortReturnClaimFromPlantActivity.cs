@@ -4,6 +4,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.Widget;
 using Vallalor.Babel.BO;
+using Vallalor.Babel.Util;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
 
@@ -16,13 +17,18 @@ namespace Vallalor.Babel.Droid.Activities
     public class SortReturnClaimFromPlantActivity : AActivity, ISortReturnClaimFromPlantView
     {
         private ReturnClaimFromPlantClicked _returnClaimFromPlantClicked;
+        /// <summary>
+        /// The storage locations the sort screens share (ISortView); this screen offers none, so
+        /// the list is kept but not shown.
+        /// </summary>
+        private List<ComboBoxItem> _storageLocations = new List<ComboBoxItem>();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.SortReturnClaimFromPlant);
-
+            FindViewById<Button>(Resource.Id.SortReturnClaimFromPlantOK).Click += SortReturnClaimFromPlantOK_Click;
         }
         #endregion
 
@@ -34,22 +40,25 @@ namespace Vallalor.Babel.Droid.Activities
 
         public Boolean InitStorageLocations
         {
-            get { return FindViewById<CheckBox>(Resource.Id.SortReturnClaimFromPlantInitStorageLocations).Checked; }
+            get { return _storageLocations.Count == 0; }
         }
 
+        /// <summary>
+        /// Enter does what OK does: the sorting of claims from the entered plant starts.
+        /// </summary>
         public void PressEnter()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            ReturnClaimFromPlant();
         }
 
         public void AddStorageLocation(ComboBoxItem newStoreLoc)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _storageLocations.Add(newStoreLoc);
         }
 
         public void ResetStorageLocations()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            _storageLocations.Clear();
         }
 
         public ReturnClaimFromPlantClicked ReturnClaimFromPlantClicked
@@ -65,7 +74,24 @@ namespace Vallalor.Babel.Droid.Activities
         #endregion
 
         #region --- button clicked handlers ---
+        private void SortReturnClaimFromPlantOK_Click(object sender, EventArgs e)
+        {
+            ReturnClaimFromPlant();
+        }
 
+        /// <summary>
+        /// Hands the entered plant (the plant the claims come from) to the action.
+        /// </summary>
+        private void ReturnClaimFromPlant()
+        {
+            ReturnClaimFromPlantClicked returnClaimFromPlantClicked = _returnClaimFromPlantClicked;
+            if (returnClaimFromPlantClicked == null)
+            {
+                return;
+            }
+            string plantFrom = FindViewById<EditText>(Resource.Id.SortReturnClaimFromPlantPlant).Text;
+            PerformButtonClicked(() => returnClaimFromPlantClicked(plantFrom));
+        }
         #endregion
     }
 }

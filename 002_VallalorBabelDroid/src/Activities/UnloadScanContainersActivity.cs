@@ -30,7 +30,7 @@ namespace Vallalor.Babel.Droid.Activities
             productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
             productList.SetAdapter(productListAdapter);
             FindViewById<Button>(Resource.Id.UnloadScanContainersOk).Click += UnloadScanContainersOk_Click;
-            FindViewById<Button>(Resource.Id.UnloadScanContainersComplete).Click += UnloadScanContainersComplete_Click;
+            FindViewById<Button>(Resource.Id.UnloadScanContainersCancel).Click += UnloadScanContainersComplete_Click;
             FindViewById<Button>(Resource.Id.UnloadScanContainersCheck).Click += UnloadScanContainersCheck_Click;
         }
         #endregion
@@ -89,9 +89,12 @@ namespace Vallalor.Babel.Droid.Activities
             }
         }
 
+        /// <summary>
+        /// Empties the list of picked items.
+        /// </summary>
         public void ClearPickedList()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => productListAdapter.ClearDisplayedData());
         }
 
         public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,

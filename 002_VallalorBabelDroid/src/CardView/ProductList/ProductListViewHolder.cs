@@ -171,11 +171,11 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
                     switch (item.DisplayType)
                     {
                         // set color marker based on modified item and display type
-                        case DisplayType.UpdateQuantity: colorMarkerResource = GetColorMarkerId(item.DisplayedQuantityActual, item.DisplayedQuantityOrdered, item.IsCustomerOwned); break;
-                        case DisplayType.UpdateQuantityWithoutOrderedReference: if (item.IsCustomerOwned) { colorMarkerResource = Resource.Drawable.ic_circle_gray; } else { colorMarkerResource = Resource.Drawable.ic_circle_lightblue; } break;
-                        // YesNo has no quantities, so success is mapped to actual == ordered (1,1)
+                        case DisplayType.All: colorMarkerResource = GetColorMarkerId(item.DisplayedQuantityActual, item.DisplayedQuantityOrdered, item.IsCustomerOwned); break;
+                        case DisplayType.CustomerOwned: if (item.IsCustomerOwned) { colorMarkerResource = Resource.Drawable.ic_circle_gray; } else { colorMarkerResource = Resource.Drawable.ic_circle_lightblue; } break;
+                        // Errors has no quantities, so success is mapped to actual == ordered (1,1)
                         // and error to actual 0 (0,1).
-                        case DisplayType.YesNo: if (!item.IsError) { colorMarkerResource = GetColorMarkerId(1, 1, item.IsCustomerOwned); } else { colorMarkerResource = GetColorMarkerId(0, 1, item.IsCustomerOwned); } break;
+                        case DisplayType.Errors: if (!item.IsError) { colorMarkerResource = GetColorMarkerId(1, 1, item.IsCustomerOwned); } else { colorMarkerResource = GetColorMarkerId(0, 1, item.IsCustomerOwned); } break;
                     }
                 }
                 else
@@ -215,11 +215,11 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
 
         private void SetTextColor(IProductItem item, TextView textView)
         {
-            // A modified item with a display type other than YesNo keeps whatever text colour the
+            // A modified item with a display type other than Errors keeps whatever text colour the
             // view already had.
             if (item.Modified)
             {
-                if (item.DisplayType.Equals(DisplayType.YesNo))
+                if (item.DisplayType.Equals(DisplayType.Errors))
                 {
                     if (item.IsError) { textView.SetTextColor(ItemView.Context.GetColorStateList(Resource.Color.textview_error_color)); }
                     else { textView.SetTextColor(ItemView.Context.GetColorStateList(Resource.Color.textview_ok_color)); }

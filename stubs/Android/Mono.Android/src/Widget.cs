@@ -100,6 +100,20 @@ namespace Android.Widget
 		}
 	}
 
+	// An edit field that offers the adapter's items as completions of the typed text.
+	public class AutoCompleteTextView : EditText
+	{
+		public AutoCompleteTextView(Context context) : base(context)
+		{
+		}
+
+		public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs)
+		{
+		}
+
+		public IListAdapter Adapter { get; set; }
+	}
+
 	public class Button : TextView
 	{
 		public Button(Context context) : base(context)

@@ -309,12 +309,12 @@ namespace Vallalor.Babel.Stubs.SapServer
         }
 
         /// <summary>
-        /// A full container goes to the ship-to customer; an empty one (item status 02) comes back
+        /// A full container goes to the ship-to customer; an empty one (item status 01) comes back
         /// from the customer into the shipping point's empty stock.
         /// </summary>
         private void Deliver(SapSession session, Row container, Row delivery, Row item, Row line)
         {
-            bool back = item.Is("CONTAINERSTATUS", "02");
+            bool back = item.Is("CONTAINERSTATUS", "01");
             container["LOCKTYPE"] = string.Empty;
             container["LOCKNUMBER"] = string.Empty;
             if (line["CLAIMLABEL"].Length > 0)
@@ -325,7 +325,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             {
                 string customer = container["CUSTOMERNUMBER"];
                 container["CUSTOMERNUMBER"] = string.Empty;
-                container["STATUS"] = "02";
+                container["STATUS"] = "01";
                 container["PLANT"] = delivery["VSTEL"];
                 container["STORAGELOC"] = item["LGORT"].Length > 0 ? item["LGORT"] : container["STORAGELOC"];
                 AddMovement(session, container, line["CLAIMLABEL"].Length > 0 ? "CLAIM" : "RETURN", "CUSTOMERNUMBER", customer.Length > 0 ? customer : delivery["SHIPTO_PARTY"],
@@ -433,7 +433,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 {
                     quantity = item.Dec("QUANTITY_ACTUAL");
                 }
-                net += item.Is("CONTAINERSTATUS", "02") ? 0m : quantity * product.Dec("PRICE");
+                net += item.Is("CONTAINERSTATUS", "01") ? 0m : quantity * product.Dec("PRICE");
             }
             Row price = data["PRICE"].FirstOrDefault() ?? new Row("CURRENCY", "EUR", "TAXRATE", "0");
             decimal tax = Math.Round(net * price.Dec("TAXRATE") / 100m, 2);

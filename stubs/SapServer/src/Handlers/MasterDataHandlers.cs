@@ -88,7 +88,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             var movement = new Row("MANDT", container["MANDT"], "MOVEMENTNUMBER", data.NextNumber("MOVEMENT"), "CONTAINERID", container["CONTAINERID"],
                 "BARCODE", container["BARCODE"], "COMPANYCODE", container["COMPANYCODE"], "MOVEMENTTYPE", movementType,
                 "MOVEMENTDATE", Today(), "MOVEMENTTIME", Now(), "MOVEMENTUSER", session.UserId, "MOVEMENTUSERTYPE", "01",
-                "MATNR", container["STATUS"].Equals("02") ? container["MATNR_EMPTY"] : container["MATNR_FULL"],
+                "MATNR", container["STATUS"].Equals("01") ? container["MATNR_EMPTY"] : container["MATNR_FULL"],
                 "MATNR_FULL", container["MATNR_FULL"], "MATNR_EMPTY", container["MATNR_EMPTY"], "STARTPLANT", container["PLANT"],
                 "ENDPLANT", container["PLANT"], "STORAGELOCATION", container["STORAGELOC"], "STOCKTYPE", container["STOCKTYPE"],
                 "STATUS", container["STATUS"], "CUSTOMERNUMBER", container["CUSTOMERNUMBER"], "AMOUNT", "1", "UNIT", "ST");
@@ -262,7 +262,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 }
                 results.Add(new Row("BARCODE", container["BARCODE"], "CONTAINERID", container["CONTAINERID"], "CONTAINERNUMB", container["CONTAINERNUMB"],
                     "CUSTOMERNUMBER", container["CUSTOMERNUMBER"], "GEWEI", cylinder["GEWEI"], "MANUFACTURERID", cylinder["MANUFACTURERID"],
-                    "MANUFCYLNUMBER", cylinder["MANUFCYLNUMBER"], "MATNR", container["STATUS"] == "02" ? container["MATNR_EMPTY"] : container["MATNR_FULL"],
+                    "MANUFCYLNUMBER", cylinder["MANUFCYLNUMBER"], "MATNR", container["STATUS"] == "01" ? container["MATNR_EMPTY"] : container["MATNR_FULL"],
                     "WATERCAPA", cylinder["WATERCAPA"], "WATERVOLUNIT", cylinder["WATERVOLUNIT"], "WEIGHT", cylinder["WEIGHT"]));
             }
             c.Reply(c.TablesOf("ZMCT_S_SEARCH_RESULT").First(), results);

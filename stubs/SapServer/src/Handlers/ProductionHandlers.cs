@@ -17,6 +17,8 @@ namespace Vallalor.Babel.Stubs.SapServer
         private static readonly string[] processOrderFields = { "AMEIN", "AUART", "FILLSTATION", "GAMNG", "IGMNG", "LGORT", "LGORT_CONSUMED", "LGORT_EMPTY",
             "LIQUID2GAS", "MATNR", "MATNR_CONSUMED", "MATNR_EMPTY", "MEINS", "ORDER_NUMBER", "ORDER_POSITION", "PLNAL", "PLNNR", "PROCESS_ORDER", "PSMNG",
             "QUANT_CONSUMED_BME", "QUANT_CONSUMED_EME", "STOCKTYPE", "UEBTK", "WERKS", "WERKS_EMPTY" };
+        /// <summary>Analysis results booked as release (321): Analysing.Passed, ConfOnProductionLevel, PackagingRelease.</summary>
+        private static readonly string[] releasingResults = { "01", "05", "06" };
 
         /// <summary>
         /// Released process orders by number, or by filling station / material / storage location.
@@ -82,7 +84,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     container["MATNR_FULL"] = map["MATNR_FULL"];
                     container["MATNR_EMPTY"] = map["MATNR_EMPTY"];
                 }
-                container["STATUS"] = "01";
+                container["STATUS"] = "02";
                 container["STORAGELOC"] = item["LGORT"].Length > 0 ? item["LGORT"] : container["STORAGELOC"];
                 container["AUFNR"] = item["PROCESS_ORDER"];
                 string table = TypeTableOf(container);
@@ -115,6 +117,13 @@ namespace Vallalor.Babel.Stubs.SapServer
                         "FILLSTATION", c.In("PI_FILLSTATION"), "DATE", Today(), "USERID", c.Session.UserId, "PACKAGING_RELEASE", "", "QUALITY_MANAGEMENT", "X"));
                 }
                 data["FILLBATCH"].Add(item.Copy().Merge(new Row("FILLSTATION", c.In("PI_FILLSTATION"), "USERNAME", c.Session.UserId)));
+                if (fills.All(f => f.Value != item) && item.Dec("FILLED_QUANTITY") != 0m)
+                {
+                    // An untracked filling (no containers) waits for its analysis (GET_BATCH_UNTRACKED).
+                    data["FILLUNTRACK"].Add(new Row("MANDT", c.Session.Mandt, "COMPANYCODE", c.Session.CompanyCode, "MATNR", item["MATNR"], "FILLSTATION", c.In("PI_FILLSTATION"),
+                        "QUANTITY", item["FILLED_QUANTITY"], "UNIT", item["MEINS"], "BATCHNUMBER", item["BATCH"], "INTERNALBATCH", item["BATCH"], "BUDAT", item["BUDAT"],
+                        "FILLDATE", Today(), "FILLTIME", Now(), "FILLUSER", c.Session.UserId));
+                }
             }
             ApplyContent(c.Table("PT_CONCONTENT_BC"));
         }
@@ -137,10 +146,10 @@ namespace Vallalor.Babel.Stubs.SapServer
             c.Result = "B" + data.NextNumber("BATCH");
         }
 
-        /// <summary>Untracked fillings (mass product batches) of a material.</summary>
+        /// <summary>Untracked fillings (mass product batches) of a material not analysed yet.</summary>
         public void Z_MCT_SOAP_GET_BATCH_UNTRACKED(RfcCall c)
         {
-            c.Reply("PT_FILLUNTRACK", data["FILLUNTRACK"].Where(r => r.Is("MATNR", c.In("PI_MATNR"))).Select(r => r.Copy()));
+            c.Reply("PT_FILLUNTRACK", data["FILLUNTRACK"].Where(r => r.Is("MATNR", c.In("PI_MATNR")) && r["ANALYSISDATE"].Length == 0).Select(r => r.Copy()));
         }
 
         /// <summary>
@@ -195,8 +204,13 @@ namespace Vallalor.Babel.Stubs.SapServer
         }
 
         /// <summary>
-        /// Records an analysis: the values (checked against the tolerance limits), the result, and
-        /// for a passed result the packaging release of the batch.
+        /// Records an analysis: the values (marked when outside the tolerance limits; the app
+        /// decides the result, and downgrade or scrap send such values), the result, and the goods
+        /// movement of the result in PT_USAGE_ITEMS / PT_USAGE_ITEM_CONTAINER: 321 releases the
+        /// containers from quality stock, 309 downgrades them to MOVE_MAT, 101 scraps the gas (the
+        /// containers become empty), 553 scraps the containers; untracked items move stock. A
+        /// passed result marks the batch released (RELEASED; PACKAGING_RELEASE stays the kind of
+        /// process of the batch).
         /// </summary>
         public void Z_MCT_SOAP_COMPLETE_ANALYSIS(RfcCall c)
         {
@@ -206,30 +220,76 @@ namespace Vallalor.Babel.Stubs.SapServer
                 c.Error("ZMCT_MESSAGE", "013", "No container found for barcode " + c.In("PI_BARCODE"), c.In("PI_BARCODE"));
                 return;
             }
+            List<Row> usageItems = c.Table("PT_USAGE_ITEMS");
+            foreach (Row line in c.Table("PT_USAGE_ITEM_CONTAINER"))
+            {
+                if (FindContainer(null, line["BARCODE"]) == null || usageItems.All(i => !SameNumber(i["ITEM_NUMBER"], line["ITEM_NUMBER"])))
+                {
+                    c.Error("ZMCT_MESSAGE", "013", "No container found for barcode " + line["BARCODE"], line["BARCODE"]);
+                    return;
+                }
+            }
             Row typeRow = container == null ? new Row() : (TypeRowOf(container, "CYLINDDATA") ?? TypeRowOf(container, "BUNDLEDATA") ?? new Row());
             string batch = typeRow["BATCHNUMBER"].Length > 0 ? typeRow["BATCHNUMBER"] : c.Table("PT_UNTRACK").Select(u => u["BATCHNUMBER"]).FirstOrDefault() ?? "";
             foreach (Row value in c.Table("PT_INSPCHAR_VALUE"))
             {
                 decimal v, low, high;
                 bool numeric = decimal.TryParse(RfcCall.NormaliseDecimal(value["MEAN_VALUE"]), NumberStyles.Number, CultureInfo.InvariantCulture, out v);
-                if (numeric && decimal.TryParse(RfcCall.NormaliseDecimal(value["LW_TOL_LMT"]), NumberStyles.Number, CultureInfo.InvariantCulture, out low)
+                bool outside = numeric && decimal.TryParse(RfcCall.NormaliseDecimal(value["LW_TOL_LMT"]), NumberStyles.Number, CultureInfo.InvariantCulture, out low)
                     && decimal.TryParse(RfcCall.NormaliseDecimal(value["UP_TOL_LMT"]), NumberStyles.Number, CultureInfo.InvariantCulture, out high)
-                    && value["UP_TOL_LMT"].Length > 0 && (v < low || v > high))
-                {
-                    c.Message("PT_ERP_RETURN", "W", "ZMCT", "020", value["CHAR_DESCR"] + " " + value["MEAN_VALUE"] + " is outside " + value["LW_TOL_LMT"] + " - " + value["UP_TOL_LMT"], value["MSTR_CHAR"]);
-                }
-                data["ANALYSIS_VALUE"].Add(new Row("BATCHNUMBER", batch, "MSTR_CHAR", value["MSTR_CHAR"], "MEAN_VALUE", value["MEAN_VALUE"], "BARCODE", c.In("PI_BARCODE")));
-            }
-            if (c.Table("PT_ERP_RETURN").Count > 0)
-            {
-                return;
+                    && value["UP_TOL_LMT"].Length > 0 && (v < low || v > high);
+                data["ANALYSIS_VALUE"].Add(new Row("BATCHNUMBER", batch, "MSTR_CHAR", value["MSTR_CHAR"], "MEAN_VALUE", value["MEAN_VALUE"], "BARCODE", c.In("PI_BARCODE"),
+                    "OUTSIDE_LIMITS", outside ? "X" : ""));
             }
             data["ANALYSIS"].Add(new Row("BATCHNUMBER", batch, "BARCODE", c.In("PI_BARCODE"), "RESULT", c.In("PI_EVALUATION"), "VALUE", c.In("PI_ANALYSIS_VALUE"),
                 "INDIVIDUAL", c.In("PI_INDIVIDUAL"), "DEWPOINT", c.In("PI_ZZ_DEWPOINT"), "USERID", c.Session.UserId, "DATE", Today()));
             Row batchRow = data["BATCH"].FirstOrDefault(b => b.Is("CHARG", batch));
-            if (batchRow != null)
+            if (batchRow != null && releasingResults.Contains(c.In("PI_EVALUATION")))
             {
-                batchRow["PACKAGING_RELEASE"] = "X";
+                batchRow["RELEASED"] = "X";
+            }
+            string document = data.NextNumber("MATDOC");
+            foreach (Row line in c.Table("PT_USAGE_ITEM_CONTAINER"))
+            {
+                Row used = FindContainer(null, line["BARCODE"]);
+                Row item = usageItems.First(i => SameNumber(i["ITEM_NUMBER"], line["ITEM_NUMBER"]));
+                // An ice bin's item is its content product, so its content is downgraded or scrapped.
+                Row icebin = TypeRowOf(used, "ICEBINDATA");
+                if (item.Is("MOVE_TYPE", "309") && item["MOVE_MAT"].Length > 0 && icebin != null)
+                {
+                    icebin["CONTENTMATNR"] = item["MOVE_MAT"];
+                }
+                else if (item.Is("MOVE_TYPE", "309") && item["MOVE_MAT"].Length > 0)
+                {
+                    Row map = data["MATNR_FULL_EMPTY"].FirstOrDefault(r => r.Is("MATNR_FULL", item["MOVE_MAT"]));
+                    used["MATNR_FULL"] = item["MOVE_MAT"];
+                    used["MATNR_EMPTY"] = map != null ? map["MATNR_EMPTY"] : used["MATNR_EMPTY"];
+                }
+                if (item.Is("MOVE_TYPE", "101") && icebin != null)
+                {
+                    icebin["ACTUALAMOUNT"] = "0";
+                }
+                // Scrapped gas leaves the container empty (AContainer.Empty); the others keep the item's status.
+                used["STATUS"] = item.Is("MOVE_TYPE", "101") ? "01" : item["CONTAINERSTATUS"].Length > 0 ? item["CONTAINERSTATUS"] : used["STATUS"];
+                if (item["STCK_TYPE"].Length > 0)
+                {
+                    used["STOCKTYPE"] = item["STCK_TYPE"];
+                }
+                if (item.Is("MOVE_TYPE", "553"))
+                {
+                    used["DELETIONFLAG"] = "X";
+                }
+                AddMovement(c.Session, used, item["MOVE_TYPE"], "MATDOCNUMBER", document, "BATCHNUMBER", item["BATCH"].Length > 0 ? item["BATCH"] : batch,
+                    "SEPPROCESS", c.In("PI_EVALUATION"));
+            }
+            foreach (Row item in usageItems.Where(i => !c.Table("PT_USAGE_ITEM_CONTAINER").Any(l => SameNumber(l["ITEM_NUMBER"], i["ITEM_NUMBER"])) && i.Dec("ENTRY_QNT") != 0m))
+            {
+                AddStock(item["MATERIAL"], item["PLANT"], item["STGE_LOC"], item["BATCH"], -item.Dec("ENTRY_QNT"), item["ENTRY_UOM"]);
+                if (item.Is("MOVE_TYPE", "321") || item.Is("MOVE_TYPE", "309"))
+                {
+                    AddStock(item["MOVE_MAT"].Length > 0 ? item["MOVE_MAT"] : item["MATERIAL"], item["MOVE_PLANT"].Length > 0 ? item["MOVE_PLANT"] : item["PLANT"],
+                        item["MOVE_STLOC"].Length > 0 ? item["MOVE_STLOC"] : item["STGE_LOC"], item["BATCH"], item.Dec("ENTRY_QNT"), item["ENTRY_UOM"]);
+                }
             }
             foreach (Row untracked in c.Table("PT_UNTRACK"))
             {
@@ -293,9 +353,10 @@ namespace Vallalor.Babel.Stubs.SapServer
         }
 
         /// <summary>
-        /// Goods receipt for a toll order: containers (MOVEMENTSTATUS 01 received full, 02 empty)
-        /// come into stock with the item's product, mass quantities raise the items' actual
-        /// quantity, pallet content and ice bin data are taken over.
+        /// Goods receipt for a toll order: containers come into stock with the item's product and
+        /// the item's container status (an empty container sent out comes back filled; the
+        /// MOVEMENTSTATUS the app sends only tells sent-out empties from others), mass quantities
+        /// raise the items' actual quantity, pallet content and ice bin data are taken over.
         /// </summary>
         public void Z_MCT_SOAP_COMPLETE_TOLLMA(RfcCall c)
         {
@@ -323,7 +384,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 Row item = data["PO_ITEM"].FirstOrDefault(r => r.Is("PO_NUMBER", order["PO_NUMBER"]) && SameNumber(r["PO_ITEM"], line["PO_ITEM"])) ?? new Row();
                 if (line["MATNR_FULL"].Length > 0) container["MATNR_FULL"] = line["MATNR_FULL"];
                 if (line["MATNR_EMPTY"].Length > 0) container["MATNR_EMPTY"] = line["MATNR_EMPTY"];
-                container["STATUS"] = line.Is("MOVEMENTSTATUS", "02") ? "02" : "01";
+                container["STATUS"] = item["CONTAINERSTATUS"].Length > 0 ? item["CONTAINERSTATUS"] : container["STATUS"];
                 container["PLANT"] = item["WERKS"].Length > 0 ? item["WERKS"] : container["PLANT"];
                 container["STORAGELOC"] = item["LGORT"].Length > 0 ? item["LGORT"] : container["STORAGELOC"];
                 Row typeRow = TypeRowOf(container, "CYLINDDATA") ?? TypeRowOf(container, "BUNDLEDATA");
@@ -414,7 +475,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                             continue;
                         }
                         Row movement = data["MOVEMENT"].LastOrDefault(m => m.Is("CONTAINERID", container["CONTAINERID"]) && m.Is("DELIVERYNUMBER", delivery["DELIVERY_NUMBER"]));
-                        bool comesBack = item.Is("CONTAINERSTATUS", "02") || movement == null;
+                        bool comesBack = item.Is("CONTAINERSTATUS", "01") || movement == null;
                         if (comesBack)
                         {
                             containers.Add(new Row("BARCODE", container["BARCODE"], "CONTAINERID", container["CONTAINERID"], "DELIVERYNUMBER", delivery["DELIVERY_NUMBER"],

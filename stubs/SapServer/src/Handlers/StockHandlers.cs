@@ -123,7 +123,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             icebin.SetDec("ACTUALAMOUNT", icebin.Dec("ACTUALAMOUNT") - quantity);
             if (icebin.Dec("ACTUALAMOUNT") == 0m)
             {
-                container["STATUS"] = "02";
+                container["STATUS"] = "01";
             }
             string document = data.NextNumber("MATDOC");
             AddMovement(c.Session, container, c.In("PI_MOVEMENTTYPE"), "MATDOCNUMBER", document, "AMOUNT", quantity.ToString(CultureInfo.InvariantCulture),
@@ -227,7 +227,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 foreach (Row service in services)
                 {
                     data["CSERVICE"].Add(new Row("CONTAINERID", container["CONTAINERID"], "BARCODE", container["BARCODE"], "SERVICE_MATNR", service["MATNR"],
-                        "CONT_MATNR", container["STATUS"] == "02" ? container["MATNR_EMPTY"] : container["MATNR_FULL"], "CYLNUM", "1", "CLEARED", ""));
+                        "CONT_MATNR", container["STATUS"] == "01" ? container["MATNR_EMPTY"] : container["MATNR_FULL"], "CYLNUM", "1", "CLEARED", ""));
                 }
             }
         }
@@ -307,8 +307,9 @@ namespace Vallalor.Babel.Stubs.SapServer
         }
 
         /// <summary>
-        /// Result of a cylinder test: the new inspection date and certificate; a failed test
-        /// ("SCRAP"/"FAILED") marks the container for deletion; PI_SELLING marks it sold.
+        /// Result of a cylinder test (PI_TEST_RESULT as Testing.Action sends it: "P" passed, "S"
+        /// scrap): the new inspection date and certificate; a scrapped cylinder is marked for
+        /// deletion; PI_SELLING marks it sold.
         /// </summary>
         public void Z_MCT_SOAP_COMPLETE_TESTING(RfcCall c)
         {
@@ -326,7 +327,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             {
                 cylinder["CERTIFNUMBER"] = c.In("PI_CERTIFNUMBER");
             }
-            if (result.Contains("SCRAP") || result.Contains("FAIL"))
+            if (result == "S")
             {
                 container["DELETIONFLAG"] = "X";
             }
