@@ -35,7 +35,7 @@ namespace Vallalor.Babel.Droid.Activities
             FindViewById<Button>(Resource.Id.DeliveryClaimedContainersCancel).Click += DeliveryClaimedContainersCancel_Click;
             FindViewById<Button>(Resource.Id.DeliveryClaimedContainersSave).Click += DeliveryClaimedContainersSave_Click;
             FindViewById<Button>(Resource.Id.DeliveryClaimedContainersPrint).Click += DeliveryClaimedContainersPrint_Click;
-            FindViewById<Button>(Resource.Id.DeliveryClaimedContainersSelectProduct).Click += DeliveryClaimedContainersSelectProduct_Click;
+            FindViewById<Button>(Resource.Id.DeliveryClaimedContainersChangeProduct).Click += DeliveryClaimedContainersSelectProduct_Click;
         }
         #endregion
 

@@ -33,7 +33,7 @@ namespace Vallalor.Babel.Droid.Activities
             FindViewById<Button>(Resource.Id.DeliveryEmptyContainersOk).Click += DeliveryEmptyContainersOk_Click;
             FindViewById<Button>(Resource.Id.DeliveryEmptyContainersCancel).Click += DeliveryEmptyContainersCancel_Click;
             FindViewById<Button>(Resource.Id.DeliveryEmptyContainersSave).Click += DeliveryEmptyContainersSave_Click;
-            FindViewById<Button>(Resource.Id.DeliveryEmptyContainersSelectProduct).Click += DeliveryEmptyContainersSelectProduct_Click;
+            FindViewById<Button>(Resource.Id.DeliveryEmptyContainersChangeProduct).Click += DeliveryEmptyContainersSelectProduct_Click;
         }
         #endregion
 

@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.Content.PM;
+using Android.Support.V7.Widget;
 using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Load;
 using Vallalor.Babel.View.Basic;
+using Vallalor.Babel.Droid.CardView.DeliverableList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -18,6 +20,7 @@ namespace Vallalor.Babel.Droid.Activities
     {
         private ButtonClicked _addButtonClicked;
         private ButtonClicked _okButtonClicked;
+        private DeliverableListAdapter _deliverableListAdapter = new DeliverableListAdapter(DeliverableListLayoutType.LoadVehicle);
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
@@ -26,6 +29,9 @@ namespace Vallalor.Babel.Droid.Activities
             SetContentView(Resource.Layout.LoadEnterSapDocNumber);
             FindViewById<Button>(Resource.Id.LoadEnterSapDocNumberAdd).Click += LoadEnterSapDocNumberAdd_Click;
             FindViewById<Button>(Resource.Id.LoadEnterSapDocNumberOk).Click += LoadEnterSapDocNumberOk_Click;
+            RecyclerView deliverableList = FindViewById<RecyclerView>(Resource.Id.LoadEnterSapDocNumberDeliverableList);
+            deliverableList.SetLayoutManager(new LinearLayoutManager(this));
+            deliverableList.SetAdapter(_deliverableListAdapter);
         }
         #endregion
 
@@ -47,9 +53,12 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetTextViewValue(Resource.Id.LoadEnterSapDocNumberAdd, value); }
         }
 
+        /// <summary>
+        /// The caption of delivery rows in the loaded list.
+        /// </summary>
         public string DeliveryNodeText
         {
-            set { SetTextViewValue(Resource.Id.LoadEnterSapDocNumberDeliveryNode, value); }
+            set { RunOnUiThread(() => _deliverableListAdapter.DeliveryNodeText = value); }
         }
 
         public string DeliveryTourNumberLabelText
@@ -73,24 +82,36 @@ namespace Vallalor.Babel.Droid.Activities
             set { SetTextViewValue(Resource.Id.LoadEnterSapDocNumberOk, value); }
         }
 
+        /// <summary>
+        /// The caption of the tour (shipment) row in the loaded list.
+        /// </summary>
         public string TourNodeText
         {
-            set { SetTextViewValue(Resource.Id.LoadEnterSapDocNumberTourNode, value); }
+            set { RunOnUiThread(() => _deliverableListAdapter.ShipmentNodeText = value); }
         }
 
         public void AddDelivery(Delivery delivery)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => _deliverableListAdapter.AddDeliverable(delivery));
         }
 
+        /// <summary>
+        /// Empties the list of loaded shipments and deliveries.
+        /// </summary>
         public void Clear()
         {
-            throw new NotImplementedException();  // TODO(gen)
+            RunOnUiThread(() => _deliverableListAdapter.ClearDisplayedData());
         }
 
+        /// <summary>
+        /// The shipment (tour) is listed with its deliveries; a ticket without shipment has none.
+        /// </summary>
         public void SetShipment(Shipment shipment)
         {
-            throw new NotImplementedException();  // TODO(gen)
+            if (shipment != null)
+            {
+                RunOnUiThread(() => _deliverableListAdapter.AddDeliverable(shipment));
+            }
         }
         #endregion
 

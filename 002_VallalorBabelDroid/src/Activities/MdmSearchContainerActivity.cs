@@ -24,6 +24,7 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.MdmSearchContainer);
+            FindViewById<Button>(Resource.Id.MdmSearchContainerContinue).Click += MdmSearchContainerContinue_Click;
             FindViewById<Button>(Resource.Id.MdmSearchContainerCancel).Click += MdmSearchContainerCancel_Click;
         }
         #endregion
@@ -80,6 +81,22 @@ namespace Vallalor.Babel.Droid.Activities
         #endregion
 
         #region --- button clicked handlers ---
+        /// <summary>
+        /// Continue searches with the entered container number and manufacturer's cylinder
+        /// number.
+        /// </summary>
+        private void MdmSearchContainerContinue_Click(object sender, EventArgs e)
+        {
+            SearchContainerButtonClicked continueButtonClicked = _continueButtonClicked;
+            if (continueButtonClicked == null)
+            {
+                return;
+            }
+            string containerNumb = ContainerNumb;
+            string manufCylNumber = ManufCylNumber;
+            PerformButtonClicked(() => continueButtonClicked(containerNumb, manufCylNumber));
+        }
+
         private void MdmSearchContainerCancel_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_cancelButtonClicked);

@@ -33,7 +33,7 @@ namespace Vallalor.Babel.Droid.Activities
             FindViewById<Button>(Resource.Id.PickFullContainerListComplete).Click += PickFullContainerListComplete_Click;
             FindViewById<Button>(Resource.Id.PickFullContainerListHeaderText).Click += PickFullContainerListHeaderText_Click;
             FindViewById<Button>(Resource.Id.PickFullContainerListOk).Click += PickFullContainerListOk_Click;
-            FindViewById<Button>(Resource.Id.PickFullContainerListSwitchContainer).Click += PickFullContainerListSwitchContainer_Click;
+            FindViewById<Button>(Resource.Id.PickFullContainerListEmptyContainer).Click += PickFullContainerListSwitchContainer_Click;
         }
         #endregion
 

@@ -16,6 +16,20 @@ namespace Vallalor.Babel.Droid.Activities
     public class ScrapContainerEnterReasonActivity : AActivity, IScrapContainerEnterReasonView
     {
         private ButtonClicked _okButtonClickedEvent;
+        /// <summary>
+        /// The header text check boxes act as radio buttons: their ids, the header text each
+        /// stands for, the selected header text, and a flag set while the boxes change in code.
+        /// </summary>
+        private int[] _headerTextIds = new int[]
+        {
+            Resource.Id.ScrapContainerEnterReasonSoldToCustomerRadio,
+            Resource.Id.ScrapContainerEnterReasonFaultyRadio,
+            Resource.Id.ScrapContainerEnterReasonBurnoutRadio,
+            Resource.Id.ScrapContainerEnterReasonOtherRadio
+        };
+        private Headertext[] _headerTexts = new Headertext[] { Headertext.SoldToCustomer, Headertext.Faulty, Headertext.Burnout, Headertext.Other };
+        private Headertext _selectedHeaderText = Headertext.SoldToCustomer;
+        private bool _settingHeaderText = false;
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
@@ -23,6 +37,11 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.ScrapContainerEnterReason);
             FindViewById<Button>(Resource.Id.ScrapContainerEnterReasonOk).Click += ScrapContainerEnterReasonOkButtonClickedEvent_Click;
+            foreach (int headerTextId in _headerTextIds)
+            {
+                FindViewById<CheckBox>(headerTextId).CheckedChange += ScrapContainerEnterReasonHeaderText_CheckedChange;
+            }
+            CheckHeaderText();
         }
         #endregion
 
@@ -58,10 +77,13 @@ namespace Vallalor.Babel.Droid.Activities
             get { return FindViewById<EditText>(Resource.Id.ScrapContainerEnterReasonOtherTextBox).Text; }
         }
 
+        /// <summary>
+        /// The reason checked; sold to customer until another one is checked.
+        /// </summary>
         public Headertext SelectedHeaderText
         {
-            get { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get { return _selectedHeaderText; }
+        }
 
         public String SelectHeaderLabelText
         {
@@ -71,6 +93,44 @@ namespace Vallalor.Babel.Droid.Activities
         public String SoldToCustomerRadioButtonText
         {
             set { SetTextViewValue(Resource.Id.ScrapContainerEnterReasonSoldToCustomerRadio, value); }
+        }
+        #endregion
+
+        #region --- header text ---
+        /// <summary>
+        /// Checks the box of the selected header text only.
+        /// </summary>
+        private void CheckHeaderText()
+        {
+            _settingHeaderText = true;
+            for (int i = 0; i < _headerTextIds.Length; i++)
+            {
+                FindViewById<CheckBox>(_headerTextIds[i]).Checked = _headerTexts[i] == _selectedHeaderText;
+            }
+            _settingHeaderText = false;
+        }
+
+        /// <summary>
+        /// A box checked by the user becomes the selected header text; the selected one cannot be
+        /// unchecked, as with radio buttons.
+        /// </summary>
+        private void ScrapContainerEnterReasonHeaderText_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
+        {
+            if (_settingHeaderText)
+            {
+                return;
+            }
+            if (e.IsChecked)
+            {
+                for (int i = 0; i < _headerTextIds.Length; i++)
+                {
+                    if (FindViewById<CheckBox>(_headerTextIds[i]) == sender)
+                    {
+                        _selectedHeaderText = _headerTexts[i];
+                    }
+                }
+            }
+            CheckHeaderText();
         }
         #endregion
 

@@ -20,6 +20,12 @@ namespace Vallalor.Babel.Droid.Activities
         private ButtonClicked _completeButtonClickedEvent;
         private ButtonClicked _cancelButtonClickedEvent;
         private SelectionItemChanged _selectionItemChangedEvent;
+        /// <summary>
+        /// Fulls and empties are two check boxes that act as radio buttons; the flag is set while
+        /// they are changed in code.
+        /// </summary>
+        private SelectionItemType _selectionItemType = SelectionItemType.None;
+        private bool _settingSelectionItemType = false;
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
@@ -30,6 +36,8 @@ namespace Vallalor.Babel.Droid.Activities
             FindViewById<Button>(Resource.Id.SortAreaScanContainerOk).Click += SortAreaScanContainerOkButtonClickedEvent_Click;
             FindViewById<Button>(Resource.Id.SortAreaScanContainerComplete).Click += SortAreaScanContainerCompleteButtonClickedEvent_Click;
             FindViewById<Button>(Resource.Id.SortAreaScanContainerCancel).Click += SortAreaScanContainerCancelButtonClickedEvent_Click;
+            FindViewById<CheckBox>(Resource.Id.SortAreaScanContainerFullsLabel).CheckedChange += SortAreaScanContainerSelectionItem_CheckedChange;
+            FindViewById<CheckBox>(Resource.Id.SortAreaScanContainerEmptiesLabel).CheckedChange += SortAreaScanContainerSelectionItem_CheckedChange;
         }
         #endregion
 
@@ -112,14 +120,58 @@ namespace Vallalor.Babel.Droid.Activities
 
         public String ScannedContainersText
         {
-            set { SetTextViewValue(Resource.Id.SortAreaScanContainerScannedContainers, value); }
+            set { SetTextViewValue(Resource.Id.SortAreaScanContainerScannedContainersLabel, value); }
         }
 
+        /// <summary>
+        /// Fulls or empties, as checked; setting it checks the box without raising
+        /// SelectionItemChangedEvent.
+        /// </summary>
         public SelectionItemType SelectionItemType
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }  // TODO(gen)
+            get { return _selectionItemType; }
+            set
+            {
+                _selectionItemType = value;
+                RunOnUiThread(CheckSelectionItemType);
+            }
+        }
+        #endregion
+
+        #region --- selection item type ---
+        private void CheckSelectionItemType()
+        {
+            _settingSelectionItemType = true;
+            FindViewById<CheckBox>(Resource.Id.SortAreaScanContainerFullsLabel).Checked = _selectionItemType == SelectionItemType.Fulls;
+            FindViewById<CheckBox>(Resource.Id.SortAreaScanContainerEmptiesLabel).Checked = _selectionItemType == SelectionItemType.Empties;
+            _settingSelectionItemType = false;
+        }
+
+        /// <summary>
+        /// A type checked by the user becomes the selection and is handed to the action; the
+        /// checked type cannot be unchecked, as with radio buttons.
+        /// </summary>
+        private void SortAreaScanContainerSelectionItem_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
+        {
+            if (_settingSelectionItemType)
+            {
+                return;
+            }
+            if (!e.IsChecked)
+            {
+                CheckSelectionItemType();
+                return;
+            }
+
+            _selectionItemType = FindViewById<CheckBox>(Resource.Id.SortAreaScanContainerFullsLabel) == sender ? SelectionItemType.Fulls : SelectionItemType.Empties;
+            CheckSelectionItemType();
+            SelectionItemChanged selectionItemChangedEvent = _selectionItemChangedEvent;
+            SelectionItemType type = _selectionItemType;
+            if (selectionItemChangedEvent != null)
+            {
+                PerformButtonClicked(() => selectionItemChangedEvent(type));
+            }
+        }
         #endregion
 
         #region --- button clicked handlers ---

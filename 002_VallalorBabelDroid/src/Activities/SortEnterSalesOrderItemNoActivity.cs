@@ -22,7 +22,7 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.SortEnterSalesOrderItemNo);
-
+            FindViewById<Button>(Resource.Id.SortEnterSalesOrderItemNoOk).Click += SortEnterSalesOrderItemNoOk_Click;
         }
         #endregion
 
@@ -67,7 +67,20 @@ namespace Vallalor.Babel.Droid.Activities
         #endregion
 
         #region --- button clicked handlers ---
-
+        /// <summary>
+        /// OK hands the entered sales order number and item number to the action.
+        /// </summary>
+        private void SortEnterSalesOrderItemNoOk_Click(object sender, EventArgs e)
+        {
+            OrderNumberEntered okButtonClicked = _okButtonClicked;
+            if (okButtonClicked == null)
+            {
+                return;
+            }
+            string orderNumber = OrderNumberText;
+            string orderItemNumber = OrderItemNumberText;
+            PerformButtonClicked(() => okButtonClicked(orderNumber, orderItemNumber));
+        }
         #endregion
     }
 }

@@ -22,7 +22,7 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.TestSelectAction);
-            FindViewById<Button>(Resource.Id.TestSelectActionOK).Click += TestSelectActionOK_Click;
+            FindViewById<Button>(Resource.Id.TestSelectActionOk).Click += TestSelectActionOK_Click;
         }
         #endregion
 

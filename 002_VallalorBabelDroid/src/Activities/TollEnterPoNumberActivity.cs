@@ -23,6 +23,7 @@ namespace Vallalor.Babel.Droid.Activities
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.TollEnterPoNumber);
+            FindViewById<Button>(Resource.Id.TollEnterPoNumberOk).Click += TollEnterPoNumberOk_Click;
             FindViewById<Button>(Resource.Id.TollEnterPoNumberSearch).Click += TollEnterPoNumberSearch_Click;
         }
         #endregion
@@ -85,6 +86,21 @@ namespace Vallalor.Babel.Droid.Activities
         #endregion
 
         #region --- button clicked handlers ---
+        /// <summary>
+        /// OK looks up the entered purchase order number with the entered date.
+        /// </summary>
+        private void TollEnterPoNumberOk_Click(object sender, EventArgs e)
+        {
+            PurchaseOrderNumberEntered okButtonClicked = _okButtonClicked;
+            if (okButtonClicked == null)
+            {
+                return;
+            }
+            string number = Number;
+            string date = Date;
+            PerformButtonClicked(() => okButtonClicked(number, date));
+        }
+
         private void TollEnterPoNumberSearch_Click(object sender, EventArgs e)
         {
             PerformButtonClicked(_searchButtonClicked);
