@@ -55,6 +55,8 @@ namespace Vallalor.Babel.Droid
             // The connection opens the database file at the platform path. SQLite creates the file
             // if it is missing, which the empty-schema check below relies on.
             connection = new SQLiteConnection(AndroidPathUtil.GetDbFilePath());
+            // Android's SQLite takes double-quoted string literals, which statements below use.
+            SQLitePCL.raw.sqlite3_db_config(connection.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 1, out int dqsEnabled);
             // Create drivers database tables if requried
             if (connection.ExecuteScalar<long>(dbIsEmptyStatement) == 0)
             {
