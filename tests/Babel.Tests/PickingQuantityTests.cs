@@ -7,8 +7,13 @@ namespace Babel.Tests
 	/// <summary>
 	/// Quantities of untracked (mass) products as the picking and loading jobs book them.
 	/// </summary>
+	[Collection( "core" )]
 	public class PickingQuantityTests
 	{
+		public PickingQuantityTests( CoreHost host )
+		{
+		}
+
 		private static readonly Product gas = new Product { ProductNumber = "GAS1", BuKrs = "1000" };
 
 		private static MassProduct Picked( string batch, decimal quantity )
