@@ -64,13 +64,11 @@ namespace Babel.Tests
 			return Screen = ReadScreen( command );
 		}
 
-		/// <summary>The printer port's output in the device folder (empty when nothing was printed).</summary>
-		public string Printed()
+		/// <summary>What the app sent to a paired Bluetooth device (the printer): bluetooth/NAME.txt in the device folder.</summary>
+		public string Printed( string device )
 		{
-			var text = new StringBuilder();
-			foreach( string f in Directory.GetFiles( DeviceFolder, "printer*", SearchOption.AllDirectories ) )
-				text.Append( File.ReadAllText( f, Encoding.GetEncoding( 1252 ) ) );
-			return text.ToString();
+			string file = Path.Combine( DeviceFolder, "bluetooth", device + ".txt" );
+			return File.Exists( file ) ? File.ReadAllText( file, Encoding.GetEncoding( 1252 ) ) : string.Empty;
 		}
 
 		public string Transcript { get { lock( transcript ) return transcript.ToString(); } }

@@ -355,9 +355,37 @@ namespace Vallalor.Babel.Droid.Activities
         #endregion
 
         #region view helpers
+        /// <summary>
+        /// Off the UI thread the text is set before this returns, since actions read back what
+        /// they just set (a scanned barcode put into the field, then read by the OK handler).
+        /// </summary>
         protected void SetTextViewValue(int viewId, string text)
         {
-            RunOnUiThread(() => FindViewById<TextView>(viewId).Text = text);
+            RunOnUiThreadAndWait(() => FindViewById<TextView>(viewId).Text = text);
+        }
+
+        private void RunOnUiThreadAndWait(System.Action action)
+        {
+            if (IsUiThread)
+            {
+                action();
+                return;
+            }
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                RunOnUiThread(() =>
+                {
+                    try
+                    {
+                        action();
+                    }
+                    finally
+                    {
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
         }
 
         protected void SetViewVisibility(int viewId, bool visible)
@@ -382,7 +410,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         protected void SetScannedbarcode(int viewId, string barcode)
         {
-            RunOnUiThread(() => FindViewById<TextView>(viewId).Text = barcode);
+            RunOnUiThreadAndWait(() => FindViewById<TextView>(viewId).Text = barcode);
         }
 
         protected bool GetVisibility(ViewStates visibility)

@@ -94,13 +94,13 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool DeleteOfflineDataCheckBoxChecked
         {
-            get { return FindViewById<CheckBox>(Resource.Id.DeliveryEnterDeliveryNumberDeleteOfflineData).Checked; }
-            set { SetCheckBoxChecked(Resource.Id.DeliveryEnterDeliveryNumberDeleteOfflineData, value); }
+            get { return FindViewById<CheckBox>(Resource.Id.DeliveryEnterDeliveryNumberDeleteOfflineDataCheckBox).Checked; }
+            set { SetCheckBoxChecked(Resource.Id.DeliveryEnterDeliveryNumberDeleteOfflineDataCheckBox, value); }
         }
 
         public bool DeleteOfflineDataCheckBoxVisible
         {
-            set { SetViewVisibility(Resource.Id.DeliveryEnterDeliveryNumberDeleteOfflineData, value); }
+            set { SetViewVisibility(Resource.Id.DeliveryEnterDeliveryNumberDeleteOfflineDataCheckBox, value); }
         }
 
         public bool DeleteOfflineDataButtonVisible
@@ -115,17 +115,17 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool DeliverStockVisible
         {
-            set { SetViewVisibility(Resource.Id.DeliveryEnterDeliveryNumberDeliverStock, value); }
+            set { SetViewVisibility(Resource.Id.DeliveryEnterDeliveryNumberNewDeliveryStock, value); }
         }
 
         public bool DeliverOnCostcenterVisible
         {
-            set { SetViewVisibility(Resource.Id.DeliveryEnterDeliveryNumberDeliverOnCostcenter, value); }
+            set { SetViewVisibility(Resource.Id.DeliveryEnterDeliveryNumberNewDeliveryOnCostcenter, value); }
         }
 
         public bool DeliverOnProductionOrderVisible
         {
-            set { SetViewVisibility(Resource.Id.DeliveryEnterDeliveryNumberDeliverOnProductionOrder, value); }
+            set { SetViewVisibility(Resource.Id.DeliveryEnterDeliveryNumberNewDeliveryOnProductionOrder, value); }
         }
 
         public bool ExitButtonVisible

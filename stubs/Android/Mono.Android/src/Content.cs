@@ -452,7 +452,10 @@ namespace Android.Content
 				}
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(file));
-			new XDocument(new XDeclaration("1.0", "utf-8", "yes"), root).Save(file);
+			using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(file, new System.Xml.XmlWriterSettings { Encoding = new System.Text.UTF8Encoding(false), Indent = true }))
+			{
+				new XDocument(new XDeclaration("1.0", "utf-8", "yes"), root).Save(writer);
+			}
 		}
 
 		private sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor

@@ -192,12 +192,28 @@ namespace Vallalor.Babel.Stubs.SapServer
             }
         }
 
+        /// <summary>A container and the pallet or bundle it sits on, with that one's content.</summary>
+        private IEnumerable<Row> WithParent(Row container)
+        {
+            yield return container;
+            Row super = SuperOf(container["BARCODE"]);
+            Row parent = super == null ? null : FindContainer(null, super["BARCODE_SUPER"]);
+            if (parent != null)
+            {
+                foreach (Row row in WithAggregation(parent).Where(r => r != container))
+                {
+                    yield return row;
+                }
+            }
+        }
+
         #endregion
 
         /// <summary>
         /// Reads the containers named in PT_CONT_IDENTIFICATION (by id, else by barcode) and locks
-        /// them for the session. With the aggregation flag the pallet or bundle around a container
-        /// and its content come along. The return value is the id of the (first) container asked
+        /// them for the session. The pallet or bundle a container sits on comes along with its
+        /// content (the client's pallet checks after a plain scan need it); the aggregation flag
+        /// adds the content of the containers asked for. The return value is the id of the (first) container asked
         /// for. Unknown: ZMCT_MESSAGE 012 (id) / 013 (barcode); locked: 016.
         /// </summary>
         public void Z_MCT_SOAP_GET_CONTAINERS(RfcCall c)
@@ -235,7 +251,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 }
             }
             c.Result = found[0]["CONTAINERID"];
-            List<Row> all = aggregation ? found.SelectMany(WithAggregation).Distinct().ToList() : found;
+            List<Row> all = found.SelectMany(aggregation ? (Func<Row, IEnumerable<Row>>)WithAggregation : WithParent).Distinct().ToList();
             ReplyContainers(c, all);
             c.Reply(c.TablesOf("ZMCT_S_CONT_MSG_SOAP").First(), data["CONTAINER_MSG"].Where(m => all.Any(r => r.Is("CONTAINERID", m["CONTAINERID"]))
                 && !DatePassed(m["EXPIRYDATE"])).Select(r => r.Copy()));

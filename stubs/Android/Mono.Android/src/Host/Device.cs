@@ -190,7 +190,10 @@ namespace Android.Host
 				AddNote("system opens " + intent.Data + " (" + intent.Type + ")");
 				return;
 			}
-			MainLoop.Post(() => Launch(from as Activity, intent));
+			// On a device the launch goes through the system's activity manager (a round trip and the
+			// pause of the current activity) before the new activity is created, so the caller's
+			// thread goes on with its work first (the navigator sets the next action after it).
+			MainLoop.PostDelayed(() => Launch(from as Activity, intent), 50);
 		}
 
 		// Finishes the activity and all below it (Activity.FinishAffinity).
@@ -346,11 +349,13 @@ namespace Android.Host
 			activity.PerformDestroy();
 		}
 
+		// The app's process ends: the top activity pauses, none below it comes back.
 		private static void Quit()
 		{
+			TopActivity?.PerformPause();
 			foreach (Activity activity in Activities.AsEnumerable().Reverse())
 			{
-				Remove(activity, activity == TopActivity);
+				Remove(activity, false);
 			}
 		}
 
