@@ -14,7 +14,9 @@ namespace Babel.Tests
 	/// </summary>
 	public sealed class AppRun : IDisposable
 	{
-		private readonly HttpServer server;
+		private HttpServer server;
+		private readonly Func<HttpRequest, HttpResponse> backend;
+		private int requests;
 		private readonly Process shell;
 		private readonly StringBuilder transcript = new StringBuilder();
 
@@ -27,7 +29,9 @@ namespace Babel.Tests
 			string root = RepositoryRoot();
 			string config = new DirectoryInfo( AppDomain.CurrentDomain.BaseDirectory ).Parent.Name;
 			Sap = SapData.Load( Path.Combine( root, "stubs", "SapServer", "data", "sapdata.xml" ) );
-			server = new HttpServer( 0, new Backend( Sap ).Handle );
+			Func<HttpRequest, HttpResponse> handle = new Backend( Sap ).Handle;
+			backend = r => { System.Threading.Interlocked.Increment( ref requests ); return handle( r ); };
+			server = new HttpServer( 0, backend );
 			server.Start();
 
 			DeviceFolder = Path.Combine( Path.GetTempPath(), "babel-device-" + Guid.NewGuid().ToString( "N" ) );
@@ -70,6 +74,25 @@ namespace Babel.Tests
 			string file = Path.Combine( DeviceFolder, "bluetooth", device + ".txt" );
 			return File.Exists( file ) ? File.ReadAllText( file, Encoding.GetEncoding( 1252 ) ) : string.Empty;
 		}
+
+		/// <summary>Requests the SAP stand-in has answered so far.</summary>
+		public int SapRequests { get { return requests; } }
+
+		/// <summary>Stops the SAP stand-in (no new connection is accepted) or starts it again on its port with the same data.</summary>
+		public void SapReachable( bool reachable )
+		{
+			if( reachable )
+			{
+				server = new HttpServer( port, backend );
+				server.Start();
+			}
+			else
+			{
+				port = server.Port;
+				server.Stop();
+			}
+		}
+		private int port;
 
 		public string Transcript { get { lock( transcript ) return transcript.ToString(); } }
 

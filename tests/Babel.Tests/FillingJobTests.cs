@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -37,6 +38,53 @@ namespace Babel.Tests
 				Assert.Contains( "activity PalletScanPalletActivity", app.Do( "click PalletScanCylindersFinish" ) );
 				Assert.Equal( new[] { "CYL00005", "CYL00007" }, Content( app, "PAL00002" ) );
 				Assert.Equal( new[] { "CYL00001", "CYL00003" }, Content( app, "PAL00001" ) );
+			}
+		}
+
+		/// <summary>
+		/// Batch-managed medical oxygen at the calibrated station: two empties filled (a cylinder of another product is
+		/// refused), batch entered, its label printed on the Bluetooth printer the preferences name; then liquid oxygen
+		/// by quantity.
+		/// </summary>
+		[Fact]
+		public void FillBottlesWithABatchAndItsLabel()
+		{
+			using( var app = LoggedIn( "prefBtPrinter=printer1" ) )
+			{
+				Directory.CreateDirectory( Path.Combine( app.DeviceFolder, "bluetooth" ) );
+				File.WriteAllText( Path.Combine( app.DeviceFolder, "bluetooth", "paired.txt" ), "printer1\n" );
+				Assert.Contains( "activity FillInputStationProductActivity", app.Do( "click btFillBottles" ) );
+				app.Do( "type FillInputStationProductFillingStation CAL1" );
+				app.Do( "type FillInputStationProductProductNumber 100005" );
+				app.Do( "select FillInputStationProductStorageLocation Empty stock" );
+				Assert.Contains( "activity FillScanBarcodeActivity", app.Do( "click FillInputStationProductOk" ) );
+				app.Do( "scan CYL00050" );
+				Assert.Contains( "dialog \"Container CYL00002: change product 100001 (100002) to 100005 (100006)?\"", app.Do( "scan CYL00002" ) );
+				app.Do( "dialog End" );
+				Assert.Contains( "2 rows", app.Do( "scan CYL00051" ) );
+				app.Do( "click FillScanBarcodeChargeComplete" );
+				Assert.Contains( "activity FillEnterBatchNumberActivity", app.Do( "dialog Yes" ) );
+				app.Do( "type FillEnterBatchNumberBatchNumber m2612a" );
+				Assert.Contains( "activity FillPrintLabelsActivity", app.Do( "click FillEnterBatchNumberOk" ) );
+				app.Do( "type FillPrintLabelsQuantity 1" );
+				Assert.Contains( "activity FillInputStationProductActivity", app.Do( "click FillPrintLabelsOk" ) );
+				Assert.Contains( "M2612A", app.Printed( "printer1" ) );
+				foreach( string barcode in new[] { "CYL00050", "CYL00051" } )
+				{
+					var container = app.Sap.First( "CONTAINDATA", "BARCODE", barcode );
+					Assert.Equal( "02", container["STATUS"] );
+					Assert.Equal( "M2612A", app.Sap.First( "CYLINDDATA", "CONTAINERID", container["CONTAINERID"] )["BATCHNUMBER"] );
+				}
+				Assert.Equal( "01", app.Sap.First( "CONTAINDATA", "BARCODE", "CYL00002" )["STATUS"] );
+
+				app.Do( "type FillInputStationProductProductNumber 600002" );
+				Assert.Contains( "activity GlEnterQuantityActivity", app.Do( "click FillInputStationProductOk" ) );
+				app.Do( "type GlEnterQuantityQuantity 120" );
+				app.Do( "type GlEnterQuantityBatchNumber L00009" );
+				app.Do( "click GlEnterQuantityAdd" );
+				Assert.Contains( "activity FillInputStationProductActivity", app.Do( "dialog Yes" ) );
+				Assert.Equal( 120m, app.Sap.First( "PROCESS_ORDER", "PROCESS_ORDER", "000001000005" ).Dec( "IGMNG" ) );
+				Assert.Contains( app.Sap["FILLUNTRACK"], r => r.Is( "MATNR", "600002" ) && r.Is( "BATCHNUMBER", "L00009" ) );
 			}
 		}
 	}

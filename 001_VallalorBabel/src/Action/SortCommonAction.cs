@@ -30,6 +30,7 @@ namespace Vallalor.Babel.Action
         {
             this.view = (TView)view;
             this.view.OKButtonText = manager.GetString("OK");
+            BabelAppContext.BabelContext.Navigator.EscapeHandler = CancelClicked;
             this.ChildActionPerform();
             this.view.Show();
         }

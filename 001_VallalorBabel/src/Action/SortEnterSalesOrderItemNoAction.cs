@@ -117,7 +117,7 @@ namespace Vallalor.Babel.Action {
                     catch
                     {
                     }
-                    Navigate("sortSelectDirectionView");
+                    Navigate("sortOutOfBlockedView");
                 }
                 else
                 {

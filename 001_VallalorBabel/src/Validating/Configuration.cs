@@ -82,9 +82,14 @@ namespace Vallalor.Babel.Validating
             }
         }
 
+        /// <summary>
+        /// The transaction name of the file is written as the enum writes it (GetKey uses
+        /// ToString), since Transactions holds SAP authorisation keys as second names of the same
+        /// values and ToString may give either name (StockTaking as "inventory").
+        /// </summary>
         private static String GenerateKey(String name, String transaction)
         {
-            return name + "#" + transaction;
+            return name + "#" + (transaction.Length > 0 ? Enum.Parse(typeof(Transactions), transaction).ToString() : transaction);
         }
 
         /// <summary>

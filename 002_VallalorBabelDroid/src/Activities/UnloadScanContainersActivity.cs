@@ -94,7 +94,8 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public void ClearPickedList()
         {
-            RunOnUiThread(() => productListAdapter.ClearDisplayedData());
+            // Cleared at once, as SetUnloadItems fills it: a posted clear would wipe the list refilled after it.
+            productListAdapter.ClearDisplayedData();
         }
 
         public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using Vallalor.Babel.Util;
 using Vallalor.Babel.BO;
+using Vallalor.Babel.Process;
 
 namespace Vallalor.Babel.Printing.Layout
 {
@@ -12,7 +13,7 @@ namespace Vallalor.Babel.Printing.Layout
     /// label when one grows too long): header with company, plant and customer, a table per item
     /// category with quantities (and units) in a right-hand column, summaries, free text and
     /// signatures. The language variants change the header, summary and signature parts through
-    /// the flags and virtual members.
+    /// the flags and virtual members. A fill batch gets a batch label instead.
     /// </summary>
     public class CpclPrintLayoutFr : ACpclPrintLayout
     {
@@ -49,6 +50,20 @@ namespace Vallalor.Babel.Printing.Layout
         public override void FillWithContent(IPrintableContent content)
         {
             base.FillWithContent(content);
+
+            // The layout is also the label printer's fallback (PrintLabelOperation), so a fill
+            // batch gets its batch label.
+            FillBatch fillBatch = content as FillBatch;
+            if (fillBatch != null)
+            {
+                AddLine(new PrintItem(manager.GetString("PRINT_BATCH_NUMBER", CultureInfo), DefaultFontSize));
+                AddLine(new PrintItem(fillBatch.BatchNumber, FontType.Large));
+                LineFeed();
+                AddLine(new PrintItem(manager.GetString("PRINT_BESTBEFOREDATE", CultureInfo), DefaultFontSize));
+                AddLine(new PrintItem(string.Empty, FontType.Large));
+                LineFeed();
+                return;
+            }
 
             delivery = content as Delivery;
             if (delivery == null)

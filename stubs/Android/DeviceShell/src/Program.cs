@@ -34,6 +34,9 @@ namespace Android.Host
 				}
 				Show(line.Trim(), screen);
 			}
+			// The app's process ends with the shell, and with it the threads the app still runs (as on
+			// Android, where the process is killed).
+			Environment.Exit(0);
 			return 0;
 		}
 

@@ -19,6 +19,10 @@ namespace Vallalor.Babel.Stubs.SapServer
         private const string ActionUpdate = "05";
         private const string ActionUnpick = "07";
         private const string ActionPickShipment = "08";
+        // Delivery and shipment STATUS as the app reads it (ADeliverable): empty = initial.
+        private const string StatusPicked = "01";
+        private const string StatusLoaded = "03";
+        private const string StatusUpdated = "06";
 
         private Row FindDelivery(string number)
         {
@@ -54,7 +58,9 @@ namespace Vallalor.Babel.Stubs.SapServer
 
         /// <summary>
         /// A delivery with everything the app needs to work on it; the return value is the
-        /// shipment it belongs to. Unknown: ZMCT 001 (object 004) in PT_DELIVERY_RETURN.
+        /// shipment it belongs to. Unknown: ZMCT 001 (object 004) in PT_DELIVERY_RETURN. A
+        /// completed delivery comes back with STATUS 06: the app rejects it itself, and reads it
+        /// after its own completion to see that it is booked.
         /// </summary>
         public void Z_MCT_SOAP_GET_DELIVERY(RfcCall c)
         {
@@ -62,11 +68,6 @@ namespace Vallalor.Babel.Stubs.SapServer
             if (delivery == null)
             {
                 c.NotFound("004", c.In("PI_DELIVERYNUMBER"), "PT_DELIVERY_RETURN");
-                return;
-            }
-            if (delivery.Is("STATUS", "C") && !c.Flag("PI_FOR_UNLOADING"))
-            {
-                c.Error("ZMCT_MESSAGE", "008", "Delivery " + delivery["DELIVERY_NUMBER"] + " is already completed", delivery["DELIVERY_NUMBER"], "004", table: "PT_DELIVERY_RETURN");
                 return;
             }
             c.Result = delivery["SHIPMENT_NUMBER"];
@@ -140,6 +141,8 @@ namespace Vallalor.Babel.Stubs.SapServer
             List<Row> items = c.Table("PT_DELIVERYITEM");
             List<Row> containers = c.Table("PT_DELIVERYITEM_CONTAINER");
             List<Row> untracked = c.Table("PT_DELIVERYITEM_MASSPROD");
+            // SET_SHIPMENT sends no header texts.
+            List<Row> texts = c.HasParameter("PT_HEADER_TEXT") ? c.Table("PT_HEADER_TEXT") : new List<Row>();
             var numbers = new Dictionary<string, string>();
 
             // Check first, post after: a container error leaves everything unchanged.
@@ -180,7 +183,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     delivery["VSTEL"] = delivery["VSTEL"].Length > 0 ? delivery["VSTEL"] : c.Session.Plant;
                     delivery["BUKRS"] = c.Session.CompanyCode;
                     delivery["SHIPMENT_NUMBER"] = shipmentNumber;
-                    delivery["STATUS"] = "A";
+                    delivery["STATUS"] = string.Empty;
                     data["DELIVERY"].Add(delivery);
                     header["DELIVERY_NUMBER"] = delivery["DELIVERY_NUMBER"];
                     header["UPDATEFLAG"] = "I";
@@ -211,14 +214,14 @@ namespace Vallalor.Babel.Stubs.SapServer
                     existing.Merge(item);
                 }
             }
-            foreach (Row line in containers.Concat(untracked).Concat(c.Table("PT_HEADER_TEXT")))
+            foreach (Row line in containers.Concat(untracked).Concat(texts))
             {
                 line["DELIVERY_NUMBER"] = number(line["DELIVERY_NUMBER"]);
             }
-            foreach (string delivery in c.Table("PT_HEADER_TEXT").Select(t => t["DELIVERY_NUMBER"]).Distinct().ToList())
+            foreach (string delivery in texts.Select(t => t["DELIVERY_NUMBER"]).Distinct().ToList())
             {
                 data["HEADER_TEXT"].RemoveAll(t => t.Is("DELIVERY_NUMBER", delivery));
-                data["HEADER_TEXT"].AddRange(c.Table("PT_HEADER_TEXT").Where(t => t.Is("DELIVERY_NUMBER", delivery)).Select(t => t.Copy()));
+                data["HEADER_TEXT"].AddRange(texts.Where(t => t.Is("DELIVERY_NUMBER", delivery)).Select(t => t.Copy()));
             }
             ApplyContent(c.Table("PT_CONCONTENT_BC"));
 
@@ -231,7 +234,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     {
                         data["DELIVERYITEM_CON_ID"].RemoveAll(r => r.Is("DELIVERY_NUMBER", delivery));
                         data["DELIVERYITEM_MASSPROD"].RemoveAll(r => r.Is("DELIVERY_NUMBER", delivery));
-                        SetStatus(delivery, "B");
+                        SetStatus(delivery, StatusPicked);
                     }
                     foreach (Row line in containers)
                     {
@@ -245,7 +248,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     {
                         data["DELIVERYITEM_CON_ID"].RemoveAll(r => r.Is("DELIVERY_NUMBER", delivery));
                         data["DELIVERYITEM_MASSPROD"].RemoveAll(r => r.Is("DELIVERY_NUMBER", delivery));
-                        SetStatus(delivery, "A");
+                        SetStatus(delivery, string.Empty);
                     }
                     break;
                 case ActionLoad:
@@ -261,7 +264,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                                 container["LOCKNUMBER"] = header["SHIPTO_PARTY"];
                             }
                         }
-                        SetStatus(delivery, "L");
+                        SetStatus(delivery, StatusLoaded);
                     }
                     break;
                 case ActionCreate:
@@ -279,7 +282,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     }
                     foreach (string delivery in touched)
                     {
-                        SetStatus(delivery, "C");
+                        SetStatus(delivery, StatusUpdated);
                     }
                     break;
             }
@@ -383,7 +386,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 data["SHIPMENT_MASSPROD"].RemoveAll(r => SameNumber(r["SHIPMENT_NUMBER"], shipment["SHIPMENT_NUMBER"]));
                 data["SHIPMENT_MASSPROD"].AddRange(c.Table("PT_SHIPMENT_MASSPROD").Select(r => r.Copy().Merge(new Row("SHIPMENT_NUMBER", shipment["SHIPMENT_NUMBER"]))));
             }
-            shipment["STATUS"] = action == ActionUpdate ? "C" : action == ActionLoad ? "L" : status;
+            shipment["STATUS"] = action == ActionUpdate ? StatusUpdated : action == ActionLoad ? StatusLoaded : action == ActionPickShipment ? StatusPicked : status;
             if (action == ActionUpdate)
             {
                 data["SHIPMENT_CONTAINER"].RemoveAll(r => SameNumber(r["SHIPMENT_NUMBER"], shipment["SHIPMENT_NUMBER"]));

@@ -507,7 +507,8 @@ namespace Vallalor.Babel.Stubs.SapServer
                 }
             }
             string log = data.NextNumber("UNLOADING");
-            foreach (Row line in c.Table("PT_ITEM_CONTAINER"))
+            // EXCEPT_STATUS 1 = expected but missing: it did not come back.
+            foreach (Row line in c.Table("PT_ITEM_CONTAINER").Where(l => !l.Is("EXCEPT_STATUS", "1")))
             {
                 Row container = FindContainer(line["CONTAINERID"], line["BARCODE"]);
                 container["LOCKTYPE"] = string.Empty;

@@ -12,6 +12,9 @@ namespace Vallalor.Babel.Stubs.SapServer
 {
     public partial class Backend
     {
+        /// <summary>Movement types that release stock to free use: out of blocked (343), out of claimed (453), quality to free (321).</summary>
+        private static readonly string[] releases = { "343", "453", "321" };
+
         /// <summary>
         /// Posts a goods movement: each container in PT_ITEM_CONTAINER takes its item's target
         /// (MOVE_PLANT/MOVE_STLOC or PLANT/STGE_LOC, STCK_TYPE, MOVE_MAT as new product,
@@ -60,7 +63,13 @@ namespace Vallalor.Babel.Stubs.SapServer
                 }
                 container["PLANT"] = item["MOVE_PLANT"].Length > 0 ? item["MOVE_PLANT"] : item["PLANT"].Length > 0 ? item["PLANT"] : container["PLANT"];
                 container["STORAGELOC"] = item["MOVE_STLOC"].Length > 0 ? item["MOVE_STLOC"] : item["STGE_LOC"].Length > 0 ? item["STGE_LOC"] : container["STORAGELOC"];
-                if (item["STCK_TYPE"].Length > 0)
+                string movementType = c.In("PI_MOVEMENTTYPE").Length > 0 ? c.In("PI_MOVEMENTTYPE") : item["MOVE_TYPE"];
+                if (releases.Contains(movementType))
+                {
+                    // A release names the stock it leaves (blocked, claimed, quality); the container goes to free stock.
+                    container["STOCKTYPE"] = "1";
+                }
+                else if (item["STCK_TYPE"].Length > 0)
                 {
                     container["STOCKTYPE"] = item["STCK_TYPE"];
                 }

@@ -26,9 +26,11 @@ namespace Vallalor.Babel.Printing.Printer.Type {
 	        get { throw new NotSupportedException(); }
 	    }
 
+	    // The number of copies (batch labels); each copy sends the layout again.
 	    public int Quantity {
-	        set { throw new NotSupportedException(); }
+	        set { quantity = value; }
 	    }
+	    private int quantity = 1;
 
 	    public virtual void Print(IPrintLayout layout) {
             string com = session.User.ComPort;
@@ -57,6 +59,7 @@ namespace Vallalor.Babel.Printing.Printer.Type {
                 	Thread.Sleep(500);
                 }
 	            
+                for (int copy = 0; copy < quantity; copy++)
                 foreach (PrintItem content in layout.Items) {
 	                if (content.IsText) {
 		                serialPort.WriteLine(content.Text);
@@ -77,6 +80,8 @@ namespace Vallalor.Babel.Printing.Printer.Type {
 				log.Error("Error while printing: ", e);
 				BabelAppContext.BabelContext.Dialog.Show(manager.GetString("DELIVERY_CUSTOMERDETAILS_BUTTON_PRINTERROR"));
 	        } finally {
+	        	// The copies count for this print only (the printer instance is shared with the delivery note).
+	        	quantity = 1;
 	        	// The finally block closes and disposes again in case the write failed midway; its
 	        	// own errors are only logged so they do not hide the first one.
 	        	try {

@@ -4,7 +4,8 @@
 //   click ID          tap the view ID (a check box or radio button toggles as on a tap)
 //   check ID [on|off] tap the check box ID (or preference ID); with on/off only when it differs
 //   select ID TEXT    pick the item TEXT in the spinner ID (or the entry TEXT of a list preference)
-//   row ID N [CHILD]  tap row N (from 0) of the list ID, or the view CHILD inside that row
+//   row ID N [CHILD]  tap row N (from 0) of the list ID, or the view CHILD inside that row (a text
+//                     field gets the focus, and a following type of its id goes there)
 //   dialog TEXT       press the button (or list item) TEXT of the topmost dialog
 //   back              the back key: cancels a cancelable dialog, else goes to the activity
 // Views are looked up in the open dialogs (topmost first), then in the activity.
@@ -71,7 +72,9 @@ namespace Android.Host
 				edit.ChangeByUser(text);
 				return;
 			}
-			TextView view = Find(parts[0]) as TextView ?? throw new CommandException(parts[0] + " is not a text field");
+			// Of fields sharing an id (one in each list row) the one the user tapped, which has the focus, takes the text.
+			View focused = Device.Dialogs.Count == 0 ? Device.TopActivity?.CurrentFocus : null;
+			TextView view = (focused != null && focused.Id == AppResources.IdOf("Id", parts[0]) ? focused : Find(parts[0])) as TextView ?? throw new CommandException(parts[0] + " is not a text field");
 			Usable(view);
 			if (!(view is EditText))
 			{
@@ -159,7 +162,8 @@ namespace Android.Host
 					target = FindByName(target, parts[2]) ?? throw new CommandException("row " + row + " of " + parts[0] + " has no view " + parts[2]);
 					Usable(target);
 				}
-				if (!target.PerformClick() && !(target is CompoundButton))
+				// A tap on a text field focuses it.
+				if (!target.PerformClick() && !(target is CompoundButton) && !(target is EditText && target.RequestFocus()))
 				{
 					throw new CommandException("row " + row + " of " + parts[0] + " does not react to a tap");
 				}

@@ -190,6 +190,12 @@ namespace Android.Host
 				AddNote("system opens " + intent.Data + " (" + intent.Type + ")");
 				return;
 			}
+			if ((intent.Flags & ActivityFlags.NewTask) != 0 && intent.Action == Intent.ActionMain && Activities.Count > 0)
+			{
+				// The launcher intent of a running task brings that task to the front as it is; the
+				// app's task is the only one here and already in front.
+				return;
+			}
 			// On a device the launch goes through the system's activity manager (a round trip and the
 			// pause of the current activity) before the new activity is created, so the caller's
 			// thread goes on with its work first (the navigator sets the next action after it).
