@@ -87,7 +87,8 @@ namespace Babel.Tests
 				Assert.Contains( "activity GlLoginActivity", app.Do( "click DeliveryEndPerformanceDataOk" ) );
 				Assert.Equal( "06", app.Sap["DELIVERY"].First( d => d["DELIVERY_NUMBER"] == "0080000023" )["STATUS"] );
 				Assert.Equal( "0000100001", app.Sap["CONTAINDATA"].First( c => c["BARCODE"] == "CYL00065" )["CUSTOMERNUMBER"] );
-				Assert.Equal( "1042", app.Sap["SHIPMENT"].First( s => s["SHIPMENT_NUMBER"] == "0000001001" )["DISTANCE"] );
+				// driven: end mileage less start mileage
+				Assert.Equal( "42", app.Sap["SHIPMENT"].First( s => s["SHIPMENT_NUMBER"] == "0000001001" )["DISTANCE"] );
 			}
 		}
 

@@ -1,0 +1,73 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Babel.Tests
+{
+	/// <summary>
+	/// Issue 11: online delivery from the menu's online delivery button, with the delivery note printed on the
+	/// user's printer (a Zebra RW420 paired over Bluetooth) and the e-signature.
+	/// </summary>
+	public class DeliveryJobTests
+	{
+		private const string Printer = "printer-rw420";
+
+		/// <summary>Logs in with the user's printer and layout paired, and opens online delivery.</summary>
+		private static AppRun OnlineDelivery()
+		{
+			var app = new AppRun( "prefPrinterType=ZEBRA_RW420", "prefPrintLayout=ZEBRA_RW420", "prefBtPrinter=" + Printer );
+			Directory.CreateDirectory( Path.Combine( app.DeviceFolder, "bluetooth" ) );
+			File.WriteAllText( Path.Combine( app.DeviceFolder, "bluetooth", "paired.txt" ), Printer + "\n" );
+			app.Do( "type editTextUser BABEL" );
+			app.Do( "type editTextPasswd babel" );
+			app.Do( "click buttonOk" );
+			Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", app.Do( "click btOnlineDelivery" ) );
+			return app;
+		}
+
+		[Fact]
+		public void AnOpenDeliveryIsDeliveredPrintedAndBooked()
+		{
+			using( var app = OnlineDelivery() )
+			{
+				app.Do( "type DeliveryEnterDeliveryNumberDeliveryNumber 80000010" );
+				Assert.Contains( "Call before delivery", app.Do( "click DeliveryEnterDeliveryNumberOk" ) );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "dialog OK" ) );
+
+				app.Do( "click DeliveryMainDeliver" );
+				app.Do( "scan CYL00250" );
+				Assert.Contains( "ScannedQuantityValueLabel TextView \"2\"", app.Do( "scan CYL00251" ) );
+				app.Do( "click DeliveryDeliverContainersSave" );
+				app.Do( "click DeliveryMainReturn" );
+				app.Do( "scan CYL00254" );
+				Assert.Contains( "ScannedQuantityValueLabel TextView \"2\"", app.Do( "scan CYL00255" ) );
+				app.Do( "click DeliveryEmptyContainersSave" );
+
+				Assert.Contains( "activity DeliverySelectPrintLanguageActivity", app.Do( "click DeliveryMainPrintNote" ) );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliverySelectPrintLanguagePrint" ) );
+				string note = app.Printed( Printer );
+				Assert.Contains( "80000010", note );
+				Assert.Contains( "CYL00250, CYL00251", note );
+				Assert.Contains( "CYL00254, CYL00255", note );
+
+				Assert.Contains( "Complete delivery?", app.Do( "click DeliveryMainFinishDelivery" ) );
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", app.Do( "dialog Yes" ) );
+				foreach( string full in new[] { "CYL00250", "CYL00251" } )
+					Assert.Equal( "0000100001", app.Sap["CONTAINDATA"].Single( r => r["BARCODE"] == full )["CUSTOMERNUMBER"] );
+				foreach( string empty in new[] { "CYL00254", "CYL00255" } )
+					Assert.Equal( string.Empty, app.Sap["CONTAINDATA"].Single( r => r["BARCODE"] == empty )["CUSTOMERNUMBER"] );
+			}
+		}
+
+		[Fact]
+		public void ADeliveryNumberSapDoesNotKnowIsRefused()
+		{
+			using( var app = OnlineDelivery() )
+			{
+				app.Do( "type DeliveryEnterDeliveryNumberDeliveryNumber 80009999" );
+				Assert.Contains( "Delivery 80009999 not found", app.Do( "click DeliveryEnterDeliveryNumberOk" ) );
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", app.Do( "dialog OK" ) );
+			}
+		}
+	}
+}
