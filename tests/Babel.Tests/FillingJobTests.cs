@@ -87,5 +87,41 @@ namespace Babel.Tests
 				Assert.Contains( app.Sap["FILLUNTRACK"], r => r.Is( "MATNR", "600002" ) && r.Is( "BATCHNUMBER", "L00009" ) );
 			}
 		}
+
+		private static string FillCounter( AppRun app, string barcode )
+		{
+			return app.Sap.First( "CYLINDDATA", "CONTAINERID", app.Sap.First( "CONTAINDATA", "BARCODE", barcode )["CONTAINERID"] )["FILLCOUNTER"];
+		}
+
+		[Fact]
+		public void CheckFillingCounterRegistersAndResets()
+		{
+			using( var app = LoggedIn() )
+			{
+				Assert.Contains( "activity FillCheckFillingsNumberActivity", app.Do( "click btCheckFilling" ) );
+				Assert.Contains( "dialog \"Register for fill counter?\"", app.Do( "scan CYL00052" ) );
+				app.Do( "dialog Yes" );
+				Assert.Equal( "0", FillCounter( app, "CYL00052" ) );
+				Assert.Contains( "tv_container_barcode=\"CYL00005\" tv_fill_counter=\"12\"", app.Do( "scan CYL00005" ) );
+				app.Do( "click reset_container_button" );
+				Assert.Contains( "tv_container_barcode=\"CYL00005\" tv_fill_counter=\"0\"", app.Do( "dialog Yes" ) );
+				Assert.Equal( "0", FillCounter( app, "CYL00005" ) );
+			}
+		}
+
+		[Fact]
+		public void MassProductFillingCompletesTheProcessOrder()
+		{
+			using( var app = LoggedIn() )
+			{
+				Assert.Contains( "activity FillMassProductEnterProcessOrderActivity", app.Do( "click btFillMassProduct" ) );
+				app.Do( "type fillingStation_oeingabe CAL1" );
+				app.Do( "type processOrder_oeingabe 1000003" );
+				Assert.Contains( "FillMassProductDetailsQuantity EditText \"1000\"", app.Do( "click ok_btn" ) );
+				Assert.Contains( "activity FillMassProductEnterProcessOrderActivity", app.Do( "click FillMassProductDetailsComplete" ) );
+				Assert.Equal( 1000m, app.Sap.First( "PROCESS_ORDER", "PROCESS_ORDER", "000001000003" ).Dec( "IGMNG" ) );
+				Assert.Contains( app.Sap["FILLBATCH"], r => r.Is( "PROCESS_ORDER", "000001000003" ) && r.Is( "FILLSTATION", "CAL1" ) );
+			}
+		}
 	}
 }

@@ -185,9 +185,9 @@ namespace Vallalor.Babel.Workflow.Operation
 
                 if (dialogresult.Equals(BabelDialogResult.Yes))
                 {
-                    // After upload the result is Ok or Cancel, never Yes. The Yes case below is
-                    // reached only when upload was not attempted.
-                    dialogresult = session.UploadDelivery(delivery) ? BabelDialogResult.OK : BabelDialogResult.Cancel;
+                    // A successful upload stays Yes, so the Yes case below closes the delivery
+                    // (and prints a new one after creation); a failed one is Cancel.
+                    dialogresult = session.UploadDelivery(delivery) ? BabelDialogResult.Yes : BabelDialogResult.Cancel;
                     delivery.ResetNewNumber();
                 }
 

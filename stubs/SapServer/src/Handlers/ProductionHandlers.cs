@@ -348,7 +348,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 c.NotFound("007", c.In("PI_PO_NUMBER"));
                 return;
             }
-            c.ResultRow = Pick(order, "PO_DATE", "PO_NUMBER", "REF_DOC_NO");
+            c.ResultRow = Pick(order, "PO_DATE", "PO_NUMBER", "REF_DOC_NO", "VENDOR", "VENDOR_NAME", "CREATED_BY", "VALIDITY_START", "VALIDITY_END", "CROSS_COMPANY");
             c.Reply("PT_PO_ITEM", data["PO_ITEM"].Where(r => r.Is("PO_NUMBER", order["PO_NUMBER"])).Select(r => r.Copy()));
         }
 
