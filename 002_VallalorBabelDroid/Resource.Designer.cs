@@ -1171,2386 +1171,2383 @@ namespace Vallalor.Babel.Droid
 			public const int DeliveryCreateDeliveryStockEmpties = 2131230931;
 			
 			// aapt resource value: 0x7F0800D4
-			public const int DeliveryCreateDeliveryStockEmtpies = 2131230932;
+			public const int DeliveryCreateDeliveryStockOk = 2131230932;
 			
 			// aapt resource value: 0x7F0800D5
-			public const int DeliveryCreateDeliveryStockOk = 2131230933;
+			public const int DeliveryCreateDeliveryStockPurchGroup = 2131230933;
 			
 			// aapt resource value: 0x7F0800D6
-			public const int DeliveryCreateDeliveryStockPurchGroup = 2131230934;
+			public const int DeliveryCreateDeliveryStockPurchGroupLabel = 2131230934;
 			
 			// aapt resource value: 0x7F0800D7
-			public const int DeliveryCreateDeliveryStockPurchGroupLabel = 2131230935;
+			public const int DeliveryCreateDeliveryStockPurchOrg = 2131230935;
 			
 			// aapt resource value: 0x7F0800D8
-			public const int DeliveryCreateDeliveryStockPurchOrg = 2131230936;
+			public const int DeliveryCreateDeliveryStockPurchOrgLabel = 2131230936;
 			
 			// aapt resource value: 0x7F0800D9
-			public const int DeliveryCreateDeliveryStockPurchOrgLabel = 2131230937;
+			public const int DeliveryCreateDeliveryStockReceivingPlant = 2131230937;
 			
 			// aapt resource value: 0x7F0800DA
-			public const int DeliveryCreateDeliveryStockReceivingPlant = 2131230938;
+			public const int DeliveryCreateDeliveryStockReceivingPlantLabel = 2131230938;
 			
 			// aapt resource value: 0x7F0800DB
-			public const int DeliveryCreateDeliveryStockReceivingPlantLabel = 2131230939;
+			public const int DeliveryCreateDeliveryStockReceivingPlantList = 2131230939;
 			
 			// aapt resource value: 0x7F0800DC
-			public const int DeliveryCreateDeliveryStockReceivingPlantList = 2131230940;
+			public const int DeliveryCreateDeliveryStockSupplyingPlant = 2131230940;
 			
 			// aapt resource value: 0x7F0800DD
-			public const int DeliveryCreateDeliveryStockSupplyingPlant = 2131230941;
+			public const int DeliveryCreateDeliveryStockSupplyingPlantLabel = 2131230941;
 			
 			// aapt resource value: 0x7F0800DE
-			public const int DeliveryCreateDeliveryStockSupplyingPlantLabel = 2131230942;
+			public const int DeliveryCreateDeliveryStockVehicleId = 2131230942;
 			
 			// aapt resource value: 0x7F0800DF
-			public const int DeliveryCreateDeliveryStockVehicleId = 2131230943;
+			public const int DeliveryCreateDeliveryStockVehicleIdLabel = 2131230943;
 			
 			// aapt resource value: 0x7F0800E0
-			public const int DeliveryCreateDeliveryStockVehicleIdLabel = 2131230944;
+			public const int DeliveryCreateDeliveryStockVehicleIdMandatory = 2131230944;
 			
 			// aapt resource value: 0x7F0800E1
-			public const int DeliveryCreateDeliveryStockVehicleIdMandatory = 2131230945;
+			public const int DeliveryCreateDeliveryVehicleId = 2131230945;
 			
 			// aapt resource value: 0x7F0800E2
-			public const int DeliveryCreateDeliveryVehicleId = 2131230946;
+			public const int DeliveryCreateDeliveryVehicleIdLabel = 2131230946;
 			
 			// aapt resource value: 0x7F0800E3
-			public const int DeliveryCreateDeliveryVehicleIdLabel = 2131230947;
+			public const int DeliveryCreateDeliveryVehicleIdMandatory = 2131230947;
 			
 			// aapt resource value: 0x7F0800E4
-			public const int DeliveryCreateDeliveryVehicleIdMandatory = 2131230948;
+			public const int DeliveryDeliverContainersBarcode = 2131230948;
 			
 			// aapt resource value: 0x7F0800E5
-			public const int DeliveryDeliverContainersBarcode = 2131230949;
+			public const int DeliveryDeliverContainersBarcodeLabel = 2131230949;
 			
 			// aapt resource value: 0x7F0800E6
-			public const int DeliveryDeliverContainersBarcodeLabel = 2131230950;
+			public const int DeliveryDeliverContainersCancel = 2131230950;
 			
 			// aapt resource value: 0x7F0800E7
-			public const int DeliveryDeliverContainersCancel = 2131230951;
+			public const int DeliveryDeliverContainersDeliveryNoLabel = 2131230951;
 			
 			// aapt resource value: 0x7F0800E8
-			public const int DeliveryDeliverContainersDeliveryNoLabel = 2131230952;
+			public const int DeliveryDeliverContainersDeliveryNumber = 2131230952;
 			
 			// aapt resource value: 0x7F0800E9
-			public const int DeliveryDeliverContainersDeliveryNumber = 2131230953;
+			public const int DeliveryDeliverContainersOk = 2131230953;
 			
 			// aapt resource value: 0x7F0800EA
-			public const int DeliveryDeliverContainersOk = 2131230954;
+			public const int DeliveryDeliverContainersProductList = 2131230954;
 			
 			// aapt resource value: 0x7F0800EB
-			public const int DeliveryDeliverContainersProductList = 2131230955;
+			public const int DeliveryDeliverContainersProductListFullSize = 2131230955;
 			
 			// aapt resource value: 0x7F0800EC
-			public const int DeliveryDeliverContainersProductListFullSize = 2131230956;
+			public const int DeliveryDeliverContainersSave = 2131230956;
 			
 			// aapt resource value: 0x7F0800ED
-			public const int DeliveryDeliverContainersSave = 2131230957;
+			public const int DeliveryDeliverContainersScannedQuantityLabel = 2131230957;
 			
 			// aapt resource value: 0x7F0800EE
-			public const int DeliveryDeliverContainersScannedQuantityLabel = 2131230958;
+			public const int DeliveryDeliverContainersScannedQuantityValueLabel = 2131230958;
 			
 			// aapt resource value: 0x7F0800EF
-			public const int DeliveryDeliverContainersScannedQuantityValueLabel = 2131230959;
+			public const int DeliveryEmptyContainersBarcode = 2131230959;
 			
 			// aapt resource value: 0x7F0800F0
-			public const int DeliveryEmptyContainersBarcode = 2131230960;
+			public const int DeliveryEmptyContainersBarcodeLabel = 2131230960;
 			
 			// aapt resource value: 0x7F0800F1
-			public const int DeliveryEmptyContainersBarcodeLabel = 2131230961;
+			public const int DeliveryEmptyContainersCancel = 2131230961;
 			
 			// aapt resource value: 0x7F0800F2
-			public const int DeliveryEmptyContainersCancel = 2131230962;
+			public const int DeliveryEmptyContainersChangeProduct = 2131230962;
 			
 			// aapt resource value: 0x7F0800F3
-			public const int DeliveryEmptyContainersChangeProduct = 2131230963;
+			public const int DeliveryEmptyContainersDeliveryNoLabel = 2131230963;
 			
 			// aapt resource value: 0x7F0800F4
-			public const int DeliveryEmptyContainersDeliveryNoLabel = 2131230964;
+			public const int DeliveryEmptyContainersDeliveryNumber = 2131230964;
 			
 			// aapt resource value: 0x7F0800F5
-			public const int DeliveryEmptyContainersDeliveryNumber = 2131230965;
+			public const int DeliveryEmptyContainersOk = 2131230965;
 			
 			// aapt resource value: 0x7F0800F6
-			public const int DeliveryEmptyContainersOk = 2131230966;
+			public const int DeliveryEmptyContainersProductList = 2131230966;
 			
 			// aapt resource value: 0x7F0800F7
-			public const int DeliveryEmptyContainersProductList = 2131230967;
+			public const int DeliveryEmptyContainersProductListFullSize = 2131230967;
 			
 			// aapt resource value: 0x7F0800F8
-			public const int DeliveryEmptyContainersProductListFullSize = 2131230968;
+			public const int DeliveryEmptyContainersSave = 2131230968;
 			
 			// aapt resource value: 0x7F0800F9
-			public const int DeliveryEmptyContainersSave = 2131230969;
+			public const int DeliveryEmptyContainersScannedQuantityLabel = 2131230969;
 			
 			// aapt resource value: 0x7F0800FA
-			public const int DeliveryEmptyContainersScannedQuantityLabel = 2131230970;
+			public const int DeliveryEmptyContainersScannedQuantityValueLabel = 2131230970;
 			
 			// aapt resource value: 0x7F0800FB
-			public const int DeliveryEmptyContainersScannedQuantityValueLabel = 2131230971;
+			public const int DeliveryEndPerformanceDataDate = 2131230971;
 			
 			// aapt resource value: 0x7F0800FC
-			public const int DeliveryEndPerformanceDataDate = 2131230972;
+			public const int DeliveryEndPerformanceDataDateLabel = 2131230972;
 			
 			// aapt resource value: 0x7F0800FD
-			public const int DeliveryEndPerformanceDataDateLabel = 2131230973;
+			public const int DeliveryEndPerformanceDataDistance = 2131230973;
 			
 			// aapt resource value: 0x7F0800FE
-			public const int DeliveryEndPerformanceDataDistance = 2131230974;
+			public const int DeliveryEndPerformanceDataDistanceLabel = 2131230974;
 			
 			// aapt resource value: 0x7F0800FF
-			public const int DeliveryEndPerformanceDataDistanceLabel = 2131230975;
+			public const int DeliveryEndPerformanceDataDistanceUnit = 2131230975;
 			
 			// aapt resource value: 0x7F080100
-			public const int DeliveryEndPerformanceDataDistanceUnit = 2131230976;
+			public const int DeliveryEndPerformanceDataDistanceUnitLabel = 2131230976;
 			
 			// aapt resource value: 0x7F080101
-			public const int DeliveryEndPerformanceDataDistanceUnitLabel = 2131230977;
+			public const int DeliveryEndPerformanceDataEndPlant = 2131230977;
 			
 			// aapt resource value: 0x7F080102
-			public const int DeliveryEndPerformanceDataEndPlant = 2131230978;
+			public const int DeliveryEndPerformanceDataEndPlantlabel = 2131230978;
 			
 			// aapt resource value: 0x7F080103
-			public const int DeliveryEndPerformanceDataEndPlantlabel = 2131230979;
+			public const int DeliveryEndPerformanceDataOk = 2131230979;
 			
 			// aapt resource value: 0x7F080104
-			public const int DeliveryEndPerformanceDataOk = 2131230980;
+			public const int DeliveryEndPerformanceDataRestDescriptionLabel = 2131230980;
 			
 			// aapt resource value: 0x7F080105
-			public const int DeliveryEndPerformanceDataRestDescriptionLabel = 2131230981;
+			public const int DeliveryEndPerformanceDataRestLabel = 2131230981;
 			
 			// aapt resource value: 0x7F080106
-			public const int DeliveryEndPerformanceDataRestLabel = 2131230982;
+			public const int DeliveryEndPerformanceDataRestTime = 2131230982;
 			
 			// aapt resource value: 0x7F080107
-			public const int DeliveryEndPerformanceDataRestTime = 2131230983;
+			public const int DeliveryEndPerformanceDataTime = 2131230983;
 			
 			// aapt resource value: 0x7F080108
-			public const int DeliveryEndPerformanceDataTime = 2131230984;
+			public const int DeliveryEndPerformanceDataTimeLabel = 2131230984;
 			
 			// aapt resource value: 0x7F080109
-			public const int DeliveryEndPerformanceDataTimeLabel = 2131230985;
+			public const int DeliveryEnterClaimDataCancel = 2131230985;
 			
 			// aapt resource value: 0x7F08010A
-			public const int DeliveryEnterClaimDataCancel = 2131230986;
+			public const int DeliveryEnterClaimDataDescriptionLabel = 2131230986;
 			
 			// aapt resource value: 0x7F08010B
-			public const int DeliveryEnterClaimDataDescriptionLabel = 2131230987;
+			public const int DeliveryEnterClaimDataDocumentNumber = 2131230987;
 			
 			// aapt resource value: 0x7F08010C
-			public const int DeliveryEnterClaimDataDocumentNumber = 2131230988;
+			public const int DeliveryEnterClaimDataDocumentNumberLabel = 2131230988;
 			
 			// aapt resource value: 0x7F08010D
-			public const int DeliveryEnterClaimDataDocumentNumberLabel = 2131230989;
+			public const int DeliveryEnterClaimDataOk = 2131230989;
 			
 			// aapt resource value: 0x7F08010E
-			public const int DeliveryEnterClaimDataOk = 2131230990;
+			public const int DeliveryEnterClaimDataOrderReasons = 2131230990;
 			
 			// aapt resource value: 0x7F08010F
-			public const int DeliveryEnterClaimDataOrderReasons = 2131230991;
+			public const int DeliveryEnterDeliveryNumberDeleteOfflineData = 2131230991;
 			
 			// aapt resource value: 0x7F080110
-			public const int DeliveryEnterDeliveryNumberDeleteOfflineData = 2131230992;
+			public const int DeliveryEnterDeliveryNumberDeleteOfflineDataCheckBox = 2131230992;
 			
 			// aapt resource value: 0x7F080111
-			public const int DeliveryEnterDeliveryNumberDeleteOfflineDataCheckBox = 2131230993;
+			public const int DeliveryEnterDeliveryNumberDeliveryNoLabel = 2131230993;
 			
 			// aapt resource value: 0x7F080112
-			public const int DeliveryEnterDeliveryNumberDeliveryNoLabel = 2131230994;
+			public const int DeliveryEnterDeliveryNumberDeliveryNumber = 2131230994;
 			
 			// aapt resource value: 0x7F080113
-			public const int DeliveryEnterDeliveryNumberDeliveryNumber = 2131230995;
+			public const int DeliveryEnterDeliveryNumberExit = 2131230995;
 			
 			// aapt resource value: 0x7F080114
-			public const int DeliveryEnterDeliveryNumberExit = 2131230996;
+			public const int DeliveryEnterDeliveryNumberNewDelivery = 2131230996;
 			
 			// aapt resource value: 0x7F080115
-			public const int DeliveryEnterDeliveryNumberNewDelivery = 2131230997;
+			public const int DeliveryEnterDeliveryNumberNewDeliveryOnCostcenter = 2131230997;
 			
 			// aapt resource value: 0x7F080116
-			public const int DeliveryEnterDeliveryNumberNewDeliveryOnCostcenter = 2131230998;
+			public const int DeliveryEnterDeliveryNumberNewDeliveryOnProductionOrder = 2131230998;
 			
 			// aapt resource value: 0x7F080117
-			public const int DeliveryEnterDeliveryNumberNewDeliveryOnProductionOrder = 2131230999;
+			public const int DeliveryEnterDeliveryNumberNewDeliveryStock = 2131230999;
 			
 			// aapt resource value: 0x7F080118
-			public const int DeliveryEnterDeliveryNumberNewDeliveryStock = 2131231000;
+			public const int DeliveryEnterDeliveryNumberOk = 2131231000;
 			
 			// aapt resource value: 0x7F080119
-			public const int DeliveryEnterDeliveryNumberOk = 2131231001;
+			public const int DeliveryEnterDeliveryNumberSync = 2131231001;
 			
 			// aapt resource value: 0x7F08011A
-			public const int DeliveryEnterDeliveryNumberSync = 2131231002;
+			public const int DeliveryEnterHeaderTextHeader = 2131231002;
 			
 			// aapt resource value: 0x7F08011B
-			public const int DeliveryEnterHeaderTextHeader = 2131231003;
+			public const int DeliveryEnterHeaderTextHeaderTextLabel = 2131231003;
 			
 			// aapt resource value: 0x7F08011C
-			public const int DeliveryEnterHeaderTextHeaderTextLabel = 2131231004;
+			public const int DeliveryEnterHeaderTextOk = 2131231004;
 			
 			// aapt resource value: 0x7F08011D
-			public const int DeliveryEnterHeaderTextOk = 2131231005;
+			public const int DeliveryEnterHeaderTextReset = 2131231005;
 			
 			// aapt resource value: 0x7F08011E
-			public const int DeliveryEnterHeaderTextReset = 2131231006;
+			public const int DeliveryEnterHeaderTextTextId = 2131231006;
 			
 			// aapt resource value: 0x7F08011F
-			public const int DeliveryEnterHeaderTextTextId = 2131231007;
+			public const int DeliveryEnterHeaderTextTextIdLabel = 2131231007;
 			
 			// aapt resource value: 0x7F080120
-			public const int DeliveryEnterHeaderTextTextIdLabel = 2131231008;
+			public const int deliveryESignBarcodeLine = 2131231008;
 			
 			// aapt resource value: 0x7F080121
-			public const int deliveryESignBarcodeLine = 2131231009;
+			public const int deliveryESignBatch = 2131231009;
 			
 			// aapt resource value: 0x7F080122
-			public const int deliveryESignBatch = 2131231010;
+			public const int deliveryESignBatchQuantity = 2131231010;
 			
 			// aapt resource value: 0x7F080123
-			public const int deliveryESignBatchQuantity = 2131231011;
+			public const int deliveryESignCommentText = 2131231011;
 			
 			// aapt resource value: 0x7F080124
-			public const int deliveryESignCommentText = 2131231012;
+			public const int DeliveryESignComplete = 2131231012;
 			
 			// aapt resource value: 0x7F080125
-			public const int DeliveryESignComplete = 2131231013;
+			public const int deliveryESignDataLayout = 2131231013;
 			
 			// aapt resource value: 0x7F080126
-			public const int deliveryESignDataLayout = 2131231014;
+			public const int deliveryESignDataView = 2131231014;
 			
 			// aapt resource value: 0x7F080127
-			public const int deliveryESignDataView = 2131231015;
+			public const int deliveryESignHeaderLabel = 2131231015;
 			
 			// aapt resource value: 0x7F080128
-			public const int deliveryESignHeaderLabel = 2131231016;
+			public const int deliveryESignHeaderValue = 2131231016;
 			
 			// aapt resource value: 0x7F080129
-			public const int deliveryESignHeaderValue = 2131231017;
+			public const int deliveryESignItemListHeaderDescription = 2131231017;
 			
 			// aapt resource value: 0x7F08012A
-			public const int deliveryESignItemListHeaderDescription = 2131231018;
+			public const int deliveryESignItemListHeaderDescription2 = 2131231018;
 			
 			// aapt resource value: 0x7F08012B
-			public const int deliveryESignItemListHeaderDescription2 = 2131231019;
+			public const int deliveryESignItemListHeaderInfo = 2131231019;
 			
 			// aapt resource value: 0x7F08012C
-			public const int deliveryESignItemListHeaderInfo = 2131231020;
+			public const int deliveryESignItemListHeaderQuantity = 2131231020;
 			
 			// aapt resource value: 0x7F08012D
-			public const int deliveryESignItemListHeaderQuantity = 2131231021;
+			public const int deliveryESignItemListItemDescription = 2131231021;
 			
 			// aapt resource value: 0x7F08012E
-			public const int deliveryESignItemListItemDescription = 2131231022;
+			public const int deliveryESignItemListItemMaterialNumber = 2131231022;
 			
 			// aapt resource value: 0x7F08012F
-			public const int deliveryESignItemListItemMaterialNumber = 2131231023;
+			public const int deliveryESignItemListItemQuantity = 2131231023;
 			
 			// aapt resource value: 0x7F080130
-			public const int deliveryESignItemListItemQuantity = 2131231024;
+			public const int DeliveryESignLastPage = 2131231024;
 			
 			// aapt resource value: 0x7F080131
-			public const int DeliveryESignLastPage = 2131231025;
+			public const int DeliveryESignPageLabel = 2131231025;
 			
 			// aapt resource value: 0x7F080132
-			public const int DeliveryESignPageLabel = 2131231026;
+			public const int DeliveryESignResetSignature = 2131231026;
 			
 			// aapt resource value: 0x7F080133
-			public const int DeliveryESignResetSignature = 2131231027;
+			public const int deliveryESignSignatureDescription = 2131231027;
 			
 			// aapt resource value: 0x7F080134
-			public const int deliveryESignSignatureDescription = 2131231028;
+			public const int deliveryESignSignatureFooter = 2131231028;
 			
 			// aapt resource value: 0x7F080135
-			public const int deliveryESignSignatureFooter = 2131231029;
+			public const int deliveryESignSignatureInfo = 2131231029;
 			
 			// aapt resource value: 0x7F080136
-			public const int deliveryESignSignatureInfo = 2131231030;
+			public const int deliveryESignSignatureView = 2131231030;
 			
 			// aapt resource value: 0x7F080137
-			public const int deliveryESignSignatureView = 2131231031;
+			public const int deliveryESignSummaryLineContainerType = 2131231031;
 			
 			// aapt resource value: 0x7F080138
-			public const int deliveryESignSummaryLineContainerType = 2131231032;
+			public const int deliveryESignSummaryLineQuantity = 2131231032;
 			
 			// aapt resource value: 0x7F080139
-			public const int deliveryESignSummaryLineQuantity = 2131231033;
+			public const int DeliveryExtraServicesBarcode = 2131231033;
 			
 			// aapt resource value: 0x7F08013A
-			public const int DeliveryExtraServicesBarcode = 2131231034;
+			public const int DeliveryExtraServicesBarcodeLabel = 2131231034;
 			
 			// aapt resource value: 0x7F08013B
-			public const int DeliveryExtraServicesBarcodeLabel = 2131231035;
+			public const int DeliveryExtraServicesCancel = 2131231035;
 			
 			// aapt resource value: 0x7F08013C
-			public const int DeliveryExtraServicesCancel = 2131231036;
+			public const int DeliveryExtraServicesDeliveryNoLabel = 2131231036;
 			
 			// aapt resource value: 0x7F08013D
-			public const int DeliveryExtraServicesDeliveryNoLabel = 2131231037;
+			public const int DeliveryExtraServicesDeliveryNumber = 2131231037;
 			
 			// aapt resource value: 0x7F08013E
-			public const int DeliveryExtraServicesDeliveryNumber = 2131231038;
+			public const int DeliveryExtraServicesExtraService = 2131231038;
 			
 			// aapt resource value: 0x7F08013F
-			public const int DeliveryExtraServicesExtraService = 2131231039;
+			public const int DeliveryExtraServicesOk = 2131231039;
 			
 			// aapt resource value: 0x7F080140
-			public const int DeliveryExtraServicesOk = 2131231040;
+			public const int DeliveryExtraServicesProductList = 2131231040;
 			
 			// aapt resource value: 0x7F080141
-			public const int DeliveryExtraServicesProductList = 2131231041;
+			public const int DeliveryExtraServicesProductListFullSize = 2131231041;
 			
 			// aapt resource value: 0x7F080142
-			public const int DeliveryExtraServicesProductListFullSize = 2131231042;
+			public const int DeliveryExtraServicesSave = 2131231042;
 			
 			// aapt resource value: 0x7F080143
-			public const int DeliveryExtraServicesSave = 2131231043;
+			public const int DeliveryExtraServicesScannedQuantityLabel = 2131231043;
 			
 			// aapt resource value: 0x7F080144
-			public const int DeliveryExtraServicesScannedQuantityLabel = 2131231044;
+			public const int DeliveryExtraServicesScannedQuantityValueLabel = 2131231044;
 			
 			// aapt resource value: 0x7F080145
-			public const int DeliveryExtraServicesScannedQuantityValueLabel = 2131231045;
+			public const int DeliveryMainAddressLabel = 2131231045;
 			
 			// aapt resource value: 0x7F080146
-			public const int DeliveryMainAddressLabel = 2131231046;
+			public const int DeliveryMainClaim = 2131231046;
 			
 			// aapt resource value: 0x7F080147
-			public const int DeliveryMainClaim = 2131231047;
+			public const int DeliveryMainCustomerNoLabel = 2131231047;
 			
 			// aapt resource value: 0x7F080148
-			public const int DeliveryMainCustomerNoLabel = 2131231048;
+			public const int DeliveryMainDeliver = 2131231048;
 			
 			// aapt resource value: 0x7F080149
-			public const int DeliveryMainDeliver = 2131231049;
+			public const int DeliveryMainDeliverCostcenter = 2131231049;
 			
 			// aapt resource value: 0x7F08014A
-			public const int DeliveryMainDeliverCostcenter = 2131231050;
+			public const int DeliveryMainDeliverProductionOrder = 2131231050;
 			
 			// aapt resource value: 0x7F08014B
-			public const int DeliveryMainDeliverProductionOrder = 2131231051;
+			public const int DeliveryMainDeliveryDate = 2131231051;
 			
 			// aapt resource value: 0x7F08014C
-			public const int DeliveryMainDeliveryDate = 2131231052;
+			public const int DeliveryMainDeliveryDateLabel = 2131231052;
 			
 			// aapt resource value: 0x7F08014D
-			public const int DeliveryMainDeliveryDateLabel = 2131231053;
+			public const int DeliveryMainDeliveryNumber = 2131231053;
 			
 			// aapt resource value: 0x7F08014E
-			public const int DeliveryMainDeliveryNumber = 2131231054;
+			public const int DeliveryMainDeliveryNumberLabel = 2131231054;
 			
 			// aapt resource value: 0x7F08014F
-			public const int DeliveryMainDeliveryNumberLabel = 2131231055;
+			public const int DeliveryMainExtraServices = 2131231055;
 			
 			// aapt resource value: 0x7F080150
-			public const int DeliveryMainExtraServices = 2131231056;
+			public const int DeliveryMainFinishDelivery = 2131231056;
 			
 			// aapt resource value: 0x7F080151
-			public const int DeliveryMainFinishDelivery = 2131231057;
+			public const int DeliveryMainHeaderText = 2131231057;
 			
 			// aapt resource value: 0x7F080152
-			public const int DeliveryMainHeaderText = 2131231058;
+			public const int DeliveryMainKunNr = 2131231058;
 			
 			// aapt resource value: 0x7F080153
-			public const int DeliveryMainKunNr = 2131231059;
+			public const int DeliveryMainName1 = 2131231059;
 			
 			// aapt resource value: 0x7F080154
-			public const int DeliveryMainName1 = 2131231060;
+			public const int DeliveryMainNameLabel = 2131231060;
 			
 			// aapt resource value: 0x7F080155
-			public const int DeliveryMainNameLabel = 2131231061;
+			public const int DeliveryMainOtherDelivery = 2131231061;
 			
 			// aapt resource value: 0x7F080156
-			public const int DeliveryMainOtherDelivery = 2131231062;
+			public const int DeliveryMainPrintNote = 2131231062;
 			
 			// aapt resource value: 0x7F080157
-			public const int DeliveryMainPrintNote = 2131231063;
+			public const int DeliveryMainReturn = 2131231063;
 			
 			// aapt resource value: 0x7F080158
-			public const int DeliveryMainReturn = 2131231064;
+			public const int DeliveryMainStras = 2131231064;
 			
 			// aapt resource value: 0x7F080159
-			public const int DeliveryMainStras = 2131231065;
+			public const int DeliveryMainZipCity = 2131231065;
 			
 			// aapt resource value: 0x7F08015A
-			public const int DeliveryMainZipCity = 2131231066;
+			public const int DeliverySelectDeliveryCustomerAddressLabel = 2131231066;
 			
 			// aapt resource value: 0x7F08015B
-			public const int DeliverySelectDeliveryCustomerAddressLabel = 2131231067;
+			public const int DeliverySelectDeliveryCustomerNameLabel = 2131231067;
 			
 			// aapt resource value: 0x7F08015C
-			public const int DeliverySelectDeliveryCustomerNameLabel = 2131231068;
+			public const int DeliverySelectDeliveryCustomerNoLabel = 2131231068;
 			
 			// aapt resource value: 0x7F08015D
-			public const int DeliverySelectDeliveryCustomerNoLabel = 2131231069;
+			public const int DeliverySelectDeliveryDeliveryNumber = 2131231069;
 			
 			// aapt resource value: 0x7F08015E
-			public const int DeliverySelectDeliveryDeliveryNumber = 2131231070;
+			public const int DeliverySelectDeliveryDeliveryNumberLabel = 2131231070;
 			
 			// aapt resource value: 0x7F08015F
-			public const int DeliverySelectDeliveryDeliveryNumberLabel = 2131231071;
+			public const int DeliverySelectDeliveryOk = 2131231071;
 			
 			// aapt resource value: 0x7F080160
-			public const int DeliverySelectDeliveryOk = 2131231072;
+			public const int DeliverySelectPrintLanguageCallingCard = 2131231072;
 			
 			// aapt resource value: 0x7F080161
-			public const int DeliverySelectPrintLanguageCallingCard = 2131231073;
+			public const int DeliverySelectPrintLanguageCustomerAbsent = 2131231073;
 			
 			// aapt resource value: 0x7F080162
-			public const int DeliverySelectPrintLanguageCustomerAbsent = 2131231074;
+			public const int DeliverySelectPrintLanguageEnterNameLabel = 2131231074;
 			
 			// aapt resource value: 0x7F080163
-			public const int DeliverySelectPrintLanguageEnterNameLabel = 2131231075;
+			public const int DeliverySelectPrintLanguageESign = 2131231075;
 			
 			// aapt resource value: 0x7F080164
-			public const int DeliverySelectPrintLanguageESign = 2131231076;
+			public const int DeliverySelectPrintLanguageFree = 2131231076;
 			
 			// aapt resource value: 0x7F080165
-			public const int DeliverySelectPrintLanguageFree = 2131231077;
+			public const int DeliverySelectPrintLanguageFreeTextLabel = 2131231077;
 			
 			// aapt resource value: 0x7F080166
-			public const int DeliverySelectPrintLanguageFreeTextLabel = 2131231078;
+			public const int DeliverySelectPrintLanguageLanguage = 2131231078;
 			
 			// aapt resource value: 0x7F080167
-			public const int DeliverySelectPrintLanguageLanguage = 2131231079;
+			public const int DeliverySelectPrintLanguagePrint = 2131231079;
 			
 			// aapt resource value: 0x7F080168
-			public const int DeliverySelectPrintLanguagePrint = 2131231080;
+			public const int DeliverySelectPrintLanguagePrintSignature = 2131231080;
 			
 			// aapt resource value: 0x7F080169
-			public const int DeliverySelectPrintLanguagePrintSignature = 2131231081;
+			public const int DeliverySelectPrintLanguageSelctLanguageLabel = 2131231081;
 			
 			// aapt resource value: 0x7F08016A
-			public const int DeliverySelectPrintLanguageSelctLanguageLabel = 2131231082;
+			public const int DeliverySelectPrintLanguageSignerName = 2131231082;
 			
 			// aapt resource value: 0x7F08016B
-			public const int DeliverySelectPrintLanguageSignerName = 2131231083;
+			public const int DeliverySelectProductClassBarcode = 2131231083;
 			
 			// aapt resource value: 0x7F08016C
-			public const int DeliverySelectProductClassBarcode = 2131231084;
+			public const int DeliverySelectProductClassBarcodeLabel = 2131231084;
 			
 			// aapt resource value: 0x7F08016D
-			public const int DeliverySelectProductClassBarcodeLabel = 2131231085;
+			public const int DeliverySelectProductClassBatchNumber = 2131231085;
 			
 			// aapt resource value: 0x7F08016E
-			public const int DeliverySelectProductClassBatchNumber = 2131231086;
+			public const int DeliverySelectProductClassBatchNumberLabel = 2131231086;
 			
 			// aapt resource value: 0x7F08016F
-			public const int DeliverySelectProductClassBatchNumberLabel = 2131231087;
+			public const int DeliverySelectProductClassBottleLabel = 2131231087;
 			
 			// aapt resource value: 0x7F080170
-			public const int DeliverySelectProductClassBottleLabel = 2131231088;
+			public const int DeliverySelectProductClassBundleLabel = 2131231088;
 			
 			// aapt resource value: 0x7F080171
-			public const int DeliverySelectProductClassBundleLabel = 2131231089;
+			public const int DeliverySelectProductClassCancel = 2131231089;
 			
 			// aapt resource value: 0x7F080172
-			public const int DeliverySelectProductClassCancel = 2131231090;
+			public const int DeliverySelectProductClassContainerTypeLabel = 2131231090;
 			
 			// aapt resource value: 0x7F080173
-			public const int DeliverySelectProductClassContainerTypeLabel = 2131231091;
+			public const int DeliverySelectProductClassCustomerPropertyIs = 2131231091;
 			
 			// aapt resource value: 0x7F080174
-			public const int DeliverySelectProductClassCustomerPropertyIs = 2131231092;
+			public const int DeliverySelectProductClassCustomerPropertyLabel = 2131231092;
 			
 			// aapt resource value: 0x7F080175
-			public const int DeliverySelectProductClassCustomerPropertyLabel = 2131231093;
+			public const int DeliverySelectProductClassDescription = 2131231093;
 			
 			// aapt resource value: 0x7F080176
-			public const int DeliverySelectProductClassDescription = 2131231094;
+			public const int DeliverySelectProductClassGenericContainerLabel = 2131231094;
 			
 			// aapt resource value: 0x7F080177
-			public const int DeliverySelectProductClassGenericContainerLabel = 2131231095;
+			public const int DeliverySelectProductClassIceBoxLabel = 2131231095;
 			
 			// aapt resource value: 0x7F080178
-			public const int DeliverySelectProductClassIceBoxLabel = 2131231096;
+			public const int DeliverySelectProductClassInhouse = 2131231096;
 			
 			// aapt resource value: 0x7F080179
-			public const int DeliverySelectProductClassInhouse = 2131231097;
+			public const int DeliverySelectProductClassOk = 2131231097;
 			
 			// aapt resource value: 0x7F08017A
-			public const int DeliverySelectProductClassOk = 2131231098;
+			public const int DeliverySelectProductClassPalletLabel = 2131231098;
 			
 			// aapt resource value: 0x7F08017B
-			public const int DeliverySelectProductClassPalletLabel = 2131231099;
+			public const int DeliverySelectProductClassProductNoLabel = 2131231099;
 			
 			// aapt resource value: 0x7F08017C
-			public const int DeliverySelectProductClassProductNoLabel = 2131231100;
+			public const int DeliverySelectProductClassProductNumber = 2131231100;
 			
 			// aapt resource value: 0x7F08017D
-			public const int DeliverySelectProductClassProductNumber = 2131231101;
+			public const int DeliverySelectProductClassSearch = 2131231101;
 			
 			// aapt resource value: 0x7F08017E
-			public const int DeliverySelectProductClassSearch = 2131231102;
+			public const int DeliverySelectProductClassValuation = 2131231102;
 			
 			// aapt resource value: 0x7F08017F
-			public const int DeliverySelectProductClassValuation = 2131231103;
+			public const int distance_label = 2131231103;
 			
 			// aapt resource value: 0x7F080180
-			public const int distance_label = 2131231104;
+			public const int distance_text_edit = 2131231104;
 			
 			// aapt resource value: 0x7F080181
-			public const int distance_text_edit = 2131231105;
+			public const int distance_unit_text_view = 2131231105;
 			
 			// aapt resource value: 0x7F080182
-			public const int distance_unit_text_view = 2131231106;
+			public const int editTextBarcode = 2131231106;
 			
 			// aapt resource value: 0x7F080183
-			public const int editTextBarcode = 2131231107;
+			public const int editTextBarcodeEmpty = 2131231107;
 			
 			// aapt resource value: 0x7F080184
-			public const int editTextBarcodeEmpty = 2131231108;
+			public const int editTextNewPasswd = 2131231108;
 			
 			// aapt resource value: 0x7F080185
-			public const int editTextNewPasswd = 2131231109;
+			public const int editTextPasswd = 2131231109;
 			
 			// aapt resource value: 0x7F080186
-			public const int editTextPasswd = 2131231110;
+			public const int editTextPlant = 2131231110;
 			
 			// aapt resource value: 0x7F080187
-			public const int editTextPlant = 2131231111;
+			public const int editTextProductBarcode = 2131231111;
 			
 			// aapt resource value: 0x7F080188
-			public const int editTextProductBarcode = 2131231112;
+			public const int editTextQtyBottles = 2131231112;
 			
 			// aapt resource value: 0x7F080189
-			public const int editTextQtyBottles = 2131231113;
+			public const int editTextReenterPasswd = 2131231113;
 			
 			// aapt resource value: 0x7F08018A
-			public const int editTextReenterPasswd = 2131231114;
+			public const int editTextRfid = 2131231114;
 			
 			// aapt resource value: 0x7F08018B
-			public const int editTextRfid = 2131231115;
+			public const int editTextUser = 2131231115;
 			
 			// aapt resource value: 0x7F08018C
-			public const int editTextUser = 2131231116;
+			public const int fill_filling_number_list = 2131231116;
 			
 			// aapt resource value: 0x7F08018D
-			public const int fill_filling_number_list = 2131231117;
+			public const int FillEnterBatchNumberBarcodeLabel = 2131231117;
 			
 			// aapt resource value: 0x7F08018E
-			public const int FillEnterBatchNumberBarcodeLabel = 2131231118;
+			public const int FillEnterBatchNumberBatchNumber = 2131231118;
 			
 			// aapt resource value: 0x7F08018F
-			public const int FillEnterBatchNumberBatchNumber = 2131231119;
+			public const int FillEnterBatchNumberOk = 2131231119;
 			
 			// aapt resource value: 0x7F080190
-			public const int FillEnterBatchNumberOk = 2131231120;
+			public const int FillEnterProcessOrderCancel = 2131231120;
 			
 			// aapt resource value: 0x7F080191
-			public const int FillEnterProcessOrderCancel = 2131231121;
+			public const int FillEnterProcessOrderOk = 2131231121;
 			
 			// aapt resource value: 0x7F080192
-			public const int FillEnterProcessOrderOk = 2131231122;
+			public const int FillEnterProcessOrderProcessOrder = 2131231122;
 			
 			// aapt resource value: 0x7F080193
-			public const int FillEnterProcessOrderProcessOrder = 2131231123;
+			public const int FillEnterProcessOrderProcessOrderLabel = 2131231123;
 			
 			// aapt resource value: 0x7F080194
-			public const int FillEnterProcessOrderProcessOrderLabel = 2131231124;
+			public const int FillIcebinEnterQuantityAdd = 2131231124;
 			
 			// aapt resource value: 0x7F080195
-			public const int FillIcebinEnterQuantityAdd = 2131231125;
+			public const int FillIcebinEnterQuantityBatchLabel = 2131231125;
 			
 			// aapt resource value: 0x7F080196
-			public const int FillIcebinEnterQuantityBatchLabel = 2131231126;
+			public const int FillIcebinEnterQuantityBatchNumber = 2131231126;
 			
 			// aapt resource value: 0x7F080197
-			public const int FillIcebinEnterQuantityBatchNumber = 2131231127;
+			public const int FillIcebinEnterQuantityPreparation = 2131231127;
 			
 			// aapt resource value: 0x7F080198
-			public const int FillIcebinEnterQuantityPreparation = 2131231128;
+			public const int FillIcebinEnterQuantityProduct = 2131231128;
 			
 			// aapt resource value: 0x7F080199
-			public const int FillIcebinEnterQuantityProduct = 2131231129;
+			public const int FillIcebinEnterQuantityProductLabel = 2131231129;
 			
 			// aapt resource value: 0x7F08019A
-			public const int FillIcebinEnterQuantityProductLabel = 2131231130;
+			public const int FillIcebinEnterQuantityQtyLabel = 2131231130;
 			
 			// aapt resource value: 0x7F08019B
-			public const int FillIcebinEnterQuantityQtyLabel = 2131231131;
+			public const int FillIcebinEnterQuantityQtyUnit = 2131231131;
 			
 			// aapt resource value: 0x7F08019C
-			public const int FillIcebinEnterQuantityQtyUnit = 2131231132;
+			public const int FillIcebinEnterQuantityQuantity = 2131231132;
 			
 			// aapt resource value: 0x7F08019D
-			public const int FillIcebinEnterQuantityQuantity = 2131231133;
+			public const int FillIcebinEnterQuantityRemove = 2131231133;
 			
 			// aapt resource value: 0x7F08019E
-			public const int FillIcebinEnterQuantityRemove = 2131231134;
+			public const int FillIcebinEnterQuantityResidualQty = 2131231134;
 			
 			// aapt resource value: 0x7F08019F
-			public const int FillIcebinEnterQuantityResidualQty = 2131231135;
+			public const int FillIcebinEnterQuantityResidualQtyLabel = 2131231135;
 			
 			// aapt resource value: 0x7F0801A0
-			public const int FillIcebinEnterQuantityResidualQtyLabel = 2131231136;
+			public const int FillIcebinEnterQuantityResidualQtyUnit = 2131231136;
 			
 			// aapt resource value: 0x7F0801A1
-			public const int FillIcebinEnterQuantityResidualQtyUnit = 2131231137;
+			public const int FillIcebinEnterQuantityUnitLabel = 2131231137;
 			
 			// aapt resource value: 0x7F0801A2
-			public const int FillIcebinEnterQuantityUnitLabel = 2131231138;
+			public const int fillingStation_oeingabe = 2131231138;
 			
 			// aapt resource value: 0x7F0801A3
-			public const int fillingStation_oeingabe = 2131231139;
+			public const int fillingStation_scan_label = 2131231139;
 			
 			// aapt resource value: 0x7F0801A4
-			public const int fillingStation_scan_label = 2131231140;
+			public const int FillInputStationProductBookingDate = 2131231140;
 			
 			// aapt resource value: 0x7F0801A5
-			public const int FillInputStationProductBookingDate = 2131231141;
+			public const int FillInputStationProductBookingDateLabel = 2131231141;
 			
 			// aapt resource value: 0x7F0801A6
-			public const int FillInputStationProductBookingDateLabel = 2131231142;
+			public const int FillInputStationProductDescription = 2131231142;
 			
 			// aapt resource value: 0x7F0801A7
-			public const int FillInputStationProductDescription = 2131231143;
+			public const int FillInputStationProductFillingStation = 2131231143;
 			
 			// aapt resource value: 0x7F0801A8
-			public const int FillInputStationProductFillingStation = 2131231144;
+			public const int FillInputStationProductFillingStationNoLabel = 2131231144;
 			
 			// aapt resource value: 0x7F0801A9
-			public const int FillInputStationProductFillingStationNoLabel = 2131231145;
+			public const int FillInputStationProductOk = 2131231145;
 			
 			// aapt resource value: 0x7F0801AA
-			public const int FillInputStationProductOk = 2131231146;
+			public const int FillInputStationProductProductNoLabel = 2131231146;
 			
 			// aapt resource value: 0x7F0801AB
-			public const int FillInputStationProductProductNoLabel = 2131231147;
+			public const int FillInputStationProductProductNumber = 2131231147;
 			
 			// aapt resource value: 0x7F0801AC
-			public const int FillInputStationProductProductNumber = 2131231148;
+			public const int FillInputStationProductReserveTimeLabel = 2131231148;
 			
 			// aapt resource value: 0x7F0801AD
-			public const int FillInputStationProductReserveTimeLabel = 2131231149;
+			public const int FillInputStationProductSearch = 2131231149;
 			
 			// aapt resource value: 0x7F0801AE
-			public const int FillInputStationProductSearch = 2131231150;
+			public const int FillInputStationProductSelectFillingStationLabel = 2131231150;
 			
 			// aapt resource value: 0x7F0801AF
-			public const int FillInputStationProductSelectFillingStationLabel = 2131231151;
+			public const int FillInputStationProductSelectProductLabel = 2131231151;
 			
 			// aapt resource value: 0x7F0801B0
-			public const int FillInputStationProductSelectProductLabel = 2131231152;
+			public const int FillInputStationProductStorageLocation = 2131231152;
 			
 			// aapt resource value: 0x7F0801B1
-			public const int FillInputStationProductStorageLocation = 2131231153;
+			public const int FillInputStationProductStorageLocationLabel = 2131231153;
 			
 			// aapt resource value: 0x7F0801B2
-			public const int FillInputStationProductStorageLocationLabel = 2131231154;
+			public const int FillMassProductDetailsComplete = 2131231154;
 			
 			// aapt resource value: 0x7F0801B3
-			public const int FillMassProductDetailsComplete = 2131231155;
+			public const int FillMassProductDetailsFillDate = 2131231155;
 			
 			// aapt resource value: 0x7F0801B4
-			public const int FillMassProductDetailsFillDate = 2131231156;
+			public const int FillMassProductDetailsFillDateLabel = 2131231156;
 			
 			// aapt resource value: 0x7F0801B5
-			public const int FillMassProductDetailsFillDateLabel = 2131231157;
+			public const int FillMassProductDetailsMaterialDescription = 2131231157;
 			
 			// aapt resource value: 0x7F0801B6
-			public const int FillMassProductDetailsMaterialDescription = 2131231158;
+			public const int FillMassProductDetailsMaterialDescriptionLabel = 2131231158;
 			
 			// aapt resource value: 0x7F0801B7
-			public const int FillMassProductDetailsMaterialDescriptionLabel = 2131231159;
+			public const int FillMassProductDetailsMaterialNumber = 2131231159;
 			
 			// aapt resource value: 0x7F0801B8
-			public const int FillMassProductDetailsMaterialNumber = 2131231160;
+			public const int FillMassProductDetailsMaterialNumberLabel = 2131231160;
 			
 			// aapt resource value: 0x7F0801B9
-			public const int FillMassProductDetailsMaterialNumberLabel = 2131231161;
+			public const int FillMassProductDetailsProcessOrder = 2131231161;
 			
 			// aapt resource value: 0x7F0801BA
-			public const int FillMassProductDetailsProcessOrder = 2131231162;
+			public const int FillMassProductDetailsProcessOrderLabel = 2131231162;
 			
 			// aapt resource value: 0x7F0801BB
-			public const int FillMassProductDetailsProcessOrderLabel = 2131231163;
+			public const int FillMassProductDetailsQuantity = 2131231163;
 			
 			// aapt resource value: 0x7F0801BC
-			public const int FillMassProductDetailsQuantity = 2131231164;
+			public const int FillMassProductDetailsQuantityLabel = 2131231164;
 			
 			// aapt resource value: 0x7F0801BD
-			public const int FillMassProductDetailsQuantityLabel = 2131231165;
+			public const int FillMassProductDetailsStorageLocation = 2131231165;
 			
 			// aapt resource value: 0x7F0801BE
-			public const int FillMassProductDetailsStorageLocation = 2131231166;
+			public const int FillMassProductDetailsStorageLocationLabel = 2131231166;
 			
 			// aapt resource value: 0x7F0801BF
-			public const int FillMassProductDetailsStorageLocationLabel = 2131231167;
+			public const int FillPalletisingBarcode = 2131231167;
 			
 			// aapt resource value: 0x7F0801C0
-			public const int FillPalletisingBarcode = 2131231168;
+			public const int FillPalletisingBarcodeLabel = 2131231168;
 			
 			// aapt resource value: 0x7F0801C1
-			public const int FillPalletisingBarcodeLabel = 2131231169;
+			public const int FillPalletisingMessageLabel = 2131231169;
 			
 			// aapt resource value: 0x7F0801C2
-			public const int FillPalletisingMessageLabel = 2131231170;
+			public const int FillPalletisingNo = 2131231170;
 			
 			// aapt resource value: 0x7F0801C3
-			public const int FillPalletisingNo = 2131231171;
+			public const int FillPalletisingOk = 2131231171;
 			
 			// aapt resource value: 0x7F0801C4
-			public const int FillPalletisingOk = 2131231172;
+			public const int FillPrintLabelsMessageLabel = 2131231172;
 			
 			// aapt resource value: 0x7F0801C5
-			public const int FillPrintLabelsMessageLabel = 2131231173;
+			public const int FillPrintLabelsNo = 2131231173;
 			
 			// aapt resource value: 0x7F0801C6
-			public const int FillPrintLabelsNo = 2131231174;
+			public const int FillPrintLabelsOk = 2131231174;
 			
 			// aapt resource value: 0x7F0801C7
-			public const int FillPrintLabelsOk = 2131231175;
+			public const int FillPrintLabelsQtyLabel = 2131231175;
 			
 			// aapt resource value: 0x7F0801C8
-			public const int FillPrintLabelsQtyLabel = 2131231176;
+			public const int FillPrintLabelsQuantity = 2131231176;
 			
 			// aapt resource value: 0x7F0801C9
-			public const int FillPrintLabelsQuantity = 2131231177;
+			public const int FillScanBarcodeAutoCBM = 2131231177;
 			
 			// aapt resource value: 0x7F0801CA
-			public const int FillScanBarcodeAutoCBM = 2131231178;
+			public const int FillScanBarcodeBarcode = 2131231178;
 			
 			// aapt resource value: 0x7F0801CB
-			public const int FillScanBarcodeBarcode = 2131231179;
+			public const int FillScanBarcodeBarcodeLabel = 2131231179;
 			
 			// aapt resource value: 0x7F0801CC
-			public const int FillScanBarcodeBarcodeLabel = 2131231180;
+			public const int FillScanBarcodeChargeComplete = 2131231180;
 			
 			// aapt resource value: 0x7F0801CD
-			public const int FillScanBarcodeChargeComplete = 2131231181;
+			public const int FillScanBarcodeContainerList = 2131231181;
 			
 			// aapt resource value: 0x7F0801CE
-			public const int FillScanBarcodeContainerList = 2131231182;
+			public const int FillScanBarcodeOk = 2131231182;
 			
 			// aapt resource value: 0x7F0801CF
-			public const int FillScanBarcodeOk = 2131231183;
+			public const int FillScanBarcodePalletize = 2131231183;
 			
 			// aapt resource value: 0x7F0801D0
-			public const int FillScanBarcodePalletize = 2131231184;
+			public const int FillScanBarcodeProductDescriptionLabel = 2131231184;
 			
 			// aapt resource value: 0x7F0801D1
-			public const int FillScanBarcodeProductDescriptionLabel = 2131231185;
+			public const int FillScanBarcodeQuantityLabel = 2131231185;
 			
 			// aapt resource value: 0x7F0801D2
-			public const int FillScanBarcodeQuantityLabel = 2131231186;
+			public const int FillScanBarcodeQuantityValueLabel = 2131231186;
 			
 			// aapt resource value: 0x7F0801D3
-			public const int FillScanBarcodeQuantityValueLabel = 2131231187;
+			public const int FillSearchProductDescriptionColumnTitle = 2131231187;
 			
 			// aapt resource value: 0x7F0801D4
-			public const int FillSearchProductDescriptionColumnTitle = 2131231188;
+			public const int FillSearchProductOk = 2131231188;
 			
 			// aapt resource value: 0x7F0801D5
-			public const int FillSearchProductOk = 2131231189;
+			public const int FillSearchProductProductNoColumnTitle = 2131231189;
 			
 			// aapt resource value: 0x7F0801D6
-			public const int FillSearchProductProductNoColumnTitle = 2131231190;
+			public const int FillSearchProductProductNumber = 2131231190;
 			
 			// aapt resource value: 0x7F0801D7
-			public const int FillSearchProductProductNumber = 2131231191;
+			public const int GlEnterQuantityAdd = 2131231191;
 			
 			// aapt resource value: 0x7F0801D8
-			public const int GlEnterQuantityAdd = 2131231192;
+			public const int GlEnterQuantityBatchLabel = 2131231192;
 			
 			// aapt resource value: 0x7F0801D9
-			public const int GlEnterQuantityBatchLabel = 2131231193;
+			public const int GlEnterQuantityBatchNumber = 2131231193;
 			
 			// aapt resource value: 0x7F0801DA
-			public const int GlEnterQuantityBatchNumber = 2131231194;
+			public const int GlEnterQuantityProduct = 2131231194;
 			
 			// aapt resource value: 0x7F0801DB
-			public const int GlEnterQuantityProduct = 2131231195;
+			public const int GlEnterQuantityProductLabel = 2131231195;
 			
 			// aapt resource value: 0x7F0801DC
-			public const int GlEnterQuantityProductLabel = 2131231196;
+			public const int GlEnterQuantityQtyLabel = 2131231196;
 			
 			// aapt resource value: 0x7F0801DD
-			public const int GlEnterQuantityQtyLabel = 2131231197;
+			public const int GlEnterQuantityQuantity = 2131231197;
 			
 			// aapt resource value: 0x7F0801DE
-			public const int GlEnterQuantityQuantity = 2131231198;
+			public const int GlEnterQuantityRemove = 2131231198;
 			
 			// aapt resource value: 0x7F0801DF
-			public const int GlEnterQuantityRemove = 2131231199;
+			public const int GlEnterQuantityUnitLabel = 2131231199;
 			
 			// aapt resource value: 0x7F0801E0
-			public const int GlEnterQuantityUnitLabel = 2131231200;
+			public const int GlSelectProductCancel = 2131231200;
 			
 			// aapt resource value: 0x7F0801E1
-			public const int GlSelectProductCancel = 2131231201;
+			public const int GlSelectProductOk = 2131231201;
 			
 			// aapt resource value: 0x7F0801E2
-			public const int GlSelectProductOk = 2131231202;
+			public const int GlSelectProductProductNoColumnTitle = 2131231202;
 			
 			// aapt resource value: 0x7F0801E3
-			public const int GlSelectProductProductNoColumnTitle = 2131231203;
+			public const int GlSelectProductSelectedMatNr = 2131231203;
 			
 			// aapt resource value: 0x7F0801E4
-			public const int GlSelectProductSelectedMatNr = 2131231204;
+			public const int inputBundleContainerNumber = 2131231204;
 			
 			// aapt resource value: 0x7F0801E5
-			public const int inputBundleContainerNumber = 2131231205;
+			public const int inputBundleDataCustNo = 2131231205;
 			
 			// aapt resource value: 0x7F0801E6
-			public const int inputBundleDataCustNo = 2131231206;
+			public const int inputBundleDataNextImpDate = 2131231206;
 			
 			// aapt resource value: 0x7F0801E7
-			public const int inputBundleDataNextImpDate = 2131231207;
+			public const int inputBundleDataProduct = 2131231207;
 			
 			// aapt resource value: 0x7F0801E8
-			public const int inputBundleDataProduct = 2131231208;
+			public const int inputBundleDataRegenOrigCountry = 2131231208;
 			
 			// aapt resource value: 0x7F0801E9
-			public const int inputBundleDataRegenOrigCountry = 2131231209;
+			public const int inputBundleDataStampedForSpinner = 2131231209;
 			
 			// aapt resource value: 0x7F0801EA
-			public const int inputBundleDataStampedForSpinner = 2131231210;
+			public const int inputBundleDataTextOnCylSpinner = 2131231210;
 			
 			// aapt resource value: 0x7F0801EB
-			public const int inputBundleDataTextOnCylSpinner = 2131231211;
+			public const int inputBundleDataValveNo = 2131231211;
 			
 			// aapt resource value: 0x7F0801EC
-			public const int inputBundleDataValveNo = 2131231212;
+			public const int InventoryEnterSapDocNumberCancel = 2131231212;
 			
 			// aapt resource value: 0x7F0801ED
-			public const int InventoryEnterSapDocNumberCancel = 2131231213;
+			public const int InventoryEnterSapDocNumberContainerState = 2131231213;
 			
 			// aapt resource value: 0x7F0801EE
-			public const int InventoryEnterSapDocNumberContainerState = 2131231214;
+			public const int InventoryEnterSapDocNumberContainerStateLabel = 2131231214;
 			
 			// aapt resource value: 0x7F0801EF
-			public const int InventoryEnterSapDocNumberContainerStateLabel = 2131231215;
+			public const int InventoryEnterSapDocNumberFiscalYear = 2131231215;
 			
 			// aapt resource value: 0x7F0801F0
-			public const int InventoryEnterSapDocNumberFiscalYear = 2131231216;
+			public const int InventoryEnterSapDocNumberFiscalYearLabel = 2131231216;
 			
 			// aapt resource value: 0x7F0801F1
-			public const int InventoryEnterSapDocNumberFiscalYearLabel = 2131231217;
+			public const int InventoryEnterSapDocNumberInventoryLabel = 2131231217;
 			
 			// aapt resource value: 0x7F0801F2
-			public const int InventoryEnterSapDocNumberInventoryLabel = 2131231218;
+			public const int InventoryEnterSapDocNumberInventoryNumber = 2131231218;
 			
 			// aapt resource value: 0x7F0801F3
-			public const int InventoryEnterSapDocNumberInventoryNumber = 2131231219;
+			public const int InventoryEnterSapDocNumberOk = 2131231219;
 			
 			// aapt resource value: 0x7F0801F4
-			public const int InventoryEnterSapDocNumberOk = 2131231220;
+			public const int InventoryEnterSapDocNumberStockType = 2131231220;
 			
 			// aapt resource value: 0x7F0801F5
-			public const int InventoryEnterSapDocNumberStockType = 2131231221;
+			public const int InventoryEnterSapDocNumberStockTypeLabel = 2131231221;
 			
 			// aapt resource value: 0x7F0801F6
-			public const int InventoryEnterSapDocNumberStockTypeLabel = 2131231222;
+			public const int InventoryEnterSapDocNumberStorageLocation = 2131231222;
 			
 			// aapt resource value: 0x7F0801F7
-			public const int InventoryEnterSapDocNumberStorageLocation = 2131231223;
+			public const int InventoryEnterSapDocNumberStorageLocationLabel = 2131231223;
 			
 			// aapt resource value: 0x7F0801F8
-			public const int InventoryEnterSapDocNumberStorageLocationLabel = 2131231224;
+			public const int InventoryScanContainerAssign = 2131231224;
 			
 			// aapt resource value: 0x7F0801F9
-			public const int InventoryScanContainerAssign = 2131231225;
+			public const int InventoryScanContainerBarcode = 2131231225;
 			
 			// aapt resource value: 0x7F0801FA
-			public const int InventoryScanContainerBarcode = 2131231226;
+			public const int InventoryScanContainerBarcodeLabel = 2131231226;
 			
 			// aapt resource value: 0x7F0801FB
-			public const int InventoryScanContainerBarcodeLabel = 2131231227;
+			public const int InventoryScanContainerOk = 2131231227;
 			
 			// aapt resource value: 0x7F0801FC
-			public const int InventoryScanContainerOk = 2131231228;
+			public const int InventoryScanContainerProductList = 2131231228;
 			
 			// aapt resource value: 0x7F0801FD
-			public const int InventoryScanContainerProductList = 2131231229;
+			public const int InventoryScanContainerScannedQuantityLabel = 2131231229;
 			
 			// aapt resource value: 0x7F0801FE
-			public const int InventoryScanContainerScannedQuantityLabel = 2131231230;
+			public const int InventoryScanContainerScannedQuantityValueLabel = 2131231230;
 			
 			// aapt resource value: 0x7F0801FF
-			public const int InventoryScanContainerScannedQuantityValueLabel = 2131231231;
+			public const int l = 2131231231;
 			
 			// aapt resource value: 0x7F080200
-			public const int l = 2131231232;
+			public const int label_0 = 2131231232;
 			
 			// aapt resource value: 0x7F080201
-			public const int label_0 = 2131231233;
+			public const int label_1 = 2131231233;
 			
 			// aapt resource value: 0x7F080202
-			public const int label_1 = 2131231234;
+			public const int label_2 = 2131231234;
 			
 			// aapt resource value: 0x7F080203
-			public const int label_2 = 2131231235;
+			public const int label_3 = 2131231235;
 			
 			// aapt resource value: 0x7F080204
-			public const int label_3 = 2131231236;
+			public const int label_4 = 2131231236;
 			
 			// aapt resource value: 0x7F080205
-			public const int label_4 = 2131231237;
+			public const int label_5 = 2131231237;
 			
 			// aapt resource value: 0x7F080206
-			public const int label_5 = 2131231238;
+			public const int LimsEnterDataOk = 2131231238;
 			
 			// aapt resource value: 0x7F080207
-			public const int LimsEnterDataOk = 2131231239;
+			public const int LimsEnterDataOrderType = 2131231239;
 			
 			// aapt resource value: 0x7F080208
-			public const int LimsEnterDataOrderType = 2131231240;
+			public const int LimsEnterDataOrderTypeLabel = 2131231240;
 			
 			// aapt resource value: 0x7F080209
-			public const int LimsEnterDataOrderTypeLabel = 2131231241;
+			public const int LimsEnterDataProcessOrderNumber = 2131231241;
 			
 			// aapt resource value: 0x7F08020A
-			public const int LimsEnterDataProcessOrderNumber = 2131231242;
+			public const int LimsEnterDataProcessOrderNumberLabel = 2131231242;
 			
 			// aapt resource value: 0x7F08020B
-			public const int LimsEnterDataProcessOrderNumberLabel = 2131231243;
+			public const int LimsEnterDataSalesOrderItem = 2131231243;
 			
 			// aapt resource value: 0x7F08020C
-			public const int LimsEnterDataSalesOrderItem = 2131231244;
+			public const int LimsEnterDataSalesOrderItemLabel = 2131231244;
 			
 			// aapt resource value: 0x7F08020D
-			public const int LimsEnterDataSalesOrderItemLabel = 2131231245;
+			public const int LimsEnterDataSalesOrderNumber = 2131231245;
 			
 			// aapt resource value: 0x7F08020E
-			public const int LimsEnterDataSalesOrderNumber = 2131231246;
+			public const int LimsEnterDataSalesOrderNumberLabel = 2131231246;
 			
 			// aapt resource value: 0x7F08020F
-			public const int LimsEnterDataSalesOrderNumberLabel = 2131231247;
+			public const int LimsScanBarcodeBarcode = 2131231247;
 			
 			// aapt resource value: 0x7F080210
-			public const int LimsScanBarcodeBarcode = 2131231248;
+			public const int LimsScanBarcodeBarcodeLabel = 2131231248;
 			
 			// aapt resource value: 0x7F080211
-			public const int LimsScanBarcodeBarcodeLabel = 2131231249;
+			public const int LimsScanBarcodeComplete = 2131231249;
 			
 			// aapt resource value: 0x7F080212
-			public const int LimsScanBarcodeComplete = 2131231250;
+			public const int LimsScanBarcodeContainerList = 2131231250;
 			
 			// aapt resource value: 0x7F080213
-			public const int LimsScanBarcodeContainerList = 2131231251;
+			public const int LimsScanBarcodeOk = 2131231251;
 			
 			// aapt resource value: 0x7F080214
-			public const int LimsScanBarcodeOk = 2131231252;
+			public const int LimsScanBarcodeOrderLabel = 2131231252;
 			
 			// aapt resource value: 0x7F080215
-			public const int LimsScanBarcodeOrderLabel = 2131231253;
+			public const int LimsScanBarcodeQtyLabel = 2131231253;
 			
 			// aapt resource value: 0x7F080216
-			public const int LimsScanBarcodeQtyLabel = 2131231254;
+			public const int LimsScanBarcodeSalesItemLabel = 2131231254;
 			
 			// aapt resource value: 0x7F080217
-			public const int LimsScanBarcodeSalesItemLabel = 2131231255;
+			public const int LoadEnterSapDocNumberAdd = 2131231255;
 			
 			// aapt resource value: 0x7F080218
-			public const int LoadEnterSapDocNumberAdd = 2131231256;
+			public const int LoadEnterSapDocNumberDeliverableList = 2131231256;
 			
 			// aapt resource value: 0x7F080219
-			public const int LoadEnterSapDocNumberDeliverableList = 2131231257;
+			public const int LoadEnterSapDocNumberDeliveryTourNumberLabel = 2131231257;
 			
 			// aapt resource value: 0x7F08021A
-			public const int LoadEnterSapDocNumberDeliveryTourNumberLabel = 2131231258;
+			public const int LoadEnterSapDocNumberLoadedLabel = 2131231258;
 			
 			// aapt resource value: 0x7F08021B
-			public const int LoadEnterSapDocNumberLoadedLabel = 2131231259;
+			public const int LoadEnterSapDocNumberNumber = 2131231259;
 			
 			// aapt resource value: 0x7F08021C
-			public const int LoadEnterSapDocNumberNumber = 2131231260;
+			public const int LoadEnterSapDocNumberOk = 2131231260;
 			
 			// aapt resource value: 0x7F08021D
-			public const int LoadEnterSapDocNumberOk = 2131231261;
+			public const int locale = 2131231261;
 			
 			// aapt resource value: 0x7F08021E
-			public const int locale = 2131231262;
+			public const int MdmInputCylinderData_ButtonOk = 2131231262;
 			
 			// aapt resource value: 0x7F08021F
-			public const int MdmInputCylinderData_ButtonOk = 2131231263;
+			public const int MdmInputCylinderData_ButtonSearchCustomer = 2131231263;
 			
 			// aapt resource value: 0x7F080220
-			public const int MdmInputCylinderData_ButtonSearchCustomer = 2131231264;
+			public const int MdmInputCylinderData_EditTextActualTare = 2131231264;
 			
 			// aapt resource value: 0x7F080221
-			public const int MdmInputCylinderData_EditTextActualTare = 2131231265;
+			public const int MdmInputCylinderData_EditTextCompleteTare = 2131231265;
 			
 			// aapt resource value: 0x7F080222
-			public const int MdmInputCylinderData_EditTextCompleteTare = 2131231266;
+			public const int MdmInputCylinderData_EditTextCustomerNumber = 2131231266;
 			
 			// aapt resource value: 0x7F080223
-			public const int MdmInputCylinderData_EditTextCustomerNumber = 2131231267;
+			public const int MdmInputCylinderData_EditTextCylNumber = 2131231267;
 			
 			// aapt resource value: 0x7F080224
-			public const int MdmInputCylinderData_EditTextCylNumber = 2131231268;
+			public const int MdmInputCylinderData_EditTextCylOriginCode = 2131231268;
 			
 			// aapt resource value: 0x7F080225
-			public const int MdmInputCylinderData_EditTextCylOriginCode = 2131231269;
+			public const int MdmInputCylinderData_EditTextImpProduct = 2131231269;
 			
 			// aapt resource value: 0x7F080226
-			public const int MdmInputCylinderData_EditTextImpProduct = 2131231270;
+			public const int MdmInputCylinderData_EditTextManufacturingBatch = 2131231270;
 			
 			// aapt resource value: 0x7F080227
-			public const int MdmInputCylinderData_EditTextManufacturingBatch = 2131231271;
+			public const int MdmInputCylinderData_EditTextManufNr = 2131231271;
 			
 			// aapt resource value: 0x7F080228
-			public const int MdmInputCylinderData_EditTextManufNr = 2131231272;
+			public const int MdmInputCylinderData_EditTextManufYear = 2131231272;
 			
 			// aapt resource value: 0x7F080229
-			public const int MdmInputCylinderData_EditTextManufYear = 2131231273;
+			public const int MdmInputCylinderData_EditTextNextImpDate = 2131231273;
 			
 			// aapt resource value: 0x7F08022A
-			public const int MdmInputCylinderData_EditTextNextImpDate = 2131231274;
+			public const int MdmInputCylinderData_EditTextRetestPressure = 2131231274;
 			
 			// aapt resource value: 0x7F08022B
-			public const int MdmInputCylinderData_EditTextRetestPressure = 2131231275;
+			public const int MdmInputCylinderData_EditTextVentilNumber = 2131231275;
 			
 			// aapt resource value: 0x7F08022C
-			public const int MdmInputCylinderData_EditTextVentilNumber = 2131231276;
+			public const int MdmInputCylinderData_EditTextVolume = 2131231276;
 			
 			// aapt resource value: 0x7F08022D
-			public const int MdmInputCylinderData_EditTextVolume = 2131231277;
+			public const int MdmInputCylinderData_EditTextWeight = 2131231277;
 			
 			// aapt resource value: 0x7F08022E
-			public const int MdmInputCylinderData_EditTextWeight = 2131231278;
+			public const int MdmInputCylinderData_EditTextWorkingPressure = 2131231278;
 			
 			// aapt resource value: 0x7F08022F
-			public const int MdmInputCylinderData_EditTextWorkingPressure = 2131231279;
+			public const int MdmInputCylinderData_EditTextZugelNr = 2131231279;
 			
 			// aapt resource value: 0x7F080230
-			public const int MdmInputCylinderData_EditTextZugelNr = 2131231280;
+			public const int MdmInputCylinderData_LabelActualTare = 2131231280;
 			
 			// aapt resource value: 0x7F080231
-			public const int MdmInputCylinderData_LabelActualTare = 2131231281;
+			public const int MdmInputCylinderData_LabelBarCode = 2131231281;
 			
 			// aapt resource value: 0x7F080232
-			public const int MdmInputCylinderData_LabelBarCode = 2131231282;
+			public const int MdmInputCylinderData_LabelCompleteTara = 2131231282;
 			
 			// aapt resource value: 0x7F080233
-			public const int MdmInputCylinderData_LabelCompleteTara = 2131231283;
+			public const int MdmInputCylinderData_LabelCustomerNumber = 2131231283;
 			
 			// aapt resource value: 0x7F080234
-			public const int MdmInputCylinderData_LabelCustomerNumber = 2131231284;
+			public const int MdmInputCylinderData_LabelCylNumber = 2131231284;
 			
 			// aapt resource value: 0x7F080235
-			public const int MdmInputCylinderData_LabelCylNumber = 2131231285;
+			public const int MdmInputCylinderData_LabelCylOriginCode = 2131231285;
 			
 			// aapt resource value: 0x7F080236
-			public const int MdmInputCylinderData_LabelCylOriginCode = 2131231286;
+			public const int MdmInputCylinderData_LabelEich = 2131231286;
 			
 			// aapt resource value: 0x7F080237
-			public const int MdmInputCylinderData_LabelEich = 2131231287;
+			public const int MdmInputCylinderData_LabelImpProduct = 2131231287;
 			
 			// aapt resource value: 0x7F080238
-			public const int MdmInputCylinderData_LabelImpProduct = 2131231288;
+			public const int MdmInputCylinderData_LabelManufacturerFactory = 2131231288;
 			
 			// aapt resource value: 0x7F080239
-			public const int MdmInputCylinderData_LabelManufacturerFactory = 2131231289;
+			public const int MdmInputCylinderData_LabelManufactureYear = 2131231289;
 			
 			// aapt resource value: 0x7F08023A
-			public const int MdmInputCylinderData_LabelManufactureYear = 2131231290;
+			public const int MdmInputCylinderData_LabelManufacturingBatch = 2131231290;
 			
 			// aapt resource value: 0x7F08023B
-			public const int MdmInputCylinderData_LabelManufacturingBatch = 2131231291;
+			public const int MdmInputCylinderData_LabelManufNr = 2131231291;
 			
 			// aapt resource value: 0x7F08023C
-			public const int MdmInputCylinderData_LabelManufNr = 2131231292;
+			public const int MdmInputCylinderData_LabelPorousMass = 2131231292;
 			
 			// aapt resource value: 0x7F08023D
-			public const int MdmInputCylinderData_LabelPorousMass = 2131231293;
+			public const int MdmInputCylinderData_LabelProductNumber = 2131231293;
 			
 			// aapt resource value: 0x7F08023E
-			public const int MdmInputCylinderData_LabelProductNumber = 2131231294;
+			public const int MdmInputCylinderData_LabelRetestMonthYear = 2131231294;
 			
 			// aapt resource value: 0x7F08023F
-			public const int MdmInputCylinderData_LabelRetestMonthYear = 2131231295;
+			public const int MdmInputCylinderData_LabelRetestPressure = 2131231295;
 			
 			// aapt resource value: 0x7F080240
-			public const int MdmInputCylinderData_LabelRetestPressure = 2131231296;
+			public const int MdmInputCylinderData_LabelToschr = 2131231296;
 			
 			// aapt resource value: 0x7F080241
-			public const int MdmInputCylinderData_LabelToschr = 2131231297;
+			public const int MdmInputCylinderData_LabelVentilNumber = 2131231297;
 			
 			// aapt resource value: 0x7F080242
-			public const int MdmInputCylinderData_LabelVentilNumber = 2131231298;
+			public const int MdmInputCylinderData_LabelVolume = 2131231298;
 			
 			// aapt resource value: 0x7F080243
-			public const int MdmInputCylinderData_LabelVolume = 2131231299;
+			public const int MdmInputCylinderData_LabelWeight = 2131231299;
 			
 			// aapt resource value: 0x7F080244
-			public const int MdmInputCylinderData_LabelWeight = 2131231300;
+			public const int MdmInputCylinderData_LabelWorkingPressure = 2131231300;
 			
 			// aapt resource value: 0x7F080245
-			public const int MdmInputCylinderData_LabelWorkingPressure = 2131231301;
+			public const int MdmInputCylinderData_LabelZugelNr = 2131231301;
 			
 			// aapt resource value: 0x7F080246
-			public const int MdmInputCylinderData_LabelZugelNr = 2131231302;
+			public const int MdmInputCylinderData_SpinnerEich = 2131231302;
 			
 			// aapt resource value: 0x7F080247
-			public const int MdmInputCylinderData_SpinnerEich = 2131231303;
+			public const int MdmInputCylinderData_SpinnerManufacturerFactory = 2131231303;
 			
 			// aapt resource value: 0x7F080248
-			public const int MdmInputCylinderData_SpinnerManufacturerFactory = 2131231304;
+			public const int MdmInputCylinderData_SpinnerPorousMass = 2131231304;
 			
 			// aapt resource value: 0x7F080249
-			public const int MdmInputCylinderData_SpinnerPorousMass = 2131231305;
+			public const int MdmInputCylinderData_SpinnerToschr = 2131231305;
 			
 			// aapt resource value: 0x7F08024A
-			public const int MdmInputCylinderData_SpinnerToschr = 2131231306;
+			public const int MdmInputCylinderData_TextViewBarCode = 2131231306;
 			
 			// aapt resource value: 0x7F08024B
-			public const int MdmInputCylinderData_TextViewBarCode = 2131231307;
+			public const int MdmInputCylinderData_TextViewImpProductDesc = 2131231307;
 			
 			// aapt resource value: 0x7F08024C
-			public const int MdmInputCylinderData_TextViewImpProductDesc = 2131231308;
+			public const int MdmInputGenericData_ButtonChangeBarcode = 2131231308;
 			
 			// aapt resource value: 0x7F08024D
-			public const int MdmInputGenericData_ButtonChangeBarcode = 2131231309;
+			public const int MdmInputGenericData_ButtonMessage = 2131231309;
 			
 			// aapt resource value: 0x7F08024E
-			public const int MdmInputGenericData_ButtonMessage = 2131231310;
+			public const int MdmInputGenericData_ButtonOk = 2131231310;
 			
 			// aapt resource value: 0x7F08024F
-			public const int MdmInputGenericData_ButtonOk = 2131231311;
+			public const int MdmInputGenericData_ButtonSearchCustomer = 2131231311;
 			
 			// aapt resource value: 0x7F080250
-			public const int MdmInputGenericData_ButtonSearchCustomer = 2131231312;
+			public const int MdmInputGenericData_ButtonWorkInfo = 2131231312;
 			
 			// aapt resource value: 0x7F080251
-			public const int MdmInputGenericData_ButtonWorkInfo = 2131231313;
+			public const int MdmInputGenericData_EditTextContainerNo = 2131231313;
 			
 			// aapt resource value: 0x7F080252
-			public const int MdmInputGenericData_EditTextContainerNo = 2131231314;
+			public const int MdmInputGenericData_EditTextCustomerNumber = 2131231314;
 			
 			// aapt resource value: 0x7F080253
-			public const int MdmInputGenericData_EditTextCustomerNumber = 2131231315;
+			public const int MdmInputGenericData_EditTextOriginCode = 2131231315;
 			
 			// aapt resource value: 0x7F080254
-			public const int MdmInputGenericData_EditTextOriginCode = 2131231316;
+			public const int MdmInputGenericData_EditTextProductNo = 2131231316;
 			
 			// aapt resource value: 0x7F080255
-			public const int MdmInputGenericData_EditTextProductNo = 2131231317;
+			public const int MdmInputGenericData_LabelBarCodeNo = 2131231317;
 			
 			// aapt resource value: 0x7F080256
-			public const int MdmInputGenericData_LabelBarCodeNo = 2131231318;
+			public const int MdmInputGenericData_LabelContainerNo = 2131231318;
 			
 			// aapt resource value: 0x7F080257
-			public const int MdmInputGenericData_LabelContainerNo = 2131231319;
+			public const int MdmInputGenericData_LabelCustomerNumber = 2131231319;
 			
 			// aapt resource value: 0x7F080258
-			public const int MdmInputGenericData_LabelCustomerNumber = 2131231320;
+			public const int MdmInputGenericData_LabelOriginCode = 2131231320;
 			
 			// aapt resource value: 0x7F080259
-			public const int MdmInputGenericData_LabelOriginCode = 2131231321;
+			public const int MdmInputGenericData_LabelProduct = 2131231321;
 			
 			// aapt resource value: 0x7F08025A
-			public const int MdmInputGenericData_LabelProduct = 2131231322;
+			public const int MdmInputGenericData_LabelProductNo = 2131231322;
 			
 			// aapt resource value: 0x7F08025B
-			public const int MdmInputGenericData_LabelProductNo = 2131231323;
+			public const int MdmInputGenericData_TextViewBarCodeNo = 2131231323;
 			
 			// aapt resource value: 0x7F08025C
-			public const int MdmInputGenericData_TextViewBarCodeNo = 2131231324;
+			public const int MdmInputGenericData_TextViewProductDesc = 2131231324;
 			
 			// aapt resource value: 0x7F08025D
-			public const int MdmInputGenericData_TextViewProductDesc = 2131231325;
+			public const int MdmInputIcebinControl_barcodeContent_Label = 2131231325;
 			
 			// aapt resource value: 0x7F08025E
-			public const int MdmInputIcebinControl_barcodeContent_Label = 2131231326;
+			public const int MdmInputIcebinControl_contentProductText_Label = 2131231326;
 			
 			// aapt resource value: 0x7F08025F
-			public const int MdmInputIcebinControl_contentProductText_Label = 2131231327;
+			public const int MdmInputIcebinControl_contentProductUOM_Label = 2131231327;
 			
 			// aapt resource value: 0x7F080260
-			public const int MdmInputIcebinControl_contentProductUOM_Label = 2131231328;
+			public const int MdmInputIcebinControl_lb_barcode = 2131231328;
 			
 			// aapt resource value: 0x7F080261
-			public const int MdmInputIcebinControl_lb_barcode = 2131231329;
+			public const int MdmInputIcebinControl_lb_cleaningDate = 2131231329;
 			
 			// aapt resource value: 0x7F080262
-			public const int MdmInputIcebinControl_lb_cleaningDate = 2131231330;
+			public const int MdmInputIcebinControl_lb_container = 2131231330;
 			
 			// aapt resource value: 0x7F080263
-			public const int MdmInputIcebinControl_lb_container = 2131231331;
+			public const int MdmInputIcebinControl_lb_contentProductNo = 2131231331;
 			
 			// aapt resource value: 0x7F080264
-			public const int MdmInputIcebinControl_lb_contentProductNo = 2131231332;
+			public const int MdmInputIcebinControl_lb_contentProductText = 2131231332;
 			
 			// aapt resource value: 0x7F080265
-			public const int MdmInputIcebinControl_lb_contentProductText = 2131231333;
+			public const int MdmInputIcebinControl_lb_customerNo = 2131231333;
 			
 			// aapt resource value: 0x7F080266
-			public const int MdmInputIcebinControl_lb_customerNo = 2131231334;
+			public const int MdmInputIcebinControl_lb_nextImpDate = 2131231334;
 			
 			// aapt resource value: 0x7F080267
-			public const int MdmInputIcebinControl_lb_nextImpDate = 2131231335;
+			public const int MdmInputIcebinControl_lb_productNo = 2131231335;
 			
 			// aapt resource value: 0x7F080268
-			public const int MdmInputIcebinControl_lb_productNo = 2131231336;
+			public const int MdmInputIcebinControl_lb_productText = 2131231336;
 			
 			// aapt resource value: 0x7F080269
-			public const int MdmInputIcebinControl_lb_productText = 2131231337;
+			public const int MdmInputIcebinControl_lb_quantity = 2131231337;
 			
 			// aapt resource value: 0x7F08026A
-			public const int MdmInputIcebinControl_lb_quantity = 2131231338;
+			public const int MdmInputIcebinControl_productText_Label = 2131231338;
 			
 			// aapt resource value: 0x7F08026B
-			public const int MdmInputIcebinControl_productText_Label = 2131231339;
+			public const int MdmInputIcebinControl_txtBox_cleaningDate = 2131231339;
 			
 			// aapt resource value: 0x7F08026C
-			public const int MdmInputIcebinControl_txtBox_cleaningDate = 2131231340;
+			public const int MdmInputIcebinControl_txtBox_containerNumb = 2131231340;
 			
 			// aapt resource value: 0x7F08026D
-			public const int MdmInputIcebinControl_txtBox_containerNumb = 2131231341;
+			public const int MdmInputIcebinControl_txtBox_contentProduct = 2131231341;
 			
 			// aapt resource value: 0x7F08026E
-			public const int MdmInputIcebinControl_txtBox_contentProduct = 2131231342;
+			public const int MdmInputIcebinControl_txtBox_customerNumber = 2131231342;
 			
 			// aapt resource value: 0x7F08026F
-			public const int MdmInputIcebinControl_txtBox_customerNumber = 2131231343;
+			public const int MdmInputIcebinControl_txtBox_nextImpDate = 2131231343;
 			
 			// aapt resource value: 0x7F080270
-			public const int MdmInputIcebinControl_txtBox_nextImpDate = 2131231344;
+			public const int MdmInputIcebinControl_txtBox_productNumb = 2131231344;
 			
 			// aapt resource value: 0x7F080271
-			public const int MdmInputIcebinControl_txtBox_productNumb = 2131231345;
+			public const int MdmInputIcebinControl_txtBox_quantity = 2131231345;
 			
 			// aapt resource value: 0x7F080272
-			public const int MdmInputIcebinControl_txtBox_quantity = 2131231346;
+			public const int MdmInputIcebinDataButtonChangeBarcode = 2131231346;
 			
 			// aapt resource value: 0x7F080273
-			public const int MdmInputIcebinDataButtonChangeBarcode = 2131231347;
+			public const int MdmInputIcebinDataButtonMaintainMessage = 2131231347;
 			
 			// aapt resource value: 0x7F080274
-			public const int MdmInputIcebinDataButtonMaintainMessage = 2131231348;
+			public const int MdmInputIcebinDataButtonOk = 2131231348;
 			
 			// aapt resource value: 0x7F080275
-			public const int MdmInputIcebinDataButtonOk = 2131231349;
+			public const int MdmInputIcebinDataButtonWorkInfo = 2131231349;
 			
 			// aapt resource value: 0x7F080276
-			public const int MdmInputIcebinDataButtonWorkInfo = 2131231350;
+			public const int MdmInputIcebinMdm_btn_customerSearch = 2131231350;
 			
 			// aapt resource value: 0x7F080277
-			public const int MdmInputIcebinMdm_btn_customerSearch = 2131231351;
+			public const int MdmInputPalletDataBarcode = 2131231351;
 			
 			// aapt resource value: 0x7F080278
-			public const int MdmInputPalletDataBarcode = 2131231352;
+			public const int MdmInputPalletDataBarcodeLabel = 2131231352;
 			
 			// aapt resource value: 0x7F080279
-			public const int MdmInputPalletDataBarcodeLabel = 2131231353;
+			public const int MdmInputPalletDataCancel = 2131231353;
 			
 			// aapt resource value: 0x7F08027A
-			public const int MdmInputPalletDataCancel = 2131231354;
+			public const int MdmInputPalletDataChangeBarcode = 2131231354;
 			
 			// aapt resource value: 0x7F08027B
-			public const int MdmInputPalletDataChangeBarcode = 2131231355;
+			public const int MdmInputPalletDataContainerNumber = 2131231355;
 			
 			// aapt resource value: 0x7F08027C
-			public const int MdmInputPalletDataContainerNumber = 2131231356;
+			public const int MdmInputPalletDataCustomer = 2131231356;
 			
 			// aapt resource value: 0x7F08027D
-			public const int MdmInputPalletDataCustomer = 2131231357;
+			public const int MdmInputPalletDataCustomerNoLabel = 2131231357;
 			
 			// aapt resource value: 0x7F08027E
-			public const int MdmInputPalletDataCustomerNoLabel = 2131231358;
+			public const int MdmInputPalletDataCustomerNumber = 2131231358;
 			
 			// aapt resource value: 0x7F08027F
-			public const int MdmInputPalletDataCustomerNumber = 2131231359;
+			public const int MdmInputPalletDataMaterialNumber = 2131231359;
 			
 			// aapt resource value: 0x7F080280
-			public const int MdmInputPalletDataMaterialNumber = 2131231360;
+			public const int MdmInputPalletDataMaxCylinderQuantity = 2131231360;
 			
 			// aapt resource value: 0x7F080281
-			public const int MdmInputPalletDataMaxCylinderQuantity = 2131231361;
+			public const int MdmInputPalletDataMaxQtyBottlesLabel = 2131231361;
 			
 			// aapt resource value: 0x7F080282
-			public const int MdmInputPalletDataMaxQtyBottlesLabel = 2131231362;
+			public const int MdmInputPalletDataMessage = 2131231362;
 			
 			// aapt resource value: 0x7F080283
-			public const int MdmInputPalletDataMessage = 2131231363;
+			public const int MdmInputPalletDataOk = 2131231363;
 			
 			// aapt resource value: 0x7F080284
-			public const int MdmInputPalletDataOk = 2131231364;
+			public const int MdmInputPalletDataOriginCode = 2131231364;
 			
 			// aapt resource value: 0x7F080285
-			public const int MdmInputPalletDataOriginCode = 2131231365;
+			public const int MdmInputPalletDataOriginCodeLabel = 2131231365;
 			
 			// aapt resource value: 0x7F080286
-			public const int MdmInputPalletDataOriginCodeLabel = 2131231366;
+			public const int MdmInputPalletDataPalletNoLabel = 2131231366;
 			
 			// aapt resource value: 0x7F080287
-			public const int MdmInputPalletDataPalletNoLabel = 2131231367;
+			public const int MdmInputPalletDataProduct = 2131231367;
 			
 			// aapt resource value: 0x7F080288
-			public const int MdmInputPalletDataProduct = 2131231368;
+			public const int MdmInputPalletDataProductDescription = 2131231368;
 			
 			// aapt resource value: 0x7F080289
-			public const int MdmInputPalletDataProductDescription = 2131231369;
+			public const int MdmInputPalletDataProductDescriptionLabel = 2131231369;
 			
 			// aapt resource value: 0x7F08028A
-			public const int MdmInputPalletDataProductDescriptionLabel = 2131231370;
+			public const int MdmInputPalletDataProductNoChanged = 2131231370;
 			
 			// aapt resource value: 0x7F08028B
-			public const int MdmInputPalletDataProductNoChanged = 2131231371;
+			public const int MdmInputPalletDataProductNoLabel = 2131231371;
 			
 			// aapt resource value: 0x7F08028C
-			public const int MdmInputPalletDataProductNoLabel = 2131231372;
+			public const int MdmInputPalletDataSearchCustomer = 2131231372;
 			
 			// aapt resource value: 0x7F08028D
-			public const int MdmInputPalletDataSearchCustomer = 2131231373;
+			public const int MdmInputPalletDataWorkInfo = 2131231373;
 			
 			// aapt resource value: 0x7F08028E
-			public const int MdmInputPalletDataWorkInfo = 2131231374;
+			public const int MdmScanContainerBarcode = 2131231374;
 			
 			// aapt resource value: 0x7F08028F
-			public const int MdmScanContainerBarcode = 2131231375;
+			public const int MdmScanContainerBarcodeLabel = 2131231375;
 			
 			// aapt resource value: 0x7F080290
-			public const int MdmScanContainerBarcodeLabel = 2131231376;
+			public const int MdmScanContainerCancel = 2131231376;
 			
 			// aapt resource value: 0x7F080291
-			public const int MdmScanContainerCancel = 2131231377;
+			public const int MdmScanContainerMessageLabel = 2131231377;
 			
 			// aapt resource value: 0x7F080292
-			public const int MdmScanContainerMessageLabel = 2131231378;
+			public const int MdmScanContainerOk = 2131231378;
 			
 			// aapt resource value: 0x7F080293
-			public const int MdmScanContainerOk = 2131231379;
+			public const int MdmScanContainerSerialNumber = 2131231379;
 			
 			// aapt resource value: 0x7F080294
-			public const int MdmScanContainerSerialNumber = 2131231380;
+			public const int MdmScanContainerSerialNumberLabel = 2131231380;
 			
 			// aapt resource value: 0x7F080295
-			public const int MdmScanContainerSerialNumberLabel = 2131231381;
+			public const int MdmSearchContainerCancel = 2131231381;
 			
 			// aapt resource value: 0x7F080296
-			public const int MdmSearchContainerCancel = 2131231382;
+			public const int MdmSearchContainerContainerNumb = 2131231382;
 			
 			// aapt resource value: 0x7F080297
-			public const int MdmSearchContainerContainerNumb = 2131231383;
+			public const int MdmSearchContainerContainerNumbLabel = 2131231383;
 			
 			// aapt resource value: 0x7F080298
-			public const int MdmSearchContainerContainerNumbLabel = 2131231384;
+			public const int MdmSearchContainerContinue = 2131231384;
 			
 			// aapt resource value: 0x7F080299
-			public const int MdmSearchContainerContinue = 2131231385;
+			public const int MdmSearchContainerManufacturer = 2131231385;
 			
 			// aapt resource value: 0x7F08029A
-			public const int MdmSearchContainerManufacturer = 2131231386;
+			public const int MdmSearchContainerManufCylNumber = 2131231386;
 			
 			// aapt resource value: 0x7F08029B
-			public const int MdmSearchContainerManufCylNumber = 2131231387;
+			public const int MdmSearchContainerManufCylNumberLabel = 2131231387;
 			
 			// aapt resource value: 0x7F08029C
-			public const int MdmSearchContainerManufCylNumberLabel = 2131231388;
+			public const int MdmSelectContainerTypeBottles = 2131231388;
 			
 			// aapt resource value: 0x7F08029D
-			public const int MdmSelectContainerTypeBottles = 2131231389;
+			public const int MdmSelectContainerTypeBundles = 2131231389;
 			
 			// aapt resource value: 0x7F08029E
-			public const int MdmSelectContainerTypeBundles = 2131231390;
+			public const int MdmSelectContainerTypeCancel = 2131231390;
 			
 			// aapt resource value: 0x7F08029F
-			public const int MdmSelectContainerTypeCancel = 2131231391;
+			public const int MdmSelectContainerTypeDryIceBoxes = 2131231391;
 			
 			// aapt resource value: 0x7F0802A0
-			public const int MdmSelectContainerTypeDryIceBoxes = 2131231392;
+			public const int MdmSelectContainerTypeGenericContainer = 2131231392;
 			
 			// aapt resource value: 0x7F0802A1
-			public const int MdmSelectContainerTypeGenericContainer = 2131231393;
+			public const int MdmSelectContainerTypeIceBins = 2131231393;
 			
 			// aapt resource value: 0x7F0802A2
-			public const int MdmSelectContainerTypeIceBins = 2131231394;
+			public const int MdmSelectContainerTypePallets = 2131231394;
 			
 			// aapt resource value: 0x7F0802A3
-			public const int MdmSelectContainerTypePallets = 2131231395;
+			public const int MdmShowCylinderDataBarcodeLabel = 2131231395;
 			
 			// aapt resource value: 0x7F0802A4
-			public const int MdmShowCylinderDataBarcodeLabel = 2131231396;
+			public const int MdmShowCylinderDataBarcodeValue = 2131231396;
 			
 			// aapt resource value: 0x7F0802A5
-			public const int MdmShowCylinderDataBarcodeValue = 2131231397;
+			public const int MdmShowCylinderDataChangeBarcode = 2131231397;
 			
 			// aapt resource value: 0x7F0802A6
-			public const int MdmShowCylinderDataChangeBarcode = 2131231398;
+			public const int MdmShowCylinderDataChangeData = 2131231398;
 			
 			// aapt resource value: 0x7F0802A7
-			public const int MdmShowCylinderDataChangeData = 2131231399;
+			public const int MdmShowCylinderDataContainerNumberLabel = 2131231399;
 			
 			// aapt resource value: 0x7F0802A8
-			public const int MdmShowCylinderDataContainerNumberLabel = 2131231400;
+			public const int mdmShowCylinderDataContainerNumberValue = 2131231400;
 			
 			// aapt resource value: 0x7F0802A9
-			public const int mdmShowCylinderDataContainerNumberValue = 2131231401;
+			public const int mdmShowCylinderDataContainerStatus = 2131231401;
 			
 			// aapt resource value: 0x7F0802AA
-			public const int mdmShowCylinderDataContainerStatus = 2131231402;
+			public const int MdmShowCylinderDataContainerTypeLabel = 2131231402;
 			
 			// aapt resource value: 0x7F0802AB
-			public const int MdmShowCylinderDataContainerTypeLabel = 2131231403;
+			public const int MdmShowCylinderDataContainerTypeValue = 2131231403;
 			
 			// aapt resource value: 0x7F0802AC
-			public const int MdmShowCylinderDataContainerTypeValue = 2131231404;
+			public const int MdmShowCylinderDataCustomerLabel = 2131231404;
 			
 			// aapt resource value: 0x7F0802AD
-			public const int MdmShowCylinderDataCustomerLabel = 2131231405;
+			public const int MdmShowCylinderDataCustomerValue = 2131231405;
 			
 			// aapt resource value: 0x7F0802AE
-			public const int MdmShowCylinderDataCustomerValue = 2131231406;
+			public const int MdmShowCylinderDataMaintainMessage = 2131231406;
 			
 			// aapt resource value: 0x7F0802AF
-			public const int MdmShowCylinderDataMaintainMessage = 2131231407;
+			public const int MdmShowCylinderDataManufacturerCylNumberValue = 2131231407;
 			
 			// aapt resource value: 0x7F0802B0
-			public const int MdmShowCylinderDataManufacturerCylNumberValue = 2131231408;
+			public const int MdmShowCylinderDataManufacturerDateLabel = 2131231408;
 			
 			// aapt resource value: 0x7F0802B1
-			public const int MdmShowCylinderDataManufacturerDateLabel = 2131231409;
+			public const int MdmShowCylinderDataManufacturerDateValue = 2131231409;
 			
 			// aapt resource value: 0x7F0802B2
-			public const int MdmShowCylinderDataManufacturerDateValue = 2131231410;
+			public const int MdmShowCylinderDataManufacturerIdValue = 2131231410;
 			
 			// aapt resource value: 0x7F0802B3
-			public const int MdmShowCylinderDataManufacturerIdValue = 2131231411;
+			public const int MdmShowCylinderDataManufacturerLabel = 2131231411;
 			
 			// aapt resource value: 0x7F0802B4
-			public const int MdmShowCylinderDataManufacturerLabel = 2131231412;
+			public const int MdmShowCylinderDataManufacturerNumberLabel = 2131231412;
 			
 			// aapt resource value: 0x7F0802B5
-			public const int MdmShowCylinderDataManufacturerNumberLabel = 2131231413;
+			public const int MdmShowCylinderDataManufacturerValue = 2131231413;
 			
 			// aapt resource value: 0x7F0802B6
-			public const int MdmShowCylinderDataManufacturerValue = 2131231414;
+			public const int MdmShowCylinderDataMaterialNumberValue = 2131231414;
 			
 			// aapt resource value: 0x7F0802B7
-			public const int MdmShowCylinderDataMaterialNumberValue = 2131231415;
+			public const int MdmShowCylinderDataNextImpDateValue = 2131231415;
 			
 			// aapt resource value: 0x7F0802B8
-			public const int MdmShowCylinderDataNextImpDateValue = 2131231416;
+			public const int MdmShowCylinderDataOk = 2131231416;
 			
 			// aapt resource value: 0x7F0802B9
-			public const int MdmShowCylinderDataOk = 2131231417;
+			public const int MdmShowCylinderDataOwnerLabel = 2131231417;
 			
 			// aapt resource value: 0x7F0802BA
-			public const int MdmShowCylinderDataOwnerLabel = 2131231418;
+			public const int MdmShowCylinderDataProductLabel = 2131231418;
 			
 			// aapt resource value: 0x7F0802BB
-			public const int MdmShowCylinderDataProductLabel = 2131231419;
+			public const int MdmShowCylinderDataProductNumberLabel = 2131231419;
 			
 			// aapt resource value: 0x7F0802BC
-			public const int MdmShowCylinderDataProductNumberLabel = 2131231420;
+			public const int MdmShowCylinderDataProductValue = 2131231420;
 			
 			// aapt resource value: 0x7F0802BD
-			public const int MdmShowCylinderDataProductValue = 2131231421;
+			public const int MdmShowCylinderDataRealVolumeLabel = 2131231421;
 			
 			// aapt resource value: 0x7F0802BE
-			public const int MdmShowCylinderDataRealVolumeLabel = 2131231422;
+			public const int MdmShowCylinderDataStampedForLabel = 2131231422;
 			
 			// aapt resource value: 0x7F0802BF
-			public const int MdmShowCylinderDataStampedForLabel = 2131231423;
+			public const int MdmShowCylinderDataStampedForValue = 2131231423;
 			
 			// aapt resource value: 0x7F0802C0
-			public const int MdmShowCylinderDataStampedForValue = 2131231424;
+			public const int MdmShowCylinderDataTareLabel = 2131231424;
 			
 			// aapt resource value: 0x7F0802C1
-			public const int MdmShowCylinderDataTareLabel = 2131231425;
+			public const int MdmShowCylinderDataTareValue = 2131231425;
 			
 			// aapt resource value: 0x7F0802C2
-			public const int MdmShowCylinderDataTareValue = 2131231426;
+			public const int MdmShowCylinderDataTestDateLabel = 2131231426;
 			
 			// aapt resource value: 0x7F0802C3
-			public const int MdmShowCylinderDataTestDateLabel = 2131231427;
+			public const int MdmShowCylinderDataTextOnCyl = 2131231427;
 			
 			// aapt resource value: 0x7F0802C4
-			public const int MdmShowCylinderDataTextOnCyl = 2131231428;
+			public const int MdmShowCylinderDataWaterValue = 2131231428;
 			
 			// aapt resource value: 0x7F0802C5
-			public const int MdmShowCylinderDataWaterValue = 2131231429;
+			public const int MdmShowCylinderDataWeightLabel = 2131231429;
 			
 			// aapt resource value: 0x7F0802C6
-			public const int MdmShowCylinderDataWeightLabel = 2131231430;
+			public const int MdmShowCylinderDataWeightValue = 2131231430;
 			
 			// aapt resource value: 0x7F0802C7
-			public const int MdmShowCylinderDataWeightValue = 2131231431;
+			public const int MdmShowCylinderDataWorkInfo = 2131231431;
 			
 			// aapt resource value: 0x7F0802C8
-			public const int MdmShowCylinderDataWorkInfo = 2131231432;
+			public const int MdmShowCylinderDataWorkingPressureLabel = 2131231432;
 			
 			// aapt resource value: 0x7F0802C9
-			public const int MdmShowCylinderDataWorkingPressureLabel = 2131231433;
+			public const int MdmShowCylinderDataWorkingPressureValue = 2131231433;
 			
 			// aapt resource value: 0x7F0802CA
-			public const int MdmShowCylinderDataWorkingPressureValue = 2131231434;
+			public const int MdmShowProcessingInfoAeDat = 2131231434;
 			
 			// aapt resource value: 0x7F0802CB
-			public const int MdmShowProcessingInfoAeDat = 2131231435;
+			public const int MdmShowProcessingInfoAeNam = 2131231435;
 			
 			// aapt resource value: 0x7F0802CC
-			public const int MdmShowProcessingInfoAeNam = 2131231436;
+			public const int MdmShowProcessingInfoBatchLabel = 2131231436;
 			
 			// aapt resource value: 0x7F0802CD
-			public const int MdmShowProcessingInfoBatchLabel = 2131231437;
+			public const int MdmShowProcessingInfoBatchNumber = 2131231437;
 			
 			// aapt resource value: 0x7F0802CE
-			public const int MdmShowProcessingInfoBatchNumber = 2131231438;
+			public const int MdmShowProcessingInfoChangeDataLabel = 2131231438;
 			
 			// aapt resource value: 0x7F0802CF
-			public const int MdmShowProcessingInfoChangeDataLabel = 2131231439;
+			public const int MdmShowProcessingInfoClose = 2131231439;
 			
 			// aapt resource value: 0x7F0802D0
-			public const int MdmShowProcessingInfoClose = 2131231440;
+			public const int MdmShowProcessingInfoDateLabel = 2131231440;
 			
 			// aapt resource value: 0x7F0802D1
-			public const int MdmShowProcessingInfoDateLabel = 2131231441;
+			public const int MdmShowProcessingInfoErDat = 2131231441;
 			
 			// aapt resource value: 0x7F0802D2
-			public const int MdmShowProcessingInfoErDat = 2131231442;
+			public const int MdmShowProcessingInfoErNam = 2131231442;
 			
 			// aapt resource value: 0x7F0802D3
-			public const int MdmShowProcessingInfoErNam = 2131231443;
+			public const int MdmShowProcessingInfoFromLabel = 2131231443;
 			
 			// aapt resource value: 0x7F0802D4
-			public const int MdmShowProcessingInfoFromLabel = 2131231444;
+			public const int MdmShowProcessingInfoInitialWorkDataLabel = 2131231444;
 			
 			// aapt resource value: 0x7F0802D5
-			public const int MdmShowProcessingInfoInitialWorkDataLabel = 2131231445;
+			public const int MdmShowProcessingInfoInternalBatchLabel = 2131231445;
 			
 			// aapt resource value: 0x7F0802D6
-			public const int MdmShowProcessingInfoInternalBatchLabel = 2131231446;
+			public const int MdmShowProcessingInfoLastMvtLabel = 2131231446;
 			
 			// aapt resource value: 0x7F0802D7
-			public const int MdmShowProcessingInfoLastMvtLabel = 2131231447;
+			public const int MdmShowProcessingInfoLastMvtValueLabel = 2131231447;
 			
 			// aapt resource value: 0x7F0802D8
-			public const int MdmShowProcessingInfoLastMvtValueLabel = 2131231448;
+			public const int MdmShowProcessingInfoMovementDataLabel = 2131231448;
 			
 			// aapt resource value: 0x7F0802D9
-			public const int MdmShowProcessingInfoMovementDataLabel = 2131231449;
+			public const int MdmShowProcessingInfoPlant = 2131231449;
 			
 			// aapt resource value: 0x7F0802DA
-			public const int MdmShowProcessingInfoPlant = 2131231450;
+			public const int MdmShowProcessingInfoPlantLabel = 2131231450;
 			
 			// aapt resource value: 0x7F0802DB
-			public const int MdmShowProcessingInfoPlantLabel = 2131231451;
+			public const int MdmShowProcessingInfoStocktype = 2131231451;
 			
 			// aapt resource value: 0x7F0802DC
-			public const int MdmShowProcessingInfoStocktype = 2131231452;
+			public const int MdmShowProcessingInfoStocktypeLabel = 2131231452;
 			
 			// aapt resource value: 0x7F0802DD
-			public const int MdmShowProcessingInfoStocktypeLabel = 2131231453;
+			public const int MdmShowProcessingInfoStoragelocation = 2131231453;
 			
 			// aapt resource value: 0x7F0802DE
-			public const int MdmShowProcessingInfoStoragelocation = 2131231454;
+			public const int MdmShowProcessingInfoStorageLocationLabel = 2131231454;
 			
 			// aapt resource value: 0x7F0802DF
-			public const int MdmShowProcessingInfoStorageLocationLabel = 2131231455;
+			public const int ok_btn = 2131231455;
 			
 			// aapt resource value: 0x7F0802E0
-			public const int ok_btn = 2131231456;
+			public const int ok_button = 2131231456;
 			
 			// aapt resource value: 0x7F0802E1
-			public const int ok_button = 2131231457;
+			public const int PalletScanCylindersBarcode = 2131231457;
 			
 			// aapt resource value: 0x7F0802E2
-			public const int PalletScanCylindersBarcode = 2131231458;
+			public const int PalletScanCylindersBarcodeLabel = 2131231458;
 			
 			// aapt resource value: 0x7F0802E3
-			public const int PalletScanCylindersBarcodeLabel = 2131231459;
+			public const int PalletScanCylindersContainernumber = 2131231459;
 			
 			// aapt resource value: 0x7F0802E4
-			public const int PalletScanCylindersContainernumber = 2131231460;
+			public const int PalletScanCylindersContainernumberLabel = 2131231460;
 			
 			// aapt resource value: 0x7F0802E5
-			public const int PalletScanCylindersContainernumberLabel = 2131231461;
+			public const int PalletScanCylindersFinish = 2131231461;
 			
 			// aapt resource value: 0x7F0802E6
-			public const int PalletScanCylindersFinish = 2131231462;
+			public const int PalletScanCylindersOk = 2131231462;
 			
 			// aapt resource value: 0x7F0802E7
-			public const int PalletScanCylindersOk = 2131231463;
+			public const int PalletScanCylindersPalletBarcode = 2131231463;
 			
 			// aapt resource value: 0x7F0802E8
-			public const int PalletScanCylindersPalletBarcode = 2131231464;
+			public const int PalletScanCylindersPalletBarcodeLabel = 2131231464;
 			
 			// aapt resource value: 0x7F0802E9
-			public const int PalletScanCylindersPalletBarcodeLabel = 2131231465;
+			public const int PalletScanCylindersProductList = 2131231465;
 			
 			// aapt resource value: 0x7F0802EA
-			public const int PalletScanCylindersProductList = 2131231466;
+			public const int PalletScanCylindersQtyLabel = 2131231466;
 			
 			// aapt resource value: 0x7F0802EB
-			public const int PalletScanCylindersQtyLabel = 2131231467;
+			public const int PalletScanCylindersQtyValueLabel = 2131231467;
 			
 			// aapt resource value: 0x7F0802EC
-			public const int PalletScanCylindersQtyValueLabel = 2131231468;
+			public const int PalletScanCylindersResolve = 2131231468;
 			
 			// aapt resource value: 0x7F0802ED
-			public const int PalletScanCylindersResolve = 2131231469;
+			public const int PalletScanPalletBarcode = 2131231469;
 			
 			// aapt resource value: 0x7F0802EE
-			public const int PalletScanPalletBarcode = 2131231470;
+			public const int PalletScanPalletBarcodeLabel = 2131231470;
 			
 			// aapt resource value: 0x7F0802EF
-			public const int PalletScanPalletBarcodeLabel = 2131231471;
+			public const int PalletScanPalletCancel = 2131231471;
 			
 			// aapt resource value: 0x7F0802F0
-			public const int PalletScanPalletCancel = 2131231472;
+			public const int PalletScanPalletOk = 2131231472;
 			
 			// aapt resource value: 0x7F0802F1
-			public const int PalletScanPalletOk = 2131231473;
+			public const int PickEnterSapDocNumberCancel = 2131231473;
 			
 			// aapt resource value: 0x7F0802F2
-			public const int PickEnterSapDocNumberCancel = 2131231474;
+			public const int PickEnterSapDocNumberNumber = 2131231474;
 			
 			// aapt resource value: 0x7F0802F3
-			public const int PickEnterSapDocNumberNumber = 2131231475;
+			public const int PickEnterSapDocNumberOk = 2131231475;
 			
 			// aapt resource value: 0x7F0802F4
-			public const int PickEnterSapDocNumberOk = 2131231476;
+			public const int PickEnterSapDocNumberTourDeliveryLabel = 2131231476;
 			
 			// aapt resource value: 0x7F0802F5
-			public const int PickEnterSapDocNumberTourDeliveryLabel = 2131231477;
+			public const int PickFullContainerListBarcode = 2131231477;
 			
 			// aapt resource value: 0x7F0802F6
-			public const int PickFullContainerListBarcode = 2131231478;
+			public const int PickFullContainerListBarcodeLabel = 2131231478;
 			
 			// aapt resource value: 0x7F0802F7
-			public const int PickFullContainerListBarcodeLabel = 2131231479;
+			public const int PickFullContainerListComplete = 2131231479;
 			
 			// aapt resource value: 0x7F0802F8
-			public const int PickFullContainerListComplete = 2131231480;
+			public const int PickFullContainerListDeliverableLabel = 2131231480;
 			
 			// aapt resource value: 0x7F0802F9
-			public const int PickFullContainerListDeliverableLabel = 2131231481;
+			public const int PickFullContainerListDeliverableValue = 2131231481;
 			
 			// aapt resource value: 0x7F0802FA
-			public const int PickFullContainerListDeliverableValue = 2131231482;
+			public const int PickFullContainerListEmptyContainer = 2131231482;
 			
 			// aapt resource value: 0x7F0802FB
-			public const int PickFullContainerListEmptyContainer = 2131231483;
+			public const int PickFullContainerListHeaderText = 2131231483;
 			
 			// aapt resource value: 0x7F0802FC
-			public const int PickFullContainerListHeaderText = 2131231484;
+			public const int PickFullContainerListOk = 2131231484;
 			
 			// aapt resource value: 0x7F0802FD
-			public const int PickFullContainerListOk = 2131231485;
+			public const int PickFullContainerListProductList = 2131231485;
 			
 			// aapt resource value: 0x7F0802FE
-			public const int PickFullContainerListProductList = 2131231486;
+			public const int processOrder_oeingabe = 2131231486;
 			
 			// aapt resource value: 0x7F0802FF
-			public const int processOrder_oeingabe = 2131231487;
+			public const int processOrder_scan_label = 2131231487;
 			
 			// aapt resource value: 0x7F080300
-			public const int processOrder_scan_label = 2131231488;
+			public const int productlist_item_checkbox_selection = 2131231488;
 			
 			// aapt resource value: 0x7F080301
-			public const int productlist_item_checkbox_selection = 2131231489;
+			public const int productlist_item_color_marker = 2131231489;
 			
 			// aapt resource value: 0x7F080302
-			public const int productlist_item_color_marker = 2131231490;
+			public const int productlist_item_description = 2131231490;
 			
 			// aapt resource value: 0x7F080303
-			public const int productlist_item_description = 2131231491;
+			public const int productlist_item_details_visible = 2131231491;
 			
 			// aapt resource value: 0x7F080304
-			public const int productlist_item_details_visible = 2131231492;
+			public const int productlist_item_item_type = 2131231492;
 			
 			// aapt resource value: 0x7F080305
-			public const int productlist_item_item_type = 2131231493;
+			public const int productlist_item_item_type_label = 2131231493;
 			
 			// aapt resource value: 0x7F080306
-			public const int productlist_item_item_type_label = 2131231494;
+			public const int productlist_item_material_number = 2131231494;
 			
 			// aapt resource value: 0x7F080307
-			public const int productlist_item_material_number = 2131231495;
+			public const int productlist_item_material_number_label = 2131231495;
 			
 			// aapt resource value: 0x7F080308
-			public const int productlist_item_material_number_label = 2131231496;
+			public const int productlist_item_quantity_actual = 2131231496;
 			
 			// aapt resource value: 0x7F080309
-			public const int productlist_item_quantity_actual = 2131231497;
+			public const int productlist_item_quantity_actual_label = 2131231497;
 			
 			// aapt resource value: 0x7F08030A
-			public const int productlist_item_quantity_actual_label = 2131231498;
+			public const int productlist_item_quantity_ordered = 2131231498;
 			
 			// aapt resource value: 0x7F08030B
-			public const int productlist_item_quantity_ordered = 2131231499;
+			public const int productlist_item_quantity_ordered_label = 2131231499;
 			
 			// aapt resource value: 0x7F08030C
-			public const int productlist_item_quantity_ordered_label = 2131231500;
+			public const int productlist_item_sales_order = 2131231500;
 			
 			// aapt resource value: 0x7F08030D
-			public const int productlist_item_sales_order = 2131231501;
+			public const int productlist_item_sales_order_item = 2131231501;
 			
 			// aapt resource value: 0x7F08030E
-			public const int productlist_item_sales_order_item = 2131231502;
+			public const int productlist_item_sales_order_item_label = 2131231502;
 			
 			// aapt resource value: 0x7F08030F
-			public const int productlist_item_sales_order_item_label = 2131231503;
+			public const int productlist_item_sales_order_label = 2131231503;
 			
 			// aapt resource value: 0x7F080310
-			public const int productlist_item_sales_order_label = 2131231504;
+			public const int productlist_item_sales_unit = 2131231504;
 			
 			// aapt resource value: 0x7F080311
-			public const int productlist_item_sales_unit = 2131231505;
+			public const int productlist_item_sales_unit_label = 2131231505;
 			
 			// aapt resource value: 0x7F080312
-			public const int productlist_item_sales_unit_label = 2131231506;
+			public const int productlist_item_status = 2131231506;
 			
 			// aapt resource value: 0x7F080313
-			public const int productlist_item_status = 2131231507;
+			public const int productlist_item_status_label = 2131231507;
 			
 			// aapt resource value: 0x7F080314
-			public const int productlist_item_status_label = 2131231508;
+			public const int productlist_item_stock_type = 2131231508;
 			
 			// aapt resource value: 0x7F080315
-			public const int productlist_item_stock_type = 2131231509;
+			public const int productlist_item_stock_type_label = 2131231509;
 			
 			// aapt resource value: 0x7F080316
-			public const int productlist_item_stock_type_label = 2131231510;
+			public const int productlist_item_storage_location = 2131231510;
 			
 			// aapt resource value: 0x7F080317
-			public const int productlist_item_storage_location = 2131231511;
+			public const int productlist_item_storage_location_label = 2131231511;
 			
 			// aapt resource value: 0x7F080318
-			public const int productlist_item_storage_location_label = 2131231512;
+			public const int productlist_item_volume = 2131231512;
 			
 			// aapt resource value: 0x7F080319
-			public const int productlist_item_volume = 2131231513;
+			public const int productlist_item_volume_label = 2131231513;
 			
 			// aapt resource value: 0x7F08031A
-			public const int productlist_item_volume_label = 2131231514;
+			public const int productlist_item_volume_unit = 2131231514;
 			
 			// aapt resource value: 0x7F08031B
-			public const int productlist_item_volume_unit = 2131231515;
+			public const int productlist_item_volume_unit_label = 2131231515;
 			
 			// aapt resource value: 0x7F08031C
-			public const int productlist_item_volume_unit_label = 2131231516;
+			public const int productlist_recycler_view_item_material_number_button = 2131231516;
 			
 			// aapt resource value: 0x7F08031D
-			public const int productlist_recycler_view_item_material_number_button = 2131231517;
+			public const int progress_label = 2131231517;
 			
 			// aapt resource value: 0x7F08031E
-			public const int progress_label = 2131231518;
+			public const int RededicEnterProductCancel = 2131231518;
 			
 			// aapt resource value: 0x7F08031F
-			public const int RededicEnterProductCancel = 2131231519;
+			public const int RededicEnterProductNewProduct = 2131231519;
 			
 			// aapt resource value: 0x7F080320
-			public const int RededicEnterProductNewProduct = 2131231520;
+			public const int RededicEnterProductNewProductLabel = 2131231520;
 			
 			// aapt resource value: 0x7F080321
-			public const int RededicEnterProductNewProductLabel = 2131231521;
+			public const int RededicEnterProductOk = 2131231521;
 			
 			// aapt resource value: 0x7F080322
-			public const int RededicEnterProductOk = 2131231522;
+			public const int RededicEnterProductProductDescritpionLabel = 2131231522;
 			
 			// aapt resource value: 0x7F080323
-			public const int RededicEnterProductProductDescritpionLabel = 2131231523;
+			public const int reset_container_button = 2131231523;
 			
 			// aapt resource value: 0x7F080324
-			public const int reset_container_button = 2131231524;
+			public const int resultHeader = 2131231524;
 			
 			// aapt resource value: 0x7F080325
-			public const int resultHeader = 2131231525;
+			public const int ReturnPlantScanContainerBarcode = 2131231525;
 			
 			// aapt resource value: 0x7F080326
-			public const int ReturnPlantScanContainerBarcode = 2131231526;
+			public const int ReturnPlantScanContainerBarcodeLabel = 2131231526;
 			
 			// aapt resource value: 0x7F080327
-			public const int ReturnPlantScanContainerBarcodeLabel = 2131231527;
+			public const int ReturnPlantScanContainerComplete = 2131231527;
 			
 			// aapt resource value: 0x7F080328
-			public const int ReturnPlantScanContainerComplete = 2131231528;
+			public const int ReturnPlantScanContainerContainerList = 2131231528;
 			
 			// aapt resource value: 0x7F080329
-			public const int ReturnPlantScanContainerContainerList = 2131231529;
+			public const int ReturnPlantScanContainerOk = 2131231529;
 			
 			// aapt resource value: 0x7F08032A
-			public const int ReturnPlantScanContainerOk = 2131231530;
+			public const int ScrapContainerEnterReasonBurnoutRadio = 2131231530;
 			
 			// aapt resource value: 0x7F08032B
-			public const int ScrapContainerEnterReasonBurnoutRadio = 2131231531;
+			public const int ScrapContainerEnterReasonFaultyRadio = 2131231531;
 			
 			// aapt resource value: 0x7F08032C
-			public const int ScrapContainerEnterReasonFaultyRadio = 2131231532;
+			public const int ScrapContainerEnterReasonOk = 2131231532;
 			
 			// aapt resource value: 0x7F08032D
-			public const int ScrapContainerEnterReasonOk = 2131231533;
+			public const int ScrapContainerEnterReasonOtherRadio = 2131231533;
 			
 			// aapt resource value: 0x7F08032E
-			public const int ScrapContainerEnterReasonOtherRadio = 2131231534;
+			public const int ScrapContainerEnterReasonOtherTextBox = 2131231534;
 			
 			// aapt resource value: 0x7F08032F
-			public const int ScrapContainerEnterReasonOtherTextBox = 2131231535;
+			public const int ScrapContainerEnterReasonSelectHeaderLabel = 2131231535;
 			
 			// aapt resource value: 0x7F080330
-			public const int ScrapContainerEnterReasonSelectHeaderLabel = 2131231536;
+			public const int ScrapContainerEnterReasonSoldToCustomerRadio = 2131231536;
 			
 			// aapt resource value: 0x7F080331
-			public const int ScrapContainerEnterReasonSoldToCustomerRadio = 2131231537;
+			public const int SortAreaEnterBookingDateBookingDate = 2131231537;
 			
 			// aapt resource value: 0x7F080332
-			public const int SortAreaEnterBookingDateBookingDate = 2131231538;
+			public const int SortAreaEnterBookingDateBookingDateLabel = 2131231538;
 			
 			// aapt resource value: 0x7F080333
-			public const int SortAreaEnterBookingDateBookingDateLabel = 2131231539;
+			public const int SortAreaEnterBookingDateCancel = 2131231539;
 			
 			// aapt resource value: 0x7F080334
-			public const int SortAreaEnterBookingDateCancel = 2131231540;
+			public const int SortAreaEnterBookingDateOk = 2131231540;
 			
 			// aapt resource value: 0x7F080335
-			public const int SortAreaEnterBookingDateOk = 2131231541;
+			public const int SortAreaScanContainerBarcode = 2131231541;
 			
 			// aapt resource value: 0x7F080336
-			public const int SortAreaScanContainerBarcode = 2131231542;
+			public const int SortAreaScanContainerBarcodeLabel = 2131231542;
 			
 			// aapt resource value: 0x7F080337
-			public const int SortAreaScanContainerBarcodeLabel = 2131231543;
+			public const int SortAreaScanContainerBarcodeMode = 2131231543;
 			
 			// aapt resource value: 0x7F080338
-			public const int SortAreaScanContainerBarcodeMode = 2131231544;
+			public const int SortAreaScanContainerCancel = 2131231544;
 			
 			// aapt resource value: 0x7F080339
-			public const int SortAreaScanContainerCancel = 2131231545;
+			public const int SortAreaScanContainerComplete = 2131231545;
 			
 			// aapt resource value: 0x7F08033A
-			public const int SortAreaScanContainerComplete = 2131231546;
+			public const int SortAreaScanContainerContainerList = 2131231546;
 			
 			// aapt resource value: 0x7F08033B
-			public const int SortAreaScanContainerContainerList = 2131231547;
+			public const int SortAreaScanContainerEmptiesLabel = 2131231547;
 			
 			// aapt resource value: 0x7F08033C
-			public const int SortAreaScanContainerEmptiesLabel = 2131231548;
+			public const int SortAreaScanContainerFullsLabel = 2131231548;
 			
 			// aapt resource value: 0x7F08033D
-			public const int SortAreaScanContainerFullsLabel = 2131231549;
+			public const int SortAreaScanContainerOk = 2131231549;
 			
 			// aapt resource value: 0x7F08033E
-			public const int SortAreaScanContainerOk = 2131231550;
+			public const int SortAreaScanContainerScannedContainers = 2131231550;
 			
 			// aapt resource value: 0x7F08033F
-			public const int SortAreaScanContainerScannedContainers = 2131231551;
+			public const int SortAreaScanContainerScannedContainersLabel = 2131231551;
 			
 			// aapt resource value: 0x7F080340
-			public const int SortAreaScanContainerScannedContainersLabel = 2131231552;
+			public const int SortChangeEmptyProductOK = 2131231552;
 			
 			// aapt resource value: 0x7F080341
-			public const int SortChangeEmptyProductOK = 2131231553;
+			public const int SortChangeEmptyProductProductDescriptionLabel = 2131231553;
 			
 			// aapt resource value: 0x7F080342
-			public const int SortChangeEmptyProductProductDescriptionLabel = 2131231554;
+			public const int SortChangeEmptyProductProductNumber = 2131231554;
 			
 			// aapt resource value: 0x7F080343
-			public const int SortChangeEmptyProductProductNumber = 2131231555;
+			public const int SortChangeEmptyProductProductNumberLabel = 2131231555;
 			
 			// aapt resource value: 0x7F080344
-			public const int SortChangeEmptyProductProductNumberLabel = 2131231556;
+			public const int SortChangeStorageLocationFrom = 2131231556;
 			
 			// aapt resource value: 0x7F080345
-			public const int SortChangeStorageLocationFrom = 2131231557;
+			public const int SortChangeStorageLocationFromStLocLabel = 2131231557;
 			
 			// aapt resource value: 0x7F080346
-			public const int SortChangeStorageLocationFromStLocLabel = 2131231558;
+			public const int SortChangeStorageLocationOK = 2131231558;
 			
 			// aapt resource value: 0x7F080347
-			public const int SortChangeStorageLocationOK = 2131231559;
+			public const int SortChangeStorageLocationTo = 2131231559;
 			
 			// aapt resource value: 0x7F080348
-			public const int SortChangeStorageLocationTo = 2131231560;
+			public const int SortChangeStorageLocationToStLocLabel = 2131231560;
 			
 			// aapt resource value: 0x7F080349
-			public const int SortChangeStorageLocationToStLocLabel = 2131231561;
+			public const int SortEnterSalesOrderItemNoInfoLabel = 2131231561;
 			
 			// aapt resource value: 0x7F08034A
-			public const int SortEnterSalesOrderItemNoInfoLabel = 2131231562;
+			public const int SortEnterSalesOrderItemNoOk = 2131231562;
 			
 			// aapt resource value: 0x7F08034B
-			public const int SortEnterSalesOrderItemNoOk = 2131231563;
+			public const int SortEnterSalesOrderItemNoOrderItemLabel = 2131231563;
 			
 			// aapt resource value: 0x7F08034C
-			public const int SortEnterSalesOrderItemNoOrderItemLabel = 2131231564;
+			public const int SortEnterSalesOrderItemNoOrderItemNumber = 2131231564;
 			
 			// aapt resource value: 0x7F08034D
-			public const int SortEnterSalesOrderItemNoOrderItemNumber = 2131231565;
+			public const int SortEnterSalesOrderItemNoOrderNumber = 2131231565;
 			
 			// aapt resource value: 0x7F08034E
-			public const int SortEnterSalesOrderItemNoOrderNumber = 2131231566;
+			public const int SortEnterSalesOrderItemNoOrderNumberLabel = 2131231566;
 			
 			// aapt resource value: 0x7F08034F
-			public const int SortEnterSalesOrderItemNoOrderNumberLabel = 2131231567;
+			public const int SortOutOfBlockedContainerState = 2131231567;
 			
 			// aapt resource value: 0x7F080350
-			public const int SortOutOfBlockedContainerState = 2131231568;
+			public const int SortOutOfBlockedContainerStateLabel = 2131231568;
 			
 			// aapt resource value: 0x7F080351
-			public const int SortOutOfBlockedContainerStateLabel = 2131231569;
+			public const int SortOutOfBlockedOK = 2131231569;
 			
 			// aapt resource value: 0x7F080352
-			public const int SortOutOfBlockedOK = 2131231570;
+			public const int SortOutOfBlockedStockType = 2131231570;
 			
 			// aapt resource value: 0x7F080353
-			public const int SortOutOfBlockedStockType = 2131231571;
+			public const int SortOutOfBlockedStockTypeLabel = 2131231571;
 			
 			// aapt resource value: 0x7F080354
-			public const int SortOutOfBlockedStockTypeLabel = 2131231572;
+			public const int SortOutOfBlockedStorageLocation = 2131231572;
 			
 			// aapt resource value: 0x7F080355
-			public const int SortOutOfBlockedStorageLocation = 2131231573;
+			public const int SortOutOfBlockedStorageLocationLabel = 2131231573;
 			
 			// aapt resource value: 0x7F080356
-			public const int SortOutOfBlockedStorageLocationLabel = 2131231574;
+			public const int SortPalletisingBarcode = 2131231574;
 			
 			// aapt resource value: 0x7F080357
-			public const int SortPalletisingBarcode = 2131231575;
+			public const int SortPalletisingBarcodeLabel = 2131231575;
 			
 			// aapt resource value: 0x7F080358
-			public const int SortPalletisingBarcodeLabel = 2131231576;
+			public const int SortPalletisingMessageLabel = 2131231576;
 			
 			// aapt resource value: 0x7F080359
-			public const int SortPalletisingMessageLabel = 2131231577;
+			public const int SortPalletisingNo = 2131231577;
 			
 			// aapt resource value: 0x7F08035A
-			public const int SortPalletisingNo = 2131231578;
+			public const int SortPalletisingOk = 2131231578;
 			
 			// aapt resource value: 0x7F08035B
-			public const int SortPalletisingOk = 2131231579;
+			public const int SortReturnClaimFromPlantOK = 2131231579;
 			
 			// aapt resource value: 0x7F08035C
-			public const int SortReturnClaimFromPlantOK = 2131231580;
+			public const int SortReturnClaimFromPlantPlant = 2131231580;
 			
 			// aapt resource value: 0x7F08035D
-			public const int SortReturnClaimFromPlantPlant = 2131231581;
+			public const int SortReturnClaimFromPlantPlantLabel = 2131231581;
 			
 			// aapt resource value: 0x7F08035E
-			public const int SortReturnClaimFromPlantPlantLabel = 2131231582;
+			public const int SortScanContainersBarcode = 2131231582;
 			
 			// aapt resource value: 0x7F08035F
-			public const int SortScanContainersBarcode = 2131231583;
+			public const int SortScanContainersBarcodeLabel = 2131231583;
 			
 			// aapt resource value: 0x7F080360
-			public const int SortScanContainersBarcodeLabel = 2131231584;
+			public const int SortScanContainersMovement = 2131231584;
 			
 			// aapt resource value: 0x7F080361
-			public const int SortScanContainersMovement = 2131231585;
+			public const int SortScanContainersOk = 2131231585;
 			
 			// aapt resource value: 0x7F080362
-			public const int SortScanContainersOk = 2131231586;
+			public const int SortScanContainersPalletize = 2131231586;
 			
 			// aapt resource value: 0x7F080363
-			public const int SortScanContainersPalletize = 2131231587;
+			public const int SortScanContainersProductList = 2131231587;
 			
 			// aapt resource value: 0x7F080364
-			public const int SortScanContainersProductList = 2131231588;
+			public const int spMdmContainerMessagesDelete = 2131231588;
 			
 			// aapt resource value: 0x7F080365
-			public const int spMdmContainerMessagesDelete = 2131231589;
+			public const int spMdmContainerMessagesMessagetype = 2131231589;
 			
 			// aapt resource value: 0x7F080366
-			public const int spMdmContainerMessagesMessagetype = 2131231590;
+			public const int spMdmContainerMessagesStandardmessage = 2131231590;
 			
 			// aapt resource value: 0x7F080367
-			public const int spMdmContainerMessagesStandardmessage = 2131231591;
+			public const int TestContainerListCancel = 2131231591;
 			
 			// aapt resource value: 0x7F080368
-			public const int TestContainerListCancel = 2131231592;
+			public const int TestContainerListFilter = 2131231592;
 			
 			// aapt resource value: 0x7F080369
-			public const int TestContainerListFilter = 2131231593;
+			public const int TestContainerListItems = 2131231593;
 			
 			// aapt resource value: 0x7F08036A
-			public const int TestContainerListItems = 2131231594;
+			public const int TestContainerListOk = 2131231594;
 			
 			// aapt resource value: 0x7F08036B
-			public const int TestContainerListOk = 2131231595;
+			public const int TestContainerListSortingFieldLabel = 2131231595;
 			
 			// aapt resource value: 0x7F08036C
-			public const int TestContainerListSortingFieldLabel = 2131231596;
+			public const int TestScanContainerBarcode = 2131231596;
 			
 			// aapt resource value: 0x7F08036D
-			public const int TestScanContainerBarcode = 2131231597;
+			public const int TestScanContainerBarcodeLabel = 2131231597;
 			
 			// aapt resource value: 0x7F08036E
-			public const int TestScanContainerBarcodeLabel = 2131231598;
+			public const int TestScanContainerComplete = 2131231598;
 			
 			// aapt resource value: 0x7F08036F
-			public const int TestScanContainerComplete = 2131231599;
+			public const int TestScanContainerContainerList = 2131231599;
 			
 			// aapt resource value: 0x7F080370
-			public const int TestScanContainerContainerList = 2131231600;
+			public const int TestScanContainerOk = 2131231600;
 			
 			// aapt resource value: 0x7F080371
-			public const int TestScanContainerOk = 2131231601;
+			public const int TestSelectActionActionDate = 2131231601;
 			
 			// aapt resource value: 0x7F080372
-			public const int TestSelectActionActionDate = 2131231602;
+			public const int TestSelectActionAssignTestDate = 2131231602;
 			
 			// aapt resource value: 0x7F080373
-			public const int TestSelectActionAssignTestDate = 2131231603;
+			public const int TestSelectActionCertNumber = 2131231603;
 			
 			// aapt resource value: 0x7F080374
-			public const int TestSelectActionCertNumber = 2131231604;
+			public const int TestSelectActionCertNumberLabel = 2131231604;
 			
 			// aapt resource value: 0x7F080375
-			public const int TestSelectActionCertNumberLabel = 2131231605;
+			public const int TestSelectActionNextImpDate = 2131231605;
 			
 			// aapt resource value: 0x7F080376
-			public const int TestSelectActionNextImpDate = 2131231606;
+			public const int TestSelectActionOk = 2131231606;
 			
 			// aapt resource value: 0x7F080377
-			public const int TestSelectActionOk = 2131231607;
+			public const int TestSelectActionScheduledTestDate = 2131231607;
 			
 			// aapt resource value: 0x7F080378
-			public const int TestSelectActionScheduledTestDate = 2131231608;
+			public const int TestSelectActionScheduledTestDateLabel = 2131231608;
 			
 			// aapt resource value: 0x7F080379
-			public const int TestSelectActionScheduledTestDateLabel = 2131231609;
+			public const int TestSelectActionScrapContainer = 2131231609;
 			
 			// aapt resource value: 0x7F08037A
-			public const int TestSelectActionScrapContainer = 2131231610;
+			public const int TestSelectActionTestDateLabel = 2131231610;
 			
 			// aapt resource value: 0x7F08037B
-			public const int TestSelectActionTestDateLabel = 2131231611;
+			public const int TestSelectActionTestOK = 2131231611;
 			
 			// aapt resource value: 0x7F08037C
-			public const int TestSelectActionTestOK = 2131231612;
+			public const int TestSelectActionTestPassed = 2131231612;
 			
 			// aapt resource value: 0x7F08037D
-			public const int TestSelectActionTestPassed = 2131231613;
+			public const int textview_charname = 2131231613;
 			
 			// aapt resource value: 0x7F08037E
-			public const int textview_charname = 2131231614;
+			public const int textViewBarcode = 2131231614;
 			
 			// aapt resource value: 0x7F08037F
-			public const int textViewBarcode = 2131231615;
+			public const int textViewBottleDescription = 2131231615;
 			
 			// aapt resource value: 0x7F080380
-			public const int textViewBottleDescription = 2131231616;
+			public const int textViewBundleDescription = 2131231616;
 			
 			// aapt resource value: 0x7F080381
-			public const int textViewBundleDescription = 2131231617;
+			public const int textViewMessage1 = 2131231617;
 			
 			// aapt resource value: 0x7F080382
-			public const int textViewMessage1 = 2131231618;
+			public const int textViewMessage2 = 2131231618;
 			
 			// aapt resource value: 0x7F080383
-			public const int textViewMessage2 = 2131231619;
+			public const int textViewNewPasswd = 2131231619;
 			
 			// aapt resource value: 0x7F080384
-			public const int textViewNewPasswd = 2131231620;
+			public const int textViewOverview = 2131231620;
 			
 			// aapt resource value: 0x7F080385
-			public const int textViewOverview = 2131231621;
+			public const int textViewPasswd = 2131231621;
 			
 			// aapt resource value: 0x7F080386
-			public const int textViewPasswd = 2131231622;
+			public const int textViewPlant = 2131231622;
 			
 			// aapt resource value: 0x7F080387
-			public const int textViewPlant = 2131231623;
+			public const int textViewProductBottles = 2131231623;
 			
 			// aapt resource value: 0x7F080388
-			public const int textViewProductBottles = 2131231624;
+			public const int textViewProductBundle = 2131231624;
 			
 			// aapt resource value: 0x7F080389
-			public const int textViewProductBundle = 2131231625;
+			public const int textViewQtyBottles = 2131231625;
 			
 			// aapt resource value: 0x7F08038A
-			public const int textViewQtyBottles = 2131231626;
+			public const int textViewReenterPasswd = 2131231626;
 			
 			// aapt resource value: 0x7F08038B
-			public const int textViewReenterPasswd = 2131231627;
+			public const int textViewScanBarcode = 2131231627;
 			
 			// aapt resource value: 0x7F08038C
-			public const int textViewScanBarcode = 2131231628;
+			public const int textViewUser = 2131231628;
 			
 			// aapt resource value: 0x7F08038D
-			public const int textViewUser = 2131231629;
+			public const int time_label = 2131231629;
 			
 			// aapt resource value: 0x7F08038E
-			public const int time_label = 2131231630;
+			public const int time_text_edit = 2131231630;
 			
 			// aapt resource value: 0x7F08038F
-			public const int time_text_edit = 2131231631;
+			public const int TollDisplayPoDetailsCreator = 2131231631;
 			
 			// aapt resource value: 0x7F080390
-			public const int TollDisplayPoDetailsCreator = 2131231632;
+			public const int TollDisplayPoDetailsCreatorLabel = 2131231632;
 			
 			// aapt resource value: 0x7F080391
-			public const int TollDisplayPoDetailsCreatorLabel = 2131231633;
+			public const int TollDisplayPoDetailsNumber = 2131231633;
 			
 			// aapt resource value: 0x7F080392
-			public const int TollDisplayPoDetailsNumber = 2131231634;
+			public const int TollDisplayPoDetailsOk = 2131231634;
 			
 			// aapt resource value: 0x7F080393
-			public const int TollDisplayPoDetailsOk = 2131231635;
+			public const int TollDisplayPoDetailsPoNumberLabel = 2131231635;
 			
 			// aapt resource value: 0x7F080394
-			public const int TollDisplayPoDetailsPoNumberLabel = 2131231636;
+			public const int TollDisplayPoDetailsValidityEnd = 2131231636;
 			
 			// aapt resource value: 0x7F080395
-			public const int TollDisplayPoDetailsValidityEnd = 2131231637;
+			public const int TollDisplayPoDetailsValidityEndLabel = 2131231637;
 			
 			// aapt resource value: 0x7F080396
-			public const int TollDisplayPoDetailsValidityEndLabel = 2131231638;
+			public const int TollDisplayPoDetailsValidityStart = 2131231638;
 			
 			// aapt resource value: 0x7F080397
-			public const int TollDisplayPoDetailsValidityStart = 2131231639;
+			public const int TollDisplayPoDetailsValidityStartLabel = 2131231639;
 			
 			// aapt resource value: 0x7F080398
-			public const int TollDisplayPoDetailsValidityStartLabel = 2131231640;
+			public const int TollDisplayPoDetailsVendor = 2131231640;
 			
 			// aapt resource value: 0x7F080399
-			public const int TollDisplayPoDetailsVendor = 2131231641;
+			public const int TollDisplayPoDetailsVendorLabel = 2131231641;
 			
 			// aapt resource value: 0x7F08039A
-			public const int TollDisplayPoDetailsVendorLabel = 2131231642;
+			public const int TollEnterBatchBatch = 2131231642;
 			
 			// aapt resource value: 0x7F08039B
-			public const int TollEnterBatchBatch = 2131231643;
+			public const int TollEnterBatchBatchLabel = 2131231643;
 			
 			// aapt resource value: 0x7F08039C
-			public const int TollEnterBatchBatchLabel = 2131231644;
+			public const int TollEnterBatchBestBeforeDate = 2131231644;
 			
 			// aapt resource value: 0x7F08039D
-			public const int TollEnterBatchBestBeforeDate = 2131231645;
+			public const int TollEnterBatchBestBeforeLabel = 2131231645;
 			
 			// aapt resource value: 0x7F08039E
-			public const int TollEnterBatchBestBeforeLabel = 2131231646;
+			public const int TollEnterBatchCancel = 2131231646;
 			
 			// aapt resource value: 0x7F08039F
-			public const int TollEnterBatchCancel = 2131231647;
+			public const int TollEnterBatchInfoLabel = 2131231647;
 			
 			// aapt resource value: 0x7F0803A0
-			public const int TollEnterBatchInfoLabel = 2131231648;
+			public const int TollEnterBatchMatDescrLabel = 2131231648;
 			
 			// aapt resource value: 0x7F0803A1
-			public const int TollEnterBatchMatDescrLabel = 2131231649;
+			public const int TollEnterBatchMatNrLabel = 2131231649;
 			
 			// aapt resource value: 0x7F0803A2
-			public const int TollEnterBatchMatNrLabel = 2131231650;
+			public const int TollEnterBatchOk = 2131231650;
 			
 			// aapt resource value: 0x7F0803A3
-			public const int TollEnterBatchOk = 2131231651;
+			public const int TollEnterPoNumberDate = 2131231651;
 			
 			// aapt resource value: 0x7F0803A4
-			public const int TollEnterPoNumberDate = 2131231652;
+			public const int TollEnterPoNumberDateLabel = 2131231652;
 			
 			// aapt resource value: 0x7F0803A5
-			public const int TollEnterPoNumberDateLabel = 2131231653;
+			public const int TollEnterPoNumberNumber = 2131231653;
 			
 			// aapt resource value: 0x7F0803A6
-			public const int TollEnterPoNumberNumber = 2131231654;
+			public const int TollEnterPoNumberOk = 2131231654;
 			
 			// aapt resource value: 0x7F0803A7
-			public const int TollEnterPoNumberOk = 2131231655;
+			public const int TollEnterPoNumberPoNumberLabel = 2131231655;
 			
 			// aapt resource value: 0x7F0803A8
-			public const int TollEnterPoNumberPoNumberLabel = 2131231656;
+			public const int TollEnterPoNumberRefDocLabel = 2131231656;
 			
 			// aapt resource value: 0x7F0803A9
-			public const int TollEnterPoNumberRefDocLabel = 2131231657;
+			public const int TollEnterPoNumberRefDocNumber = 2131231657;
 			
 			// aapt resource value: 0x7F0803AA
-			public const int TollEnterPoNumberRefDocNumber = 2131231658;
+			public const int TollEnterPoNumberSearch = 2131231658;
 			
 			// aapt resource value: 0x7F0803AB
-			public const int TollEnterPoNumberSearch = 2131231659;
+			public const int TollPalletisingBarcode = 2131231659;
 			
 			// aapt resource value: 0x7F0803AC
-			public const int TollPalletisingBarcode = 2131231660;
+			public const int TollPalletisingBarcodeLabel = 2131231660;
 			
 			// aapt resource value: 0x7F0803AD
-			public const int TollPalletisingBarcodeLabel = 2131231661;
+			public const int TollPalletisingMessageLabel = 2131231661;
 			
 			// aapt resource value: 0x7F0803AE
-			public const int TollPalletisingMessageLabel = 2131231662;
+			public const int TollPalletisingNo = 2131231662;
 			
 			// aapt resource value: 0x7F0803AF
-			public const int TollPalletisingNo = 2131231663;
+			public const int TollPalletisingOk = 2131231663;
 			
 			// aapt resource value: 0x7F0803B0
-			public const int TollPalletisingOk = 2131231664;
+			public const int TollPickingListAmount = 2131231664;
 			
 			// aapt resource value: 0x7F0803B1
-			public const int TollPickingListAmount = 2131231665;
+			public const int TollPickingListBarcode = 2131231665;
 			
 			// aapt resource value: 0x7F0803B2
-			public const int TollPickingListBarcode = 2131231666;
+			public const int TollPickingListBarcodeLabel = 2131231666;
 			
 			// aapt resource value: 0x7F0803B3
-			public const int TollPickingListBarcodeLabel = 2131231667;
+			public const int TollPickingListBatch = 2131231667;
 			
 			// aapt resource value: 0x7F0803B4
-			public const int TollPickingListBatch = 2131231668;
+			public const int TollPickingListComplete = 2131231668;
 			
 			// aapt resource value: 0x7F0803B5
-			public const int TollPickingListComplete = 2131231669;
+			public const int TollPickingListOk = 2131231669;
 			
 			// aapt resource value: 0x7F0803B6
-			public const int TollPickingListOk = 2131231670;
+			public const int TollPickingListOrderNoLabel = 2131231670;
 			
 			// aapt resource value: 0x7F0803B7
-			public const int TollPickingListOrderNoLabel = 2131231671;
+			public const int TollPickingListOrderNoValueLabel = 2131231671;
 			
 			// aapt resource value: 0x7F0803B8
-			public const int TollPickingListOrderNoValueLabel = 2131231672;
+			public const int TollPickingListPalletise = 2131231672;
 			
 			// aapt resource value: 0x7F0803B9
-			public const int TollPickingListPalletise = 2131231673;
+			public const int TollPickingListProductList = 2131231673;
 			
 			// aapt resource value: 0x7F0803BA
-			public const int TollPickingListProductList = 2131231674;
+			public const int TollPickingListTotals = 2131231674;
 			
 			// aapt resource value: 0x7F0803BB
-			public const int TollPickingListTotals = 2131231675;
+			public const int tv_container_barcode = 2131231675;
 			
 			// aapt resource value: 0x7F0803BC
-			public const int tv_container_barcode = 2131231676;
+			public const int tv_container_type = 2131231676;
 			
 			// aapt resource value: 0x7F0803BD
-			public const int tv_container_type = 2131231677;
+			public const int tv_container_type_label = 2131231677;
 			
 			// aapt resource value: 0x7F0803BE
-			public const int tv_container_type_label = 2131231678;
+			public const int tv_fill_counter = 2131231678;
 			
 			// aapt resource value: 0x7F0803BF
-			public const int tv_fill_counter = 2131231679;
+			public const int tv_fill_counter_label = 2131231679;
 			
 			// aapt resource value: 0x7F0803C0
-			public const int tv_fill_counter_label = 2131231680;
+			public const int tv_material_descr = 2131231680;
 			
 			// aapt resource value: 0x7F0803C1
-			public const int tv_material_descr = 2131231681;
+			public const int tv_material_descr_label = 2131231681;
 			
 			// aapt resource value: 0x7F0803C2
-			public const int tv_material_descr_label = 2131231682;
+			public const int tv_material_number = 2131231682;
 			
 			// aapt resource value: 0x7F0803C3
-			public const int tv_material_number = 2131231683;
+			public const int tv_material_number_label = 2131231683;
 			
 			// aapt resource value: 0x7F0803C4
-			public const int tv_material_number_label = 2131231684;
+			public const int tv_return_plant = 2131231684;
 			
 			// aapt resource value: 0x7F0803C5
-			public const int tv_return_plant = 2131231685;
+			public const int tv_return_plant_label = 2131231685;
 			
 			// aapt resource value: 0x7F0803C6
-			public const int tv_return_plant_label = 2131231686;
+			public const int tv_s_nr_barcode = 2131231686;
 			
 			// aapt resource value: 0x7F0803C7
-			public const int tv_s_nr_barcode = 2131231687;
+			public const int tv_s_nr_barcode_label = 2131231687;
 			
 			// aapt resource value: 0x7F0803C8
-			public const int tv_s_nr_barcode_label = 2131231688;
+			public const int tvMdmContainerListContainerFilterValue = 2131231688;
 			
 			// aapt resource value: 0x7F0803C9
-			public const int tvMdmContainerListContainerFilterValue = 2131231689;
+			public const int tvMdmContainerListContainerNumberLabel = 2131231689;
 			
 			// aapt resource value: 0x7F0803CA
-			public const int tvMdmContainerListContainerNumberLabel = 2131231690;
+			public const int tvMdmContainerListCylindermanufNumber = 2131231690;
 			
 			// aapt resource value: 0x7F0803CB
-			public const int tvMdmContainerListCylindermanufNumber = 2131231691;
+			public const int tvMdmContainerListCylindermanufNumberLabel = 2131231691;
 			
 			// aapt resource value: 0x7F0803CC
-			public const int tvMdmContainerListCylindermanufNumberLabel = 2131231692;
+			public const int tvMdmContainerMessagesAssignmessage = 2131231692;
 			
 			// aapt resource value: 0x7F0803CD
-			public const int tvMdmContainerMessagesAssignmessage = 2131231693;
+			public const int tvMdmContainerMessagesDelete = 2131231693;
 			
 			// aapt resource value: 0x7F0803CE
-			public const int tvMdmContainerMessagesDelete = 2131231694;
+			public const int tvMdmContainerMessagesExpirydate = 2131231694;
 			
 			// aapt resource value: 0x7F0803CF
-			public const int tvMdmContainerMessagesExpirydate = 2131231695;
+			public const int tvMdmContainerMessagesMessagetype = 2131231695;
 			
 			// aapt resource value: 0x7F0803D0
-			public const int tvMdmContainerMessagesMessagetype = 2131231696;
+			public const int tvMdmDecideCreateOrSearchMdmDecideMessage = 2131231696;
 			
 			// aapt resource value: 0x7F0803D1
-			public const int tvMdmDecideCreateOrSearchMdmDecideMessage = 2131231697;
+			public const int tvMdmInputBundleDataBarcode = 2131231697;
 			
 			// aapt resource value: 0x7F0803D2
-			public const int tvMdmInputBundleDataBarcode = 2131231698;
+			public const int tvMdmInputBundleDataBarcodelabel = 2131231698;
 			
 			// aapt resource value: 0x7F0803D3
-			public const int tvMdmInputBundleDataBarcodelabel = 2131231699;
+			public const int tvMdmInputBundleDataBundlenolabel = 2131231699;
 			
 			// aapt resource value: 0x7F0803D4
-			public const int tvMdmInputBundleDataBundlenolabel = 2131231700;
+			public const int tvMdmInputBundleDataCustnolabel = 2131231700;
 			
 			// aapt resource value: 0x7F0803D5
-			public const int tvMdmInputBundleDataCustnolabel = 2131231701;
+			public const int tvMdmInputBundleDataNextImpDeadlineLabel = 2131231701;
 			
 			// aapt resource value: 0x7F0803D6
-			public const int tvMdmInputBundleDataNextImpDeadlineLabel = 2131231702;
+			public const int tvMdmInputBundleDataOrgcountrylabel = 2131231702;
 			
 			// aapt resource value: 0x7F0803D7
-			public const int tvMdmInputBundleDataOrgcountrylabel = 2131231703;
+			public const int tvMdmInputBundleDataOwnerlabel = 2131231703;
 			
 			// aapt resource value: 0x7F0803D8
-			public const int tvMdmInputBundleDataOwnerlabel = 2131231704;
+			public const int tvMdmInputBundleDataProductdescription = 2131231704;
 			
 			// aapt resource value: 0x7F0803D9
-			public const int tvMdmInputBundleDataProductdescription = 2131231705;
+			public const int tvMdmInputBundleDataProductlabel = 2131231705;
 			
 			// aapt resource value: 0x7F0803DA
-			public const int tvMdmInputBundleDataProductlabel = 2131231706;
+			public const int tvMdmInputBundleDataProductlabel1 = 2131231706;
 			
 			// aapt resource value: 0x7F0803DB
-			public const int tvMdmInputBundleDataProductlabel1 = 2131231707;
+			public const int tvMdmInputBundleDatastampedforlabel = 2131231707;
 			
 			// aapt resource value: 0x7F0803DC
-			public const int tvMdmInputBundleDatastampedforlabel = 2131231708;
+			public const int tvMdmInputBundleDataStatus = 2131231708;
 			
 			// aapt resource value: 0x7F0803DD
-			public const int tvMdmInputBundleDataStatus = 2131231709;
+			public const int tvMdmInputBundleDataStatuslabel = 2131231709;
 			
 			// aapt resource value: 0x7F0803DE
-			public const int tvMdmInputBundleDataStatuslabel = 2131231710;
+			public const int tvMdmInputBundleDataValveNoLabel = 2131231710;
 			
 			// aapt resource value: 0x7F0803DF
-			public const int tvMdmInputBundleDataValveNoLabel = 2131231711;
+			public const int txtMdmContainerMessagesExpirydate = 2131231711;
 			
 			// aapt resource value: 0x7F0803E0
-			public const int txtMdmContainerMessagesExpirydate = 2131231712;
+			public const int txtMdmContainerMessagesFreetextmessage = 2131231712;
 			
 			// aapt resource value: 0x7F0803E1
-			public const int txtMdmContainerMessagesFreetextmessage = 2131231713;
+			public const int UnloadScanContainersBarcode = 2131231713;
 			
 			// aapt resource value: 0x7F0803E2
-			public const int UnloadScanContainersBarcode = 2131231714;
+			public const int UnloadScanContainersBarcodeLabel = 2131231714;
 			
 			// aapt resource value: 0x7F0803E3
-			public const int UnloadScanContainersBarcodeLabel = 2131231715;
+			public const int UnloadScanContainersCancel = 2131231715;
 			
 			// aapt resource value: 0x7F0803E4
-			public const int UnloadScanContainersCancel = 2131231716;
+			public const int UnloadScanContainersCheck = 2131231716;
 			
 			// aapt resource value: 0x7F0803E5
-			public const int UnloadScanContainersCheck = 2131231717;
+			public const int UnloadScanContainersOk = 2131231717;
 			
 			// aapt resource value: 0x7F0803E6
-			public const int UnloadScanContainersOk = 2131231718;
+			public const int UnloadScanContainersProductList = 2131231718;
 			
 			// aapt resource value: 0x7F0803E7
-			public const int UnloadScanContainersProductList = 2131231719;
+			public const int value_0 = 2131231719;
 			
 			// aapt resource value: 0x7F0803E8
-			public const int value_0 = 2131231720;
+			public const int value_1 = 2131231720;
 			
 			// aapt resource value: 0x7F0803E9
-			public const int value_1 = 2131231721;
+			public const int value_2 = 2131231721;
 			
 			// aapt resource value: 0x7F0803EA
-			public const int value_2 = 2131231722;
+			public const int value_3 = 2131231722;
 			
 			// aapt resource value: 0x7F0803EB
-			public const int value_3 = 2131231723;
+			public const int value_4 = 2131231723;
 			
 			// aapt resource value: 0x7F0803EC
-			public const int value_4 = 2131231724;
-			
-			// aapt resource value: 0x7F0803ED
-			public const int value_5 = 2131231725;
+			public const int value_5 = 2131231724;
 			
 			static Id()
 			{

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Vallalor.Babel.Stubs.SapServer;
 using Xunit;
 
 namespace Babel.Tests
@@ -56,6 +57,51 @@ namespace Babel.Tests
 					Assert.Equal( "0000100001", app.Sap["CONTAINDATA"].Single( r => r["BARCODE"] == full )["CUSTOMERNUMBER"] );
 				foreach( string empty in new[] { "CYL00254", "CYL00255" } )
 					Assert.Equal( string.Empty, app.Sap["CONTAINDATA"].Single( r => r["BARCODE"] == empty )["CUSTOMERNUMBER"] );
+			}
+		}
+
+		/// <summary>Delivers one scanned container on the delivery just opened and completes it.</summary>
+		private static string DeliverAndComplete( AppRun app, string barcode )
+		{
+			app.Do( "click DeliveryMainDeliver" );
+			Assert.Contains( "ScannedQuantityValueLabel TextView \"1\"", app.Do( "scan " + barcode ) );
+			app.Do( "click DeliveryDeliverContainersSave" );
+			Assert.Contains( "Complete delivery?", app.Do( "click DeliveryMainFinishDelivery" ) );
+			return app.Do( "dialog Yes" );
+		}
+
+		[Fact]
+		public void DeliveriesAreCreatedForACustomerACostCentreAProductionOrderAndFromStock()
+		{
+			using( var app = OnlineDelivery() )
+			{
+				app.Do( "click DeliveryEnterDeliveryNumberNewDelivery" );
+				app.Do( "type DeliveryCreateDeliveryCustomerNumber 100001" );
+				Assert.Contains( "Hospital St. Mary", app.Do( "click DeliveryCreateDeliveryOk" ) );
+				Assert.Contains( "Delivery 0080000101 created.", DeliverAndComplete( app, "CYL00250" ) );
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", app.Do( "dialog OK" ) );
+				Assert.Equal( "0000100001", app.Sap["CONTAINDATA"].Single( r => r["BARCODE"] == "CYL00250" )["CUSTOMERNUMBER"] );
+
+				app.Do( "click DeliveryEnterDeliveryNumberNewDeliveryOnCostcenter" );
+				app.Do( "type DeliveryCreateDeliveryOnCostcenterCostcenter 4711" );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliveryCreateDeliveryOnCostcenterOk" ) );
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", DeliverAndComplete( app, "CYL00251" ) );
+				Assert.Contains( app.Sap["MOVEMENT"], r => r["BARCODE"] == "CYL00251" && r["MOVEMENTTYPE"] == "201" && r["CUSTDEPTID"].EndsWith( "4711" ) );
+
+				app.Do( "click DeliveryEnterDeliveryNumberNewDeliveryOnProductionOrder" );
+				app.Do( "type DeliveryCreateDeliveryOnProductionOrderProductionOrder 1000001" );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliveryCreateDeliveryOnProductionOrderOk" ) );
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", DeliverAndComplete( app, "CYL00252" ) );
+				Assert.Contains( app.Sap["MOVEMENT"], r => r["BARCODE"] == "CYL00252" && r["MOVEMENTTYPE"] == "261" );
+
+				app.Do( "click DeliveryEnterDeliveryNumberNewDeliveryStock" );
+				app.Do( "select DeliveryCreateDeliveryStockReceivingPlantList 0200 - Depot North" );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliveryCreateDeliveryStockOk" ) );
+				Assert.Contains( "Delivery 0080000102 created.", DeliverAndComplete( app, "CYL00253" ) );
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", app.Do( "dialog OK" ) );
+				Row stock = app.Sap["DELIVERY"].Single( r => r["DELIVERY_NUMBER"] == "0080000102" );
+				Assert.Equal( "03", stock["DELIVERY_TYPE"] );
+				Assert.Equal( "0200", stock["SHIPTO_PARTY"] );
 			}
 		}
 

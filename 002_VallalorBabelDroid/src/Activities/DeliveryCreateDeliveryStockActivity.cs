@@ -135,8 +135,8 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool EmtpiesCheckBoxChecked
         {
-            get { return FindViewById<CheckBox>(Resource.Id.DeliveryCreateDeliveryStockEmtpies).Checked; }
-            set { SetCheckBoxChecked(Resource.Id.DeliveryCreateDeliveryStockEmtpies, value); }
+            get { return FindViewById<CheckBox>(Resource.Id.DeliveryCreateDeliveryStockEmpties).Checked; }
+            set { SetCheckBoxChecked(Resource.Id.DeliveryCreateDeliveryStockEmpties, value); }
         }
 
         public bool ConfirmStatusChangeCheckBoxChecked

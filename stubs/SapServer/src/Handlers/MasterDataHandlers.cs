@@ -115,13 +115,32 @@ namespace Vallalor.Babel.Stubs.SapServer
             return false;
         }
 
+        /// <summary>
+        /// Days left until the next test (the client takes zero or less as expired); a container
+        /// without a test date never falls due.
+        /// </summary>
+        private static string DaysToRetest(string date)
+        {
+            DateTime d;
+            if (DateTime.TryParseExact(date, "dd.MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
+            {
+                return ((d - DateTime.Today).Days + 1).ToString(CultureInfo.InvariantCulture);
+            }
+            if (DateTime.TryParseExact(date, "MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
+            {
+                return (d.AddMonths(1) - DateTime.Today).Days.ToString(CultureInfo.InvariantCulture);
+            }
+            return int.MaxValue.ToString(CultureInfo.InvariantCulture);
+        }
+
         /// <summary>Checks the backend runs on a container when it is read.</summary>
         private Row CheckResultOf(SapSession session, Row container)
         {
             Row cylinder = TypeRowOf(container, "CYLINDDATA") ?? new Row();
+            string retest = DaysToRetest((TypeRowOf(container, "CYLINDDATA") ?? TypeRowOf(container, "BUNDLEDATA") ?? new Row())["NEXTIMPDATE"]);
             string tempPrefix = UserParameter(session, "TEMP_BC_PREFIX");
             return new Row("CONTAINERID", container["CONTAINERID"],
-                "RETEST", DatePassed(cylinder["NEXTIMPDATE"]) ? "1" : "0", "RETEST_FILLING", "0", "RETEST_MDM", "0", "RETEST_STO", "0",
+                "RETEST", retest, "RETEST_FILLING", retest, "RETEST_MDM", retest, "RETEST_STO", retest,
                 "BESTBEFORE_EXPIRED_FLAG", DatePassed(cylinder["BESTBEFOREDATE"]) ? "X" : "",
                 "INVENTORYMISSED_FLAG", container["INVENTORYMISSED"],
                 "OFFLINE_FLAG", container["LOCKTYPE"].Length > 0 ? "X" : "",
