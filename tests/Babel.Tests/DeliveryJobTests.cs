@@ -106,6 +106,66 @@ namespace Babel.Tests
 		}
 
 		[Fact]
+		public void AClaimTakesClaimDataThenTheClaimedContainers()
+		{
+			using( var app = OnlineDelivery() )
+			{
+				app.Do( "click DeliveryEnterDeliveryNumberNewDelivery" );
+				app.Do( "type DeliveryCreateDeliveryCustomerNumber 100001" );
+				app.Do( "select DeliveryCreateDeliverySalesDocumentType Claim" );
+				Assert.Contains( "activity DeliveryEnterClaimDataActivity", app.Do( "click DeliveryCreateDeliveryOk" ) );
+				app.Do( "select DeliveryEnterClaimDataOrderReasons Damaged cylinder" );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliveryEnterClaimDataOk" ) );
+				Assert.Contains( "activity DeliveryClaimedContainersActivity", app.Do( "click DeliveryMainClaim" ) );
+				Assert.Contains( "RecyclerView 1 rows", app.Do( "scan CYL00256" ) );
+				app.Do( "click DeliveryClaimedContainersSave" );
+				Assert.Contains( "Complete delivery?", app.Do( "click DeliveryMainFinishDelivery" ) );
+				Assert.Contains( "Delivery 0080000101 created.", app.Do( "dialog Yes" ) );
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", app.Do( "dialog OK" ) );
+
+				Row claim = app.Sap["DELIVERY"].Single( r => r["DELIVERY_NUMBER"] == "0080000101" );
+				Assert.Equal( "002", claim["ORDER_REASON"] );
+				Assert.Equal( string.Empty, app.Sap["CONTAINDATA"].Single( r => r["BARCODE"] == "CYL00256" )["CUSTOMERNUMBER"] );
+			}
+		}
+
+		[Fact]
+		public void ExtraServicesAndHeaderTextGoOnTheNoteInThePrintLanguage()
+		{
+			using( var app = OnlineDelivery() )
+			{
+				app.Do( "click DeliveryEnterDeliveryNumberNewDelivery" );
+				app.Do( "type DeliveryCreateDeliveryCustomerNumber 100001" );
+				app.Do( "click DeliveryCreateDeliveryOk" );
+				app.Do( "click DeliveryMainDeliver" );
+				app.Do( "scan CYL00250" );
+				app.Do( "click DeliveryDeliverContainersSave" );
+
+				Assert.Contains( "Cylinder inspection service", app.Do( "click DeliveryMainExtraServices" ) );
+				Assert.Contains( "activity GlEnterQuantityActivity", app.Do( "click DeliveryExtraServicesOk" ) );
+				app.Do( "type GlEnterQuantityQuantity 2" );
+				Assert.Contains( "RecyclerView 1 rows", app.Do( "click GlEnterQuantityAdd" ) );
+				app.Do( "click DeliveryExtraServicesSave" );
+
+				Assert.Contains( "Deliver to ramp 3", app.Do( "click DeliveryMainHeaderText" ) );
+				app.Do( "type DeliveryEnterHeaderTextHeader Ring twice" );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliveryEnterHeaderTextOk" ) );
+
+				app.Do( "click DeliveryMainPrintNote" );
+				app.Do( "select DeliverySelectPrintLanguageLanguage DE" );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliverySelectPrintLanguagePrint" ) );
+				string note = app.Printed( Printer );
+				Assert.Contains( "Sauerstoff 50L Flasche", note );
+				Assert.Contains( "700001     Flaschenpruefung Service                        2", note );
+
+				app.Do( "click DeliveryMainFinishDelivery" );
+				Assert.Contains( "Delivery 0080000101 created.", app.Do( "dialog Yes" ) );
+				Assert.Contains( app.Sap["HEADER_TEXT"], r => r["DELIVERY_NUMBER"] == "0080000101" && r["LINE_TEXT"].Contains( "Ring twice" ) );
+				Assert.Contains( app.Sap["DELIVERYITEM"], r => r["DELIVERY_NUMBER"] == "0080000101" && r["MATNR"] == "700001" );
+			}
+		}
+
+		[Fact]
 		public void ADeliveryNumberSapDoesNotKnowIsRefused()
 		{
 			using( var app = OnlineDelivery() )

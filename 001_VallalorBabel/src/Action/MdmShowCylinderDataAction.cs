@@ -244,7 +244,7 @@ namespace Vallalor.Babel.Action
                     Navigate("inventoryScanContainerView");
                     break;
                 case Transactions.ProductRededication:
-                    Navigate("sortScanContainerView");
+                    Navigate("sortScanContainersView");
                     break;
                 case Transactions.OnlineDelivery:
                     // Delivery, toll and area transactions reach this screen only with a return
@@ -270,7 +270,7 @@ namespace Vallalor.Babel.Action
                     break;
                 case Transactions.Picking:
                     if (BabelContext.Navigator.HasReturnMark()) { BabelContext.Navigator.BackToLastMark(); }
-                    else { Navigate("pickFullContainerListAction"); }
+                    else { Navigate("pickFullContainerListView"); }
                     break;
 
                 case Transactions.Testing:

@@ -19,6 +19,8 @@ namespace Vallalor.Babel.Stubs.SapServer
         private const string ActionUpdate = "05";
         private const string ActionUnpick = "07";
         private const string ActionPickShipment = "08";
+        /// <summary>Item types of claimed containers (DeliveryItem.IsClaim).</summary>
+        private static readonly string[] claimItemTypes = { "REN", "RENN", "ZITR", "ZZRE", "YREC", "ZRKC", "REX", "KAN" };
         // Delivery and shipment STATUS as the app reads it (ADeliverable): empty = initial.
         private const string StatusPicked = "01";
         private const string StatusLoaded = "03";
@@ -313,11 +315,13 @@ namespace Vallalor.Babel.Stubs.SapServer
 
         /// <summary>
         /// A full container goes to the ship-to customer; an empty one (item status 01) comes back
-        /// from the customer into the shipping point's empty stock.
+        /// from the customer into the shipping point's empty stock, a claimed one (claim item type,
+        /// as DeliveryItem names them) comes back as it is.
         /// </summary>
         private void Deliver(SapSession session, Row container, Row delivery, Row item, Row line)
         {
-            bool back = item.Is("CONTAINERSTATUS", "01");
+            bool claim = claimItemTypes.Contains(item["ITEM_TYPE"]);
+            bool back = item.Is("CONTAINERSTATUS", "01") || claim;
             container["LOCKTYPE"] = string.Empty;
             container["LOCKNUMBER"] = string.Empty;
             if (line["CLAIMLABEL"].Length > 0)
@@ -328,12 +332,12 @@ namespace Vallalor.Babel.Stubs.SapServer
             {
                 string customer = container["CUSTOMERNUMBER"];
                 container["CUSTOMERNUMBER"] = string.Empty;
-                container["STATUS"] = "01";
+                container["STATUS"] = claim ? container["STATUS"] : "01";
                 container["PLANT"] = delivery["VSTEL"];
                 container["STORAGELOC"] = item["LGORT"].Length > 0 ? item["LGORT"] : container["STORAGELOC"];
-                AddMovement(session, container, line["CLAIMLABEL"].Length > 0 ? "CLAIM" : "RETURN", "CUSTOMERNUMBER", customer.Length > 0 ? customer : delivery["SHIPTO_PARTY"],
+                AddMovement(session, container, claim || line["CLAIMLABEL"].Length > 0 ? "CLAIM" : "RETURN", "CUSTOMERNUMBER", customer.Length > 0 ? customer : delivery["SHIPTO_PARTY"],
                     "DELIVERYNUMBER", delivery["DELIVERY_NUMBER"], "DELIVERYITEM", item["ITEM_NUMBER"], "CLAIMLABEL", line["CLAIMLABEL"],
-                    "MOVEMENTSTATUS", line["CLAIMLABEL"].Length > 0 ? "CLAIM" : "RETURN", "ORDERREASON", delivery["ORDER_REASON"]);
+                    "MOVEMENTSTATUS", claim || line["CLAIMLABEL"].Length > 0 ? "CLAIM" : "RETURN", "ORDERREASON", delivery["ORDER_REASON"]);
             }
             else
             {
