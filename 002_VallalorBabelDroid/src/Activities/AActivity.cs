@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -10,6 +11,7 @@ using Android.Widget;
 using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Dialog;
 using Vallalor.Babel.Interface;
+using Vallalor.Babel.Util;
 using Vallalor.Babel.View;
 using BabelDroidHoneywellScanner;
 using BabelDroidM3Scanner;
@@ -463,6 +465,65 @@ namespace Vallalor.Babel.Droid.Activities
                 adapter.SetDropDownViewResource(Resource.Layout.SimpleSpinnerDropDownItem);
                 FindViewById<Spinner>(spinnerId).Adapter = adapter;
             });
+        }
+        #endregion
+
+        #region combo boxes
+        /// <summary>
+        /// The items of each spinner filled by the combo box helpers (by spinner id); a spinner
+        /// shows their texts and gives back the value (ComboBoxItem.Value) of the selected one.
+        /// </summary>
+        private Dictionary<int, List<ComboBoxItem>> comboBoxItems = new Dictionary<int, List<ComboBoxItem>>();
+
+        /// <summary>
+        /// Gives the spinner a new, empty list of items.
+        /// </summary>
+        protected void ClearComboBox(int spinnerId)
+        {
+            comboBoxItems[spinnerId] = new List<ComboBoxItem>();
+            ClearSpinnerStringSelection(spinnerId);
+        }
+
+        protected void AddComboBoxItem(int spinnerId, ComboBoxItem item)
+        {
+            comboBoxItems[spinnerId].Add(item);
+            AddSpinnerStringSelectionItem(spinnerId, item.ToString());
+        }
+
+        protected int GetComboBoxItemCount(int spinnerId)
+        {
+            return comboBoxItems[spinnerId].Count;
+        }
+
+        /// <summary>
+        /// Selects the item with the given value; an unknown value leaves the selection as it is.
+        /// </summary>
+        protected void SelectComboBoxValue(int spinnerId, string value)
+        {
+            int position = comboBoxItems[spinnerId].FindIndex(item => item.Value.Equals(value));
+            if (position >= 0)
+            {
+                RunOnUiThread(() => FindViewById<Spinner>(spinnerId).SetSelection(position));
+            }
+        }
+
+        /// <summary>
+        /// The selected item, or null.
+        /// </summary>
+        protected ComboBoxItem GetSelectedComboBoxItem(int spinnerId)
+        {
+            List<ComboBoxItem> items = comboBoxItems[spinnerId];
+            int position = FindViewById<Spinner>(spinnerId).SelectedItemPosition;
+            return position >= 0 && position < items.Count ? items[position] : null;
+        }
+
+        /// <summary>
+        /// The value of the selected item, or an empty string.
+        /// </summary>
+        protected string GetComboBoxValue(int spinnerId)
+        {
+            ComboBoxItem item = GetSelectedComboBoxItem(spinnerId);
+            return item == null ? string.Empty : item.Value;
         }
         #endregion
     }

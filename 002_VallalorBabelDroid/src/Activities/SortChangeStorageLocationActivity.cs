@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Android.App;
 using Android.Content.PM;
 using Android.Widget;
@@ -40,7 +39,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public Boolean InitStorageLocations
         {
-            get { return _comboBoxItems[Resource.Id.SortChangeStorageLocationFrom].Count == 0; }
+            get { return GetComboBoxItemCount(Resource.Id.SortChangeStorageLocationFrom) == 0; }
         }
 
         /// <summary>
@@ -80,54 +79,6 @@ namespace Vallalor.Babel.Droid.Activities
         public String ToStLocLabelText
         {
             set { SetTextViewValue(Resource.Id.SortChangeStorageLocationToStLocLabel, value); }
-        }
-        #endregion
-
-        #region --- combo boxes ---
-        /// <summary>
-        /// The items of each spinner (by spinner id); a spinner shows their texts and gives back
-        /// the value (ComboBoxItem.Value) of the selected one.
-        /// </summary>
-        private Dictionary<int, List<ComboBoxItem>> _comboBoxItems = new Dictionary<int, List<ComboBoxItem>>();
-
-        private void ClearComboBox(int spinnerId)
-        {
-            _comboBoxItems[spinnerId] = new List<ComboBoxItem>();
-            ClearSpinnerStringSelection(spinnerId);
-        }
-
-        private void AddComboBoxItem(int spinnerId, ComboBoxItem item)
-        {
-            _comboBoxItems[spinnerId].Add(item);
-            AddSpinnerStringSelectionItem(spinnerId, item.ToString());
-        }
-
-        /// <summary>
-        /// Selects the item with the given value; an unknown value leaves the selection as it is.
-        /// </summary>
-        private void SelectComboBoxValue(int spinnerId, string value)
-        {
-            int position = _comboBoxItems[spinnerId].FindIndex(item => item.Value.Equals(value));
-            if (position >= 0)
-            {
-                RunOnUiThread(() => FindViewById<Spinner>(spinnerId).SetSelection(position));
-            }
-        }
-
-        private ComboBoxItem GetSelectedComboBoxItem(int spinnerId)
-        {
-            List<ComboBoxItem> items = _comboBoxItems[spinnerId];
-            int position = FindViewById<Spinner>(spinnerId).SelectedItemPosition;
-            return position >= 0 && position < items.Count ? items[position] : null;
-        }
-
-        /// <summary>
-        /// The value of the selected item, or an empty string.
-        /// </summary>
-        private string GetComboBoxValue(int spinnerId)
-        {
-            ComboBoxItem item = GetSelectedComboBoxItem(spinnerId);
-            return item == null ? string.Empty : item.Value;
         }
         #endregion
 

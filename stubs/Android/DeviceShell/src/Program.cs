@@ -2,7 +2,7 @@
 // the Android stand-in (Mono.Android's Android.Host.Device) with the given device folder, prints the
 // screen, then reads one command a line from standard input and prints the screen after each:
 //   screen | type ID TEXT | click ID | check ID [on|off] | select ID TEXT | row ID N [CHILD] |
-//   scan BARCODE | dialog TEXT | back | quit
+//   draw ID x,y x,y ... | scan BARCODE | dialog TEXT | back | quit
 // Each screen is preceded by "> command" (the first by "> start") and followed by an empty line.
 using System;
 using System.IO;

@@ -1,6 +1,7 @@
 // Stand-in for the Android SDK (Mono.Android) so the app runs without a device: Android.Graphics.
 // A bitmap is a plain ARGB pixel array; Compress and BitmapFactory use System.Drawing (libgdiplus
-// under Mono) to write and read image files. Views draw nothing of themselves here.
+// under Mono) to write and read image files. Views draw nothing of themselves here; a canvas takes
+// what the app draws (OnDraw) at the view's place in the layout.
 using System;
 using System.IO;
 
@@ -204,18 +205,50 @@ namespace Android.Graphics
 	{
 		private readonly Bitmap bitmap;
 
+		// Origin and clip (left, top, right, bottom) in the bitmap; a view drawn into the canvas
+		// moves them to its place (DrawChild).
+		private int originX;
+		private int originY;
+		private int[] clip;
+
 		public Canvas(Bitmap bitmap)
 		{
 			this.bitmap = bitmap;
+			clip = new[] { 0, 0, bitmap.Width, bitmap.Height };
 		}
 
 		public int Width => bitmap.Width;
 
 		public int Height => bitmap.Height;
 
+		// Runs draw with the origin at the child's top left and the clip narrowed to its bounds.
+		internal void DrawChild(int left, int top, int width, int height, Action draw)
+		{
+			int oldX = originX, oldY = originY;
+			int[] oldClip = clip;
+			originX += left;
+			originY += top;
+			clip = new[] { Math.Max(clip[0], originX), Math.Max(clip[1], originY), Math.Min(clip[2], originX + width), Math.Min(clip[3], originY + height) };
+			try
+			{
+				draw();
+			}
+			finally
+			{
+				originX = oldX;
+				originY = oldY;
+				clip = oldClip;
+			}
+		}
+
+		private void Fill(int left, int top, int right, int bottom, int color)
+		{
+			bitmap.Fill(Math.Max(clip[0], originX + left), Math.Max(clip[1], originY + top), Math.Min(clip[2], originX + right), Math.Min(clip[3], originY + bottom), color);
+		}
+
 		public void DrawColor(Color color)
 		{
-			bitmap.Fill(0, 0, bitmap.Width, bitmap.Height, color);
+			Fill(-originX, -originY, bitmap.Width - originX, bitmap.Height - originY, color);
 		}
 
 		// Each segment is drawn as a line of the paint's stroke width.
@@ -233,7 +266,7 @@ namespace Android.Graphics
 					{
 						int x = (int)(from[0] + (to[0] - from[0]) * s / steps);
 						int y = (int)(from[1] + (to[1] - from[1]) * s / steps);
-						bitmap.Fill(x - half, y - half, x + half + 1, y + half + 1, paint.Color);
+						Fill(x - half, y - half, x + half + 1, y + half + 1, paint.Color);
 					}
 				}
 			}
@@ -244,14 +277,14 @@ namespace Android.Graphics
 			int l = (int)left, t = (int)top, r = (int)right, b = (int)bottom;
 			if (paint.PaintStyle == Paint.Style.Stroke)
 			{
-				bitmap.Fill(l, t, r, t + 1, paint.Color);
-				bitmap.Fill(l, b - 1, r, b, paint.Color);
-				bitmap.Fill(l, t, l + 1, b, paint.Color);
-				bitmap.Fill(r - 1, t, r, b, paint.Color);
+				Fill(l, t, r, t + 1, paint.Color);
+				Fill(l, b - 1, r, b, paint.Color);
+				Fill(l, t, l + 1, b, paint.Color);
+				Fill(r - 1, t, r, b, paint.Color);
 			}
 			else
 			{
-				bitmap.Fill(l, t, r, b, paint.Color);
+				Fill(l, t, r, b, paint.Color);
 			}
 		}
 	}

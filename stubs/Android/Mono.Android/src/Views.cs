@@ -70,9 +70,11 @@ namespace Android.Views
 
 		public bool Clickable { get; set; }
 
-		public int Width { get; internal set; }
+		// The size Android's layout pass gives the view, worked out from the tree when read (see
+		// LayoutWidth/LayoutHeight). A view in no window has not been laid out: 0 x 0.
+		public int Width => RootView.Host != null ? LayoutWidth() : 0;
 
-		public int Height { get; internal set; }
+		public int Height => RootView.Host != null ? LayoutHeight() : 0;
 
 		// Where the tree this view belongs to is shown (set on the root of an activity or dialog).
 		internal IViewHost Host { get; set; }
@@ -200,7 +202,76 @@ namespace Android.Views
 		{
 		}
 
-		// Views draw only what the app draws itself (OnDraw); there is no text or widget rendering.
+		#region layout
+
+		// The window's root takes the screen (the display metrics), an explicit size its pixels,
+		// match_parent the parent's width, wrap_content what the content needs up to the parent's
+		// width (a plain view takes all it is offered). layout_weight is not shared out, and there
+		// are no margins or padding.
+		internal int LayoutWidth()
+		{
+			if (Host != null)
+			{
+				return Metrics().WidthPixels;
+			}
+			if (Visibility == ViewStates.Gone || !(Parent is View parent))
+			{
+				return 0;
+			}
+			int width = LayoutParameters?.Width ?? ViewGroup.LayoutParams.WrapContent;
+			if (width >= 0)
+			{
+				return width;
+			}
+			int available = parent.LayoutWidth();
+			return width == ViewGroup.LayoutParams.MatchParent ? available : Math.Min(ContentWidth(), available);
+		}
+
+		// A height given by the window, the layout or a parent of given height is taken as it is;
+		// any other (wrap_content, or match_parent under a parent that wraps or scrolls its content)
+		// is the content's height: lines of text or the children.
+		internal int LayoutHeight()
+		{
+			if (Host != null)
+			{
+				return Metrics().HeightPixels;
+			}
+			if (Visibility == ViewStates.Gone || !(Parent is View parent))
+			{
+				return 0;
+			}
+			if (!HeightGiven)
+			{
+				return ContentHeight();
+			}
+			return LayoutParameters.Height >= 0 ? LayoutParameters.Height : parent.LayoutHeight();
+		}
+
+		// A ScrollView measures its child without a bound, so the child always wraps its content.
+		private bool HeightGiven => Host != null || (Parent is View parent && !(parent is Android.Widget.ScrollView) && LayoutParameters != null
+			&& (LayoutParameters.Height >= 0 || (LayoutParameters.Height == ViewGroup.LayoutParams.MatchParent && parent.HeightGiven)));
+
+		internal virtual int ContentWidth()
+		{
+			return int.MaxValue;
+		}
+
+		internal virtual int ContentHeight()
+		{
+			return 0;
+		}
+
+		internal static DisplayMetrics Metrics()
+		{
+			DisplayMetrics metrics = new DisplayMetrics();
+			Display.Default.GetMetrics(metrics);
+			return metrics;
+		}
+
+		#endregion
+
+		// Views draw only what the app draws itself (OnDraw), each at its place in the layout; there
+		// is no text or widget rendering.
 		public virtual void Draw(Android.Graphics.Canvas canvas)
 		{
 			OnDraw(canvas);
@@ -394,6 +465,7 @@ namespace Android.Views
 
 		public override bool HasFocus => IsFocused || children.Any(c => c.HasFocus);
 
+		// Each child draws at its place, clipped to its bounds, as ViewGroup.dispatchDraw does.
 		public override void Draw(Android.Graphics.Canvas canvas)
 		{
 			base.Draw(canvas);
@@ -401,9 +473,22 @@ namespace Android.Views
 			{
 				if (child.Visibility == ViewStates.Visible)
 				{
-					child.Draw(canvas);
+					int[] place = ChildPlace(child);
+					canvas.DrawChild(place[0], place[1], child.Width, child.Height, () => child.Draw(canvas));
 				}
 			}
+		}
+
+		// Where the child sits in this group (left, top): a frame puts every child at its top left.
+		internal virtual int[] ChildPlace(View child)
+		{
+			return new[] { 0, 0 };
+		}
+
+		// A frame is as high as its highest child.
+		internal override int ContentHeight()
+		{
+			return children.Select(c => c.LayoutHeight()).DefaultIfEmpty(0).Max();
 		}
 
 		public override View FindViewById(int id)
@@ -687,7 +772,7 @@ namespace Android.Views
 		}
 
 		// The view attributes the stand-in keeps: id, visibility, enabled, focusable, text, hint,
-		// checked, entries and input type.
+		// orientation, checked, entries and input type.
 		private void Apply(View view, XElement element)
 		{
 			string id = (string)element.Attribute(AppResources.AndroidNs + "id");
@@ -737,6 +822,10 @@ namespace Android.Views
 				{
 					view.Focusable = false;
 				}
+			}
+			if (view is LinearLayout linear && (string)element.Attribute(AppResources.AndroidNs + "orientation") == "vertical")
+			{
+				linear.Vertical = true;
 			}
 			if (view is CompoundButton compound && (string)element.Attribute(AppResources.AndroidNs + "checked") == "true")
 			{

@@ -68,6 +68,23 @@ namespace Android.Widget
 			formatted = null;
 		}
 
+		// Text of the default size (14sp) in lines of a fixed height, with a fixed width per
+		// character; a line longer than the view wraps.
+		internal static int LineHeight => (int)(19 * View.Metrics().ScaledDensity);
+
+		internal static int CharWidth => (int)(8 * View.Metrics().ScaledDensity);
+
+		internal override int ContentWidth()
+		{
+			return text.Split('\n').Max(line => line.Length) * CharWidth;
+		}
+
+		internal override int ContentHeight()
+		{
+			int perLine = Math.Max(1, LayoutWidth() / CharWidth);
+			return text.Split('\n').Sum(line => Math.Max(1, (line.Length + perLine - 1) / perLine)) * LineHeight;
+		}
+
 		public void SetTextColor(ColorStateList colors)
 		{
 			TextColors = colors;
@@ -295,6 +312,9 @@ namespace Android.Widget
 		{
 		}
 
+		// android:orientation; a LinearLayout is horizontal unless the layout says vertical.
+		internal bool Vertical { get; set; }
+
 		internal override ViewGroup.LayoutParams GenerateDefaultLayoutParams()
 		{
 			return new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
@@ -303,6 +323,18 @@ namespace Android.Widget
 		internal override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height, float weight)
 		{
 			return new LayoutParams(width, height, weight);
+		}
+
+		// The children stand one below the other (vertical) or side by side.
+		internal override int ContentHeight()
+		{
+			return Vertical ? Children.Sum(c => c.LayoutHeight()) : base.ContentHeight();
+		}
+
+		internal override int[] ChildPlace(View child)
+		{
+			IEnumerable<View> before = Children.TakeWhile(c => c != child);
+			return Vertical ? new[] { 0, before.Sum(c => c.LayoutHeight()) } : new[] { before.Sum(c => c.LayoutWidth()), 0 };
 		}
 
 		public new class LayoutParams : MarginLayoutParams
@@ -324,10 +356,12 @@ namespace Android.Widget
 	{
 		public TableLayout(Context context) : base(context)
 		{
+			Vertical = true;
 		}
 
 		public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
+			Vertical = true;
 		}
 	}
 

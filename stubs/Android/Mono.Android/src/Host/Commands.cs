@@ -6,11 +6,14 @@
 //   select ID TEXT    pick the item TEXT in the spinner ID (or the entry TEXT of a list preference)
 //   row ID N [CHILD]  tap row N (from 0) of the list ID, or the view CHILD inside that row (a text
 //                     field gets the focus, and a following type of its id goes there)
+//   draw ID x,y x,y ... move a finger over the view ID through the points (in the view's pixels,
+//                     from its top left): down at the first, moves, up at the last
 //   dialog TEXT       press the button (or list item) TEXT of the topmost dialog
 //   back              the back key: cancels a cancelable dialog, else goes to the activity
 // Views are looked up in the open dialogs (topmost first), then in the activity.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Android.App;
 using Android.Preferences;
@@ -40,6 +43,9 @@ namespace Android.Host
 					break;
 				case "row":
 					Row(args);
+					break;
+				case "draw":
+					Draw(args);
 					break;
 				case "dialog":
 					PressDialog(args);
@@ -179,6 +185,41 @@ namespace Android.Host
 			else
 			{
 				throw new CommandException(parts[0] + " is not a list");
+			}
+		}
+
+		// Each point is one touch event, as the finger reports it; a view that does not take the
+		// down gets none of the rest of the gesture.
+		private static void Draw(string args)
+		{
+			string[] parts = args.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length < 2)
+			{
+				throw new CommandException("draw needs a view id and points x,y");
+			}
+			View view = Find(parts[0]);
+			Usable(view);
+			List<float[]> points = new List<float[]>();
+			foreach (string point in parts.Skip(1))
+			{
+				string[] xy = point.Split(',');
+				if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+				{
+					throw new CommandException("bad point " + point);
+				}
+				if (x < 0 || y < 0 || x >= view.Width || y >= view.Height)
+				{
+					throw new CommandException(point + " is outside " + parts[0] + " (" + view.Width + " x " + view.Height + ")");
+				}
+				points.Add(new[] { x, y });
+			}
+			for (int i = 0; i < points.Count; i++)
+			{
+				MotionEventActions action = i == 0 ? MotionEventActions.Down : i == points.Count - 1 ? MotionEventActions.Up : MotionEventActions.Move;
+				if (!view.OnTouchEvent(new MotionEvent(action, points[i][0], points[i][1])) && i == 0)
+				{
+					throw new CommandException(parts[0] + " does not react to a touch");
+				}
 			}
 		}
 
