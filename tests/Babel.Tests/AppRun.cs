@@ -17,7 +17,8 @@ namespace Babel.Tests
 		private HttpServer server;
 		private readonly Func<HttpRequest, HttpResponse> backend;
 		private int requests;
-		private readonly Process shell;
+		private Process shell;
+		private readonly ProcessStartInfo start;
 		private readonly StringBuilder transcript = new StringBuilder();
 
 		public SapData Sap { get; }
@@ -44,7 +45,7 @@ namespace Babel.Tests
 			}
 			File.WriteAllText( Path.Combine( DeviceFolder, "shared_prefs", "com.vallalor.babel_preferences.xml" ), prefs + "</map>\n" );
 
-			var start = new ProcessStartInfo( "mono", Quote( Path.Combine( root, "stubs", "Android", "DeviceShell", "bin", config, "net48", "DeviceShell.exe" ) )
+			start = new ProcessStartInfo( "mono", Quote( Path.Combine( root, "stubs", "Android", "DeviceShell", "bin", config, "net48", "DeviceShell.exe" ) )
 				+ " " + Quote( Path.Combine( root, "002_VallalorBabelDroid", "bin", config, "net48", "BabelDroid.dll" ) ) + " " + Quote( DeviceFolder ) )
 			{
 				UseShellExecute = false,
@@ -54,10 +55,24 @@ namespace Babel.Tests
 				StandardOutputEncoding = Encoding.UTF8,
 			};
 			start.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:" + server.Port;
+			StartShell();
+		}
+
+		private string StartShell()
+		{
 			shell = Process.Start( start );
 			shell.ErrorDataReceived += ( s, e ) => { lock( transcript ) transcript.AppendLine( "! " + e.Data ); };
 			shell.BeginErrorReadLine();
-			Screen = ReadScreen( "start" );
+			return Screen = ReadScreen( "start" );
+		}
+
+		/// <summary>Quits the app and starts it again on the same device folder and SAP stand-in; returns its first screen.</summary>
+		public string Restart()
+		{
+			shell.StandardInput.WriteLine( "quit" );
+			shell.StandardInput.Close();
+			shell.WaitForExit();
+			return StartShell();
 		}
 
 		/// <summary>Sends one shell command and returns the screen printed after it.</summary>

@@ -130,7 +130,7 @@ namespace Babel.Tests
 		}
 
 		[Fact]
-		public void ExtraServicesAndHeaderTextGoOnTheNoteInThePrintLanguage()
+		public void ExtraServicesAndHeaderTextGoOnTheNoteInThePrintLanguageAndTheNoteIsSigned()
 		{
 			using( var app = OnlineDelivery() )
 			{
@@ -158,10 +158,21 @@ namespace Babel.Tests
 				Assert.Contains( "Sauerstoff 50L Flasche", note );
 				Assert.Contains( "700001     Flaschenpruefung Service                        2", note );
 
+				app.Do( "click DeliveryMainPrintNote" );
+				app.Do( "type DeliverySelectPrintLanguageSignerName John Smith" );
+				Assert.Contains( "activity DeliveryESignActivity", app.Do( "click DeliverySelectPrintLanguageESign" ) );
+				Assert.DoesNotContain( "\nnote ", app.Do( "draw deliveryESignSignatureView 20,30 60,90 120,40 200,100" ) );
+				Assert.Contains( "Complete e-signature?", app.Do( "click DeliveryESignComplete" ) );
+				Assert.Contains( "activity DeliveryMainActivity", app.Do( "dialog Yes" ) );
+
 				app.Do( "click DeliveryMainFinishDelivery" );
 				Assert.Contains( "Delivery 0080000101 created.", app.Do( "dialog Yes" ) );
 				Assert.Contains( app.Sap["HEADER_TEXT"], r => r["DELIVERY_NUMBER"] == "0080000101" && r["LINE_TEXT"].Contains( "Ring twice" ) );
 				Assert.Contains( app.Sap["DELIVERYITEM"], r => r["DELIVERY_NUMBER"] == "0080000101" && r["MATNR"] == "700001" );
+				// The signed note reaches SAP as a JPEG image once the message is confirmed.
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", app.Do( "dialog OK" ) );
+				byte[] signed = System.Convert.FromBase64String( app.Sap["ESIGN"].Single( r => r["DELIVERY_NUMBER"] == "0080000101" )["SIGNATURE"] );
+				Assert.Equal( new byte[] { 0xFF, 0xD8 }, signed.Take( 2 ).ToArray() );
 			}
 		}
 

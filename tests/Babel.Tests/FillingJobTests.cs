@@ -10,15 +10,6 @@ namespace Babel.Tests
 	/// </summary>
 	public class FillingJobTests
 	{
-		private static AppRun LoggedIn( params string[] preferences )
-		{
-			var app = new AppRun( preferences );
-			app.Do( "type editTextUser BABEL" );
-			app.Do( "type editTextPasswd babel" );
-			Assert.Contains( "activity GlSelectApplicationActivity", app.Do( "click buttonOk" ) );
-			return app;
-		}
-
 		private static string[] Content( AppRun app, string pallet )
 		{
 			return app.Sap.Where( "CONCONTENT", "BARCODE_SUPER", pallet ).Select( r => r["BARCODE_SUB"] ).OrderBy( b => b ).ToArray();
@@ -27,7 +18,7 @@ namespace Babel.Tests
 		[Fact]
 		public void PalletiseCylindersOntoAPallet()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity PalletScanPalletActivity", app.Do( "click btPalletize" ) );
 				Assert.Contains( "activity PalletScanCylindersActivity", app.Do( "scan PAL00002" ) );
@@ -49,7 +40,7 @@ namespace Babel.Tests
 		[Fact]
 		public void FillBottlesWithABatchAndItsLabel()
 		{
-			using( var app = LoggedIn( "prefBtPrinter=printer1" ) )
+			using( var app = JobRun.LoggedIn( "prefBtPrinter=printer1" ) )
 			{
 				Directory.CreateDirectory( Path.Combine( app.DeviceFolder, "bluetooth" ) );
 				File.WriteAllText( Path.Combine( app.DeviceFolder, "bluetooth", "paired.txt" ), "printer1\n" );
@@ -96,7 +87,7 @@ namespace Babel.Tests
 		[Fact]
 		public void CheckFillingCounterRegistersAndResets()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity FillCheckFillingsNumberActivity", app.Do( "click btCheckFilling" ) );
 				Assert.Contains( "dialog \"Register for fill counter?\"", app.Do( "scan CYL00052" ) );
@@ -112,7 +103,7 @@ namespace Babel.Tests
 		[Fact]
 		public void MassProductFillingCompletesTheProcessOrder()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity FillMassProductEnterProcessOrderActivity", app.Do( "click btFillMassProduct" ) );
 				app.Do( "type fillingStation_oeingabe CAL1" );

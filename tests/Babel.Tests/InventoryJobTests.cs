@@ -9,15 +9,6 @@ namespace Babel.Tests
 	/// </summary>
 	public class InventoryJobTests
 	{
-		private static AppRun LoggedIn()
-		{
-			var app = new AppRun();
-			app.Do( "type editTextUser BABEL" );
-			app.Do( "type editTextPasswd babel" );
-			Assert.Contains( "activity GlSelectApplicationActivity", app.Do( "click buttonOk" ) );
-			return app;
-		}
-
 		private static string ContainerId( AppRun app, string barcode )
 		{
 			return app.Sap.First( "CONTAINDATA", "BARCODE", barcode )["CONTAINERID"];
@@ -30,7 +21,7 @@ namespace Babel.Tests
 		[Fact]
 		public void InventoryCountIsAssignedInSap()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity InventoryEnterSapDocNumberActivity", app.Do( "click btInventory" ) );
 				app.Do( "type InventoryEnterSapDocNumberInventoryNumber 0100000099" );
@@ -66,7 +57,7 @@ namespace Babel.Tests
 		[Fact]
 		public void ContainerServicesAreAssignedInSap()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity ContainerServicesSelectServiceActivity", app.Do( "click btContainerServices" ) );
 				app.Do( "type ContainerServicesSelectServiceService 700001" );
@@ -93,7 +84,7 @@ namespace Babel.Tests
 		[Fact]
 		public void ContainerListShowsTheNewListsBarcode()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity ContainerListScanContainerActivity", app.Do( "click btContainerList" ) );
 				app.Do( "scan CYL00005" );
@@ -108,7 +99,7 @@ namespace Babel.Tests
 		[Fact]
 		public void ReprintBatchLabelIsRequestedFromSap()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity MdmScanContainerActivity", app.Do( "click btReprintBatchLabel" ) );
 				Assert.Contains( "activity GlSelectApplicationActivity", app.Do( "scan CYL00040" ) );
@@ -122,7 +113,7 @@ namespace Babel.Tests
 		[Fact]
 		public void ReduceContentOfAnIceBin()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity MdmScanContainerActivity", app.Do( "click btReduceContent" ) );
 				Assert.Contains( "dialog \"Wrong container type scanned: Cylinder. Required: Ice bin.\"", app.Do( "scan CYL00040" ) );

@@ -8,15 +8,6 @@ namespace Babel.Tests
 	/// </summary>
 	public class PickingJobTests
 	{
-		private static AppRun LoggedIn()
-		{
-			var app = new AppRun();
-			app.Do( "type editTextUser BABEL" );
-			app.Do( "type editTextPasswd babel" );
-			Assert.Contains( "activity GlSelectApplicationActivity", app.Do( "click buttonOk" ) );
-			return app;
-		}
-
 		private static string[] Picked( AppRun app, string delivery )
 		{
 			return app.Sap["DELIVERYITEM_CON_ID"].Where( r => r["DELIVERY_NUMBER"] == delivery )
@@ -26,7 +17,7 @@ namespace Babel.Tests
 		[Fact]
 		public void PickADeliveryAndATour()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity PickEnterSapDocNumberActivity", app.Do( "click btPickBottles" ) );
 				app.Do( "type PickEnterSapDocNumberNumber 80000020" );
@@ -55,7 +46,7 @@ namespace Babel.Tests
 		[Fact]
 		public void LoadATourDeliverItOfflineAndSyncBack()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				app.Do( "click btLoadVehicle" );
 				app.Do( "type LoadEnterSapDocNumberNumber 1001" );
@@ -95,7 +86,7 @@ namespace Babel.Tests
 		[Fact]
 		public void UnloadingCheckListsMissingAndExtraContainers()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				app.Do( "click btUnloadCheck" );
 				app.Do( "type LoadEnterSapDocNumberNumber 1002" );

@@ -8,15 +8,6 @@ namespace Babel.Tests
 	/// </summary>
 	public class QualityJobTests
 	{
-		private static AppRun LoggedIn()
-		{
-			var app = new AppRun();
-			app.Do( "type editTextUser BABEL" );
-			app.Do( "type editTextPasswd babel" );
-			Assert.Contains( "activity GlSelectApplicationActivity", app.Do( "click buttonOk" ) );
-			return app;
-		}
-
 		private static string Result( AppRun app, string batch )
 		{
 			return app.Sap.First( "ANALYSIS", "BATCHNUMBER", batch )?["RESULT"];
@@ -29,7 +20,7 @@ namespace Babel.Tests
 		[Fact]
 		public void AnalyseDowngradeAndReleasePackaging()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity MdmScanContainerActivity", app.Do( "click btAnalyse" ) );
 				Assert.Contains( "AnalysisBatchMainBatchNumber TextView \"B00100\"", app.Do( "scan CYL00040" ) );
@@ -70,7 +61,7 @@ namespace Babel.Tests
 		[Fact]
 		public void PrepareContainersForALimsOrder()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity LimsEnterDataActivity", app.Do( "click btLims" ) );
 				app.Do( "select LimsEnterDataOrderType Process order" );
@@ -93,7 +84,7 @@ namespace Babel.Tests
 		[Fact]
 		public void AssignTestDatePassAndScrapCylinders()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity TestSelectActionActivity", app.Do( "click btTesting" ) );
 				app.Do( "check TestSelectActionAssignTestDate" );

@@ -9,15 +9,6 @@ namespace Babel.Tests
 	/// </summary>
 	public class SortingJobTests
 	{
-		private static AppRun LoggedIn()
-		{
-			var app = new AppRun();
-			app.Do( "type editTextUser BABEL" );
-			app.Do( "type editTextPasswd babel" );
-			Assert.Contains( "activity GlSelectApplicationActivity", app.Do( "click buttonOk" ) );
-			return app;
-		}
-
 		private static Row Container( AppRun app, string barcode )
 		{
 			return app.Sap["CONTAINDATA"].First( r => r.Is( "BARCODE", barcode ) );
@@ -34,7 +25,7 @@ namespace Babel.Tests
 		[Fact]
 		public void EachMenuMovementIsBookedInSap()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				app.Do( "click btScrapGas" );
 				ScanAndComplete( app, "CYL00130" );
@@ -106,7 +97,7 @@ namespace Babel.Tests
 		[Fact]
 		public void SortingAreaBooksFullsAndEmptiesOnDeliveries()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				Assert.Contains( "activity SortAreaEnterBookingDateActivity", app.Do( "click btSortingArea" ) );
 				app.Do( "click SortAreaEnterBookingDateOk" );
@@ -126,7 +117,7 @@ namespace Babel.Tests
 		[Fact]
 		public void ReturnPlantShowsWhereTheContainerCameBack()
 		{
-			using( var app = LoggedIn() )
+			using( var app = JobRun.LoggedIn() )
 			{
 				app.Do( "click btContainerReturnPlant" );
 				Assert.Contains( "tv_container_barcode=\"CYL00142\" tv_return_plant=\"0200\"", app.Do( "scan CYL00142" ) );

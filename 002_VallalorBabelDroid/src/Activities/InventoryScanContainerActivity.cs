@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Android.App;
 using Android.Content.PM;
 using Android.Widget;
@@ -7,7 +6,6 @@ using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Inventory;
 using Vallalor.Babel.View.Basic;
-using Vallalor.Babel.Droid.CardView.ProductList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -15,20 +13,17 @@ namespace Vallalor.Babel.Droid.Activities
     /// The screen of IInventoryScanContainerView.
     /// </summary>
     [Activity(Label = "InventoryScanContainerActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
-    public class InventoryScanContainerActivity : AActivity, IInventoryScanContainerView
+    public class InventoryScanContainerActivity : AProductListActivity, IInventoryScanContainerView
     {
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _assignButtonClicked;
-        private ProductListAdapter productListAdapter = new ProductListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.InventoryScanContainer);
-            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.InventoryScanContainerProductList);
-            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
-            productList.SetAdapter(productListAdapter);
+            InitAdapter(Resource.Id.InventoryScanContainerProductList);
             FindViewById<Button>(Resource.Id.InventoryScanContainerOk).Click += InventoryScanContainerOk_Click;
             FindViewById<Button>(Resource.Id.InventoryScanContainerAssign).Click += InventoryScanContainerAssign_Click;
         }
@@ -76,36 +71,6 @@ namespace Vallalor.Babel.Droid.Activities
         public string ScannedQuantityValueLabelText
         {
             set { SetTextViewValue(Resource.Id.InventoryScanContainerScannedQuantityValueLabel, value); }
-        }
-
-        public void SetItems(List<IProductItem> items)
-        {
-            productListAdapter.ClearDisplayedData();
-            foreach (IProductItem item in items)
-            {
-                productListAdapter.AddProductItem(item);
-            }
-        }
-
-        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
-            int sortType, int extraloadType, bool boldText, bool checkboxes)
-        {
-            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
-        }
-
-        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
-        {
-            productListAdapter.SetHandler(columnClick, itemChecked);
-        }
-
-        public void SetListHeader(ProductListColumnType type, String header)
-        {
-            productListAdapter.SetHeaderTitle(type, header);
-        }
-
-        public Boolean CheckItem(IProductItem item)
-        {
-            return productListAdapter.CheckItem(item);
         }
         #endregion
 

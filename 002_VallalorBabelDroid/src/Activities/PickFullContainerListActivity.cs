@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Generic;
 using Android.App;
 using Android.Content.PM;
 using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
-using Vallalor.Babel.Droid.CardView.ProductList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -14,22 +12,19 @@ namespace Vallalor.Babel.Droid.Activities
     /// The screen of IPickFullContainerListView.
     /// </summary>
     [Activity(Label = "PickFullContainerListActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
-    public class PickFullContainerListActivity : AActivity, IPickFullContainerListView
+    public class PickFullContainerListActivity : AProductListActivity, IPickFullContainerListView
     {
         private ButtonClicked _completeButtonClicked;
         private ButtonClicked _headerTextButtonClicked;
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _switchContainerButtonClicked;
-        private ProductListAdapter productListAdapter = new ProductListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.PickFullContainerList);
-            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.PickFullContainerListProductList);
-            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
-            productList.SetAdapter(productListAdapter);
+            InitAdapter(Resource.Id.PickFullContainerListProductList);
             FindViewById<Button>(Resource.Id.PickFullContainerListComplete).Click += PickFullContainerListComplete_Click;
             FindViewById<Button>(Resource.Id.PickFullContainerListHeaderText).Click += PickFullContainerListHeaderText_Click;
             FindViewById<Button>(Resource.Id.PickFullContainerListOk).Click += PickFullContainerListOk_Click;
@@ -106,36 +101,6 @@ namespace Vallalor.Babel.Droid.Activities
         public String OkButtonText
         {
             set { SetTextViewValue(Resource.Id.PickFullContainerListOk, value); }
-        }
-
-        public void SetItems(List<IProductItem> items)
-        {
-            productListAdapter.ClearDisplayedData();
-            foreach (IProductItem item in items)
-            {
-                productListAdapter.AddProductItem(item);
-            }
-        }
-
-        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
-            int sortType, int extraloadType, bool boldText, bool checkboxes)
-        {
-            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
-        }
-
-        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
-        {
-            productListAdapter.SetHandler(columnClick, itemChecked);
-        }
-
-        public void SetListHeader(ProductListColumnType type, String header)
-        {
-            productListAdapter.SetHeaderTitle(type, header);
-        }
-
-        public Boolean CheckItem(IProductItem item)
-        {
-            return productListAdapter.CheckItem(item);
         }
         #endregion
 

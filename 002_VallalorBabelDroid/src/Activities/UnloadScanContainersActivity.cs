@@ -6,7 +6,6 @@ using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
-using Vallalor.Babel.Droid.CardView.ProductList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -14,21 +13,18 @@ namespace Vallalor.Babel.Droid.Activities
     /// The screen of IUnloadScanContainersView.
     /// </summary>
     [Activity(Label = "UnloadScanContainersActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
-    public class UnloadScanContainersActivity : AActivity, IUnloadScanContainersView
+    public class UnloadScanContainersActivity : AProductListActivity, IUnloadScanContainersView
     {
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _completeButtonClicked;
         private ButtonClicked _checkButtonClicked;
-        private ProductListAdapter productListAdapter = new ProductListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.UnloadScanContainers);
-            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.UnloadScanContainersProductList);
-            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
-            productList.SetAdapter(productListAdapter);
+            InitAdapter(Resource.Id.UnloadScanContainersProductList);
             FindViewById<Button>(Resource.Id.UnloadScanContainersOk).Click += UnloadScanContainersOk_Click;
             FindViewById<Button>(Resource.Id.UnloadScanContainersCancel).Click += UnloadScanContainersComplete_Click;
             FindViewById<Button>(Resource.Id.UnloadScanContainersCheck).Click += UnloadScanContainersCheck_Click;
@@ -82,11 +78,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void SetUnloadItems(List<IProductItem> items)
         {
-            productListAdapter.ClearDisplayedData();
-            foreach (IProductItem item in items)
-            {
-                productListAdapter.AddProductItem(item);
-            }
+            SetItems(items);
         }
 
         /// <summary>
@@ -96,27 +88,6 @@ namespace Vallalor.Babel.Droid.Activities
         {
             // Cleared at once, as SetUnloadItems fills it: a posted clear would wipe the list refilled after it.
             productListAdapter.ClearDisplayedData();
-        }
-
-        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
-            int sortType, int extraloadType, bool boldText, bool checkboxes)
-        {
-            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
-        }
-
-        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
-        {
-            productListAdapter.SetHandler(columnClick, itemChecked);
-        }
-
-        public void SetListHeader(ProductListColumnType type, String header)
-        {
-            productListAdapter.SetHeaderTitle(type, header);
-        }
-
-        public Boolean CheckItem(IProductItem item)
-        {
-            return productListAdapter.CheckItem(item);
         }
         #endregion
 
