@@ -12,11 +12,6 @@ namespace Vallalor.Babel.Droid {
       get { return data; }
     }
 
-    public string Oid {
-      get { return string.Empty; }
-      set {  }
-    }
-
     public string Language {
       get { return data.LANGUAGE; }
       set { data.LANGUAGE = value; }
