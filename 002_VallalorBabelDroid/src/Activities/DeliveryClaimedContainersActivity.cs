@@ -6,7 +6,6 @@ using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
-using Vallalor.Babel.Droid.CardView.ProductList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -14,23 +13,20 @@ namespace Vallalor.Babel.Droid.Activities
     /// The screen of IDeliveryClaimedContainersView.
     /// </summary>
     [Activity(Label = "DeliveryClaimedContainersActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
-    public class DeliveryClaimedContainersActivity : AActivity, IDeliveryClaimedContainersView
+    public class DeliveryClaimedContainersActivity : AProductListActivity, IDeliveryClaimedContainersView
     {
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _cancelButtonClicked;
         private ButtonClicked _saveButtonClicked;
         private ButtonClicked _printButtonClicked;
         private ButtonClicked _selectProductButtonClicked;
-        private ProductListAdapter productListAdapter = new ProductListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryClaimedContainers);
-            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.DeliveryClaimedContainersProductList);
-            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
-            productList.SetAdapter(productListAdapter);
+            InitAdapter(Resource.Id.DeliveryClaimedContainersProductList);
             FindViewById<Button>(Resource.Id.DeliveryClaimedContainersOk).Click += DeliveryClaimedContainersOk_Click;
             FindViewById<Button>(Resource.Id.DeliveryClaimedContainersCancel).Click += DeliveryClaimedContainersCancel_Click;
             FindViewById<Button>(Resource.Id.DeliveryClaimedContainersSave).Click += DeliveryClaimedContainersSave_Click;
@@ -90,11 +86,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void SetDeliveryItems(List<IProductItem> items)
         {
-            productListAdapter.ClearDisplayedData();
-            foreach (IProductItem item in items)
-            {
-                productListAdapter.AddProductItem(item);
-            }
+            SetItems(items);
         }
 
         public string CancelButtonText
@@ -155,27 +147,6 @@ namespace Vallalor.Babel.Droid.Activities
         {
             get { return FindViewById<CheckBox>(Resource.Id.DeliveryClaimedContainersBarcodeMode).Checked; }
             set { SetCheckBoxChecked(Resource.Id.DeliveryClaimedContainersBarcodeMode, value); }
-        }
-
-        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
-            int sortType, int extraloadType, bool boldText, bool checkboxes)
-        {
-            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
-        }
-
-        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
-        {
-            productListAdapter.SetHandler(columnClick, itemChecked);
-        }
-
-        public void SetListHeader(ProductListColumnType type, String header)
-        {
-            productListAdapter.SetHeaderTitle(type, header);
-        }
-
-        public Boolean CheckItem(IProductItem item)
-        {
-            return productListAdapter.CheckItem(item);
         }
         #endregion
 

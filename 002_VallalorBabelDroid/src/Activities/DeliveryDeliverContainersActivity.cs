@@ -6,7 +6,6 @@ using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
-using Vallalor.Babel.Droid.CardView.ProductList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -14,21 +13,18 @@ namespace Vallalor.Babel.Droid.Activities
     /// The screen of IDeliveryDeliverContainersView.
     /// </summary>
     [Activity(Label = "DeliveryDeliverContainersActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
-    public class DeliveryDeliverContainersActivity : AActivity, IDeliveryDeliverContainersView
+    public class DeliveryDeliverContainersActivity : AProductListActivity, IDeliveryDeliverContainersView
     {
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _cancelButtonClicked;
         private ButtonClicked _saveButtonClicked;
-        private ProductListAdapter productListAdapter = new ProductListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryDeliverContainers);
-            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.DeliveryDeliverContainersProductList);
-            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
-            productList.SetAdapter(productListAdapter);
+            InitAdapter(Resource.Id.DeliveryDeliverContainersProductList);
             FindViewById<Button>(Resource.Id.DeliveryDeliverContainersOk).Click += DeliveryDeliverContainersOk_Click;
             FindViewById<Button>(Resource.Id.DeliveryDeliverContainersCancel).Click += DeliveryDeliverContainersCancel_Click;
             FindViewById<Button>(Resource.Id.DeliveryDeliverContainersSave).Click += DeliveryDeliverContainersSave_Click;
@@ -86,11 +82,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void SetDeliveryItems(List<IProductItem> items)
         {
-            productListAdapter.ClearDisplayedData();
-            foreach (IProductItem item in items)
-            {
-                productListAdapter.AddProductItem(item);
-            }
+            SetItems(items);
         }
 
         public string CancelButtonText
@@ -113,27 +105,6 @@ namespace Vallalor.Babel.Droid.Activities
         {
             get { return _saveButtonClicked; }
             set { _saveButtonClicked = value; }
-        }
-
-        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
-            int sortType, int extraloadType, bool boldText, bool checkboxes)
-        {
-            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
-        }
-
-        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
-        {
-            productListAdapter.SetHandler(columnClick, itemChecked);
-        }
-
-        public void SetListHeader(ProductListColumnType type, String header)
-        {
-            productListAdapter.SetHeaderTitle(type, header);
-        }
-
-        public Boolean CheckItem(IProductItem item)
-        {
-            return productListAdapter.CheckItem(item);
         }
         #endregion
 

@@ -6,7 +6,6 @@ using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
-using Vallalor.Babel.Droid.CardView.ProductList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -14,22 +13,19 @@ namespace Vallalor.Babel.Droid.Activities
     /// The screen of IDeliveryEmptyContainersView.
     /// </summary>
     [Activity(Label = "DeliveryEmptyContainersActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
-    public class DeliveryEmptyContainersActivity : AActivity, IDeliveryEmptyContainersView
+    public class DeliveryEmptyContainersActivity : AProductListActivity, IDeliveryEmptyContainersView
     {
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _cancelButtonClicked;
         private ButtonClicked _saveButtonClicked;
         private ButtonClicked _selectProductButtonClicked;
-        private ProductListAdapter productListAdapter = new ProductListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryEmptyContainers);
-            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.DeliveryEmptyContainersProductList);
-            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
-            productList.SetAdapter(productListAdapter);
+            InitAdapter(Resource.Id.DeliveryEmptyContainersProductList);
             FindViewById<Button>(Resource.Id.DeliveryEmptyContainersOk).Click += DeliveryEmptyContainersOk_Click;
             FindViewById<Button>(Resource.Id.DeliveryEmptyContainersCancel).Click += DeliveryEmptyContainersCancel_Click;
             FindViewById<Button>(Resource.Id.DeliveryEmptyContainersSave).Click += DeliveryEmptyContainersSave_Click;
@@ -88,11 +84,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void SetDeliveryItems(List<IProductItem> items)
         {
-            productListAdapter.ClearDisplayedData();
-            foreach (IProductItem item in items)
-            {
-                productListAdapter.AddProductItem(item);
-            }
+            SetItems(items);
         }
 
         public string CancelButtonText
@@ -136,27 +128,6 @@ namespace Vallalor.Babel.Droid.Activities
         {
             get { return _selectProductButtonClicked; }
             set { _selectProductButtonClicked = value; }
-        }
-
-        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
-            int sortType, int extraloadType, bool boldText, bool checkboxes)
-        {
-            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
-        }
-
-        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
-        {
-            productListAdapter.SetHandler(columnClick, itemChecked);
-        }
-
-        public void SetListHeader(ProductListColumnType type, String header)
-        {
-            productListAdapter.SetHeaderTitle(type, header);
-        }
-
-        public Boolean CheckItem(IProductItem item)
-        {
-            return productListAdapter.CheckItem(item);
         }
         #endregion
 

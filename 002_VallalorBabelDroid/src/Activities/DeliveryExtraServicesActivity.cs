@@ -7,7 +7,6 @@ using Android.Widget;
 using Vallalor.Babel.BO;
 using Vallalor.Babel.View;
 using Vallalor.Babel.View.Basic;
-using Vallalor.Babel.Droid.CardView.ProductList;
 
 namespace Vallalor.Babel.Droid.Activities
 {
@@ -15,22 +14,19 @@ namespace Vallalor.Babel.Droid.Activities
     /// The screen of IDeliveryExtraServicesView.
     /// </summary>
     [Activity(Label = "DeliveryExtraServicesActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
-    public class DeliveryExtraServicesActivity : AActivity, IDeliveryExtraServicesView
+    public class DeliveryExtraServicesActivity : AProductListActivity, IDeliveryExtraServicesView
     {
         private List<AvailableExtraService> _extraServices = new List<AvailableExtraService>();
         private ButtonClicked _okButtonClicked;
         private ButtonClicked _cancelButtonClicked;
         private ButtonClicked _saveButtonClicked;
-        private ProductListAdapter productListAdapter = new ProductListAdapter();
 
         #region --- View overrides ---
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.DeliveryExtraServices);
-            Android.Support.V7.Widget.RecyclerView productList = FindViewById<Android.Support.V7.Widget.RecyclerView>(Resource.Id.DeliveryExtraServicesProductList);
-            productList.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(this));
-            productList.SetAdapter(productListAdapter);
+            InitAdapter(Resource.Id.DeliveryExtraServicesProductList);
             FindViewById<Button>(Resource.Id.DeliveryExtraServicesOk).Click += DeliveryExtraServicesOk_Click;
             FindViewById<Button>(Resource.Id.DeliveryExtraServicesCancel).Click += DeliveryExtraServicesCancel_Click;
             FindViewById<Button>(Resource.Id.DeliveryExtraServicesSave).Click += DeliveryExtraServicesSave_Click;
@@ -89,11 +85,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void SetDeliveryItems(List<IProductItem> items)
         {
-            productListAdapter.ClearDisplayedData();
-            foreach (IProductItem item in items)
-            {
-                productListAdapter.AddProductItem(item);
-            }
+            SetItems(items);
         }
 
         public string CancelButtonText
@@ -163,27 +155,6 @@ namespace Vallalor.Babel.Droid.Activities
             });
             selected.WaitOne();
             return true;
-        }
-
-        public void InitProductListColumns(List<ProductListColumn> columns, bool showInfo, bool largeIcons, bool showIcons,
-            int sortType, int extraloadType, bool boldText, bool checkboxes)
-        {
-            productListAdapter.Init(columns, showIcons, checkboxes, sortType);
-        }
-
-        public void SetHandler(ProductListColumnClick columnClick, ProductListItemChecked itemChecked)
-        {
-            productListAdapter.SetHandler(columnClick, itemChecked);
-        }
-
-        public void SetListHeader(ProductListColumnType type, String header)
-        {
-            productListAdapter.SetHeaderTitle(type, header);
-        }
-
-        public Boolean CheckItem(IProductItem item)
-        {
-            return productListAdapter.CheckItem(item);
         }
         #endregion
 
