@@ -1201,6 +1201,51 @@ namespace Vallalor.Babel.BO
             return !product.IsCustomerOwned.Equals(this.IsCustomerOwned);
         }
 
+
+        /// <summary>
+        /// The best-before date less the product's minimum remaining shelf life (MHD_RZ in IPRKZ
+        /// units): the date from which a batchable container's content may no longer be delivered.
+        /// </summary>
+        protected static DateTime MinShelfLifeUnderRunDateOf(string bestBeforeDate, Product product)
+        {
+            // Returns DateTime.MaxValue when any of these holds: there is no best-before date,
+            // no product, a product that is not batch-managed, or a date that fails to
+            // convert (the catch swallows the error).
+            if (!bestBeforeDate.Equals(string.Empty) && product != null && product.IsBatchManaged)
+            {
+                try
+                {
+                    DateTime bestDate = StringUtil.ConvertString2DateTime(bestBeforeDate);
+                    decimal diff = product.MhdRz;
+                    // Example: BESTBEFOREDATE "20070621", Iprkz equal to PeriodIndicatorMonth
+                    // and MhdRz 3 give 21 March 2007. Months and years truncate MhdRz to a
+                    // whole number, so 1.5 months subtracts one month; days and weeks keep the
+                    // fraction. AddMonths clamps the day, so 31 May minus 3 months gives the
+                    // last day of February.
+                    switch (product.Iprkz)
+                    {
+                        case ABabelObjectConst.PeriodIndicatorDay:
+                            return bestDate.AddDays((double)-diff);
+                        case ABabelObjectConst.PeriodIndicatorWeek:
+                            return bestDate.AddDays((double)-diff * 7);
+                        case ABabelObjectConst.PeriodIndicatorMonth:
+                            return bestDate.AddMonths(-(int)diff);
+                        case ABabelObjectConst.PeriodIndicatorYear:
+                            return bestDate.AddYears(-(int)diff);
+                        default:
+                            // An Iprkz outside the four indicators returns the best-before
+                            // date unchanged.
+                            return bestDate;
+                    }
+
+                }
+                catch
+                {
+                }
+            }
+            return DateTime.MaxValue;
+        }
+
         #endregion Public methods
         /// <summary>
         /// This is the unique identifier for any container

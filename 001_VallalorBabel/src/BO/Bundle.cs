@@ -166,42 +166,7 @@ namespace Vallalor.Babel.BO
         {
             get
             {
-                // Returns DateTime.MaxValue when any of these holds: there is no best-before date,
-                // no full product, a product that is not batch-managed, or a date that fails to
-                // convert (the catch swallows the error).
-                if (!bundleData.BESTBEFOREDATE.Equals(string.Empty) && this.FullProduct != null && this.FullProduct.IsBatchManaged)
-                {
-                    try
-                    {
-                        DateTime bestDate = StringUtil.ConvertString2DateTime(this.bundleData.BESTBEFOREDATE);
-                        decimal diff = this.FullProduct.MhdRz;
-                        // Example: BESTBEFOREDATE "20070621", Iprkz equal to PeriodIndicatorMonth
-                        // and MhdRz 3 give 21 March 2007. Months and years truncate MhdRz to a
-                        // whole number, so 1.5 months subtracts one month; days and weeks keep the
-                        // fraction. AddMonths clamps the day, so 31 May minus 3 months gives the
-                        // last day of February.
-                        switch (this.FullProduct.Iprkz)
-                        {
-                            case ABabelObjectConst.PeriodIndicatorDay:
-                                return bestDate.AddDays((double)-diff);
-                            case ABabelObjectConst.PeriodIndicatorWeek:
-                                return bestDate.AddDays((double)-diff * 7);
-                            case ABabelObjectConst.PeriodIndicatorMonth:
-                                return bestDate.AddMonths(-(int)diff);
-                            case ABabelObjectConst.PeriodIndicatorYear:
-                                return bestDate.AddYears(-(int)diff);
-                            default:
-                                // An Iprkz outside the four indicators returns the best-before
-                                // date unchanged.
-                                return bestDate;
-                        }
-
-                    }
-                    catch
-                    {
-                    }
-                }
-                return DateTime.MaxValue;
+                return MinShelfLifeUnderRunDateOf(this.bundleData.BESTBEFOREDATE, this.FullProduct);
             }
         }
         /// <summary>

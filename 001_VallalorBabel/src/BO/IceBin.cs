@@ -270,31 +270,7 @@ namespace Vallalor.Babel.BO
         {
             get
             {
-                if (!iceBinData.BESTBEFOREDATE.Equals(string.Empty) && this.contentProduct != null && this.contentProduct.IsBatchManaged)
-                {
-                    try
-                    {
-                        DateTime bestDate = StringUtil.ConvertString2DateTime(this.iceBinData.BESTBEFOREDATE);
-                        decimal diff = this.contentProduct.MhdRz;
-                        switch (this.contentProduct.Iprkz)
-                        {
-                            case ABabelObjectConst.PeriodIndicatorDay:
-                                return bestDate.AddDays((double)-diff);
-                            case ABabelObjectConst.PeriodIndicatorWeek:
-                                return bestDate.AddDays((double)-diff * 7);
-                            case ABabelObjectConst.PeriodIndicatorMonth:
-                                return bestDate.AddMonths(-(int)diff);
-                            case ABabelObjectConst.PeriodIndicatorYear:
-                                return bestDate.AddYears(-(int)diff);
-                            default:
-                                return bestDate;
-                        }
-                    }
-                    catch
-                    {
-                    }
-                }
-                return DateTime.MaxValue;
+                return MinShelfLifeUnderRunDateOf(this.iceBinData.BESTBEFOREDATE, this.contentProduct);
             }
         }
 
