@@ -86,13 +86,13 @@ namespace Babel.Tests
 				app.Do( "type DeliveryCreateDeliveryOnCostcenterCostcenter 4711" );
 				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliveryCreateDeliveryOnCostcenterOk" ) );
 				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", DeliverAndComplete( app, "CYL00251" ) );
-				Assert.Contains( app.Sap["MOVEMENT"], r => r["BARCODE"] == "CYL00251" && r["MOVEMENTTYPE"] == "201" && r["CUSTDEPTID"].EndsWith( "4711" ) );
+				Assert.Contains( app.Sap["MOVEMENT"], r => r["BARCODE"] == "CYL00251" && r["MOVEMENTTYPE"] == "02" && r["MOVE_TYPE"] == "201" && r["CUSTDEPTID"].EndsWith( "4711" ) );
 
 				app.Do( "click DeliveryEnterDeliveryNumberNewDeliveryOnProductionOrder" );
 				app.Do( "type DeliveryCreateDeliveryOnProductionOrderProductionOrder 1000001" );
 				Assert.Contains( "activity DeliveryMainActivity", app.Do( "click DeliveryCreateDeliveryOnProductionOrderOk" ) );
 				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", DeliverAndComplete( app, "CYL00252" ) );
-				Assert.Contains( app.Sap["MOVEMENT"], r => r["BARCODE"] == "CYL00252" && r["MOVEMENTTYPE"] == "261" );
+				Assert.Contains( app.Sap["MOVEMENT"], r => r["BARCODE"] == "CYL00252" && r["MOVEMENTTYPE"] == "02" && r["MOVE_TYPE"] == "261" );
 
 				app.Do( "click DeliveryEnterDeliveryNumberNewDeliveryStock" );
 				app.Do( "select DeliveryCreateDeliveryStockReceivingPlantList 0200 - Depot North" );

@@ -67,6 +67,12 @@ namespace Babel.Tests
 					Assert.Equal( "M2612A", app.Sap.First( "CYLINDDATA", "CONTAINERID", container["CONTAINERID"] )["BATCHNUMBER"] );
 				}
 				Assert.Equal( "01", app.Sap.First( "CONTAINDATA", "BARCODE", "CYL00002" )["STATUS"] );
+				// a cylinder just filled is refused with the date of its filling
+				app.Do( "click FillInputStationProductOk" );
+				Assert.Contains( "already filled on", app.Do( "scan CYL00050" ) );
+				app.Do( "dialog OK" );
+				app.Do( "back" );
+				app.Do( "dialog Yes" );
 
 				app.Do( "type FillInputStationProductProductNumber 600002" );
 				Assert.Contains( "activity GlEnterQuantityActivity", app.Do( "click FillInputStationProductOk" ) );

@@ -32,6 +32,9 @@ namespace Babel.Tests
 				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity \"Offline delivery", app.Do( "click buttonOk" ) );
 				app.Do( "type DeliveryEnterDeliveryNumberDeliveryNumber 80000023" );
 				Assert.Contains( "DeliveryMainName1 TextView \"Hospital St. Mary\"", app.Do( "click DeliveryEnterDeliveryNumberOk" ) );
+				// the customer's empty comes back on the delivery as a return
+				app.Do( "click DeliveryMainReturn" );
+				Assert.Contains( "productlist_item_quantity_actual=\"1\"", app.Do( "scan CYL00071" ) );
 				Assert.Equal( requests, app.SapRequests );
 			}
 		}

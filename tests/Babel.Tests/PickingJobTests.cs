@@ -90,9 +90,11 @@ namespace Babel.Tests
 			{
 				app.Do( "click btUnloadCheck" );
 				app.Do( "type LoadEnterSapDocNumberNumber 1002" );
-				Assert.Contains( "\"80000024\"", app.Do( "click LoadEnterSapDocNumberAdd" ) );
+				Assert.Contains( "\"80000027\"", app.Do( "click LoadEnterSapDocNumberAdd" ) );
 				Assert.Contains( "activity UnloadScanContainersActivity", app.Do( "click LoadEnterSapDocNumberOk" ) );
 				app.Do( "scan CYL00067" );
+				// the full of the tour's second delivery, under the same item number in its delivery
+				app.Do( "scan CYL00072" );
 				app.Do( "scan CYL00069" );
 				app.Do( "dialog Yes" );
 				Assert.Contains( "Missing fulls: \\nCYL00068\\n\\nExtra empties: \\nCYL00069", app.Do( "click UnloadScanContainersCheck" ) );
@@ -101,7 +103,7 @@ namespace Babel.Tests
 				Assert.Contains( "Unloading booked", app.Do( "dialog Yes" ) );
 				Assert.Contains( "activity LoadEnterSapDocNumberActivity", app.Do( "dialog OK" ) );
 				Assert.Single( app.Sap["UNLOADING"] );
-				Assert.Equal( new[] { "CYL00067", "CYL00069" }, app.Sap["MOVEMENT"].Where( m => m["MOVEMENTTYPE"] == "UNLOAD" ).Select( m => m["BARCODE"] ).OrderBy( b => b ).ToArray() );
+				Assert.Equal( new[] { "CYL00067", "CYL00069", "CYL00072" }, app.Sap["MOVEMENT"].Where( m => m["MOVEMENTTYPE"] == "09" && m["SEPPROCESS"] == app.Sap["UNLOADING"][0]["UNLOADING_ID"] ).Select( m => m["BARCODE"] ).OrderBy( b => b ).ToArray() );
 			}
 		}
 	}

@@ -38,6 +38,9 @@ namespace Babel.Tests
 				Assert.Equal( "99.8", app.Sap.First( "ANALYSIS_VALUE", "BATCHNUMBER", "B00100", "MSTR_CHAR", "PURITY" )["MEAN_VALUE"] );
 				Assert.Equal( "X", app.Sap.First( "BATCH", "CHARG", "B00100" )["RELEASED"] );
 
+				// the control analysis of B00100 runs from the container its analysis was made on
+				Assert.Contains( "dialog \"Container CYL00040 cannot be analysed.\"", app.Do( "scan CYL00041" ) );
+				app.Do( "dialog OK" );
 				Assert.Contains( "AnalysisBatchMainAnalysisNotSuccessful Button \"Analysis failed\"", app.Do( "scan CYL00044" ) );
 				Assert.Contains( "activity AnalysisNotPassedActivity", app.Do( "click AnalysisBatchMainAnalysisNotSuccessful" ) );
 				Assert.Contains( "activity AnalysisDowngradeActivity", app.Do( "click AnalysisNotPassedDowngrade" ) );

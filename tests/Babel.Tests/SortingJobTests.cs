@@ -80,7 +80,7 @@ namespace Babel.Tests
 				ScanAndComplete( app, "CYL00138" );
 				Assert.Contains( "activity GlSelectApplicationActivity", app.Do( "back" ) );
 
-				Assert.Contains( app.Sap["MOVEMENT"], m => m.Is( "BARCODE", "CYL00130" ) && m.Is( "MOVEMENTTYPE", "101" ) );
+				Assert.Contains( app.Sap["MOVEMENT"], m => m.Is( "BARCODE", "CYL00130" ) && m.Is( "MOVEMENTTYPE", "05" ) && m.Is( "MOVE_TYPE", "101" ) );
 				Assert.Equal( "3", Container( app, "CYL00131" )["STOCKTYPE"] );
 				Assert.Equal( "4", Container( app, "CYL00132" )["STOCKTYPE"] );
 				Assert.Equal( "1", Container( app, "CYL00133" )["STOCKTYPE"] );

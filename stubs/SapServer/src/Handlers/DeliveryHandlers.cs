@@ -335,15 +335,15 @@ namespace Vallalor.Babel.Stubs.SapServer
                 container["STATUS"] = claim ? container["STATUS"] : "01";
                 container["PLANT"] = delivery["VSTEL"];
                 container["STORAGELOC"] = item["LGORT"].Length > 0 ? item["LGORT"] : container["STORAGELOC"];
-                AddMovement(session, container, claim || line["CLAIMLABEL"].Length > 0 ? "CLAIM" : "RETURN", "CUSTOMERNUMBER", customer.Length > 0 ? customer : delivery["SHIPTO_PARTY"],
+                AddMovement(session, container, claim || line["CLAIMLABEL"].Length > 0 ? "04" : "03", "CUSTOMERNUMBER", customer.Length > 0 ? customer : delivery["SHIPTO_PARTY"],
                     "DELIVERYNUMBER", delivery["DELIVERY_NUMBER"], "DELIVERYITEM", item["ITEM_NUMBER"], "CLAIMLABEL", line["CLAIMLABEL"],
-                    "MOVEMENTSTATUS", claim || line["CLAIMLABEL"].Length > 0 ? "CLAIM" : "RETURN", "ORDERREASON", delivery["ORDER_REASON"]);
+                    "ORDERREASON", delivery["ORDER_REASON"]);
             }
             else
             {
                 container["CUSTOMERNUMBER"] = delivery["SHIPTO_PARTY"];
-                AddMovement(session, container, "DELIVER", "CUSTOMERNUMBER", delivery["SHIPTO_PARTY"], "DELIVEREDTO", delivery["SHIPTO_PARTY"],
-                    "DELIVERYNUMBER", delivery["DELIVERY_NUMBER"], "DELIVERYITEM", item["ITEM_NUMBER"], "DELIVERYDATE", Today(), "MOVEMENTSTATUS", "DELIVER",
+                AddMovement(session, container, "02", "CUSTOMERNUMBER", delivery["SHIPTO_PARTY"], "DELIVEREDTO", delivery["SHIPTO_PARTY"],
+                    "DELIVERYNUMBER", delivery["DELIVERY_NUMBER"], "DELIVERYITEM", item["ITEM_NUMBER"], "DELIVERYDATE", Today(),
                     "BATCHNUMBER", line["BATCH"], "ORDERNUMBER", item["VGBEL"], "ORDERITEM", item["VGPOS"]);
             }
         }

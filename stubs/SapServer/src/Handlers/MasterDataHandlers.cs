@@ -81,7 +81,9 @@ namespace Vallalor.Babel.Stubs.SapServer
         }
 
         /// <summary>
-        /// Writes a movement for a container and makes it the container's last movement.
+        /// Writes a movement for a container and makes it the container's last movement. movementType is the
+        /// app's code for what the posting does (ContainerMovement: "02" deliver, "03" return, "10" fill, ...);
+        /// a goods movement keeps its SAP movement type in MOVE_TYPE.
         /// </summary>
         private Row AddMovement(SapSession session, Row container, string movementType, params string[] fields)
         {
@@ -639,11 +641,11 @@ namespace Vallalor.Babel.Stubs.SapServer
         /// <summary>Customer movement kind from the movement's DELIVEREDTO / ORDERREASON / CLAIMLABEL.</summary>
         private static string MovementKind(Row movement)
         {
-            if (movement["CLAIMLABEL"].Length > 0 || movement.Is("MOVEMENTSTATUS", "CLAIM"))
+            if (movement["CLAIMLABEL"].Length > 0 || movement.Is("MOVEMENTTYPE", "04"))
             {
                 return "CLAIM";
             }
-            return movement["DELIVEREDTO"].Length > 0 || movement.Is("MOVEMENTSTATUS", "DELIVER") ? "DELIVER" : "RETURN";
+            return movement["DELIVEREDTO"].Length > 0 || movement.Is("MOVEMENTTYPE", "02") ? "DELIVER" : "RETURN";
         }
 
         /// <summary>

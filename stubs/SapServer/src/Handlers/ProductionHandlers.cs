@@ -19,6 +19,14 @@ namespace Vallalor.Babel.Stubs.SapServer
             "QUANT_CONSUMED_BME", "QUANT_CONSUMED_EME", "STOCKTYPE", "UEBTK", "WERKS", "WERKS_EMPTY" };
         /// <summary>Analysis results booked as release (321): Analysing.Passed, ConfOnProductionLevel, PackagingRelease.</summary>
         private static readonly string[] releasingResults = { "01", "05", "06" };
+        /// <summary>The app's movement code of an analysis posting by its SAP movement type (CompleteAnalysisOperation).</summary>
+        private static readonly Dictionary<string, string> analysisMovementCodes = new Dictionary<string, string>
+        {
+            { "321", "18" }, // passed
+            { "309", "19" }, // downgrade
+            { "101", "20" }, // scrap gas
+            { "553", "21" }, // scrap all
+        };
 
         /// <summary>
         /// Released process orders by number, or by filling station / material / storage location.
@@ -99,7 +107,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                         typeRow["BESTBEFOREDATE"] = order["BBDAT"];
                     }
                 }
-                AddMovement(c.Session, container, "FILL", "FILLSTATION", c.In("PI_FILLSTATION"), "BATCHNUMBER", item["BATCH"], "INTERNALBATCH", item["BATCH"],
+                AddMovement(c.Session, container, "10", "FILLSTATION", c.In("PI_FILLSTATION"), "BATCHNUMBER", item["BATCH"], "INTERNALBATCH", item["BATCH"],
                     "ORDERNUMBER", item["PROCESS_ORDER"], "MOVEMENTDATE", item["BUDAT"].Length > 0 ? item["BUDAT"] : Today());
                 container["LAST_FILLING_SESSION"] = c.Session.Id;
             }
@@ -179,7 +187,10 @@ namespace Vallalor.Babel.Stubs.SapServer
             c.Out("PE_USER", batchRow["USERID"]);
         }
 
-        /// <summary>Inspection characteristics of the material, with values already recorded for the batch.</summary>
+        /// <summary>
+        /// Inspection characteristics of the material, with values already recorded for the batch;
+        /// PE_PARENT_BARCODE names the container of the batch's recorded analysis.
+        /// </summary>
         public void Z_MCT_SOAP_GET_ANALYSIS_VALUES(RfcCall c)
         {
             string matnr = c.In("PI_MATNR");
@@ -199,8 +210,9 @@ namespace Vallalor.Babel.Stubs.SapServer
                 Row value = data["ANALYSIS_VALUE"].LastOrDefault(v => v.Is("BATCHNUMBER", c.In("PI_BATCHNUMBER")) && v.Is("MSTR_CHAR", r["MSTR_CHAR"]));
                 return r.Copy().Merge(new Row("CONTAINERNUMB", container == null ? "" : container["CONTAINERNUMB"], "MEAN_VALUE", value == null ? "" : value["MEAN_VALUE"]));
             }));
-            Row super = container == null ? null : SuperOf(container["BARCODE"]);
-            c.Out("PE_PARENT_BARCODE", super == null ? "" : super["BARCODE_SUPER"]);
+            // the container the batch's recorded analysis was made on: a control analysis runs from it
+            Row analysed = data["ANALYSIS"].LastOrDefault(a => a.Is("BATCHNUMBER", c.In("PI_BATCHNUMBER")));
+            c.Out("PE_PARENT_BARCODE", analysed == null ? "" : analysed["BARCODE"]);
         }
 
         /// <summary>
@@ -279,7 +291,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 {
                     used["DELETIONFLAG"] = "X";
                 }
-                AddMovement(c.Session, used, item["MOVE_TYPE"], "MATDOCNUMBER", document, "BATCHNUMBER", item["BATCH"].Length > 0 ? item["BATCH"] : batch,
+                AddMovement(c.Session, used, analysisMovementCodes[item["MOVE_TYPE"]], "MOVE_TYPE", item["MOVE_TYPE"], "MATDOCNUMBER", document, "BATCHNUMBER", item["BATCH"].Length > 0 ? item["BATCH"] : batch,
                     "SEPPROCESS", c.In("PI_EVALUATION"));
             }
             foreach (Row item in usageItems.Where(i => !c.Table("PT_USAGE_ITEM_CONTAINER").Any(l => SameNumber(l["ITEM_NUMBER"], i["ITEM_NUMBER"])) && i.Dec("ENTRY_QNT") != 0m))
@@ -335,7 +347,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             foreach (Row prep in c.Table("PT_PREPDATA"))
             {
                 data["LIMS_PREP"].Add(prep.Copy().Merge(new Row("USERID", c.Session.UserId, "DATE", Today())));
-                AddMovement(c.Session, FindContainer(prep["CONTAINERID"], null), "LIMS", "ORDERNUMBER", prep["ORDER_NUMBER"], "ORDERITEM", prep["ORDER_ITEM"]);
+                AddMovement(c.Session, FindContainer(prep["CONTAINERID"], null), "24", "ORDERNUMBER", prep["ORDER_NUMBER"], "ORDERITEM", prep["ORDER_ITEM"]);
             }
         }
 
@@ -394,7 +406,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     typeRow["BESTBEFOREDATE"] = line["BESTBEFOREDATE"];
                 }
                 item.SetDec("QUANTITY_ACTUAL", item.Dec("QUANTITY_ACTUAL") + 1);
-                AddMovement(c.Session, container, "101", "MATDOCNUMBER", document, "ORDERNUMBER", order["PO_NUMBER"], "ORDERITEM", line["PO_ITEM"],
+                AddMovement(c.Session, container, "09", "MOVE_TYPE", "101", "MATDOCNUMBER", document, "ORDERNUMBER", order["PO_NUMBER"], "ORDERITEM", line["PO_ITEM"],
                     "BATCHNUMBER", line["BATCH"], "VENDORNUMBER", order["VENDOR"]);
                 container["LAST_TOLLMA_SESSION"] = c.Session.Id;
             }
@@ -466,7 +478,9 @@ namespace Vallalor.Babel.Stubs.SapServer
             {
                 foreach (Row item in data["DELIVERYITEM"].Where(i => i.Is("DELIVERY_NUMBER", delivery["DELIVERY_NUMBER"])))
                 {
-                    items.Add(new Row("ITEM_NUMBER", item["ITEM_NUMBER"], "MATNR", item["MATNR"], "CONTAINERSTATUS", item["CONTAINERSTATUS"]));
+                    // the unload item carries no delivery number: its number is unique in the tour
+                    string number = ((items.Count + 1) * 10).ToString("D6");
+                    items.Add(new Row("ITEM_NUMBER", number, "MATNR", item["MATNR"], "CONTAINERSTATUS", item["CONTAINERSTATUS"]));
                     foreach (Row pick in data["DELIVERYITEM_CON_ID"].Where(p => p.Is("DELIVERY_NUMBER", delivery["DELIVERY_NUMBER"]) && SameNumber(p["ITEM_NUMBER"], item["ITEM_NUMBER"])))
                     {
                         Row container = FindContainer(pick["CONTAINERID"], null);
@@ -479,7 +493,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                         if (comesBack)
                         {
                             containers.Add(new Row("BARCODE", container["BARCODE"], "CONTAINERID", container["CONTAINERID"], "DELIVERYNUMBER", delivery["DELIVERY_NUMBER"],
-                                "ITEM_NUMBER", item["ITEM_NUMBER"], "TOURNUMBER", shipment, "MOVEMENTNUMBER", movement == null ? "" : movement["MOVEMENTNUMBER"],
+                                "ITEM_NUMBER", number, "TOURNUMBER", shipment, "MOVEMENTNUMBER", movement == null ? "" : movement["MOVEMENTNUMBER"],
                                 "BATCHNUMBER", "", "EXCEPT_STATUS", ""));
                         }
                     }
@@ -514,7 +528,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 container["LOCKTYPE"] = string.Empty;
                 container["LOCKNUMBER"] = string.Empty;
                 container["PLANT"] = doc["PLANT"].Length > 0 ? doc["PLANT"] : c.Session.Plant;
-                AddMovement(c.Session, container, "UNLOAD", "TOURNUMBER", line["TOURNUMBER"], "DELIVERYNUMBER", line["DELIVERYNUMBER"], "SEPPROCESS", log);
+                AddMovement(c.Session, container, "09", "TOURNUMBER", line["TOURNUMBER"], "DELIVERYNUMBER", line["DELIVERYNUMBER"], "SEPPROCESS", log);
             }
             data["UNLOADING"].Add(new Row("UNLOADING_ID", log, "TOURNUMBER", doc["TOURNUMBER"], "DELIVERYNUMBER", doc["DELIVERYNUMBER"], "USERID", c.Session.UserId,
                 "DATE", Today(), "TIME", Now(), "CONTAINERS", c.Table("PT_ITEM_CONTAINER").Count.ToString()));

@@ -78,7 +78,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     container["DELETIONFLAG"] = "X";
                 }
                 container["INVENTORYMISSED"] = string.Empty;
-                AddMovement(c.Session, container, c.In("PI_MOVEMENTTYPE").Length > 0 ? c.In("PI_MOVEMENTTYPE") : item["MOVE_TYPE"], "MATDOCNUMBER", document,
+                AddMovement(c.Session, container, SortingMovementCode(movementType), "MOVE_TYPE", movementType, "MATDOCNUMBER", document,
                     "STARTPLANT", fromPlant, "SEPPROCESS", c.In("PI_HEADER_TEXT"), "MOVEMENTDATE", c.In("PI_POSTING_DATE").Length > 0 ? c.In("PI_POSTING_DATE") : Today(),
                     "ORDERNUMBER", item["SALES_ORD"], "ORDERITEM", item["S_ORD_ITEM"], "CUSTDEPTID", item["COSTCENTER"], "VENDORNUMBER", item["VENDOR"]);
                 container["LAST_SORTING_SESSION"] = c.Session.Id;
@@ -95,6 +95,25 @@ namespace Vallalor.Babel.Stubs.SapServer
             }
             data["MATDOC"].Add(new Row("MATDOCNUMBER", document, "MOVEMENTTYPE", c.In("PI_MOVEMENTTYPE"), "SESSION", c.Session.Id, "USERID", c.Session.UserId, "DATE", Today()));
             c.Result = document;
+        }
+
+        /// <summary>The app's movement code for a sorting posting: scrap 05, issue to a cost center or order 02, back from one 03, else sort 08.</summary>
+        private static string SortingMovementCode(string sapType)
+        {
+            switch (sapType)
+            {
+                case "553":
+                case "101":
+                    return "05";
+                case "201":
+                case "261":
+                    return "02";
+                case "202":
+                case "262":
+                    return "03";
+                default:
+                    return "08";
+            }
         }
 
         private void AddStock(string matnr, string plant, string storageLocation, string batch, decimal quantity, string unit)
@@ -135,7 +154,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 container["STATUS"] = "01";
             }
             string document = data.NextNumber("MATDOC");
-            AddMovement(c.Session, container, c.In("PI_MOVEMENTTYPE"), "MATDOCNUMBER", document, "AMOUNT", quantity.ToString(CultureInfo.InvariantCulture),
+            AddMovement(c.Session, container, "27", "MOVE_TYPE", c.In("PI_MOVEMENTTYPE"), "MATDOCNUMBER", document, "AMOUNT", quantity.ToString(CultureInfo.InvariantCulture),
                 "UNIT", icebin["AMOUNTUNIT"], "CONTENTMATNR", icebin["CONTENTMATNR"]);
             c.Result = document;
         }
@@ -311,7 +330,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     continue;
                 }
                 data["CALIBRATION"].Add(new Row("CONTAINERID", container["CONTAINERID"], "SERIALNUMBER", c.In("PI_SERIALNUMBER"), "USERID", c.Session.UserId, "DATE", Today()));
-                AddMovement(c.Session, container, "CALIBRATION", "SEPPROCESS", c.In("PI_SERIALNUMBER"));
+                AddMovement(c.Session, container, "23", "SEPPROCESS", c.In("PI_SERIALNUMBER"));
             }
         }
 
@@ -349,7 +368,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             {
                 cylinder["SALEDATE"] = Today();
             }
-            AddMovement(c.Session, container, "TEST", "SEPPROCESS", result);
+            AddMovement(c.Session, container, "22", "SEPPROCESS", result);
         }
 
         /// <summary>Cylinders of the session's plant whose inspection date has passed.</summary>
