@@ -1,5 +1,6 @@
 using System.IO;
 using Android.Content;
+using Vallalor.Babel.BabelAppContext;
 using Vallalor.Babel.Config;
 using Vallalor.Babel.Droid.Activities;
 using Vallalor.Babel.Droid.Exceptions;
@@ -30,6 +31,12 @@ namespace Vallalor.Babel.Droid.Update
         /// </summary>
         public override bool RunUpdate()
         {
+            // A forced update (set by a connection switch in the settings) turns the version into
+            // V0 before the server is asked, so the server's version counts as newer.
+            if (BabelContext.Navigator.ForceUpdate)
+            {
+                log.Info("BabelAndroidUpdater - RunUpdate: forced update");
+            }
             if (BuildCabFileFromWas(config.UpdateUrl, config.UpdateComponent, config.Version, UpdateCab))
             {
                 log.Info("BabelAndroidUpdater - RunUpdate: installing " + UpdateCab);

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -104,9 +105,10 @@ namespace Vallalor.Babel.Stubs.SapServer
         }
 
         /// <summary>
-        /// The updater asks "version/?COMPONENT=..&VERSION=..". An update would be a cab file
-        /// (application/vnd.ms-cab-compressed); this backend holds none, so every version is
-        /// current and the answer is plain text.
+        /// The updater asks "version/?COMPONENT=..&VERSION=..". When the server holds a newer
+        /// version of the component (table COMPONENT: VERSION, PACKAGE a file beside the data file),
+        /// the answer is that package as a cab file (application/vnd.ms-cab-compressed, what
+        /// AUpdater checks for); otherwise the version is current and the answer is plain text.
         /// </summary>
         private HttpResponse VersionRequest(HttpRequest request)
         {
@@ -114,6 +116,11 @@ namespace Vallalor.Babel.Stubs.SapServer
             string component, version;
             query.TryGetValue("COMPONENT", out component);
             query.TryGetValue("VERSION", out version);
+            Row held = data.First("COMPONENT", "COMPONENT", component ?? string.Empty);
+            if (held != null && CompareVersion(version ?? string.Empty, held["VERSION"]) < 0)
+            {
+                return new HttpResponse { Body = File.ReadAllBytes(Path.Combine(data.Folder, held["PACKAGE"])), ContentType = "application/vnd.ms-cab-compressed" };
+            }
             return HttpResponse.Text(200, "OK", "NO_UPDATE " + (component ?? string.Empty) + " " + (version ?? string.Empty));
         }
 

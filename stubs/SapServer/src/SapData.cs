@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -120,9 +121,14 @@ namespace Vallalor.Babel.Stubs.SapServer
             get { return tables.Keys; }
         }
 
+        /// <summary>
+        /// The folder of the data file, which also holds the files the data names (e.g. packages).
+        /// </summary>
+        public string Folder { get; private set; }
+
         public static SapData Load(string path)
         {
-            var data = new SapData();
+            var data = new SapData { Folder = Path.GetDirectoryName(Path.GetFullPath(path)) };
             XDocument doc = XDocument.Load(path);
             foreach (XElement table in doc.Root.Elements("table"))
             {
