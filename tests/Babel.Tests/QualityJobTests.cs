@@ -55,6 +55,37 @@ namespace Babel.Tests
 		}
 
 		/// <summary>
+		/// Batch B00103 of nitrogen 5.0 is analysed container by container: both its cylinders are listed, CYL00046 is
+		/// scanned off again, and the QM values complete the individual analysis of CYL00045 alone.
+		/// </summary>
+		[Fact]
+		public void AnalyseACylinderIndividually()
+		{
+			using( var app = JobRun.LoggedIn() )
+			{
+				app.Do( "click btAnalyse" );
+				string screen = app.Do( "scan CYL00045" );
+				Assert.Contains( "activity AnalysisIndividualMainActivity", screen );
+				Assert.Contains( "AnalysisIndividualMainQtyLabel TextView \"2\"", screen );
+				app.Do( "scan CYL00046" );
+				Assert.Contains( "AnalysisIndividualMainQtyLabel TextView \"1\"", app.Do( "dialog Yes" ) );
+				Assert.Contains( "activity AnalysisEnterValuesQmActivity", app.Do( "click AnalysisIndividualMainAnalysisSuccessful" ) );
+				app.Do( "type l 99.9995" );
+				app.Do( "row AnalysisEnterValuesQmDataGrid 1 l" );
+				app.Do( "type l 1.5" );
+				Assert.Contains( "dialog \"Complete the analysis of the batch?\"", app.Do( "click AnalysisEnterValuesQmOk" ) );
+				Assert.Contains( "activity MdmScanContainerActivity", app.Do( "dialog Yes" ) );
+				Row analysis = app.Sap.First( "ANALYSIS", "BATCHNUMBER", "B00103" );
+				Assert.Equal( "05", analysis["RESULT"] );
+				Assert.Equal( "X", analysis["INDIVIDUAL"] );
+				Assert.Equal( "CYL00045", analysis["BARCODE"] );
+				Assert.Equal( "1.5", app.Sap.First( "ANALYSIS_VALUE", "BATCHNUMBER", "B00103", "MSTR_CHAR", "O2" )["MEAN_VALUE"] );
+				Assert.NotNull( app.Sap.First( "MOVEMENT", "BARCODE", "CYL00045", "SEPPROCESS", "05" ) );
+				Assert.Null( app.Sap.First( "MOVEMENT", "BARCODE", "CYL00046" ) );
+			}
+		}
+
+		/// <summary>
 		/// LIMS preparation for process order 1000004: an empty oxygen cylinder from the empty stock is moved to the
 		/// order's storage location and assigned to the order.
 		/// </summary>
