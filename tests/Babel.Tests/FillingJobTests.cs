@@ -68,6 +68,7 @@ namespace Babel.Tests
 				}
 				Assert.Equal( "01", app.Sap.First( "CONTAINDATA", "BARCODE", "CYL00002" )["STATUS"] );
 				// a cylinder just filled is refused with the date of its filling
+				app.Do( "select FillInputStationProductStorageLocation Empty stock" );
 				app.Do( "click FillInputStationProductOk" );
 				Assert.Contains( "already filled on", app.Do( "scan CYL00050" ) );
 				app.Do( "dialog OK" );
