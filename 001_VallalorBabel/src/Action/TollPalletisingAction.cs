@@ -50,8 +50,8 @@ namespace Vallalor.Babel.Action
             // View-Values
             this.view.MessageLabelText = manager.GetString("DIALOG_PALLETIZE_CYLINDER");
             this.view.BarcodeLabelText = manager.GetString("PALLET_BARCODE");
-            // The OK text is assigned to NoButtonText and then overwritten by "NO".
-            this.view.NoButtonText = manager.GetString("OK");
+            // The OK text goes to the OK button, "NO" to the No button.
+            this.view.OkButtonText = manager.GetString("OK");
             this.view.NoButtonText = manager.GetString("NO");
 
 

@@ -541,6 +541,7 @@ namespace Vallalor.Babel.Droid.Activities
         {
             set
             {
+                SetTextViewValue(Resource.Id.MdmInputCylinderData_ButtonSearchCustomer, value);
             }
         }
 

@@ -33,7 +33,7 @@ namespace Vallalor.Babel.Droid.Activities
             FindViewById<Button>(Resource.Id.MdmInputPalletDataChangeBarcode).Click += MdmInputPalletDataChangeBarcode_Click;
             FindViewById<Button>(Resource.Id.MdmInputPalletDataMessage).Click += MdmInputPalletDataMessage_Click;
             FindViewById<Button>(Resource.Id.MdmInputPalletDataOk).Click += MdmInputPalletDataOk_Click;
-            FindViewById<Button>(Resource.Id.MdmInputPalletDataProductNoChanged).Click += MdmInputPalletDataProductNoChanged_Click;
+            FindViewById<EditText>(Resource.Id.MdmInputPalletDataMaterialNumber).TextChanged += MdmInputPalletDataMaterialNumber_TextChanged;
             FindViewById<Button>(Resource.Id.MdmInputPalletDataSearchCustomer).Click += MdmInputPalletDataSearchCustomer_Click;
             FindViewById<Button>(Resource.Id.MdmInputPalletDataWorkInfo).Click += MdmInputPalletDataWorkInfo_Click;
         }
@@ -235,7 +235,7 @@ namespace Vallalor.Babel.Droid.Activities
             PerformButtonClicked(_okButtonClicked);
         }
 
-        private void MdmInputPalletDataProductNoChanged_Click(object sender, EventArgs e)
+        private void MdmInputPalletDataMaterialNumber_TextChanged(object sender, EventArgs e)
         {
             PerformButtonClicked(_productNoChanged);
         }

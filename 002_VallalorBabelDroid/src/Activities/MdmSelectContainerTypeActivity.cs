@@ -75,7 +75,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public bool IceBinsVisible
         {
-            set { SetViewVisibility(Resource.Id.MdmSelectContainerTypeIceBins, value); }
+            set { SetViewVisibility(Resource.Id.MdmSelectContainerTypeDryIceBoxes, value); }
         }
 
         public bool GenericContainerVisible
