@@ -347,6 +347,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             foreach (Row prep in c.Table("PT_PREPDATA"))
             {
                 data["LIMS_PREP"].Add(prep.Copy().Merge(new Row("USERID", c.Session.UserId, "DATE", Today())));
+                // assigned to the order: "24" create order
                 AddMovement(c.Session, FindContainer(prep["CONTAINERID"], null), "24", "ORDERNUMBER", prep["ORDER_NUMBER"], "ORDERITEM", prep["ORDER_ITEM"]);
             }
         }
@@ -406,6 +407,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                     typeRow["BESTBEFOREDATE"] = line["BESTBEFOREDATE"];
                 }
                 item.SetDec("QUANTITY_ACTUAL", item.Dec("QUANTITY_ACTUAL") + 1);
+                // goods receipt from the toll manufacturer: "09" receive
                 AddMovement(c.Session, container, "09", "MOVE_TYPE", "101", "MATDOCNUMBER", document, "ORDERNUMBER", order["PO_NUMBER"], "ORDERITEM", line["PO_ITEM"],
                     "BATCHNUMBER", line["BATCH"], "VENDORNUMBER", order["VENDOR"]);
                 container["LAST_TOLLMA_SESSION"] = c.Session.Id;
@@ -528,6 +530,7 @@ namespace Vallalor.Babel.Stubs.SapServer
                 container["LOCKTYPE"] = string.Empty;
                 container["LOCKNUMBER"] = string.Empty;
                 container["PLANT"] = doc["PLANT"].Length > 0 ? doc["PLANT"] : c.Session.Plant;
+                // back from the tour into the plant: "09" receive
                 AddMovement(c.Session, container, "09", "TOURNUMBER", line["TOURNUMBER"], "DELIVERYNUMBER", line["DELIVERYNUMBER"], "SEPPROCESS", log);
             }
             data["UNLOADING"].Add(new Row("UNLOADING_ID", log, "TOURNUMBER", doc["TOURNUMBER"], "DELIVERYNUMBER", doc["DELIVERYNUMBER"], "USERID", c.Session.UserId,

@@ -18,7 +18,7 @@ namespace Vallalor.Babel.Stubs.SapServer
         /// <summary>
         /// Posts a goods movement: each container in PT_ITEM_CONTAINER takes its item's target
         /// (MOVE_PLANT/MOVE_STLOC or PLANT/STGE_LOC, STCK_TYPE, MOVE_MAT as new product,
-        /// CONTAINERSTATUS) and gets a movement of PI_MOVEMENTTYPE; untracked items change the stock
+        /// CONTAINERSTATUS) and gets a movement of the app's code for PI_MOVEMENTTYPE; untracked items change the stock
         /// table. Returns the material document number.
         /// </summary>
         public void Z_MCT_SOAP_COMPLETE_SORTING(RfcCall c)
