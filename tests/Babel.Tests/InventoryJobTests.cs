@@ -35,7 +35,7 @@ namespace Babel.Tests
 				Assert.Contains( "activity GlEnterQuantityActivity", app.Do( "scan 600001" ) );
 				app.Do( "type GlEnterQuantityQuantity 3" );
 				Assert.Contains( "activity InventoryScanContainerActivity", app.Do( "click GlEnterQuantityAdd" ) );
-				Assert.Contains( "dialog \"Data send successfully\"", app.Do( "click InventoryScanContainerAssign" ) );
+				Assert.Contains( "dialog \"The data was sent.\"", app.Do( "click InventoryScanContainerAssign" ) );
 				Assert.Contains( "activity InventoryEnterSapDocNumberActivity", app.Do( "dialog OK" ) );
 
 				Assert.Equal( "COUNTED", app.Sap.First( "INVENTORY", "PHYSINVENTORY", "0100000001" )["STATUS"] );

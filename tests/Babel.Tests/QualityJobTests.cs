@@ -1,3 +1,4 @@
+using System.Linq;
 using Vallalor.Babel.Stubs.SapServer;
 using Xunit;
 
@@ -38,8 +39,18 @@ namespace Babel.Tests
 				Assert.Equal( "99.8", app.Sap.First( "ANALYSIS_VALUE", "BATCHNUMBER", "B00100", "MSTR_CHAR", "PURITY" )["MEAN_VALUE"] );
 				Assert.Equal( "X", app.Sap.First( "BATCH", "CHARG", "B00100" )["RELEASED"] );
 
-				// the control analysis of B00100 runs from the container its analysis was made on
-				Assert.Contains( "dialog \"Container CYL00040 cannot be analysed.\"", app.Do( "scan CYL00041" ) );
+				// the control analysis of B00100 runs from the container its analysis was made on, once
+				Assert.Contains( "dialog \"Start the control analysis from container CYL00040.\"", app.Do( "scan CYL00041" ) );
+				app.Do( "dialog OK" );
+				app.Do( "scan CYL00040" );
+				app.Do( "click AnalysisBatchMainAnalysisSuccessful" );
+				app.Do( "type l 99.6" );
+				app.Do( "row AnalysisEnterValuesQmDataGrid 1 l" );
+				app.Do( "type l 3.0" );
+				app.Do( "click AnalysisEnterValuesQmOk" );
+				Assert.Contains( "activity MdmScanContainerActivity", app.Do( "dialog Yes" ) );
+				Assert.Equal( 2, app.Sap["ANALYSIS"].Count( a => a.Is( "BATCHNUMBER", "B00100" ) ) );
+				Assert.Contains( "Batch B00100 has had its control analysis", app.Do( "scan CYL00040" ) );
 				app.Do( "dialog OK" );
 				Assert.Contains( "AnalysisBatchMainAnalysisNotSuccessful Button \"Analysis failed\"", app.Do( "scan CYL00044" ) );
 				Assert.Contains( "activity AnalysisNotPassedActivity", app.Do( "click AnalysisBatchMainAnalysisNotSuccessful" ) );

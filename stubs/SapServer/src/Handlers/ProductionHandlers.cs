@@ -189,10 +189,16 @@ namespace Vallalor.Babel.Stubs.SapServer
 
         /// <summary>
         /// Inspection characteristics of the material, with values already recorded for the batch;
-        /// PE_PARENT_BARCODE names the container of the batch's recorded analysis.
+        /// PE_PARENT_BARCODE names the container of the batch's recorded analysis. A batch with two
+        /// analyses recorded has had its control analysis: no further analysis is due.
         /// </summary>
         public void Z_MCT_SOAP_GET_ANALYSIS_VALUES(RfcCall c)
         {
+            if (data["ANALYSIS"].Count(a => a.Is("BATCHNUMBER", c.In("PI_BATCHNUMBER"))) >= 2)
+            {
+                c.Error("ZMCT_MESSAGE", "015", "Batch " + c.In("PI_BATCHNUMBER") + " has had its control analysis; it is not analysed again", c.In("PI_BATCHNUMBER"));
+                return;
+            }
             string matnr = c.In("PI_MATNR");
             Row container = c.In("PI_BARCODE").Length > 0 ? FindContainer(null, c.In("PI_BARCODE")) : null;
             if (matnr.Length == 0 && container != null)
