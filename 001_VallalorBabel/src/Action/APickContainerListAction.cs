@@ -153,13 +153,13 @@ namespace Vallalor.Babel.Action
 				        item = entry.Value as QuantityCacheItem;                        
                         product = session.GetProduct(item.MatNr);
                         // The status comes from the session's product when it is known and from
-                        // the cached item otherwise. Product is still dereferenced below, so an
-                        // item whose product is not found fails there.
+                        // the cached item otherwise. An item whose product is not found is left
+                        // out of the list.
                         materialStatus = product != null ? new Status(product) : item.Status;
 
                         if(materialStatus.Equals(status))
 				        {
-					        if(product.IsTracked || product.IsUntracked)
+					        if(product != null && (product.IsTracked || product.IsUntracked))
 					        {
 						        productLines.Add(item);
 					        }
@@ -228,11 +228,12 @@ namespace Vallalor.Babel.Action
 
 		protected void OkClicked()
         {
+            string scannedBarcode = view.Barcode;
             try
             {
 				ContainerScannedOperation operation = new ContainerScannedOperation();
-	            // The barcode is cleared before processing, so view.Barcode is empty again when
-	            // the exception handlers below read it.
+	            // The barcode is cleared before processing, so the exception handlers below use
+	            // the code kept in scannedBarcode.
 	            Vallalor.Babel.Workflow.Command.ContainerScanned command = new Vallalor.Babel.Workflow.Command.ContainerScanned(operation, view.Barcode, ContainerType.None, string.Empty, false, !session.User.GetParameterValue("ALLOW_UNTRACKED_TRACKED_EMPTY").Equals(string.Empty));
 	            view.Barcode = string.Empty;
 	            var workflow = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
@@ -250,7 +251,7 @@ namespace Vallalor.Babel.Action
             }
             catch (NoContainerFoundException)
             {
-                if (!HandleNoContainerFound(view.Barcode))
+                if (!HandleNoContainerFound(scannedBarcode))
                 {
                     InitPickables();
                 }
@@ -511,9 +512,8 @@ namespace Vallalor.Babel.Action
 				// only configured items, none serials, none deposits:
 				if (materialStatus.Equals(status) || di.Product != null && !di.Product.IsFull && !di.Product.IsEmpty)
 				{
-					// di.Product is dereferenced here even when only the status matched, so an
-					// item with a null product fails at this point.
-					if (!di.IsAnyReturn && !di.IsClaim && !di.Product.IsServiceOffline && !di.Product.IsServiceOnline)
+					// An item without a product is left out of the list, as in the tour list above.
+					if (di.Product != null && !di.IsAnyReturn && !di.IsClaim && !di.Product.IsServiceOffline && !di.Product.IsServiceOnline)
 					{
 						productLines.Add(di);
 					}

@@ -269,12 +269,13 @@ namespace Vallalor.Babel.Action
 		protected void OkClicked()
 		{
 			PurchaseOrder po = session.ScannedDeliverable as PurchaseOrder;
+			string scannedBarcode = view.Barcode;
 			try
 			{
 				ContainerScannedOperation operation = new ContainerScannedOperation();
 				ContainerScanned command = new ContainerScanned(operation, view.Barcode, ContainerType.None, string.Empty, false, false, true);
                 // The barcode is cleared before processing, so the NoContainerFoundException
-                // handler below receives an empty string.
+                // handler below uses the code kept in scannedBarcode.
                 view.Barcode = string.Empty;
 				IWorkflowController controller = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
 				controller.Process(false);
@@ -291,7 +292,7 @@ namespace Vallalor.Babel.Action
 			}
 			catch(NoContainerFoundException)
 			{
-                HandleNoContainerFound(view.Barcode);
+                HandleNoContainerFound(scannedBarcode);
 				return;
 			}
 			catch(LegacyMappingException)
