@@ -149,7 +149,7 @@ namespace Vallalor.Babel.Action
 
                     // check which product is full and which is empty
                     Product fullProduct = (product.IsFull) ? product :
-                                                              session.GetProduct(productMapper.GetEmpty(product.ProductNumber));
+                                                              session.GetProduct(productMapper.GetFull(product.ProductNumber));
                     // The scanned product is either the full or the empty side. The other side
                     // comes from the mapper, so a full product derives its empty and an empty
                     // product its full.
