@@ -101,7 +101,7 @@ namespace Vallalor.Babel.Action
             {
                 this.view.OkButtonEnabled = true;
             }
-            this.view.NewDeliveryVisible = session.BabelIsOnline && session.User.Credentials.IsValidTransaction(Transaction.Transactions.OnlineDeliveryCreate);
+            this.view.NewDeliveryVisible = !session.BabelIsOnline || session.User.Credentials.IsValidTransaction(Transaction.Transactions.OnlineDeliveryCreate);
             this.view.DeliverOnCostcenterVisible = session.User.ParameterActive("DELIVER_ON_COSTCENTER") &&
                 session.User.Credentials.IsValidTransaction(Transaction.Transactions.OnlineDeliveryCostCenter) && session.BabelIsOnline;
             this.view.DeliverOnProductionOrderVisible = session.User.ParameterActive("DELIVER_ON_PRODUCTION_ORDER") &&
