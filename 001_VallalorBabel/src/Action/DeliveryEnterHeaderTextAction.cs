@@ -40,7 +40,7 @@ namespace Vallalor.Babel.Action
             // The first selection event, raised while the combo box is filled, is skipped so it is
             // not taken for a user change.
             this.ignoreIdSelectionChanges = true;
-            lastSelectedId = DefaultTextId;
+            lastSelectedId = DefaultTextId ?? session.SelectedDelivery.ShipToCustomer.DefaultCustomerText.GetTextIds().FirstOrDefault();
 
             this.view = view as IDeliveryEnterHeaderTextView;
 
