@@ -147,15 +147,18 @@ namespace Vallalor.Babel.Action
                 if (session.SelectedDelivery.IsCostCenter)
                 {
                     this.view.DeliverCostcenter = true;
+                    this.view.DeliverProductionOrder = false;
                 }
                 else if (session.SelectedDelivery.IsProductionOrder)
                 {
                     this.view.DeliverProductionOrder = true;
+                    this.view.DeliverCostcenter = false;
                 }
             }
             else
             {
                 this.view.DeliverProductionOrder = false;
+                this.view.DeliverCostcenter = false;
             }
             if (session.BabelIsOnline)
             {
