@@ -276,7 +276,7 @@ namespace Vallalor.Babel.Action
                 {
                     // Switches to the counterpart when its filling state does not match the
                     // transaction: claims need full products, others empty ones.
-                    if (this.NeedsFull != selectedProduct.IsFull || selectedProduct.IsIceBin)
+                    if (possibleProduct != null && (this.NeedsFull != selectedProduct.IsFull || selectedProduct.IsIceBin))
                     {
                         selectedProduct = possibleProduct;
                         session.SelectedProduct = selectedProduct;
