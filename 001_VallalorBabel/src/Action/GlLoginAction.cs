@@ -268,7 +268,7 @@ namespace Vallalor.Babel.Action
             PersistenceConnection.Instance.StartUp();
             // Prefills the offline user only while no login is in progress, so the field is not
             // changed under a running login.
-            if (!session.BabelIsOnline && !this.wait4Persistence)
+            if (!session.BabelIsOnline && !this.wait4Persistence && session.ScannedOfflineTicket.User != null)
             {
                 this.view.User = session.ScannedOfflineTicket.User.UserId;
                 log.Debug("GlLoginView: Username entered by persistence startup");
