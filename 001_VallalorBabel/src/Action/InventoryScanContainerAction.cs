@@ -142,12 +142,13 @@ namespace Vallalor.Babel.Action {
             ContainerScannedOperation operation;
             ContainerScanned command;
             IWorkflowController controller;
+            string scannedBarcode = view.Barcode;
 
             try {
                 operation = new ContainerScannedOperation();
                 command = new ContainerScanned(operation, view.Barcode, ContainerType.None, string.Empty, false);
-                // The barcode field is cleared before processing, so the NoContainerFound handler
-                // below receives an empty string rather than the scanned barcode.
+                // The barcode field is cleared before processing; the NoContainerFound handler
+                // below receives the barcode captured beforehand.
                 view.Barcode = string.Empty;
                 controller = BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
                 controller.Process(false);
@@ -158,7 +159,7 @@ namespace Vallalor.Babel.Action {
             } catch (NoContainerFoundException) {
                 // InitPickables runs only when the not-found case was not handled, since a handled
                 // case may already have left this screen.
-                if (!HandleNoContainerFound(view.Barcode)) {
+                if (!HandleNoContainerFound(scannedBarcode)) {
                     InitPickables();
                 }
                 return;
