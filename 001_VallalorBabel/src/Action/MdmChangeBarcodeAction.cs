@@ -237,7 +237,7 @@ namespace Vallalor.Babel.Action
 
                     // The temporary barcode is mapped to the container history only when it
                     // differs from both the new and the current barcode.
-                    if (!tempBarcode.Equals(string.Empty) && !tempBarcode.Equals(barcode) && !tempBarcode.Equals(this.session.ScannedContainer.Barcode))
+                    if (this.session.ScannedContainer != null && !tempBarcode.Equals(string.Empty) && !tempBarcode.Equals(barcode) && !tempBarcode.Equals(this.session.ScannedContainer.Barcode))
                     {
                         try
                         {
