@@ -201,8 +201,8 @@ namespace Vallalor.Babel.Action
                 if (session.User.ParameterActive("MDM_USE_PRODUCT") &&
                     cylinder.EmptyProduct != null)
                 {
-                    view.TestPressure = (view.TestPressure.Equals(string.Empty) ? cylinder.EmptyProduct.TestPressure.ToString() : view.TestPressure);
-                    view.Weight = (view.Weight.Equals(string.Empty) ? cylinder.EmptyProduct.BrGew.ToString() : view.Weight);
+                    view.TestPressure = (view.TestPressure.Equals(string.Empty) ? cylinder.EmptyProduct.TestPressure.ToString(System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) : view.TestPressure);
+                    view.Weight = (view.Weight.Equals(string.Empty) ? cylinder.EmptyProduct.BrGew.ToString(System.Globalization.CultureInfo.CreateSpecificCulture("en-US")) : view.Weight);
                 }
 
                 cylinder.CustomerNumber = view.CustomerNumber;
