@@ -151,7 +151,12 @@ namespace Vallalor.Babel.Action
                 {
                     eokicc = p;
                 }
-                finally
+                catch (Exception ex)
+                {
+                    BabelContext.Dialog.Show(String.Format("unexpected excepion occurs: {0}", ex.Message));
+                    SetScanner();
+                    return;
+                }
                 {
                     try
                     {
