@@ -200,7 +200,9 @@ namespace Vallalor.Babel.Action {
                 } catch (PalletisationFailedException) {
                     SetScanner();
                     return;
-                } catch{}
+                } catch {
+                    throw;
+                }
 
                 //All validations passed without problem, so we go back directly
                 BabelContext.Navigator.HistoryStepBack();
