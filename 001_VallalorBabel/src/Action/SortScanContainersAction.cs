@@ -109,6 +109,7 @@ namespace Vallalor.Babel.Action
         /// </summary>
         protected void OkClicked()
         {
+            String scannedBarcode = view.Barcode;
             try
             {
                 // Hardware sorting is only tried when the store-location change starts or ends at
@@ -128,8 +129,8 @@ namespace Vallalor.Babel.Action
                 }
                 ContainerScannedOperation operation = new ContainerScannedOperation();
                 ContainerScanned command = new ContainerScanned(operation, view.Barcode, ContainerType.None, string.Empty, false);
-                // The field is cleared before the workflow runs, so the catch blocks below read an
-                // empty view.Barcode.
+                // The field is cleared before the workflow runs; the catch blocks below use the
+                // barcode kept in scannedBarcode.
                 view.Barcode = string.Empty;
 
                 IWorkflowController flow = BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
@@ -144,7 +145,7 @@ namespace Vallalor.Babel.Action
             {
                 // If the no-container case is not handled, the list is rebuilt and the scanner is
                 // switched on again.
-                if (!HandleNoContainerFound(view.Barcode))
+                if (!HandleNoContainerFound(scannedBarcode))
                     InitPickables();
                 return;
             }
