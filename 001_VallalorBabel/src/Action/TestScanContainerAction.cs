@@ -191,6 +191,9 @@ namespace Vallalor.Babel.Action
 				catch (Exception ex)
 				{
 					log.Error("TestScanContainerAction - CompleteClicked",ex);
+					BabelAppContext.BabelContext.Dialog.Show(ex.Message);
+					SetScanner();
+					return;
 				}
 			}
 			
