@@ -37,6 +37,7 @@ namespace Vallalor.Babel.Action {
 				{
 					BabelAppContext.BabelContext.Navigator.HistoryStepBack();
 					steppedBack = true;
+					return;
 				}
 			}
 			if (!steppedBack)
