@@ -102,11 +102,12 @@ namespace Vallalor.Babel.Action
 
 		protected void OkClicked()
 		{
+			string barcode = view.Barcode;
 			try
 			{
 				IOperation op = new ContainerScannedOperation();
 				// The barcode field is cleared only after the command has captured it; the
-				// NoContainerFound handler below still reads view.Barcode, which is empty by then.
+				// NoContainerFound handler below reads the barcode taken before the field was cleared.
 				ICommand cmd = new ContainerScanned((ContainerScannedOperation)op,view.Barcode,ContainerType.None, string.Empty, false);
 				view.Barcode = string.Empty;
 				IWorkflowController ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(cmd);
@@ -121,7 +122,7 @@ namespace Vallalor.Babel.Action
 			{
 				// When the handler has already dealt with the unknown barcode, the list is not
 				// refreshed here.
-				if(!HandleNoContainerFound(view.Barcode))
+				if(!HandleNoContainerFound(barcode))
 				    InitPickables();
 				return;
 			}
