@@ -45,6 +45,7 @@ namespace Vallalor.Babel.BO
             MessageNumber = string.Empty;
             MessageText = string.Empty;
             MessageType = string.Empty;
+            messageData.MSGTYPE_INVENTORY = string.Empty;
         }
 
         /// <summary>
@@ -97,8 +98,8 @@ namespace Vallalor.Babel.BO
         /// </summary>
         public String MessageType
         {
-            // Writes the same type to five fields, but MSGTYPE_INVENTORY is left unchanged, so
-            // StockTaking checks still see its previous value.
+            // Writes the same type to five fields; MSGTYPE_INVENTORY is kept apart, as the
+            // backend keeps it.
             set
             {
                 messageData.MSGTYPE_MDM = value;
