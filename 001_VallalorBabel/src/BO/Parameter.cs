@@ -248,6 +248,8 @@ namespace Vallalor.Babel.BO
 			{
 				// "X" is active for every parameter, and the cases below also accept one extra
 				// letter. Any other value, including empty and lower-case "x", counts as inactive.
+				if (param.PARAMETERVALUE == null)
+					return false;
 				switch (param.PARAMETERNAME)
 				{
 					case AlertExpiredTestDate:
@@ -285,7 +287,7 @@ namespace Vallalor.Babel.BO
 						{
 							// "X" means all three fields are mandatory (0x38). No visible bits are
 							// set by this shorthand.
-							if (param.PARAMETERVALUE.Equals("X"))
+							if ("X".Equals(param.PARAMETERVALUE))
 							{
 								return DeliveryEnterAllMandatory;
 							}
