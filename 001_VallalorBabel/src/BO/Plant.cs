@@ -218,9 +218,19 @@ namespace Vallalor.Babel.BO
         /// <returns>Object Clone</returns>
         public object Clone()
         {
-            // The clone shares the same plantData structure as the original, so changing a header
-            // field changes both. Only the storage locations are cloned one by one.
-            Plant p = new Plant(this.plantData);
+            // The clone gets its own plantData structure with the header fields copied, and the
+            // storage locations are cloned one by one.
+            Plant p = new Plant();
+            p.plantData.COMPANYCODE = this.plantData.COMPANYCODE;
+            p.plantData.NAME1 = this.plantData.NAME1;
+            p.plantData.ORT01 = this.plantData.ORT01;
+            p.plantData.PSTLZ = this.plantData.PSTLZ;
+            p.plantData.STRAS = this.plantData.STRAS;
+            p.plantData.TEL_NUMBER = this.plantData.TEL_NUMBER;
+            p.plantData.VKORG = this.plantData.VKORG;
+            p.plantData.WERKS = this.plantData.WERKS;
+            p.plantData.DEPALLET_STO = this.plantData.DEPALLET_STO;
+            p.plantData.GM_TESTERS = this.plantData.GM_TESTERS;
             foreach (StorageLocation sl in this.StorageLocations)
             {
                 p.StorageLocations.Add(sl.Clone() as StorageLocation);
