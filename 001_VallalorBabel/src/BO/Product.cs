@@ -774,8 +774,8 @@ namespace Vallalor.Babel.BO
 		/// <returns>description text</returns>
 		public string GetUnitDescription(string lang)
 		{
-			// Unlike GetProductDescription, lang is compared here as given, without conversion to
-			// the ERP code.
+			// As in GetProductDescription, lang is converted to the ERP code before comparison.
+			lang = BabelAppContext.BabelContext.Languages.GetSapConnector(lang);
 			foreach (ProductDescription productDescription in productDescriptions)
 			{
 				if(productDescription.Language.ToUpper().Equals(lang.ToUpper()))
@@ -822,10 +822,10 @@ namespace Vallalor.Babel.BO
 			try
 			{
 				// Only the first size digit is parsed. A non-numeric digit or a number shorter
-				// than 6 characters throws here, and the catch below reports the pair as not
+				// than 7 characters throws here, and the catch below reports the pair as not
 				// compatible.
-				int digitSizeNew     = int.Parse(newProductNumber.Substring(5, 1));
-				int digitSizeCurrent = int.Parse(this.ProductNumber.Substring(5, 1));
+				int digitSizeNew     = int.Parse(newProductNumber.Substring(sizeDigitIndex, 1));
+				int digitSizeCurrent = int.Parse(this.ProductNumber.Substring(sizeDigitIndex, 1));
 
 				string currentGasCode = this.GetGasCode(this.ProductNumber);
 				string newGasCode     = this.GetGasCode(newProductNumber);
