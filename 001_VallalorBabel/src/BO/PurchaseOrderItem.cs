@@ -50,6 +50,7 @@ namespace Vallalor.Babel.BO
             SalesOrderItem = String.Empty;
             Stocktype = String.Empty;
             LagerOrt = String.Empty;
+            ContainerStatus = String.Empty;
         }
 
         /// <summary>
