@@ -147,9 +147,7 @@ namespace Vallalor.Babel.BO {
       if (container is IceBin && container.IsFull) {
         IceBin icebin = container as IceBin;
         MassProduct massProduct = new MassProduct(BabelSession.Instance.GetProduct(icebin.ContentMatNr));
-        // Convert.ToInt16 throws an OverflowException when the amount is outside the Int16 range,
-        // after the container item has already been added.
-        massProduct.Quantity = Convert.ToInt16(icebin.ActualAmount);
+        massProduct.Quantity = icebin.ActualAmount;
         massProduct.Unit = icebin.AmountUnit;
         this.AddUntracked(massProduct, icebin.BatchNumber);
       }
@@ -163,7 +161,7 @@ namespace Vallalor.Babel.BO {
     // Entnehmen oder Hinzufügen einer Ware von Container
     protected virtual void AddIcebin(IceBin icebin) {
       MassProduct product = new MassProduct(BabelSession.Instance.GetProduct(icebin.ContentMatNr));
-      product.Quantity = Convert.ToInt16(icebin.ActualAmount);
+      product.Quantity = icebin.ActualAmount;
 
       bool added = false;
       foreach (GMItem item in this.items) {

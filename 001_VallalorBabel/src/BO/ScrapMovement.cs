@@ -108,8 +108,8 @@ namespace Vallalor.Babel.BO {
             if (container is IceBin && container.IsFull) {
                 IceBin icb = container as IceBin;
                 MassProduct mProduct = new MassProduct(Vallalor.Babel.Session.BabelSession.Instance.GetProduct(icb.ContentMatNr));
-                // Convert.ToInt16 rounds the amount and throws for values above 32767.
-                mProduct.Quantity = (decimal)Convert.ToInt16(icb.ActualAmount);
+                // The actual amount is booked as is, without rounding.
+                mProduct.Quantity = Convert.ToDecimal(icb.ActualAmount);
                 mProduct.Unit = icb.AmountUnit;
                 this.AddUntracked(mProduct, icb.BatchNumber);
             }
