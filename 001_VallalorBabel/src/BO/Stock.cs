@@ -91,6 +91,9 @@ namespace Vallalor.Babel.BO {
         /// Throws on the first key short of stock; requests are cleared only when all keys pass.
         /// </summary>
         internal void CheckAvailability() {
+            if (generalAvailability) {
+                return;
+            }
             foreach (string keyStr in requested.Keys) {
                 StockEntry key = new StockEntry(keyStr);
                 if (!Allows(key, (decimal)requested[key.ToString()])) {
