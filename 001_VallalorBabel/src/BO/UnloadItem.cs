@@ -272,12 +272,13 @@ namespace Vallalor.Babel.BO {
         public bool DetailsDisplayed { get; set; }
 
         /// <summary>
-        /// Clears picked containers and delivered untracked quantities, but extra-load untracked
-        /// entries stay in their list.
+        /// Clears picked containers, delivered untracked quantities and extra-load untracked
+        /// entries.
         /// </summary>
         public void ClearPickedItems() {
             quantityActual = 0;
             pickedContainer.Clear();
+            extraloadUntracked.Clear();
             foreach (IUntracked untracked in requiredUntracked) {
                 untracked.QuantityDelivered = 0;
             }
