@@ -32,8 +32,8 @@ namespace Vallalor.Babel.BO.Util
             // leaves the result null and skips all field copying below.
             if (offlineContainer.Material.ContainerType.Equals("02"))
             {
-                // Only bundles and cylinders carry a batch number, so it is copied just in these
-                // two branches.
+                // Only bundles, cylinders and ice bins carry a batch number, so it is copied just
+                // in these branches.
                 conrret = new Bundle();
                 ((Bundle)conrret).BatchNumber = offlineContainer.BatchNumber;
             }
@@ -49,6 +49,7 @@ namespace Vallalor.Babel.BO.Util
             else if (offlineContainer.Material.ContainerType.Equals("04"))
             {
                 conrret = new IceBin();
+                ((IceBin)conrret).BatchNumber = offlineContainer.BatchNumber;
             }
             else if (offlineContainer.Material.ContainerType.Equals("03"))
             {
