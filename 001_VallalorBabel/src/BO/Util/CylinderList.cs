@@ -49,7 +49,11 @@ namespace Vallalor.Babel.BO.Util{
                     cylinder.Add2UndoTransaction();
                 }
             }
-            // The cleared cylinders keep their pallet and bundle links.
+            // The cleared cylinders lose their pallet and bundle links.
+            foreach (Cylinder cylinder in this) {
+                cylinder.Pallet = null;
+                cylinder.Bundle = null;
+            }
             base.Clear();
         }
 
