@@ -125,8 +125,8 @@ namespace Vallalor.Babel.Dialog
                     btnRightOption = manager.GetString("END_APPLICATION");
                     btnRightResult = BabelDialogResult.Exit;
                     btnAltMiddleResult = BabelDialogResult.Yes;
-                    // Here the alternative left action returns Yes, not Exit.
-                    btnAltLeftResult = BabelDialogResult.Yes;
+                    // Here the alternative left action returns No, not Exit.
+                    btnAltLeftResult = BabelDialogResult.No;
                     break;
 
             }
