@@ -40,9 +40,11 @@ namespace Vallalor.Babel.Dialog
 
         public static BabelMessage FromResource(string resId, params object[] parameters)
         {
-            // Message holds the unformatted resource text; parameters are applied only by
-            // EnglishMessage.
-            return new BabelMessage(Vallalor.Babel.BabelAppContext.BabelContext.BabelResourceManager.GetString(resId), parameters) { resourceId = resId };
+            // Message holds the localized resource text formatted with the parameters.
+            string text = Vallalor.Babel.BabelAppContext.BabelContext.BabelResourceManager.GetString(resId);
+            if (parameters != null && parameters.Length > 0)
+                text = string.Format(text, parameters);
+            return new BabelMessage(text, parameters) { resourceId = resId };
         }
 
         public static BabelMessage FromText(string message, params object[] parameters)
