@@ -151,7 +151,8 @@ namespace Vallalor.Babel.Navigation {
 		            _actions.Add(nextView, _action);
 		        }
 		        catch(Exception e) {
-		            // Failures are only logged, leaving the previous action in place.
+		            // Failures are only logged, and no action is set for the view.
+		            _action = null;
 		            log.Error("Navigator.SetAction: " + e.Message);
 		        }
 		    }
