@@ -211,12 +211,11 @@ namespace Vallalor.Babel.Printing.Layout {
         /// <param name="c">Container - mixed bin or item container</param>
         /// <returns>true, if container returned under reservation</returns>
         protected bool ContainerReturnedUnderReservation(IContainer c) {
-            // Operator precedence groups this as (A && !online) || (B && C && D && E), where A is
-            // the online-or-no-offline-container test and B to E are the stock, lock-number and
-            // lock-type tests. Offline, the result is true whenever the session holds no offline
-            // container for the barcode. Otherwise it is true only for a non-stock delivery whose
-            // container carries a lock number that is not a type "01" lock on this ship-to party.
-            return (session.BabelIsOnline || session.GetOfflineContainer(c.Barcode) == null) && !session.BabelIsOnline || !delivery.IsStock 
+            // This is A && B && C && D && E, where A is the online-or-no-offline-container test
+            // and B to E are the stock, lock-number and lock-type tests. It is true only for a
+            // non-stock delivery whose container carries a lock number that is not a type "01"
+            // lock on this ship-to party, and only online or without an offline container.
+            return (session.BabelIsOnline || session.GetOfflineContainer(c.Barcode) == null) && !delivery.IsStock 
                 && !delivery.IsStockCC && !c.LockNumber.Equals(string.Empty) && (!c.LockType.Equals("01") || !c.LockNumber.Equals(delivery.ShipToParty));
         }
 
