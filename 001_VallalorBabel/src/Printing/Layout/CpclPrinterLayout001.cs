@@ -417,7 +417,7 @@ namespace Vallalor.Babel.Printing.Layout
                                     matnr = item.Product.ProductNumber;
                                 }
 
-                                if (matnr.Equals(string.Empty))
+                                if (string.IsNullOrEmpty(matnr))
                                 {
                                     matnr = item.MatNr;
                                 }
