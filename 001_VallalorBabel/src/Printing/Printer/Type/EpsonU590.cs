@@ -115,6 +115,7 @@ namespace Vallalor.Babel.Printing.Printer.Type
 				do
 				{
 					int currentRow = 0;
+					mark = 0;
                     for(int lineNr = startPrintLines; lineNr < endPrintLines; lineNr++)
 					{
                         if (layout.GetItem(lineNr).IsText)
