@@ -73,16 +73,17 @@ namespace Vallalor.Babel.Printing.Printer.Type
                 do
                 {
                     int linesOnThisPage = 0;
+                    lastLinebreak = 0;
                     for (int i = from; i < to; i++)
                     {
                         if (layout.GetItem(i).IsText)
                         {
                             string content = layout.GetItem(i).Text;
 
-                            // A new page starts every LinesPerPage lines, counted from the most
-                            // recent font-change break. The first page is padded with
-                            // freeLinesStart blank lines and later pages with 6.
-                            if (((linesOnThisPage - lastLinebreak) % layout.LinesPerPage) == 0)
+                            // A new page starts at the first text line of each LinesPerPage
+                            // window. The first page is padded with freeLinesStart blank lines
+                            // and later pages with 6.
+                            if (layout.LinesPerPage == 0 ? linesOnThisPage == 0 : ((linesOnThisPage - lastLinebreak) % layout.LinesPerPage) == 0)
                             {
                                 currentSb = new StringBuilder();
                                 pages.Add(currentSb);
@@ -144,11 +145,11 @@ namespace Vallalor.Babel.Printing.Printer.Type
                 {
                     case FontType.Normal:
                     case FontType.Small:
-                        if (fontSize) { PSExternal(266, "x1B!0"); fontSize = false; }
+                        if (fontSize) { PSExternal(266, "\x1B!\x00"); fontSize = false; }
                         break;
                     case FontType.Medium:
                     case FontType.Large:
-                        if (!fontSize) { PSExternal(266, "x1B!16"); fontSize = true; }
+                        if (!fontSize) { PSExternal(266, "\x1B!\x10"); fontSize = true; }
                         break;
                 }
                 int ret = PSExternal(266, sb.ToString());
