@@ -297,10 +297,10 @@ namespace Vallalor.Babel.Process
         /// <value>True if more than one batchable, false if not.</value>
         public bool IsGroupFilling
         {
-            // Distinct products are counted per dictionary and then added, so one product found in
-            // both dictionaries counts twice. For example, A valid and A invalid makes 2, which
-            // counts as group filling.
-            get { return GetNumberOfProducts(this.validContainer.Values) + GetNumberOfProducts(this.invalidContainer.Values) > 1; }
+            // Distinct products are counted across both dictionaries together, so one product found
+            // in both dictionaries counts once. For example, A valid and A invalid makes 1, which
+            // does not count as group filling.
+            get { return GetNumberOfProducts(this.AllContainer) > 1; }
         }
 
         /// <summary>
