@@ -655,7 +655,7 @@ namespace Vallalor.Babel.Process
                     }
                     else
                     {
-                        foreach (Cylinder cyl in currentPallet.Cylinder)
+                        foreach (Cylinder cyl in currentPallet.Cylinder.Cast<Cylinder>().ToList())
                         {
                             if (!ContainerAlreadyScanned(cyl, false))
                                 currentPallet.Cylinder.Remove(cyl);
