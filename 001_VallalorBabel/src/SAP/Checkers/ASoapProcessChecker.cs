@@ -133,6 +133,7 @@ namespace Vallalor.Babel.SAP.Checkers
             this.sapwas = sapwas;
             this.defaultTimeout = defaultTimeout;
             this.defaultRetry = defaultRetry;
+            this.retryCountdown = defaultRetry;
             this.sessionId = sessionId;
         }
 
@@ -176,8 +177,8 @@ namespace Vallalor.Babel.SAP.Checkers
         }
 
         /// <summary>
-        /// ResetCountdownToDefault uses this value. The first countdown always starts at 10,
-        /// whatever defaultRetry is.
+        /// ResetCountdownToDefault uses this value. The first countdown also starts at the
+        /// defaultRetry passed to the constructor.
         /// </summary>
         protected virtual int DefaultRetry
         {
@@ -243,8 +244,8 @@ namespace Vallalor.Babel.SAP.Checkers
         /// </summary>
         public void ResetCountdownToDefault()
         {
-            // This restores the count to the constructor's defaultRetry, so after a reset the
-            // limit can differ from the first limit of 10.
+            // This restores the count to the constructor's defaultRetry, the same limit the
+            // first run starts with.
             retryCountdown = defaultRetry;
         }
 
