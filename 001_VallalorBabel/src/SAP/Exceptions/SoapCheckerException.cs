@@ -12,7 +12,7 @@ namespace Vallalor.Babel.SAP.Exceptions
         private string message = string.Empty;
 
         public SoapCheckerException(SoapProcessCheckerResult result) 
-            : base()
+            : base(ResolveMessage(result))
         {
             this.result = result;
             SetMessage();
@@ -31,29 +31,28 @@ namespace Vallalor.Babel.SAP.Exceptions
 
         private void SetMessage()
         {
+            Message = ResolveMessage(result);
+        }
+
+        private static string ResolveMessage(SoapProcessCheckerResult result)
+        {
+            IBabelResourceManager manager = Vallalor.Babel.BabelAppContext.BabelContext.BabelResourceManager;
             switch (result)
             {
                 case SoapProcessCheckerResult.Ok:
-                    Message = string.Empty;
-                    break;
+                    return string.Empty;
                 case SoapProcessCheckerResult.NotOk:
-                    Message = manager.GetString("ERR_SOAP_CHECKER_PROCCESS_CANT_RUN");
-                    break;
+                    return manager.GetString("ERR_SOAP_CHECKER_PROCCESS_CANT_RUN");
                 case SoapProcessCheckerResult.SessionNotFound:
-                    Message = manager.GetString("ERR_SOAP_CHECKER_SESSION_NOT_FOUND");
-                    break;
+                    return manager.GetString("ERR_SOAP_CHECKER_SESSION_NOT_FOUND");
                 case SoapProcessCheckerResult.ProcessStillRun:
-                    Message = manager.GetString("ERR_SOAP_CHECKER_TIMEOUT");
-                    break;
+                    return manager.GetString("ERR_SOAP_CHECKER_TIMEOUT");
                 case SoapProcessCheckerResult.DataMissing:
-                    Message = manager.GetString("ERR_SOAP_CHECKER_DATA_MISSING");
-                    break;
+                    return manager.GetString("ERR_SOAP_CHECKER_DATA_MISSING");
                 case SoapProcessCheckerResult.RetryLimitReached:
-                    Message = manager.GetString("ERR_SOAP_CHECKER_AUTORETRY_LIMIT");
-                    break;
+                    return manager.GetString("ERR_SOAP_CHECKER_AUTORETRY_LIMIT");
                 default:
-                    Message = manager.GetString("ERR_SOAP_CHECKER_CONF");
-                    break;
+                    return manager.GetString("ERR_SOAP_CHECKER_CONF");
             }
         }
     }
