@@ -116,14 +116,10 @@ namespace Vallalor.Babel.Session
                     sapwas.Z_MCT_SOAP_GET_PRODUCTS(user.CompanyCode, string.Empty, lastChanged, sessionId, ref soapprodmaps, ref soaplanguages, ref soapidents, ref soapproducts, ref soapproductdescriptions, ref soapreturn);
                     
                     log.Debug("End: Z_MCT_SOAP_GET_PRODUCTS");
-                    // The timestamp is saved only when the server returns no messages. After an
-                    // error the next call asks for the same range again. The arrays returned with
-                    // the messages are still processed below.
-                    if (soapreturn.Length == 0)
-                    {
-                        PersistenceConnection.Instance.UpdateLastSyncTimeStamp(lastSyncTimeStamp);
-                    }
-                    else
+                    // The timestamp is saved only when the server returns no messages, and only
+                    // after the products are stored. After an error the next call asks for the
+                    // same range again. The arrays returned with the messages are still processed below.
+                    if (soapreturn.Length != 0)
                     {
                         foreach (BAPIRET2 row in soapreturn)
                         {
@@ -180,8 +176,8 @@ namespace Vallalor.Babel.Session
                 foreach (ZMCT_S_PRODUCT product in soapproducts)
                 {
                     // Hashtable.Add throws on a product number that appears twice. The outer catch
-                    // then makes the whole update return false, after the timestamp may already
-                    // have been saved.
+                    // then makes the whole update return false, before the timestamp is
+                    // saved.
                     productTable.Add(product.PRODUCTNUMBER, new Product(product));
                 }
                 foreach (ZMCT_S_PRODUCTDESCRIPTION row in soapproductdescriptions)
@@ -199,6 +195,10 @@ namespace Vallalor.Babel.Session
                     PersistenceConnection.Instance.UpdateProduct(product);
                 }
                 log.Info("End: Save Products");
+                if (soapreturn.Length == 0)
+                {
+                    PersistenceConnection.Instance.UpdateLastSyncTimeStamp(lastSyncTimeStamp);
+                }
 
             }
             catch (SystemDateTimeException e)
