@@ -679,7 +679,7 @@ namespace Vallalor.Babel.Session
                 {
                     continue;
                 }
-                offlineContainer.LockNumber = delivery.ShipToCustomer.KunNr;
+                offlineContainer.SoldToParty = delivery.ShipToCustomer.KunNr;
                 delivery.ShipToCustomer.OfflineContainer.Add(offlineContainer);
             }
             log.Debug("End:   Init product for offlinecontainer");
