@@ -273,10 +273,6 @@ namespace Vallalor.Babel.Session
                     User.UserId,
                     ref message);
                 log.Debug("End:   Z_MCT_SOAP_SET_USER");
-                // The stored password changes as soon as the call returns, before the returned
-                // messages are checked, so it stays changed even if the method later returns
-                // false.
-                User.Password = passwd;
             }
             catch (Exception e)
             {
@@ -291,15 +287,17 @@ namespace Vallalor.Babel.Session
             if (message.Length > 0)
             {
                 BabelContext.Dialog.Show(StringUtil.FormatMessages(message));
-                // Returned messages only fail the call when HandleBrokenSession returns false;
-                // otherwise the password change counts as successful even though messages were
-                // shown.
+                // Any returned message fails the call; only the first message is passed on to
+                // check for a broken session.
                 if (!HandleBrokenSession(new ReturnParam(message[0])))
                 {
                     return false;
                 }
+                return false;
             }
 
+            // The stored password changes only after the call returned no messages.
+            User.Password = passwd;
             return true;
         }
 
