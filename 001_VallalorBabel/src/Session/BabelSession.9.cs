@@ -24,7 +24,7 @@ namespace Vallalor.Babel.Session
 
         public bool CompleteSorting(IGoodsMovement goodsMovement, List<ZMCT_MISSING_MVT> missingMovements)
         {
-            return CompleteSorting(goodsMovement, new List<ZMCT_MISSING_MVT>(), true);
+            return CompleteSorting(goodsMovement, missingMovements, true);
         }
 
         public bool CompleteSorting(IGoodsMovement goodsMovement, List<ZMCT_MISSING_MVT> missingMovements, bool displayError)
