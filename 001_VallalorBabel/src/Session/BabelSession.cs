@@ -738,7 +738,7 @@ namespace Vallalor.Babel.Session
         public bool IgnoreSapConnectionError
         {
             get { return this.ignoreSapConnectionError; }
-            set { this.ignoreSapConnectionError = true; }
+            set { this.ignoreSapConnectionError = value; }
         }
 
         /// <summary>
@@ -869,6 +869,16 @@ namespace Vallalor.Babel.Session
                     BabelContext.Dialog.Show(ex.Message);
                 }
                 throw new WasConnectionErrorException();
+            }
+
+            if (returnValue.Length > 0)
+            {
+                //handle error message(s)
+                BabelContext.Dialog.Show(StringUtil.FormatMessages(returnValue));
+                if (!this.HandleBrokenSession(new ReturnParam(returnValue[0])))
+                {
+                    return;
+                }
             }
 
             // Each cache is cleared before it is refilled, so a second call replaces the data
