@@ -33,7 +33,7 @@ namespace Vallalor.Babel.Util
                 String containerNumb = container.ContainerNumb;
                 // The EAN prefix is removed before padding so that the printed barcode keeps its
                 // length.
-                String barcode = session.BarcodeFormatter.RemoveEanPrefix(container.Barcode);
+                String barcode = container.Barcode != null ? session.BarcodeFormatter.RemoveEanPrefix(container.Barcode) : null;
 
 
                 // A value containing the text "null" is skipped along with a real null.
