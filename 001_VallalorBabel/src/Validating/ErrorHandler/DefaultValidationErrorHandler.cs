@@ -71,8 +71,8 @@ namespace Vallalor.Babel.Validating.ErrorHandler
 					try
 					{
 						// The method is found by name through reflection; if none matches,
-						// GetMethod returns null and the resulting exception is only logged, so
-						// the error is silently skipped.
+						// GetMethod returns null and the resulting exception is logged and
+						// reported as this error.
 						result = (HandleValidationErrorException)GetType().GetMethod(methodPrefix + error, BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, new object[] { container, errorTable[error].ToString(), caption, messageList });
 					}
 					catch (Exception e)
@@ -84,6 +84,7 @@ namespace Vallalor.Babel.Validating.ErrorHandler
 							throw e;
 
 						log.Error("DefaultValidationErrorHandler - Handle", e);
+						result = new HandleValidationErrorException(error);
 					}
 				
 					// result keeps its value across iterations, so once a handler returns an
@@ -452,7 +453,7 @@ namespace Vallalor.Babel.Validating.ErrorHandler
 
 		protected virtual HandleValidationErrorException HandleWrongContainerType(IContainer container, string message, string caption, List<string> messages)
 		{
-			return ShowAndReturnException(message, caption, ValidatingError.ContainerOffline);
+			return ShowAndReturnException(message, caption, ValidatingError.WrongContainerType);
 		}
 		
 		protected virtual HandleValidationErrorException HandleContainerOffline(IContainer container, string message, string caption, List<string> messages)
