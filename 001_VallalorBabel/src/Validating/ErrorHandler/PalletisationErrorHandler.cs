@@ -69,14 +69,14 @@ namespace Vallalor.Babel.Validating.ErrorHandler
                                 }
 
                                 // After a successful update, a pallet's cylinder list is emptied
-                                // and a cylinder is taken off its pallet. A cylinder is assumed to
-                                // have a pallet here.
+                                // and a cylinder is taken off its pallet. A cylinder without a
+                                // pallet is left as it is.
                                 if (container is Pallet)
                                 {
                                     ((Pallet)container).Cylinder.Clear();
                                     container.CheckResult.OfflineFlag = string.Empty;
                                 }
-                                else
+                                else if (((Cylinder)container).Pallet != null)
                                 {
                                     ((Cylinder)container).Pallet.Cylinder.Remove((Cylinder)container);
                                 }
@@ -216,7 +216,7 @@ namespace Vallalor.Babel.Validating.ErrorHandler
                         }
                         else
                         {
-                            // Unlike the offline lock branch, a cylinder without a pallet is
+                            // As in the offline lock branch, a cylinder without a pallet is
                             // allowed here.
                             if (((Cylinder)container).Pallet != null)
                             {
@@ -298,7 +298,7 @@ namespace Vallalor.Babel.Validating.ErrorHandler
                         {
                             ((Pallet)container).Cylinder.Clear();
                         }
-                        else
+                        else if (((Cylinder)container).Pallet != null)
                         {
                             ((Cylinder)container).Pallet.Cylinder.Remove((Cylinder)container);
                         }
