@@ -75,9 +75,9 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
             }
 
             // An empty division means the delivery has no division yet, so the first scanned
-            // container's full product sets it. Every later container must then match that
+            // container with a full product sets it. Every later container must then match that
             // division.
-            if (Delivery.Spart.Equals(string.Empty)) {
+            if (Delivery.Spart.Equals(string.Empty) && Container.FullProduct != null) {
                 Delivery.Spart = Container.FullProduct.Spart;
             }
 
@@ -95,6 +95,9 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
             }
 
             foreach (IContainer container in containers) {
+                if (container.FullProduct != null && Delivery.Spart.Equals(string.Empty)) {
+                    Delivery.Spart = container.FullProduct.Spart;
+                }
                 if (container.FullProduct != null && !container.FullProduct.Spart.Equals(Delivery.Spart)) {
                     BabelAppContext.BabelContext.Dialog.Show(string.Format(this.manager.GetString(LanguageKeys.ERROR_WRONG_SPART), container.FullProduct.ProductNumber, container.FullProduct.Spart, Delivery.Spart), this.manager.GetString(LanguageKeys.CONTAINER) + " " + container.Barcode);
                     return false;
@@ -223,8 +226,8 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
                     // Pallets never reach the single-container branch below.
                     continue;
                 }
-                // A single container sits on at most one item, so the method returns right after
-                // the first match. In that case the division reset at the end is skipped.
+                // A single container sits on at most one item, so the loop stops right after
+                // the first match.
                 if (item.ContainerIsAlreadyDelivered(Container)) {
                     if (Container is IceBin &&
                             Container.IsFull) {
@@ -239,7 +242,7 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
                     item.RemoveDeliveredContainer(Container);
                     
                     HandleDeliveryItem(item);
-                    return;
+                    break;
                 }
             }
             foreach (DeliveryItem item in itemsToRemove) {

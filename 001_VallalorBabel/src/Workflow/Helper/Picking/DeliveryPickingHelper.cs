@@ -55,7 +55,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
             }
             foreach (IContainer c in AffectedContainers)
             {
-                if (!c.FullProduct.Spart.Equals(delivery.Spart))
+                if (c.FullProduct != null && !c.FullProduct.Spart.Equals(delivery.Spart))
                 {
                     BabelAppContext.BabelContext.Dialog.Show(string.Format(manager.GetString("ERROR_WRONG_SPART"), c.FullProduct.ProductNumber, c.FullProduct.Spart, delivery.Spart), manager.GetString("CONTAINER") + " " + c.Barcode);
                     return false;
