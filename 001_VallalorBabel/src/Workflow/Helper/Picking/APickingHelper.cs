@@ -208,6 +208,10 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
                             }
                             break;
                         case PalletDialogResult.TakeContainerOut:
+                            if (!(container is Cylinder))
+                            {
+                                throw new PalletisedContainerScannedException(PalletDialogResult.Cancel);
+                            }
                             //Holen des Containers aus Deliverable passiert in AddPalletisedContainer - bzw CheckPalletisedContainers, wenn
                             //die Benutzer sich "umentscheiden"
                             RemoveContainerFromPalletOperation op = new RemoveContainerFromPalletOperation();
