@@ -85,7 +85,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
 					bool mapped = false;
 					foreach(PurchaseOrderItem item in purchaseOrder.Items)
 					{
-						if(item.MatNr.Equals(con.MatNrEmpty) && item.QuantityOrdered < item.QuantityActual)
+						if(item.MatNr.Equals(con.MatNrEmpty) && item.QuantityActual < item.QuantityOrdered)
 						{
 							mapping.Add(con, item);
 							SetContainerProduct(con, item);
@@ -801,7 +801,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
                             years++;
                             months -= 12;
                         }
-                        result = StringUtil.GetSapInternalDateString(new DateTime(bestBeforeDate.Year - years, bestBeforeDate.Month - months, bestBeforeDate.Day));
+                        result = StringUtil.GetSapInternalDateString(new DateTime(bestBeforeDate.Year - years, bestBeforeDate.Month - months, Math.Min(bestBeforeDate.Day, DateTime.DaysInMonth(bestBeforeDate.Year - years, bestBeforeDate.Month - months))));
                         break;
                     case "3":
                         try
