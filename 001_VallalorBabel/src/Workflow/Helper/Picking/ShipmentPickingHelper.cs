@@ -169,9 +169,9 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
             else
             {
                 this.shipment.RemovePickedContainer(this.container);
-                // Any ice bin, full or not, books its content back as a negative untracked
+                // A full ice bin books its content back as a negative untracked
                 // quantity, for example content 5 becomes -5.
-                if (this.container is IceBin)
+                if ((this.container is IceBin) && this.container.IsFull)
                 {
                     IUntracked untracked = new MassProduct(((IceBin)this.container).Content.Product,
                     ((IceBin)this.container).Content.BatchNumber);
