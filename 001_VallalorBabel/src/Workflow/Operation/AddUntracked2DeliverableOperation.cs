@@ -107,10 +107,17 @@ namespace Vallalor.Babel.Workflow.Operation
             catch (ContainerNotNeededException)
             {
                 // With autoExtraload set it is added without asking. An InsufficientStockException
-                // from this call is not caught by the sibling handler below.
+                // from this call is shown here, as the sibling handler below does not catch it.
                 if (autoExtraload)
                 {
-                    helper.AddUntrackedAsExtraload();
+                    try
+                    {
+                        helper.AddUntrackedAsExtraload();
+                    }
+                    catch (InsufficientStockException ex)
+                    {
+                        BabelContext.Dialog.Show(ex.Message);
+                    }
                 }
                 else if (helper.AllowsUntrackedAsExtraLoad())
                 {
