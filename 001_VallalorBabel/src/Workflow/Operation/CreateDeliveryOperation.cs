@@ -76,9 +76,10 @@ namespace Vallalor.Babel.Workflow.Operation
         {
           newDelivery.SoldToCustomer = session.GetCustomer(newDelivery.SoldToParty,
                                                            newDelivery.Spart, newDelivery.DeliveryType);
-          // BlockCheck runs before the null check further down, so a null customer from
-          // GetCustomer fails here rather than with ERROR_NO_SOLD_TO_PARTY.
-          newDelivery.SoldToCustomer.BlockCheck();
+          // BlockCheck is skipped for a null customer from GetCustomer, which then fails with
+          // ERROR_NO_SOLD_TO_PARTY further down.
+          if (newDelivery.SoldToCustomer != null)
+            newDelivery.SoldToCustomer.BlockCheck();
 
           // Is customer assigned to another sales group?
           if (newDelivery.SoldToCustomer != null && !newDelivery.SoldToCustomer.Vkbur.Equals(string.Empty) &&
@@ -235,7 +236,8 @@ namespace Vallalor.Babel.Workflow.Operation
           {
             newDelivery.SoldToCustomer = session.GetCustomer(newDelivery.SoldToParty,
                                                              newDelivery.Spart, newDelivery.DeliveryType);
-            newDelivery.SoldToCustomer.BlockCheck();
+            if (newDelivery.SoldToCustomer != null)
+              newDelivery.SoldToCustomer.BlockCheck();
           }
           catch (Exceptions.InvalidCustomerNumberException) { throw new Exceptions.ActionAbortedException(); }
           catch (WasConnectionErrorException) { throw new Exceptions.ActionAbortedException(); }
@@ -262,7 +264,8 @@ namespace Vallalor.Babel.Workflow.Operation
               newDelivery.Spart = (selectedContact as CustomerContact).Spart;
               newDelivery.SoldToCustomer = session.GetCustomer(newDelivery.SoldToParty,
                                                                newDelivery.Spart, newDelivery.DeliveryType);
-              newDelivery.SoldToCustomer.BlockCheck();
+              if (newDelivery.SoldToCustomer != null)
+                newDelivery.SoldToCustomer.BlockCheck();
             }
             catch (Exceptions.InvalidCustomerNumberException) { throw new Exceptions.ActionAbortedException(); }
             catch (WasConnectionErrorException) { throw new Exceptions.ActionAbortedException(); }
