@@ -48,11 +48,11 @@ namespace Vallalor.Babel.Workflow.Operation
 
             if (session.FillBatch.Product.IsBatchManaged)
             {
-                // The filling here is new and is given no best-before date, so a batch-managed
-                // product always stops at this check.
+                // A batch-managed product needs the best-before date that SAP returned with the
+                // process order.
                 if (filling.BestBeforeDate == null || filling.BestBeforeDate.Equals(string.Empty))
                 {
-                    BabelContext.Dialog.Show(string.Format(manager.GetString("FILLING_ERROR_BEST_BEFORE_DATE"), filling.Product.ProductNumber));
+                    BabelContext.Dialog.Show(string.Format(manager.GetString("FILLING_ERROR_BEST_BEFORE_DATE"), session.FillBatch.Product.ProductNumber));
                     return;
                 }
             }
