@@ -138,6 +138,10 @@ namespace Vallalor.Babel.Workflow.Operation
 
                                     delivery.CServiceItemContainer = existingCserviceContainers;
                                 }
+                                else
+                                {
+                                    containerServices = new List<IUntracked>();
+                                }
 
                             }
                         }
