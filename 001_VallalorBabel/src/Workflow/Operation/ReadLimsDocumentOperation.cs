@@ -46,6 +46,7 @@ namespace Vallalor.Babel.Workflow.Operation
             }
 
             string salesItemForCompare = StringUtil.ConvertOrderPositionToInternalFormat(salesItem);
+            session.LimsSelectedOrder = null;
             foreach (ProcessOrder processOrder in processOrders)
             {
                 // compare with the order and item
@@ -57,6 +58,11 @@ namespace Vallalor.Babel.Workflow.Operation
                     SetLimsFillBatch(processOrder, salesOrderNumber, salesItem);
                     break;
                 }
+            }
+
+            if (session.LimsSelectedOrder == null)
+            {
+                BabelContext.Dialog.Show(manager.GetString("FILLING_ERROR_READ_PROCESSORDER"));
             }
         }
 
