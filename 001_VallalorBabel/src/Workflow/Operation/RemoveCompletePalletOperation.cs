@@ -38,8 +38,8 @@ namespace Vallalor.Babel.Workflow.Operation
                 {
                     foreach (DeliveryItem item in delivery.Items)
                     {
-                        // The pallet check runs inside the cylinder loop, so a pallet with no
-                        // cylinders is never removed from the delivery items.
+                        // The pallet is also removed after this loop, so a pallet with no
+                        // cylinders is removed from the delivery items as well.
                         if (item.ContainerIsAlreadyPicked(session.ScannedPallet))
                         {
                             item.RemovePickedContainer(session.ScannedPallet);
@@ -48,6 +48,13 @@ namespace Vallalor.Babel.Workflow.Operation
                         {
                             item.RemovePickedContainer(cylinder);
                         }
+                    }
+                }
+                foreach (DeliveryItem item in delivery.Items)
+                {
+                    if (item.ContainerIsAlreadyPicked(session.ScannedPallet))
+                    {
+                        item.RemovePickedContainer(session.ScannedPallet);
                     }
                 }
             }
