@@ -233,12 +233,12 @@ namespace Vallalor.Babel.Droid.Activities
         }
 
         /// <summary>
-        /// Clears the data without notifying the adapter, so the list may keep showing old rows
-        /// until the next AddItem refresh.
+        /// Clears the data and refreshes the list on the UI thread so the data change and the
+        /// notification happen together.
         /// </summary>
         public void ClearContainer()
         {
-            this.searchData.Clear();
+            RunOnUiThread(() => { this.searchData.Clear(); adapter.NotifyDataSetChanged(); });
         }
 
         public void SelectItem(string index) { }
