@@ -26,6 +26,8 @@ namespace Vallalor.Babel.Droid.CardView.DeliverableList
             ItemView.FindViewById<TextView>(Resource.Id.deliverablelist_item_node_text_view).Text = deliverable is Shipment ? shipmentNodeText : deliveryNodeText;
             ItemView.FindViewById<TextView>(Resource.Id.deliverablelist_item_top_right_text_view).Text = StringUtil.CutLeadingZeros(deliverable.Number);
 
+            ItemView.FindViewById<LinearLayout>(Resource.Id.deliverablelist_item_deliveries_layout).RemoveAllViews();
+
             // check for shipments and add delivery entries
             if (deliverable is Shipment)
             {
@@ -39,8 +41,8 @@ namespace Vallalor.Babel.Droid.CardView.DeliverableList
                 nodeTextViewLayoutParams.Weight = (float)ItemView.Context.Resources.GetInteger(Resource.Integer.text_weight_node_multiple_items);
 
                 // Delivery rows are added only into an empty container, so rebinding the same
-                // holder does not duplicate them; a recycled holder keeps the rows of the shipment
-                // it showed first.
+                // holder does not duplicate them; the container is cleared at the start of each
+                // bind.
                 if (deliveryTextViewsLayout.ChildCount == 0)
                 {
                     foreach (Delivery delivery in shipment.Deliveries)
