@@ -139,8 +139,8 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
         private ViewStates iconVisibility = ViewStates.Gone;
         private ViewStates checkBoxVisibility = ViewStates.Gone;
         /// <summary>
-        /// This is a position in displayedData, not an item, so filtering or re-sorting can make it
-        /// point at a different item.
+        /// This is a position in displayedData, not an item, so it is remapped to the checked item
+        /// whenever DisplayedData is replaced.
         /// </summary>
         private int checkedPosition = noEntryChecked;
         private ProductFilter filter;
@@ -164,9 +164,11 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
             }
             set
             {
+                IProductItem checkedItem = GetItem(checkedPosition);
                 displayedData = value;
 
                 SortDisplayedData();
+                checkedPosition = (checkedItem != null) ? displayedData.IndexOf(checkedItem) : noEntryChecked;
 
                 NotifyDataSetChanged();
             }
@@ -363,13 +365,14 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
         }
 
         /// <summary>
-        /// Adding the same list twice happens when the fields share one list, which duplicates the
-        /// item. The list is re-sorted on every add.
+        /// When the fields share one list the item is added only once. The list is re-sorted on
+        /// every add.
         /// </summary>
         public void AddProductItem(IProductItem item)
         {
             displayedData.Add(item);
-            unfilteredData.Add(item);
+            if (!ReferenceEquals(displayedData, unfilteredData))
+                unfilteredData.Add(item);
             SortDisplayedData();
             NotifyDataSetChanged();
         }
