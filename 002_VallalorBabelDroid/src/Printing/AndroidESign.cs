@@ -347,10 +347,17 @@ namespace Vallalor.Babel.Droid.Printing
 					}
 					foreach (IUntracked ut in item.Untracked)
 					{
-						// Hashtable.Add throws on a duplicate key, so a batch number that repeats
-						// among the untracked entries or that also occurs among the containers
-						// throws here.
-						batchTable.Add(ut.BatchNumber, ut.QuantityDelivered);
+						// A batch number that repeats among the untracked entries adds to its
+						// quantity; one that already has containers keeps its container list.
+						object existing = batchTable[ut.BatchNumber];
+						if (existing is decimal)
+						{
+							batchTable[ut.BatchNumber] = (decimal)existing + ut.QuantityDelivered;
+						}
+						else if (existing == null)
+						{
+							batchTable.Add(ut.BatchNumber, ut.QuantityDelivered);
+						}
 					}
 				}
 				if (batchTable.Keys.Count > 0)
