@@ -69,6 +69,7 @@ namespace BabelDroidHoneywellScanner {
             // Blocks until the reader has closed, so the caller does not continue while the reader
             // is still open.
             var res = reader.CloseAsync().Result;
+            reader = null;
         }
 
         public override async void Enable(bool enable) {
