@@ -1786,9 +1786,9 @@ namespace Vallalor.Babel.Droid
 
         private void UpdateExtraService(ExtraService es)
         {
-            // An extra service is deleted as soon as its delivered quantity is zero, whatever its
-            // ordered quantity. Example: Quantity 2 with QuantityDelivered 0 is removed.
-            if (es.QuantityDelivered == (decimal)0)
+            // An extra service is deleted only when both quantity and delivered quantity are zero.
+            // Example: Quantity 2 with QuantityDelivered 0 is kept.
+            if (es.Quantity == (decimal)0 && es.QuantityDelivered == (decimal)0)
             {
                 if (cacheManager.Remove(typeof(ExtraService), es.Oid))
                 {
