@@ -75,8 +75,8 @@ namespace Vallalor.Babel.Utility.Logger
 			// If there is no backslash, LastIndexOf returns -1 and Substring throws, so the path
 			// is split on '/' instead.
 			try { dir = fileInfo.Substring( 0, fileInfo.LastIndexOf("\\") ); }
-            catch { dir = fileInfo.Substring(0, fileInfo.LastIndexOf("/")); }
-			if( !Directory.Exists( dir ) )
+            catch { dir = fileInfo.Substring(0, Math.Max(0, fileInfo.LastIndexOf("/"))); }
+			if( dir.Length > 0 && !Directory.Exists( dir ) )
                 Directory.CreateDirectory(dir);
 
 			LogFile.Instance.LogFileName		= fileInfo;
