@@ -13,10 +13,12 @@ namespace Babel.Tests
 	{
 		private const string Printer = "printer-rw420";
 
-		/// <summary>Logs in with the user's printer and layout paired, and opens online delivery.</summary>
-		private static AppRun OnlineDelivery()
+		/// <summary>Logs in with the user's printer and layout paired and the given user parameters active, and opens online delivery.</summary>
+		private static AppRun OnlineDelivery( params string[] parameters )
 		{
 			var app = new AppRun( "prefPrinterType=ZEBRA_RW420", "prefPrintLayout=ZEBRA_RW420", "prefBtPrinter=" + Printer );
+			foreach( string parameter in parameters )
+				app.Sap["USER_PARAMETER"].Add( new Row( "USERID", "BABEL", "COMPANYCODE", "1000", "PARAMETERNAME", parameter, "PARAMETERVALUE", "X" ) );
 			Directory.CreateDirectory( Path.Combine( app.DeviceFolder, "bluetooth" ) );
 			File.WriteAllText( Path.Combine( app.DeviceFolder, "bluetooth", "paired.txt" ), Printer + "\n" );
 			app.Do( "type editTextUser BABEL" );
@@ -57,6 +59,26 @@ namespace Babel.Tests
 					Assert.Equal( "0000100001", app.Sap["CONTAINDATA"].Single( r => r["BARCODE"] == full )["CUSTOMERNUMBER"] );
 				foreach( string empty in new[] { "CYL00254", "CYL00255" } )
 					Assert.Equal( string.Empty, app.Sap["CONTAINDATA"].Single( r => r["BARCODE"] == empty )["CUSTOMERNUMBER"] );
+			}
+		}
+
+		/// <summary>Container services that the user declines at completion are neither charged nor cleared in SAP.</summary>
+		[Fact]
+		public void DeclinedContainerServicesStayOpen()
+		{
+			using( var app = OnlineDelivery( "ALLOW_CSERVICE_IN_DELIVERY" ) )
+			{
+				app.Sap["CSERVICE"].Add( new Row( "CONTAINERID", "000000100254", "BARCODE", "CYL00254", "SERVICE_MATNR", "700001", "CONT_MATNR", "100002", "CYLNUM", "1", "CLEARED", "" ) );
+				app.Do( "type DeliveryEnterDeliveryNumberDeliveryNumber 80000010" );
+				app.Do( "click DeliveryEnterDeliveryNumberOk" );
+				app.Do( "dialog OK" );
+				app.Do( "click DeliveryMainReturn" );
+				app.Do( "scan CYL00254" );
+				app.Do( "click DeliveryEmptyContainersSave" );
+				app.Do( "click DeliveryMainFinishDelivery" );
+				Assert.Contains( "Add the container services to the delivery?", app.Do( "dialog Yes" ) );
+				Assert.Contains( "activity DeliveryEnterDeliveryNumberActivity", app.Do( "dialog No" ) );
+				Assert.Equal( string.Empty, app.Sap.First( "CSERVICE", "BARCODE", "CYL00254" )["CLEARED"] );
 			}
 		}
 

@@ -119,6 +119,10 @@ namespace Babel.Tests
 				Assert.NotNull( prep );
 				Assert.Equal( "0000012345", prep["ORDER_NUMBER"] );
 				Assert.Equal( "0001", app.Sap.First( "CONTAINDATA", "BARCODE", "CYL00004" )["STORAGELOC"] );
+				// a sales order read without its item matches no order, so the order read before is not taken again
+				app.Do( "select LimsEnterDataOrderType Sales order" );
+				app.Do( "type LimsEnterDataSalesOrderNumber 12345" );
+				Assert.Contains( "activity LimsEnterDataActivity", app.Do( "click LimsEnterDataOk" ) );
 			}
 		}
 

@@ -74,6 +74,15 @@ namespace Babel.Tests
 				ScanAndComplete( app, "CYL00137" );
 				app.Do( "back" );
 
+				// a full ice bin's content is scrapped with its amount as it is, not rounded
+				app.Sap.First( "ICEBINDATA", "CONTAINERID", "000000400001" )["ACTUALAMOUNT"] = "12.5";
+				app.Do( "click btScrapContainer" );
+				app.Do( "check ScrapContainerEnterReasonFaultyRadio" );
+				app.Do( "click ScrapContainerEnterReasonOk" );
+				Assert.Contains( "productlist_item_quantity_actual=\"12.5\"", app.Do( "scan ICE00001" ) );
+				app.Do( "click SortScanContainersMovement" );
+				app.Do( "back" );
+
 				app.Do( "click btRededicateProduct" );
 				app.Do( "type RededicEnterProductNewProduct 100003" );
 				app.Do( "click RededicEnterProductOk" );
