@@ -46,7 +46,7 @@ namespace Babel.Tests
 			File.WriteAllText( Path.Combine( DeviceFolder, "shared_prefs", "com.vallalor.babel_preferences.xml" ), prefs + "</map>\n" );
 
 			start = new ProcessStartInfo( "mono", Quote( Path.Combine( root, "stubs", "Android", "DeviceShell", "bin", config, "net48", "DeviceShell.exe" ) )
-				+ " " + Quote( Path.Combine( root, "002_VallalorBabelDroid", "bin", config, "net48", "BabelDroid.dll" ) ) + " " + Quote( DeviceFolder ) )
+				+ " " + Quote( Path.Combine( root, "BabelDroid", "bin", config, "net48", "BabelDroid.dll" ) ) + " " + Quote( DeviceFolder ) )
 			{
 				UseShellExecute = false,
 				RedirectStandardInput = true,
