@@ -6,7 +6,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 11: online delivery from the menu's online delivery button, with the delivery note printed on the
+	/// Online delivery from the menu's online delivery button, with the delivery note printed on the
 	/// user's printer (a Zebra RW420 paired over Bluetooth) and the e-signature.
 	/// </summary>
 	public class DeliveryJobTests

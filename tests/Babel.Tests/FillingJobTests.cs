@@ -5,7 +5,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 10: palletise, fill bottles, check filling counter and mass product filling, from the login
+	/// Palletise, fill bottles, check filling counter and mass product filling, from the login
 	/// screen on the device shell.
 	/// </summary>
 	public class FillingJobTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 14: inventory, container services, container list, reprint batch label and reduce content, from the
+	/// Inventory, container services, container list, reprint batch label and reduce content, from the
 	/// login screen on the device shell.
 	/// </summary>
 	public class InventoryJobTests

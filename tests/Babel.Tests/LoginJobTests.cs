@@ -7,7 +7,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 8: log in, change password, settings and the menu, from the login screen on the device shell.
+	/// Log in, change password, settings and the menu, from the login screen on the device shell.
 	/// </summary>
 	public class LoginJobTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 9: master data maintenance from the menu's master data button, from the login screen on the device shell.
+	/// Master data maintenance from the menu's master data button, from the login screen on the device shell.
 	/// </summary>
 	public class MasterDataJobTests
 	{

@@ -3,7 +3,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 6: the offline ticket stored in SQLite by loading a tour (008 through PersistenceConnection)
+	/// The offline ticket stored in SQLite by loading a tour (BabelPersistenceAndroid through PersistenceConnection)
 	/// survives a restart of the app on the same device, and the next start runs offline on it.
 	/// </summary>
 	public class OfflineRestartTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 12: picking, load vehicle with the offline delivery tour, unloading check, from the login screen on the device shell.
+	/// Picking, load vehicle with the offline delivery tour, unloading check, from the login screen on the device shell.
 	/// </summary>
 	public class PickingJobTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 15: analysis and packaging release, LIMS and testing, from the login screen on the device shell.
+	/// Analysis and packaging release, LIMS and testing, from the login screen on the device shell.
 	/// </summary>
 	public class QualityJobTests
 	{

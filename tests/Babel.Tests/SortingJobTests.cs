@@ -5,7 +5,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 13: sorting movements, sorting area and container return plant, from the login screen on the device shell.
+	/// Sorting movements, sorting area and container return plant, from the login screen on the device shell.
 	/// </summary>
 	public class SortingJobTests
 	{

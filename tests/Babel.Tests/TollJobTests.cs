@@ -4,7 +4,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 16: toll manufacturing, from the login screen on the device shell.
+	/// Toll manufacturing, from the login screen on the device shell.
 	/// </summary>
 	public class TollJobTests
 	{

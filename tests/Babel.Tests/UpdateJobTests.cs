@@ -4,7 +4,7 @@ using Xunit;
 namespace Babel.Tests
 {
 	/// <summary>
-	/// Issue 19: a connection switch in the settings forces an update at the next start; the start after the
+	/// A connection switch in the settings forces an update at the next start; the start after the
 	/// installation clears it, removes the package and logs in.
 	/// </summary>
 	public class UpdateJobTests

@@ -1,4 +1,4 @@
-// Stand-in for the Zebra EMDK binding (Symbol.XamarinEMDK) so 003's scanner driver runs on the
+// Stand-in for the Zebra EMDK binding (Symbol.XamarinEMDK) so BabelDroidEMDK30's scanner driver runs on the
 // Android stand-in: EMDKManager opens asynchronously (OnOpened on the main thread) and hands out the
 // BarcodeManager; its default Scanner registers with the device's hardware (Android.Host.Hardware)
 // when enabled. A trigger pull (the shell's "scan") is decoded only while the scanner is enabled and

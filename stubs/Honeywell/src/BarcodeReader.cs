@@ -1,4 +1,4 @@
-// Stand-in for the Honeywell barcode SDK (Honeywell.AIDC.CrossPlatform) so 004's scanner driver
+// Stand-in for the Honeywell barcode SDK (Honeywell.AIDC.CrossPlatform) so BabelDroidHoneywellScanner's scanner driver
 // runs on the Android stand-in: a BarcodeReader opens asynchronously, registers with the device's
 // hardware (Android.Host.Hardware) and, while open and scanning is enabled (the default after
 // opening, switched with EnableAsync), raises BarcodeDataReady on a background thread for each

@@ -1,4 +1,4 @@
-// Stand-in for the SAP backend: container and customer master data (job J4 and the container scan of
+// Stand-in for the SAP backend: container and customer master data (master data maintenance and the container scan of
 // every job): GET_CONTAINERS, SEARCH_CONTAINERS, SET_CONTAINERS, CORRECT_CONTAINERS, MAP_*,
 // container messages, movements, customers, RFID tag, testing date, fill counter.
 // Data tables: CONTAINDATA, CYLINDDATA, BUNDLEDATA, PALLETDATA, ICEBINDATA (one row per container,

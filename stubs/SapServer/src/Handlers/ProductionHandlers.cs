@@ -1,5 +1,5 @@
-// Stand-in for the SAP backend: production side (jobs J6-J8 filling, J11 analysis, J26 LIMS, J15 toll
-// manufacturing, J14 unloading): GET_PROCESS_ORDER, COMPLETE_FILLING, GET_AUTO_BATCH,
+// Stand-in for the SAP backend: production side (filling, analysis, LIMS, toll
+// manufacturing, unloading): GET_PROCESS_ORDER, COMPLETE_FILLING, GET_AUTO_BATCH,
 // GET_BATCH_UNTRACKED, GET_BATCH_CONTAINER, GET_ANALYSIS_VALUES, COMPLETE_ANALYSIS, GET_LIMS_DOCUMENT,
 // COMPLETE_LIMS, GET_PURCHASE_ORDER, COMPLETE_TOLLMA, GET_UNLOAD_DOC, GET_UNLOADING, COMPLETE_UNLOADING
 // and their CHECK_* checkers.

@@ -1,5 +1,5 @@
-// Stand-in for the SAP backend: log in, session, user, configuration and product master (jobs J1-J3:
-// BabelSession.Open, InitConfig, InitParams, InitOrderReasons, InitPlantList, UpdateProducts,
+// Stand-in for the SAP backend: log in, session, user, configuration and product master
+// (BabelSession.Open, InitConfig, InitParams, InitOrderReasons, InitPlantList, UpdateProducts,
 // SetUserPasswd, UnlockAll, Close).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the SAP backend: goods movements and stock (jobs J16-J25: sorting and movements,
+// Stand-in for the SAP backend: goods movements and stock (sorting and movements,
 // sorting area, inventory, container services, container list, batch label, reduce content,
 // calibration, testing): COMPLETE_SORTING, COMPLETE_REDUCE_QTY, GET/SET_INVENTORY, ASSIGN_SERVICES,
 // GET_CSERVICE_QTY, SET_CSERVICE_HIST, COMPLETE_CONT_LIST, COMPLETE_BATCHLABEL, COMPLETE_CALIBR,
