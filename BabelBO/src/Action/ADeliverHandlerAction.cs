@@ -327,8 +327,7 @@ namespace Vallalor.Babel.Action {
                         // The delivery step can stop to ask about a palletised container; only
                         // GoPalletise leaves this screen, any other answer continues to the reset
                         // below.
-                        PalletDialogResult ans = e.Result;
-                        switch (ans) {
+                        switch (e.Result) {
                             case PalletDialogResult.GoPalletise:
                                 // The mark is set before navigating so the pallet flow can return
                                 // here.

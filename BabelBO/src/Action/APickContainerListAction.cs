@@ -476,7 +476,7 @@ namespace Vallalor.Babel.Action
 			}
 			// When ALERT_DELIVERABLE_PICKED is off, No is assumed without asking, so existing
 			// picks stay visible.
-			Vallalor.Babel.Dialog.BabelDialogResult result = (Vallalor.Babel.Dialog.BabelDialogResult) (session.User.ParameterActive("ALERT_DELIVERABLE_PICKED") ? BabelAppContext.BabelContext.Dialog.Show(string.Format(manager.GetString("ERROR_DELIVERY_OR_SHIPMENT_ALREADY_PICKED"), deliverable.Number), string.Empty, Babel.Dialog.BabelMessageBoxButtons.YesNo) : Vallalor.Babel.Dialog.BabelDialogResult.No);			
+			Vallalor.Babel.Dialog.BabelDialogResult result = session.User.ParameterActive("ALERT_DELIVERABLE_PICKED") ? BabelAppContext.BabelContext.Dialog.Show(string.Format(manager.GetString("ERROR_DELIVERY_OR_SHIPMENT_ALREADY_PICKED"), deliverable.Number), string.Empty, Babel.Dialog.BabelMessageBoxButtons.YesNo) : Vallalor.Babel.Dialog.BabelDialogResult.No;			
 			
 			switch (result)
 			{

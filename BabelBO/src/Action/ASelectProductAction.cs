@@ -91,8 +91,7 @@ namespace Vallalor.Babel.Action
         {
             // With no product to offer the view is never shown, and the user steps back straight
             // away with an error.
-            int productCount = this.view.ProductCount;
-            if (productCount == 0)
+            if (this.view.ProductCount == 0)
             {
                 BabelAppContext.BabelContext.Dialog.Show(manager.GetString("ERROR_SELECT_PRODUCT"));
                 BabelAppContext.BabelContext.Navigator.HistoryStepBack();

@@ -153,8 +153,8 @@ namespace Vallalor.Babel.Action
             try
             {
                 // muss pruefbarer Behaelter enthalten sein
-                IBatchable barcode = session.ScannedContainer as IBatchable;
-                if (barcode == null)
+                IBatchable container = session.ScannedContainer as IBatchable;
+                if (container == null)
                 {
                     BabelContext.Dialog.Show(manager.GetString("ANALYSIS_CONTAINER_NOT_ANALIZABLE"));
                     view.Barcode = string.Empty;
@@ -163,7 +163,7 @@ namespace Vallalor.Babel.Action
                     return;
                 }
 
-                if (CheckContainer(barcode))
+                if (CheckContainer(container))
                 {
                     // read-quantity Operation to check that the Filling is in SAP for AnalysisBatchDelivery
                     try
@@ -174,7 +174,7 @@ namespace Vallalor.Babel.Action
                         controller.Process(false);
 
                         AnalyseContainerOperation operation = new AnalyseContainerOperation();
-                        AnalyseContainer analyse = new AnalyseContainer(operation, barcode);
+                        AnalyseContainer analyse = new AnalyseContainer(operation, container);
                         controller = BabelContext.WorkFlowControllerFactory.GetWorkflowController(analyse);
                         controller.Process(false);
                     }

@@ -101,10 +101,10 @@ namespace Vallalor.Babel.Action
 			{
 				CompleteAnalysisOperation operation = new CompleteAnalysisOperation();
 				CompleteAnalysis command = new CompleteAnalysis(operation, session.Analysing);
-				IWorkflowController factory = BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
+				IWorkflowController controller = BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
 				// Failures of the completion are swallowed, so the caller navigates back to
 				// scanning either way.
-				factory.Process(false);
+				controller.Process(false);
 			}
 			catch{}			
 		}

@@ -99,11 +99,10 @@ namespace Vallalor.Babel.Action
             // Complete is enabled only when the container services session is ready to process.
             view.CompleteEnabled = session.ContainerServices.Ready2Process;
 
-            int view_count = view.ItemCount;
             // An empty list with containers already in the session means the view was rebuilt, so
             // the full list is loaded; otherwise only the changes since the last refresh are
             // applied.
-            if (view_count.Equals(0) && session.ContainerServices.Container.Count > 0)
+            if (view.ItemCount.Equals(0) && session.ContainerServices.Container.Count > 0)
             {
                 foreach (ContainerListPosition container in session.ContainerServices.Container)
                 {

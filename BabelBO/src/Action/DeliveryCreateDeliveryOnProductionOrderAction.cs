@@ -16,7 +16,7 @@ namespace Vallalor.Babel.Action
         View.IDeliveryCreateDeliveryOnProductionOrderView view = null;
 
         /**
-        * überschreibt call nach NABA-27405 - Berechtigungssperre 057
+        * überschreibt call - Berechtigungssperre 057
         * */
         public override void Navigate(string nextView)
         {

@@ -153,8 +153,8 @@ namespace Vallalor.Babel.Action
 					view.PurchOrg.ToUpper(), view.PurchGroup.ToUpper(), 
 					view.EmtpiesCheckBoxChecked, view.ConfirmStatusChangeCheckBoxChecked,
 					view.VehicleId, view.DriverId, view.DriverName);
-				IWorkflowController factory = BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
-				factory.Process();
+				IWorkflowController controller = BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
+				controller.Process();
             }
 			catch
 			{

@@ -120,16 +120,16 @@ namespace Vallalor.Babel.Action
 			
 			if (unknownContainerScanned)
 			{
-				Product otmProduct = session.SelectedProduct;
+				Product selectedProduct = session.SelectedProduct;
 				ProductMapper mapper = session.ProductMapper;
 				
-				if (otmProduct != null)
+				if (selectedProduct != null)
 				{
 					// Builds the full/empty pair from the chosen product: a full product or pallet
 					// serves as full and its empty is looked up by mapping, and an empty one maps
 					// to its full.
-					Product fullProduct = otmProduct.IsFull || otmProduct.IsPallet ? otmProduct : session.GetProduct(mapper.GetFull( otmProduct.ProductNumber ));
-					Product emptyProduct = otmProduct.IsFull ? session.GetProduct(mapper.GetEmpty( otmProduct.ProductNumber )) : otmProduct;
+					Product fullProduct = selectedProduct.IsFull || selectedProduct.IsPallet ? selectedProduct : session.GetProduct(mapper.GetFull( selectedProduct.ProductNumber ));
+					Product emptyProduct = selectedProduct.IsFull ? session.GetProduct(mapper.GetEmpty( selectedProduct.ProductNumber )) : selectedProduct;
 
 					IContainer container = ContainerCreator.GetContainer(fullProduct, emptyProduct, session.Barcode, session.SelectedDelivery, false);
 					

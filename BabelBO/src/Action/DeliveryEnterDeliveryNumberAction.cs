@@ -31,7 +31,7 @@ namespace Vallalor.Babel.Action
 
         #region overriden methods
         /**
-        * überschreibt call nach NABA-27405 - Berechtigungssperre 057
+        * überschreibt call - Berechtigungssperre 057
         * */
         public override void Navigate(string nextView)
         {
@@ -123,12 +123,11 @@ namespace Vallalor.Babel.Action
             }
             #endregion
 
-            // NABA-28157 - 057 Berechtigungssperre im Offline-Lieferschein > Neues Format ermöglichen
+            // 057 Berechtigungssperre im Offline-Lieferschein > Neues Format ermöglichen
             if (session.SelectedDelivery != null)
             {
                 // if we are online but if there is an offline selected delivery, the selected offline delivery might be wrong. 
-                // clear selected offline ticket. NABA-27308
-                // Add condition SelectedDelivery.IsNew for NABA-31579
+                // clear selected offline ticket.
                 if (session.BabelIsOnline || session.SelectedDelivery.IsNew) 
                 {
                     // The selection is kept only when offline and the delivery is not new, so an
@@ -242,7 +241,7 @@ namespace Vallalor.Babel.Action
                                 BabelContext.Dialog.Show(headerText, session.SelectedDelivery.Number);
                             }
 
-                            // NABA-28157 - 057 Berechtigungssperre im Offline-Lieferschein > Neues Format ermöglichen
+                            // 057 Berechtigungssperre im Offline-Lieferschein > Neues Format ermöglichen
                             if (session.SelectedDelivery.BarcodesSavedForOrder.Count > 0)
                             {
                                 AddBarcodesSavedForOrderOperation addBarcodesSavedForOrder = new AddBarcodesSavedForOrderOperation();
@@ -335,7 +334,7 @@ namespace Vallalor.Babel.Action
             BabelDialogResult result = deliveryList.Count > 0 ? BabelContext.Dialog.Show(manager.GetString("WARNING_UNPROCESSED_DELIVERY") + FormatOpenDeliveryNumbers(deliveryList), manager.GetString("MODHEAD_WARNING"), BabelMessageBoxButtons.YesNo) : BabelDialogResult.Yes;
             switch(result) {
                 case BabelDialogResult.Yes:
-                    // new: NABA-28157 - shipped default digits are already entered. 
+                    // shipped default digits are already entered. 
                     if (session.ScannedOfflineTicket.HasShipment)
                     {
                         Navigate("deliveryEndPerformanceDataView");

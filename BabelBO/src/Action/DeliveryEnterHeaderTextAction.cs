@@ -120,8 +120,7 @@ namespace Vallalor.Babel.Action
             // time a text is shown.
             if (session.SelectedDelivery.HeaderText == null) InitHeaderText();
 
-            string header = session.SelectedDelivery.GetHeaderText(textId, BabelContext.UppercasedISOLanguageName);
-            view.HeaderText = header;
+            view.HeaderText = session.SelectedDelivery.GetHeaderText(textId, BabelContext.UppercasedISOLanguageName);
             
         }
 

@@ -109,7 +109,7 @@ namespace Vallalor.Babel.Action
         /// </summary>
         protected byte PalletDialogButtons2Display(IContainer container)
         {
-            if (!(container is Pallet)) return 15;
+            if (!(container is Pallet)) return PalletDialogButtons.All;
             else if ((container as Pallet).Cylinder.Count > 0) return 11;
             else return 9;
         }

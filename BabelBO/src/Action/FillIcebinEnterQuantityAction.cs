@@ -156,8 +156,8 @@ namespace Vallalor.Babel.Action
 						{
 							Vallalor.Babel.Workflow.Operation.CompleteFillingOperation operation = new Vallalor.Babel.Workflow.Operation.CompleteFillingOperation();
 							Vallalor.Babel.Workflow.Command.CompleteFilling command = new Vallalor.Babel.Workflow.Command.CompleteFilling(operation, session.FillBatch);
-							Vallalor.Babel.Workflow.IWorkflowController factory = BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
-							factory.Process(false);
+							Vallalor.Babel.Workflow.IWorkflowController controller = BabelContext.WorkFlowControllerFactory.GetWorkflowController(command);
+							controller.Process(false);
 
 							// exit
 							session.FillBatch = null;

@@ -248,9 +248,9 @@ namespace Vallalor.Babel.Action
                     session.ScannedPallet.Cylinder.Count.ToString(),
                     additionalCylinders.Count.ToString()));
 
-                // The value 10 is passed to the pallet dialog unexplained; its choices decide
-                // between breaking the pallet, manual palletisation and cancelling.
-                PalletDialogResult palletResult = BabelContext.PalletDialog.Show(10);
+                // The pallet dialog's choices decide between breaking the pallet, manual
+                // palletisation and cancelling.
+                PalletDialogResult palletResult = BabelContext.PalletDialog.Show((byte)PalletDialog.ShowFor.CreateLoadingList);
                 switch (palletResult)
                 {
                     case Vallalor.Babel.Dialog.PalletDialogResult.BreakPallet:

@@ -63,8 +63,7 @@ namespace Vallalor.Babel.Action
         {
             // When the save fails, the same view is shown again and the batch is still in the
             // session, so the user can retry.
-            bool saved = SaveContainer();
-            if (saved)
+            if (SaveContainer())
             {
                 Navigate("fillInputStationProductView");
             }

@@ -307,8 +307,7 @@ namespace Vallalor.Babel.Action
             {
                 // A scanned batch is cut to its first 10 characters and upper-cased, e.g.
                 // "abc123456789" becomes "ABC1234567".
-                String b = barcode.Length > 10 ? barcode.Substring(0, 10).ToUpper() : barcode.ToUpper();
-                this.view.BatchNumber = b;
+                this.view.BatchNumber = barcode.Length > 10 ? barcode.Substring(0, 10).ToUpper() : barcode.ToUpper();
             }
             this.view.SetInputFocus();
             SetScanner(true);

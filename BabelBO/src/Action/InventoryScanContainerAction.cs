@@ -192,8 +192,7 @@ namespace Vallalor.Babel.Action {
                     try {
                         handler.Handle(container, validator.Errors);
                     } catch (HandleValidationErrorException ex) {
-                        ValidatingError validatingError = ex.Error;
-                        switch (validatingError) {
+                        switch (ex.Error) {
                             case ValidatingError.IncompleteClientData:
                                 try {
                                     // Incomplete client data sends the user to master data

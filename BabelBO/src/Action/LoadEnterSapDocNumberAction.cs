@@ -66,8 +66,7 @@ namespace Vallalor.Babel.Action {
 		public void InitData() {
 			view.Clear();
 		    OfflineTicket offlineTicket = session.ScannedOfflineTicket;
-		    Shipment shipment = offlineTicket.Shipment;
-            view.SetShipment(shipment);
+            view.SetShipment(offlineTicket.Shipment);
 		    foreach (Delivery delivery in offlineTicket.Deliveries)
 		    {
                 view.AddDelivery(delivery);

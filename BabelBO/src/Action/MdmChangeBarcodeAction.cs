@@ -216,7 +216,7 @@ namespace Vallalor.Babel.Action
                         {
                             try
                             {
-                                if (!this.ErrorsHandled((this.session.ScannedDeliverable == null) ? (object)this : (object)this.session.ScannedDeliverable, validator.Errors, Transactions.MasterdataMaintenance, this.session.ScannedContainer))
+                                if (!this.ErrorsHandled((this.session.ScannedDeliverable == null) ? (object)this : this.session.ScannedDeliverable, validator.Errors, Transactions.MasterdataMaintenance, this.session.ScannedContainer))
                                 {
                                     this.SetScanner();
                                     break;

@@ -688,11 +688,11 @@ namespace Vallalor.Babel.Action
             if (bundle.PropertyChanged)
             {
                 // Evaluated before saving, since the save can give the bundle a ContainerId.
-                bool blnBookNewGoodsIssue = bundle.ContainerId.Equals(string.Empty) && bundle.BookSapGoodsReceipt;
+                bool blnBookNewGoodsReceipt = bundle.ContainerId.Equals(string.Empty) && bundle.BookSapGoodsReceipt;
                 if (session.SaveContainer(bundle))
                 {
                     bundle.PropertyChanged = false;
-                    if (blnBookNewGoodsIssue)
+                    if (blnBookNewGoodsReceipt)
                     {
                         //Zurbuchung
                         try

@@ -209,19 +209,17 @@ namespace Vallalor.Babel.Action
                 cylinder.TextOnCyl = view.TextOnCyl;
                 cylinder.ContainerNumb = view.ContainerNumber.ToUpper();
 
-                string managerIdName = view.ManufacturerName;
-                cylinder.ManufacturerId = session.GetManufacturerId(managerIdName);
+                cylinder.ManufacturerId = session.GetManufacturerId(view.ManufacturerName);
 
                 cylinder.ManufCylNr = view.ManufCylNr.ToUpper();
-                // Pressures are capped at 999.99, because 99999 with scale 2 is 999.99. Capacity,
-                // weight and tares use a larger cap with scale 3. Parsing in GetValidDecimal
-                // throws MaxValueException when a value is above its cap.
-                cylinder.WorkingPressure = GetValidDecimal(view.WorkingPressure, new Decimal(99999, 0, 0, false, 2));
-                cylinder.TestPressure = GetValidDecimal(view.TestPressure, new Decimal(99999, 0, 0, false, 2));
-                cylinder.WaterCapa = GetValidDecimal(view.WaterCapa, new Decimal(1316134911, 2328, 0, false, 3));
-                cylinder.Weight = GetValidDecimal(view.Weight, new Decimal(1316134911, 2328, 0, false, 3));
-                cylinder.ActualTare = GetValidDecimal(view.ActualTare, new Decimal(1316134911, 2328, 0, false, 3));
-                cylinder.CompleteTare = GetValidDecimal(view.CompleteTare, new Decimal(1316134911, 2328, 0, false, 3));
+                // Parsing in GetValidDecimal throws MaxValueException when a value is above its
+                // cap.
+                cylinder.WorkingPressure = GetValidDecimal(view.WorkingPressure, ABabelObjectConst.MaxWorkingPressure);
+                cylinder.TestPressure = GetValidDecimal(view.TestPressure, ABabelObjectConst.MaxTestPressure);
+                cylinder.WaterCapa = GetValidDecimal(view.WaterCapa, ABabelObjectConst.MaxWaterCapa);
+                cylinder.Weight = GetValidDecimal(view.Weight, ABabelObjectConst.MaxWeight);
+                cylinder.ActualTare = GetValidDecimal(view.ActualTare, ABabelObjectConst.MaxActualTare);
+                cylinder.CompleteTare = GetValidDecimal(view.CompleteTare, ABabelObjectConst.MaxCompleteTare);
                 cylinder.StampedFor = view.StampedFor;
                 cylinder.CertifNumber = view.CertifNumber.ToUpper();
                 cylinder.ManufBatch = view.ManufBatch;

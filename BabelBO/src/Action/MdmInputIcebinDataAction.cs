@@ -214,7 +214,7 @@ namespace Vallalor.Babel.Action
                 view.ContentMaterialQuantity = string.Empty;
                 view.ContentProductDescription = string.Empty;
                 
-                // 4.16 Edutrash contentProduct visible, if iceBin.IsFull
+                // contentProduct visible, if iceBin.IsFull
                 view.ContentProductVisible = view.ContentQuantityVisible = iceBin.IsFull;
                 // Content is editable only for a full ice-bin, and then only with the
                 // change-material right or when the current content is missing or is not ice-bin
@@ -462,7 +462,7 @@ namespace Vallalor.Babel.Action
 
             if (product != null)
             {
-                ProductDescription productDesc = ((Product)product).GetProductDescription();
+                ProductDescription productDesc = product.GetProductDescription();
 
                 if (productDesc != null)
                 {
@@ -485,13 +485,13 @@ namespace Vallalor.Babel.Action
 
             if (product != null)
             {
-                ProductDescription contentProdDesc = ((Product)product).GetProductDescription();
+                ProductDescription contentProdDesc = product.GetProductDescription();
 
                 if (contentProdDesc != null)
                 {
                     descr = contentProdDesc.Description;
                 }
-                uom = ((Product)product).SalesUnit;
+                uom = product.SalesUnit;
             }
 
             view.ContentProductDescription = descr;
@@ -533,7 +533,6 @@ namespace Vallalor.Babel.Action
                 // them from that number.
                 if (!view.MaterialNumber.Equals(iceBin.MatNrEmpty))
                 {
-                    // 4.16 Edutrash
                     iceBin.EmptyProduct = null;
                     iceBin.FullProduct = null;
                     ProductUtil.Instance.FindProductMapping(view.MaterialNumber, iceBin);
@@ -547,9 +546,9 @@ namespace Vallalor.Babel.Action
             catch (FormatException)
             {
                 // An empty quantity counts as 0; non-numeric text is rejected with a message.
-                if (((string)view.ContentMaterialQuantity).Length > 0) //Anything there?
+                if (view.ContentMaterialQuantity.Length > 0) //Anything there?
                 {
-                    Vallalor.Babel.BabelAppContext.BabelContext.Dialog.Show(string.Format(manager.GetString("ERROR_NAN"), (string)view.ContentMaterialQuantity));
+                    Vallalor.Babel.BabelAppContext.BabelContext.Dialog.Show(string.Format(manager.GetString("ERROR_NAN"), view.ContentMaterialQuantity));
                     
                     return false;
                 }
@@ -569,7 +568,7 @@ namespace Vallalor.Babel.Action
             //copy the AMOUNT_UNIT from the view into the variable of current container
             iceBin.AmountUnit = view.ContentProductUnit;
 
-            //4.20 If the content quantity = 0, set isFull = false
+            //If the content quantity = 0, set isFull = false
             //=> we have an Empty container with 0 as content quantity
 
             if (iceBin.ActualAmount == 0)

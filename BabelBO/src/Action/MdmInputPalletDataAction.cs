@@ -235,15 +235,15 @@ namespace Vallalor.Babel.Action
                     // template and navigation.
                     if (pallet.PropertyChanged)
                     {
-                        // Only book sap GI for a new pallet.
-                        bool bookGI = pallet.ContainerId.Equals(string.Empty) && pallet.BookSapGoodsReceipt;
+                        // Only book sap GR for a new pallet.
+                        bool bookGR = pallet.ContainerId.Equals(string.Empty) && pallet.BookSapGoodsReceipt;
 
                         // A failed save keeps the user on this screen with focus restored.
                         if (session.SaveContainer(pallet))
                         {
                             // The changed flag is cleared only after a successful save.
                             pallet.PropertyChanged = false;
-                            if (bookGI)
+                            if (bookGR)
                             {
                                 // A goods receipt booking that fails is only logged at debug
                                 // level; the pallet stays saved and the flow continues.

@@ -621,12 +621,12 @@ namespace Vallalor.Babel.Action
             }
             catch (IncompleteChildException error)
             {
-                foreach (CylinderValidator cylinderLost in error.Validators)
+                foreach (CylinderValidator cylinderValidator in error.Validators)
                 {
-                    partOf = cylinderLost.Container;
+                    partOf = cylinderValidator.Container;
                     try
                     {
-                        this.ErrorsHandled(this, cylinderLost.Errors,
+                        this.ErrorsHandled(this, cylinderValidator.Errors,
                             Transactions.MasterdataMaintenance, partOf);
                     }
                     catch (GotoMdmException)

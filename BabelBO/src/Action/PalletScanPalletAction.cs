@@ -141,15 +141,15 @@ namespace Vallalor.Babel.Action
 
                 // An IncompleteChildException is kept instead of aborting, because cylinder errors
                 // are handled only after the pallet's own errors are resolved.
-                IncompleteChildException eokicc = null;
-                var eok = true;
+                IncompleteChildException incompleteChildException = null;
+                var cylindersOk = true;
                 try
                 {
                     validator.Validate(Transaction.Transactions.Palletisation);
                 }
                 catch (IncompleteChildException p)
                 {
-                    eokicc = p;
+                    incompleteChildException = p;
                 }
                 catch (Exception ex)
                 {
@@ -164,26 +164,25 @@ namespace Vallalor.Babel.Action
                         // its cylinders are checked.
                         if (!validator.HasErrors || ErrorsHandled(this, validator.Errors, Transaction.Transactions.Palletisation, pallet))
                         {
-                            if (eokicc != null && session.ScannedPallet.Cylinder.Count > 0)
+                            if (incompleteChildException != null && session.ScannedPallet.Cylinder.Count > 0)
                             {
-                                foreach (CylinderValidator cylVal in eokicc.Validators)
+                                foreach (CylinderValidator cylVal in incompleteChildException.Validators)
                                 {
                                     if (cylVal.HasErrors)
                                     {
                                         var cylOk = ErrorsHandled(this, cylVal.Errors, Transaction.Transactions.Palletisation, cylVal.Container);
-                                        // Once one cylinder fails, eok stays false, but the
+                                        // Once one cylinder fails, cylindersOk stays false, but the
                                         // remaining cylinders are still shown to the user.
-                                        eok = (eok ? cylOk : false);
+                                        cylindersOk = (cylindersOk ? cylOk : false);
                                     }
                                 }
                             }
-                            if (eok)
+                            if (cylindersOk)
                             {
                                 // The storage location check only warns. Palletisation starts
                                 // either way.
                                 StorageLocationCheck(session.ScannedPallet);
-                                Palletisation plz = new Palletisation(session.ScannedPallet);
-                                session.Palletisation = plz;
+                                session.Palletisation = new Palletisation(session.ScannedPallet);
                                 Navigate("palletScanCylindersView");
                             }
                             else

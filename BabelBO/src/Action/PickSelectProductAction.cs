@@ -111,7 +111,7 @@ namespace Vallalor.Babel.Action
         protected byte PalletDialogButtons2Display(IContainer container)
         {
             if (!(container is Pallet))
-                return 15;
+                return PalletDialogButtons.All;
             else if ((container as Pallet).Cylinder.Count <= 0)
                 return 9;
             else

@@ -162,7 +162,7 @@ namespace Vallalor.Babel.Action
                     List<IMultipleChoiceItem> selection = new List<IMultipleChoiceItem>();
                     foreach (Product item in fullProducts)
                     {
-                        selection.Add((IMultipleChoiceItem)item);
+                        selection.Add(item);
                     }
 
                     selection.Sort(new MultipleChoiceItemSortAscending());

@@ -92,10 +92,10 @@ namespace Vallalor.Babel.Action {
                 view.Barcode = string.Empty;
                 pallContrWorkflConr.Process(false);
 
-                IValidator valid = ValidatorFactory.Instance.GetValidator(session.ScannedPallet);
+                IValidator validator = ValidatorFactory.Instance.GetValidator(session.ScannedPallet);
                 try {
                     //Validate all cylinder and the pallet|container only
-                    valid.Validate(Transactions.Palletisation);
+                    validator.Validate(Transactions.Palletisation);
                 } catch (IncompleteChildException ex) {
                     // A failure in a child cylinder is kept aside so the pallet's own errors are
                     // handled first. The cylinders are only looked at if those pass.
@@ -104,7 +104,7 @@ namespace Vallalor.Babel.Action {
 
                 try {
                     //Handle pallet|container validation
-                    if (!valid.HasErrors || ErrorsHandled(this, valid.Errors, Transactions.None, session.ScannedPallet)) {
+                    if (!validator.HasErrors || ErrorsHandled(this, validator.Errors, Transactions.None, session.ScannedPallet)) {
                         //Handle all child validations
                         if (childException != null && session.ScannedPallet.Cylinder.Count > 0) {
                             foreach (CylinderValidator cylVal in childException.Validators) {
@@ -155,7 +155,7 @@ namespace Vallalor.Babel.Action {
                 //check quantity
                 if (session.ScannedPallet.Cylinder.Count + cylToPall.Count > maxPallCylCount) {
                     BabelContext.Dialog.Show(String.Format(manager.GetString("ERROR_PALLET_TO_SMALL"), maxPallCylCount.ToString(), session.ScannedPallet.Cylinder.Count.ToString(), cylToPall.Count.ToString()));
-                    PalletDialogResult dialogResult = BabelContext.PalletDialog.Show((byte)10);
+                    PalletDialogResult dialogResult = BabelContext.PalletDialog.Show((byte)PalletDialog.ShowFor.CreateLoadingList);
                     switch (dialogResult) {
                         case PalletDialogResult.BreakPallet: {
                                 try {

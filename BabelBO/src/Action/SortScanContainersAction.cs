@@ -364,7 +364,7 @@ namespace Vallalor.Babel.Action
             // Returns a button-set value for the pallet dialog: 15 for a non-pallet, 11 for a
             // pallet with cylinders, 9 for an empty pallet.
             if (!(container is Pallet))
-                return 15;
+                return PalletDialogButtons.All;
 
             if ((container as Pallet).Cylinder.Count > 0)
                 return 11;

@@ -117,11 +117,11 @@ namespace Vallalor.Babel.Action
 							cs.Add(cont);	
 							try
 							{
-								IOperation ssxlop = new SetScheduledTestingDateOperation();
+								IOperation clearDateOp = new SetScheduledTestingDateOperation();
 								// An empty date clears the existing assignment; the container is
 								// then not added to the list.
-								ICommand ssxlcmd = new SetScheduledTestingDate((SetScheduledTestingDateOperation)ssxlop, cs, string.Empty);
-								ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(ssxlcmd);
+								ICommand clearDateCmd = new SetScheduledTestingDate((SetScheduledTestingDateOperation)clearDateOp, cs, string.Empty);
+								ctrl = BabelAppContext.BabelContext.WorkFlowControllerFactory.GetWorkflowController(clearDateCmd);
 								ctrl.Process(false);
 							}
 							catch (Exception ex)

@@ -116,7 +116,7 @@ namespace Vallalor.Babel.Action
             }
 
             // This override always returns true, so the container is not saved at this point.
-            if (!this.UpdateContainers(cont, view.SelectedMatNr)) //BABEL-2848: only continue if UpdateContainers succeeded
+            if (!this.UpdateContainers(cont, view.SelectedMatNr)) //only continue if UpdateContainers succeeded
                 return;
 
             try

@@ -40,13 +40,12 @@ namespace Vallalor.Babel.Dialog
 
         public PalletDialogResult Show()
         {
-            // 15 sets all four button bits.
-            return Show(string.Empty, 15);
+            return Show(string.Empty, PalletDialogButtons.All);
         }
 
         public PalletDialogResult Show(string caption)
         {
-            return Show(caption, 15);
+            return Show(caption, PalletDialogButtons.All);
         }
 
         public PalletDialogResult Show(byte buttons)
@@ -63,8 +62,8 @@ namespace Vallalor.Babel.Dialog
             PalletDialogResult result = this.dialog.Show(caption, manager.GetString("SCANNED_PALLET"),
                 manager.GetString("BUTTON_PROCESS_PALLET"), manager.GetString("BUTTON_PROCESS_SCANNED_CONTAINER"),
                 manager.GetString("BUTTON_BREAK_PALLET"), manager.GetString("BUTTON_GO_PALLETISE"), manager.GetString("CANCEL"),
-                (buttons & 1) > 0, (buttons & 4) > 0,
-                (buttons & 2) > 0, (buttons & 8) > 0);
+                (buttons & PalletDialogButtons.TakePallet) > 0, (buttons & PalletDialogButtons.TakeContainerOut) > 0,
+                (buttons & PalletDialogButtons.BreakPallet) > 0, (buttons & PalletDialogButtons.Palletise) > 0);
             this.log.DebugFormat("PalletDialog (buttons: {0}, result: {1})",buttons.ToString(),result.ToString());
             return result;
         }
