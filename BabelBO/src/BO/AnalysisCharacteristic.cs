@@ -275,8 +275,7 @@ namespace Vallalor.Babel.BO
                 // for example "oC" becomes "°C".
                 if (inspCharValue.MEAS_UNIT.IndexOf(degreeCelsius) >= 0)
                 {
-                    string ret = inspCharValue.MEAS_UNIT.Replace(degreeCelsius, degreeCelsiusCorrected); // change to correct degreeCelsius char
-                    return ret;
+                    return inspCharValue.MEAS_UNIT.Replace(degreeCelsius, degreeCelsiusCorrected); // change to correct degreeCelsius char
                 }
                 else
                 {

@@ -239,9 +239,8 @@ namespace Vallalor.Babel.BO
         {
             // OFFLINE_FLAG "0" applies in both modes, "1" only online and "2" only offline. Any
             // other value never matches, so the service is then never added.
-            bool correctLineMode = autoService.OFFLINE_FLAG.Equals("0") ||
-                (online ? autoService.OFFLINE_FLAG.Equals("1") : autoService.OFFLINE_FLAG.Equals("2"));
-            return correctLineMode;
+            return autoService.OFFLINE_FLAG.Equals(ABabelObjectConst.OnlineOffline) ||
+                (online ? autoService.OFFLINE_FLAG.Equals(ABabelObjectConst.Online) : autoService.OFFLINE_FLAG.Equals(ABabelObjectConst.Offline));
         }
         /// <summary>
         /// Determines if the autoservice should be set for the given delivery type

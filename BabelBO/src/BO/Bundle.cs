@@ -53,7 +53,7 @@ namespace Vallalor.Babel.BO
             // Strings start empty rather than null because MinShelfLifeUnderRunDate calls Equals
             // on BESTBEFOREDATE outside its try block.
             this.bundleData = new ZMCT_BUNDLEDATA();
-            this.ContainerType = "02";
+            this.ContainerType = AContainer.ContainerTypeBundle;
             this.bundleData.BATCHNUMBER = string.Empty;
             this.bundleData.BESTBEFOREDATE = string.Empty;
             this.bundleData.CLAIMLABEL = string.Empty;

@@ -232,108 +232,107 @@ namespace Vallalor.Babel.BO
         {
             get
             {
-                // Holds the localized text rather than a resource key; it stays empty when no case
-                // matches, which selects the raw-code fallback below.
-                string key = string.Empty;
+                // Stays empty when no case matches, which selects the raw-code fallback below.
+                string description = string.Empty;
                 // A null MOVEMENTTYPE matches no case, and because the fallback then returns that
                 // same value, this property can return null.
                 switch (movement.MOVEMENTTYPE)
                 {
                     case MvtTypePick:
-                        key = manager.GetString("MOVEMENT_TYPE_PICK");
+                        description = manager.GetString("MOVEMENT_TYPE_PICK");
                         break;
                     case MvtTypeDeliver:
-                        key = manager.GetString("MOVEMENT_TYPE_DELIVER");
+                        description = manager.GetString("MOVEMENT_TYPE_DELIVER");
                         break;
                     case MvtTypeReturn:
-                        key = manager.GetString("MOVEMENT_TYPE_RETURN");
+                        description = manager.GetString("MOVEMENT_TYPE_RETURN");
                         break;
                     case MvtTypeClaim:
-                        key = manager.GetString("MOVEMENT_TYPE_CLAIM");
+                        description = manager.GetString("MOVEMENT_TYPE_CLAIM");
                         break;
                     case MvtTypeScrap:
-                        key = manager.GetString("MOVEMENT_TYPE_SCRAP");
+                        description = manager.GetString("MOVEMENT_TYPE_SCRAP");
                         break;
                     case MvtTypeCrossborderOut:
-                        key = manager.GetString("MOVEMENT_TYPE_CROSSBORDER_OUT");
+                        description = manager.GetString("MOVEMENT_TYPE_CROSSBORDER_OUT");
                         break;
                     case MvtTypeCrossborderIn:
-                        key = manager.GetString("MOVEMENT_TYPE_CROSSBORDER_INBOUND");
+                        description = manager.GetString("MOVEMENT_TYPE_CROSSBORDER_INBOUND");
                         break;
                     case MvtTypeSort:
-                        key = manager.GetString("MOVEMENT_TYPE_SORT");
+                        description = manager.GetString("MOVEMENT_TYPE_SORT");
                         break;
                     case MvtTypeReceive:
-                        key = manager.GetString("MOVEMENT_TYPE_RECEIVE");
+                        description = manager.GetString("MOVEMENT_TYPE_RECEIVE");
                         break;
                     case MvtTypeFill:
-                        key = manager.GetString("MOVEMENT_TYPE_FILL");
+                        description = manager.GetString("MOVEMENT_TYPE_FILL");
                         break;
                     case MvtTypeInventory:
-                        key = manager.GetString("MOVEMENT_TYPE_INVENTORY");
+                        description = manager.GetString("MOVEMENT_TYPE_INVENTORY");
                         break;
                     case MvtTypeUnpick:
-                        key = manager.GetString("MOVEMENT_TYPE_UNPICK");
+                        description = manager.GetString("MOVEMENT_TYPE_UNPICK");
                         break;
                     case MvtTypeBundle:
-                        key = manager.GetString("MOVEMENT_TYPE_BUNDLE");
+                        description = manager.GetString("MOVEMENT_TYPE_BUNDLE");
                         break;
                     case MvtTypeDebundle:
-                        key = manager.GetString("MOVEMENT_TYPE_DEBUNDLE");
+                        description = manager.GetString("MOVEMENT_TYPE_DEBUNDLE");
                         break;
                     case MvtTypePalletise:
-                        key = manager.GetString("MOVEMENT_TYPE_PALLETISE");
+                        description = manager.GetString("MOVEMENT_TYPE_PALLETISE");
                         break;
                     case MvtTypeDepalletise:
-                        key = manager.GetString("MOVEMENT_TYPE_DEPALLETISE");
+                        description = manager.GetString("MOVEMENT_TYPE_DEPALLETISE");
                         break;
                     case MvtTypeCorrect:
-                        key = manager.GetString("MOVEMENT_TYPE_CORRECT");
+                        description = manager.GetString("MOVEMENT_TYPE_CORRECT");
                         break;
                     case MvtTypeAnalysisPassed:
-                        key = manager.GetString("MOVEMENT_TYPE_ANALYSIS_PASSED");
+                        description = manager.GetString("MOVEMENT_TYPE_ANALYSIS_PASSED");
                         break;
                     case MvtTypeAnalysisDowngrade:
-                        key = manager.GetString("MOVEMENT_TYPE_ANALYSIS_DOWNGRADE");
+                        description = manager.GetString("MOVEMENT_TYPE_ANALYSIS_DOWNGRADE");
                         break;
                     case MvtTypeAnalysisScrapgas:
-                        key = manager.GetString("MOVEMENT_TYPE_ANALYSIS_SCRAP_GAS");
+                        description = manager.GetString("MOVEMENT_TYPE_ANALYSIS_SCRAP_GAS");
                         break;
                     case MvtTypeAnalysisScrapAll:
-                        key = manager.GetString("MOVEMENT_TYPE_ANALYSIS_SCRAP_ALL");
+                        description = manager.GetString("MOVEMENT_TYPE_ANALYSIS_SCRAP_ALL");
                         break;
                     case MvtTypeTest:
-                        key = manager.GetString("MOVEMENT_TYPE_TEST");
+                        description = manager.GetString("MOVEMENT_TYPE_TEST");
                         break;
                     case MvtTypeCalibration:
-                        key = manager.GetString("MOVEMENT_TYPE_CALIBRATION");
+                        description = manager.GetString("MOVEMENT_TYPE_CALIBRATION");
                         break;
                     case MvtTypeCreateOrder:
-                        key = manager.GetString("MOVEMENT_TYPE_CREATE_ORDER");
+                        description = manager.GetString("MOVEMENT_TYPE_CREATE_ORDER");
                         break;
                     case MvtTypeOfflineLockChange:
-                        key = manager.GetString("MOVEMENT_TYPE_OFFLINE_LOCK_CHANGE");
+                        description = manager.GetString("MOVEMENT_TYPE_OFFLINE_LOCK_CHANGE");
                         break;
                     case MvtTypeInventoryMissed:
-                        key = manager.GetString("MOVEMENT_TYPE_INVENTORY_MISSED");
+                        description = manager.GetString("MOVEMENT_TYPE_INVENTORY_MISSED");
                         break;
                     case MvtTypeIcebinContentReduction:
                         // The resource name for the icebin content-reduction code is
                         // MOVEMENT_TYPE_REDUCE_QUANTITY and does not follow the constant's name.
-                        key = manager.GetString("MOVEMENT_TYPE_REDUCE_QUANTITY");
+                        description = manager.GetString("MOVEMENT_TYPE_REDUCE_QUANTITY");
                         break;
                     case MvtTypeReprintBatchLabels:
-                        key = manager.GetString("MOVEMENT_TYPE_REPRINT_BATCH_LABELS");
+                        description = manager.GetString("MOVEMENT_TYPE_REPRINT_BATCH_LABELS");
                         break;
                     case MvtTypeExternalTest:
-                        key = manager.GetString("MOVEMENT_TYPE_EXTERNAL_TEST");
+                        description = manager.GetString("MOVEMENT_TYPE_EXTERNAL_TEST");
                         break;
                 }
                 // Treats a missing resource entry like an unknown code, so the user still sees
                 // something identifiable.
-                if (key != null && !key.Equals(string.Empty))
+                if (description != null && !description.Equals(string.Empty))
                 {
-                    return key;
+                    return description;
                 }
                 else
                 {

@@ -309,7 +309,7 @@ namespace Vallalor.Babel.BO
             {
                 return;
             }
-            Cylinder delivery = container as Cylinder;
+            Cylinder cylinder = container as Cylinder;
             DateTime minimumProdYear;
             try
             {
@@ -324,7 +324,7 @@ namespace Vallalor.Babel.BO
             }
             // Cylinders made on or after that date are refused. With "2010", one made on
             // 2010-03-01 throws and one made on 2009-12-31 passes.
-            if(minimumProdYear <= delivery.ManufDateDT) 
+            if(minimumProdYear <= cylinder.ManufDateDT) 
             {
                 throw new ContainerNotAllowedForCustomerException(container, minimumProdYear, contact.KUNN2);
             }

@@ -111,7 +111,7 @@ namespace Vallalor.Babel.BO
 			// writes through cylinderData.
 			this.cylinderData = new ZMCT_CYLINDDATA();
             //Initialized to 01 for certain cases aa is to identify cylinder
-			ContainerType = "01";
+			ContainerType = AContainer.ContainerTypeCylinder;
 			// These assignments go through the setters, so PropertyChanged ends up true after
 			// construction whenever any value differs from the record's defaults.
 			ActualTare = 0;
@@ -291,15 +291,15 @@ namespace Vallalor.Babel.BO
 					// in years.
 					switch(FullProduct.Iprkz)
 					{
-						case "": //Tage
+						case ABabelObjectConst.PeriodIndicatorDay: //Tage
 							return bestBefore.AddDays(-mhdRz);
-						case "1"://Wochen
+						case ABabelObjectConst.PeriodIndicatorWeek://Wochen
 							return bestBefore.AddDays(-(mhdRz*7d));
-						case "2"://Monate
+						case ABabelObjectConst.PeriodIndicatorMonth://Monate
 							// Months and years are cast to int, so a fractional MhdRz is
 							// truncated, while days and weeks keep the fraction.
 							return bestBefore.AddMonths(-(int)mhdRz);
-						case "3"://Jahre
+						case ABabelObjectConst.PeriodIndicatorYear://Jahre
 							return bestBefore.AddYears(-(int)mhdRz);
 						default:
 							// An unknown unit code applies no offset and returns the best before
@@ -1185,7 +1185,7 @@ namespace Vallalor.Babel.BO
 			BestBeforeDate = String.Empty;
 			AufNr = String.Empty;
 			PosNr = String.Empty;
-			Status = "01";
+			Status = AContainer.Empty;
 		}
 	}
 }

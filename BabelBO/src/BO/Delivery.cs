@@ -738,12 +738,12 @@ namespace Vallalor.Babel.BO
                 // Status codes: "01" picked, "02" picked for shipment, "03" loaded, "06" updated,
                 // and empty means initial. Setting either picked flag to false clears the status
                 // to empty, whatever it was.
-                return delivery.STATUS.Equals("01");
+                return delivery.STATUS.Equals(StatusPicked);
             }
 
             set
             {
-                Status = value ? "01" : string.Empty;
+                Status = value ? StatusPicked : string.Empty;
             }
         }
 
@@ -751,12 +751,12 @@ namespace Vallalor.Babel.BO
         {
             get
             {
-                return delivery.STATUS.Equals("02");
+                return delivery.STATUS.Equals(StatusPicked4Shipment);
             }
 
             set
             {
-                Status = value ? "02" : string.Empty;
+                Status = value ? StatusPicked4Shipment : string.Empty;
             }
         }
 
@@ -771,12 +771,12 @@ namespace Vallalor.Babel.BO
         public override bool IsUpdated
         {
             // Reads through DeliveryData, which also refreshes MAX_ITEM_NUMBER as a side effect.
-            get { return DeliveryData.STATUS.Equals("06"); }
+            get { return DeliveryData.STATUS.Equals(StatusUpdated); }
         }
 
         public override bool IsLoaded
         {
-            get { return delivery.STATUS.Equals("03"); }
+            get { return delivery.STATUS.Equals(StatusLoaded); }
         }
 
         public bool IsSto2Step
@@ -792,12 +792,12 @@ namespace Vallalor.Babel.BO
         public bool IsGmTestersSto4All
         {
             // "A" and "X" are the only GM_TESTERS_STO values these checks recognise.
-            get { return this.delivery.GM_TESTERS_STO.Equals("A"); }
+            get { return this.delivery.GM_TESTERS_STO.Equals(ABabelObjectConst.GmTestersFlagAll); }
         }
 
         public bool IsGmTestersSto4Empties
         {
-            get { return this.delivery.GM_TESTERS_STO.Equals("X"); }
+            get { return this.delivery.GM_TESTERS_STO.Equals(ABabelObjectConst.GmTestersFlagEmpties); }
         }
 
         public List<Delivery> Claims
@@ -1059,12 +1059,12 @@ namespace Vallalor.Babel.BO
 
         public void SetPicked()
         {
-            Status = "01";
+            Status = StatusPicked;
         }
 
         public void SetLoaded()
         {
-            Status = "03";
+            Status = StatusLoaded;
         }
 
         /// <summary>

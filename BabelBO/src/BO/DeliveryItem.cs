@@ -859,7 +859,7 @@ namespace Vallalor.Babel.BO
                     if (untrackedObj.Quantity < 0 && -untrackedObj.Quantity > obj.QuantityDelivered)
                         untrackedObj.Quantity = -obj.QuantityDelivered;
 
-                    ((Persistence.IUndoObject)obj).Add2UndoTransaction();
+                    obj.Add2UndoTransaction();
                     obj.QuantityDelivered += untrackedObj.Quantity;
                     this.QuantityDelivered += untrackedObj.Quantity;
                     break;
@@ -872,7 +872,7 @@ namespace Vallalor.Babel.BO
             if ((!flag) && untrackedObj.Quantity > 0)
             {
                 untrackedObj.PickingNumber = Oid;
-                ((Persistence.IUndoObject)untrackedObj).Add2UndoTransaction();
+                untrackedObj.Add2UndoTransaction();
                 untrackedObj.QuantityDelivered = untrackedObj.Quantity;
                 untrackedObj.Quantity = 0;
                 Untracked.Add(untrackedObj);

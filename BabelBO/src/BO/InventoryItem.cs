@@ -371,7 +371,7 @@ namespace Vallalor.Babel.BO
         /// <param name="index"></param>
         /// <returns></returns>
         public IContainer GetIncorrectContainer(int index) {
-            return ((IncorrectContainer)incorrectContainer[index]).Container;
+            return incorrectContainer[index].Container;
         }
 
 
@@ -381,7 +381,7 @@ namespace Vallalor.Babel.BO
         /// <param name="index"></param>
         /// <returns></returns>
         public byte GetIncorrectContainerError(int index) {
-            return ((IncorrectContainer)incorrectContainer[index]).Error.ErrorCode;
+            return incorrectContainer[index].Error.ErrorCode;
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace Vallalor.Babel.BO
             // PropertyChanged set.
             this.MaxCylinderQuantity = String.Empty;
             // New pallets are created with container type "03".
-            this.ContainerType = "03";
+            this.ContainerType = AContainer.ContainerTypePallet;
             this.cylinder = new CylinderList(this, null);
         }
 

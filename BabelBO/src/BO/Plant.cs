@@ -170,7 +170,7 @@ namespace Vallalor.Babel.BO
         /// </summary>
         public bool CreateGmTesters4All
         {
-            get { return plantData.GM_TESTERS.Equals("A"); }
+            get { return plantData.GM_TESTERS.Equals(ABabelObjectConst.GmTestersFlagAll); }
         }
         /// <summary>
         /// Gibt zurück, ob fuer diese Fabrik der angegebene Lagerort vorhanden ist.

@@ -396,7 +396,7 @@ namespace Vallalor.Babel.BO
 		/// </summary>
 		public bool IsCylinder
 		{
-			get { return this.product.CONTAINERTYPE.Equals("01"); }
+			get { return this.product.CONTAINERTYPE.Equals(ctCylinder); }
 		}
 
 		/// <summary>
@@ -404,7 +404,7 @@ namespace Vallalor.Babel.BO
 		/// </summary>
 		public bool IsPallet
 		{
-			get { return this.product.CONTAINERTYPE.Equals("03"); }
+			get { return this.product.CONTAINERTYPE.Equals(ctPallet); }
 		}
 
 		/// <summary>
@@ -412,7 +412,7 @@ namespace Vallalor.Babel.BO
 		/// </summary>
 		public bool IsBundle
 		{
-			get { return this.product.CONTAINERTYPE.Equals("02"); }
+			get { return this.product.CONTAINERTYPE.Equals(ctBundle); }
 		}
 
         /// <summary>
@@ -420,7 +420,7 @@ namespace Vallalor.Babel.BO
         /// </summary>
         public bool IsGeneric
         {
-            get { return this.product.CONTAINERTYPE.Equals("05");}
+            get { return this.product.CONTAINERTYPE.Equals(ctGeneric);}
         }
 
 		/// <summary>
@@ -428,7 +428,7 @@ namespace Vallalor.Babel.BO
 		/// </summary>
 		public bool IsIceBin
 		{
-			get { return this.product.CONTAINERTYPE.Equals("04"); }
+			get { return this.product.CONTAINERTYPE.Equals(ctIceBin); }
 		}
 		
 		/// <summary>
@@ -719,7 +719,7 @@ namespace Vallalor.Babel.BO
 		{
 			// && binds tighter than ||, so this reads as: a FERT product in status 02, or an empty
 			// product in status 01 that is not a pallet (type 03).
-			return this.IsFert && containerStatus.Equals("02") || this.IsEmpty && containerStatus.Equals("01") && ! this.ContainerType.Equals("03");
+			return this.IsFert && containerStatus.Equals("02") || this.IsEmpty && containerStatus.Equals("01") && ! this.ContainerType.Equals(ctPallet);
 		}
 
 		#region methods for description
@@ -1107,18 +1107,18 @@ namespace Vallalor.Babel.BO
 				// with "2" it gives now plus 3 months.
 				switch(this.Iprkz)
 				{
-					case "" :
+					case ABabelObjectConst.PeriodIndicatorDay :
 						return DateTime.Now.AddDays(decimal.ToDouble(this.BestBefore));
 
-					case "1" :
+					case ABabelObjectConst.PeriodIndicatorWeek :
 						// weeks
 						return DateTime.Now.AddDays(decimal.ToDouble(this.BestBefore) * 7);
 
-					case "2" :
+					case ABabelObjectConst.PeriodIndicatorMonth :
 						// months
 						return DateTime.Now.AddMonths(decimal.ToInt32(this.BestBefore));
 
-					case "3" :
+					case ABabelObjectConst.PeriodIndicatorYear :
 						// year
 						return DateTime.Now.AddYears(decimal.ToInt32(this.BestBefore));
 

@@ -109,7 +109,7 @@ namespace Vallalor.Babel.BO {
                 IceBin icb = container as IceBin;
                 MassProduct mProduct = new MassProduct(Vallalor.Babel.Session.BabelSession.Instance.GetProduct(icb.ContentMatNr));
                 // The actual amount is booked as is, without rounding.
-                mProduct.Quantity = Convert.ToDecimal(icb.ActualAmount);
+                mProduct.Quantity = icb.ActualAmount;
                 mProduct.Unit = icb.AmountUnit;
                 this.AddUntracked(mProduct, icb.BatchNumber);
             }

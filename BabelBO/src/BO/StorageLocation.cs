@@ -105,8 +105,7 @@ namespace Vallalor.Babel.BO
         /// </summary>
         public object Clone()
         {
-            StorageLocation cloneLoc = new StorageLocation(this.storageLocationData);
-            return cloneLoc;
+            return new StorageLocation(this.storageLocationData);
         }
         #endregion APersistentObject
 

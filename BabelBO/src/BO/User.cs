@@ -210,21 +210,21 @@ namespace Vallalor.Babel.BO
                 switch (zmctUser.DEFAULT_AUART)
                 {
                     case "SO":
-                        return new SalesDocumentType(UsertypeBabel);
+                        return new SalesDocumentType(Delivery.LfArtSdo);
                     case "BV":
-                        return new SalesDocumentType("06");
+                        return new SalesDocumentType(Delivery.LfArtCashSales);
                     case "LA":
-                        return new SalesDocumentType("11");
+                        return new SalesDocumentType(Delivery.LfArtReturnEmpties);
                     case "BLNK":
-                        return new SalesDocumentType("09");
+                        return new SalesDocumentType(Delivery.LfArtBlankVoucher);
                     case "FREE":
-                        return new SalesDocumentType("13");
+                        return new SalesDocumentType(Delivery.LfArtSdoFreeOfCharge);
                     case "ZTSO":
-                        return new SalesDocumentType("14");
+                        return new SalesDocumentType(Delivery.LfArtSdoWithTransport);
                     case "RE":
-                        return new SalesDocumentType(UsertypeSalsa);
+                        return new SalesDocumentType(Delivery.LfArtClaim);
                     default:
-                        return new SalesDocumentType(UsertypeBabel);
+                        return new SalesDocumentType(Delivery.LfArtSdo);
                 }
             }
         }

@@ -62,10 +62,9 @@ namespace Vallalor.Babel.Persistence
         {
             System.Reflection.Assembly persistenceAssembly = 
                 System.Reflection.Assembly.Load(assembly);
-            object obj = persistenceAssembly.CreateInstance(className);
             // The class must implement IPersistenceConnector, or this cast throws
             // InvalidCastException.
-            connector = (IPersistenceConnector)obj;
+            connector = (IPersistenceConnector)persistenceAssembly.CreateInstance(className);
         }
 
         public void StartUp()

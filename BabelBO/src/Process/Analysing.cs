@@ -361,11 +361,11 @@ namespace Vallalor.Babel.Process
         {
             get
             {
-                List<IBatchable> tmp = new List<IBatchable>();
-                tmp.AddRange(ValidContainer);
-                tmp.AddRange(InvalidContainer);
+                List<IBatchable> containers = new List<IBatchable>();
+                containers.AddRange(ValidContainer);
+                containers.AddRange(InvalidContainer);
 
-                return tmp;
+                return containers;
             }
         }
 

@@ -401,9 +401,9 @@ namespace Vallalor.Babel.Process
             {
                 if (!IsProductSpecified)
                 {
-                    string gasa = session.FillBatch.ProductGroup.GetDescription();
-                    gasa += StringUtil.GetPressureString(Pressure);
-                    return gasa;
+                    string description = session.FillBatch.ProductGroup.GetDescription();
+                    description += StringUtil.GetPressureString(Pressure);
+                    return description;
                 }
                 else
                 {

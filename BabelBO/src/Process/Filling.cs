@@ -143,7 +143,7 @@ namespace Vallalor.Babel.Process {
                     }
                     // With no differing containers, no movement is sent.
                     if (prdMovement.Items.Count > 0) {
-                        session.CompleteSorting((IGoodsMovement)prdMovement);
+                        session.CompleteSorting(prdMovement);
                     }
                 }
 

@@ -285,21 +285,21 @@ namespace Vallalor.Babel.Process
 
         public void RemoveDeliverable(IDeliverable deliverable, SelectionItemType selectionItemType)
         {
-            List<IDeliverable> type = null;
+            List<IDeliverable> deliverables = null;
             switch (selectionItemType)
             {
                 case SelectionItemType.Empties:
-                    type = empties;
+                    deliverables = empties;
                     break;
                 case SelectionItemType.Fulls:
-                    type = fulls;
+                    deliverables = fulls;
                     break;
             }
-            if (type != null)
+            if (deliverables != null)
             {
-                if (type.Contains(deliverable))
+                if (deliverables.Contains(deliverable))
                 {
-                    type.Remove(deliverable);
+                    deliverables.Remove(deliverable);
                 }
             }
         }

@@ -106,8 +106,7 @@ namespace Vallalor.Babel.Util
 		/// <returns>Time string</returns>
 		public static string GetSapTimeString(DateTime dt)
 		{
-			int hour = dt.Hour;
-			string hourString = FillLeadingZeros(hour.ToString(), 2);
+			string hourString = FillLeadingZeros(dt.Hour.ToString(), 2);
 			string minuteString = FillLeadingZeros(dt.Minute.ToString(), 2);
 			return hourString + ":" + minuteString;
 		}
@@ -119,8 +118,7 @@ namespace Vallalor.Babel.Util
 		/// <returns>Date string</returns>
 		public static string GetSapInternalDateString(DateTime dt)
 		{
-			int day = dt.Day;
-			return FillLeadingZeros(day.ToString(), 2) + FillLeadingZeros(dt.Month.ToString(), 2) + dt.Year.ToString();
+			return FillLeadingZeros(dt.Day.ToString(), 2) + FillLeadingZeros(dt.Month.ToString(), 2) + dt.Year.ToString();
 		}
 
 		/// <summary>
@@ -274,11 +272,10 @@ namespace Vallalor.Babel.Util
 		/// <returns>Date string</returns>
 		public static string ConvertDate(DateTime dt)
 		{
-			int day = dt.Day;
 			// Rebuilds an 8-digit DDMMYYYY string and runs it through the string parser, so 5
 			// March 2006 becomes "05032006" and returns "05.03.2006". Years below 1000 are padded
 			// to four digits so the length stays 8.
-			return ConvertDate(FillLeadingZeros(day.ToString(), 2) + FillLeadingZeros(dt.Month.ToString(), 2) +
+			return ConvertDate(FillLeadingZeros(dt.Day.ToString(), 2) + FillLeadingZeros(dt.Month.ToString(), 2) +
 				FillLeadingZeros(dt.Year.ToString(), 4));
 		}
 

@@ -27,57 +27,57 @@ namespace Vallalor.Babel.BO.Util
             {
                 return null;
             }
-            IContainer conrret = null;
+            IContainer container = null;
             // The material's container type code selects the concrete class. An unknown code
             // leaves the result null and skips all field copying below.
             if (offlineContainer.Material.ContainerType.Equals("02"))
             {
                 // Only bundles, cylinders and ice bins carry a batch number, so it is copied just
                 // in these branches.
-                conrret = new Bundle();
-                ((Bundle)conrret).BatchNumber = offlineContainer.BatchNumber;
+                container = new Bundle();
+                ((Bundle)container).BatchNumber = offlineContainer.BatchNumber;
             }
             else if (offlineContainer.Material.ContainerType.Equals("01"))
             {
-                conrret = new Cylinder();
-                ((Cylinder)conrret).BatchNumber = offlineContainer.BatchNumber;
+                container = new Cylinder();
+                ((Cylinder)container).BatchNumber = offlineContainer.BatchNumber;
             }
             else if (offlineContainer.Material.ContainerType.Equals("05"))
             {
-                conrret = new GenericContainer();
+                container = new GenericContainer();
             }
             else if (offlineContainer.Material.ContainerType.Equals("04"))
             {
-                conrret = new IceBin();
-                ((IceBin)conrret).BatchNumber = offlineContainer.BatchNumber;
+                container = new IceBin();
+                ((IceBin)container).BatchNumber = offlineContainer.BatchNumber;
             }
             else if (offlineContainer.Material.ContainerType.Equals("03"))
             {
-                conrret = new Pallet();
+                container = new Pallet();
             }
-            if (conrret != null)
+            if (container != null)
             {
-                conrret.Barcode = offlineContainer.Barcode;
-                conrret.MatNrEmpty = offlineContainer.MatNrEmpty;
-                conrret.MatNrFull = offlineContainer.MatNrFull;
-                conrret.FullProduct = offlineContainer.MatFull;
-                conrret.EmptyProduct = offlineContainer.MatEmpty;
-                conrret.Plant = offlineContainer.Plant;
-                conrret.StorageLoc = offlineContainer.StorageLoc;
-                conrret.StockType = offlineContainer.StockType;
-                conrret.Status = offlineContainer.Status;
-                conrret.LockType = offlineContainer.LockType;
-                conrret.LockNumber = offlineContainer.LockNumber;
-                conrret.ContainerNumb = offlineContainer.ContainerNumb;
+                container.Barcode = offlineContainer.Barcode;
+                container.MatNrEmpty = offlineContainer.MatNrEmpty;
+                container.MatNrFull = offlineContainer.MatNrFull;
+                container.FullProduct = offlineContainer.MatFull;
+                container.EmptyProduct = offlineContainer.MatEmpty;
+                container.Plant = offlineContainer.Plant;
+                container.StorageLoc = offlineContainer.StorageLoc;
+                container.StockType = offlineContainer.StockType;
+                container.Status = offlineContainer.Status;
+                container.LockType = offlineContainer.LockType;
+                container.LockNumber = offlineContainer.LockNumber;
+                container.ContainerNumb = offlineContainer.ContainerNumb;
                 // Client and company code come from the logged-in session user, not from the
                 // offline record.
-                conrret.Mandt = Vallalor.Babel.Session.BabelSession.Instance.User.Mandt;
+                container.Mandt = Vallalor.Babel.Session.BabelSession.Instance.User.Mandt;
                 // Each call draws a fresh session id, so two containers built from the same
                 // offline record get different ids.
-                conrret.ContainerId = GetUniqueContainerId();
-                conrret.CompanyCode = Vallalor.Babel.Session.BabelSession.Instance.User.CompanyCode;
+                container.ContainerId = GetUniqueContainerId();
+                container.CompanyCode = Vallalor.Babel.Session.BabelSession.Instance.User.CompanyCode;
             }
-            return conrret;
+            return container;
         }
 
         /// <summary>

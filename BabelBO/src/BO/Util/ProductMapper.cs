@@ -20,8 +20,8 @@ namespace Vallalor.Babel.BO.Util
         private Dictionary<string, ProductMapping> productMappings = new Dictionary<string, ProductMapping>();
         private string buKrs = string.Empty;
 
-        private Dictionary<string, string> empty2Full = new Dictionary<string, string>();
         private Dictionary<string, string> full2Empty = new Dictionary<string, string>();
+        private Dictionary<string, string> empty2Full = new Dictionary<string, string>();
 
         private BabelSession session = BabelSession.Instance;
 
@@ -51,13 +51,13 @@ namespace Vallalor.Babel.BO.Util
         public string GetEmpty(string number)
         {
             
-            // Despite the name, empty2Full is keyed by full number and gives the empty number; a
-            // missing key gives an empty string.
-            if(!empty2Full.ContainsKey(number))
+            // full2Empty is keyed by full number and gives the empty number; a missing key gives an
+            // empty string.
+            if(!full2Empty.ContainsKey(number))
             {
                 return string.Empty;
             }
-            return empty2Full[number];
+            return full2Empty[number];
         }
 
 
@@ -71,7 +71,7 @@ namespace Vallalor.Babel.BO.Util
 
             // Gives the full number for an empty number, otherwise falls back to the configured
             // default cylinder or bundle product.
-            string result = full2Empty.ContainsKey(number) ? full2Empty[number] : string.Empty;
+            string result = empty2Full.ContainsKey(number) ? empty2Full[number] : string.Empty;
             if (result.Equals(string.Empty))
             {
                 Product product = session.GetProduct(number);
@@ -127,19 +127,19 @@ namespace Vallalor.Babel.BO.Util
         {
             // Both tables are rebuilt from scratch; when keys repeat, the first mapping enumerated
             // wins.
-            empty2Full.Clear();
             full2Empty.Clear();
+            empty2Full.Clear();
             
             foreach (ProductMapping mapping in productMappings.Values)
             {
-                if (!empty2Full.ContainsKey(mapping.FullNumber))
+                if (!full2Empty.ContainsKey(mapping.FullNumber))
                 {
-                    empty2Full.Add(mapping.FullNumber, mapping.EmptyNumber);
+                    full2Empty.Add(mapping.FullNumber, mapping.EmptyNumber);
                 }
 
-                if (!full2Empty.ContainsKey(mapping.EmptyNumber))
+                if (!empty2Full.ContainsKey(mapping.EmptyNumber))
                 {
-                    full2Empty.Add(mapping.EmptyNumber, mapping.FullNumber);
+                    empty2Full.Add(mapping.EmptyNumber, mapping.FullNumber);
                 }
             }
         }

@@ -86,7 +86,7 @@ namespace Vallalor.Babel.BO.Util
             // storage location and container type from its displayed values.
             this.ordered = item.QuantityOrdered;          
             this.matNr = item.MatNr;
-            this.status = new Status((IItem)item);
+            this.status = new Status(item);
             this.description = item.Product.GetProductDescription().Description;
             this.salesUnit = item.Product.SalesUnit;
             this.volume = item.Product.Volum.ToString();
