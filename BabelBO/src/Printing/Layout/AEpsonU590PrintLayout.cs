@@ -56,10 +56,10 @@ namespace Vallalor.Babel.Printing.Layout {
                 // Delivery type "05" gets a cost center header, "08" a production order header,
                 // and every other type the customer header.
                 switch (delivery.DeliveryType) {
-                    case "05":
+                    case Delivery.LfArtCostcenter:
                         this.AddHeaderCostCenter();
                         break;
-                    case "08":
+                    case Delivery.LfArtProductionOrder:
                         this.AddHeaderProductionOrder();
                         break;
                     default:

@@ -112,10 +112,10 @@ namespace Vallalor.Babel.Printing.Layout
             {
                 switch(delivery.DeliveryType)
                 {
-                    case("05"): //Profirma: Kostenstellenumbuchung
+                    case(Delivery.LfArtCostcenter): //Profirma: Kostenstellenumbuchung
                         AddHeaderCostCenter();
                         break;
-                    case ("08") : // Profirma Produktionszugang
+                    case (Delivery.LfArtProductionOrder) : // Profirma Produktionszugang
                         AddHeaderProductionOrder();
                         break;
                     default: 

@@ -211,7 +211,7 @@ namespace Vallalor.Babel.Printing.Layout
 
             switch (delivery.DeliveryType)
             {
-                case "05":
+                case Delivery.LfArtCostcenter:
                     InsertAtLineIndex(manager.GetString("COSTCENTER_ID", CultureInfo) + ":");
                     InsertAtLineIndex(tabHeader, delivery.Costcenter.Id, true);
                     AddLine();
@@ -220,7 +220,7 @@ namespace Vallalor.Babel.Printing.Layout
                     InsertAtLineIndex(tabHeader, delivery.Costcenter.Name, true);
                     AddLine();
                     break;
-                case "08":
+                case Delivery.LfArtProductionOrder:
                     InsertAtLineIndex(manager.GetString("PRODUCTION_ORDER", CultureInfo) + ":");
                     InsertAtLineIndex(tabHeader, delivery.ProductionOrder.Id, true);
                     AddLine();

@@ -67,10 +67,10 @@ namespace Vallalor.Babel.Printing.Layout
                 // header.
                 switch (delivery.DeliveryType)
                 {
-                    case "05":
+                    case Delivery.LfArtCostcenter:
                         AddHeaderCostcenter();
                         break;
-                    case "08":
+                    case Delivery.LfArtProductionOrder:
                         AddHeaderProductionOrder();
                         break;
                     default:
@@ -243,8 +243,8 @@ namespace Vallalor.Babel.Printing.Layout
             // Cost Center Name
             this.InsertAtLineIndex(manager.GetString("COSTCENTER", CultureInfo) + ":");
 
-            string kunNr = ReplaceIllegalCharacters(delivery.Costcenter.Name);
-            this.InsertRightAlignedText(kunNr);
+            string costcenterName = ReplaceIllegalCharacters(delivery.Costcenter.Name);
+            this.InsertRightAlignedText(costcenterName);
             AddLine(new PrintItem(strBuffer.ToString(), DefaultFontSize));
         }
 
@@ -260,11 +260,11 @@ namespace Vallalor.Babel.Printing.Layout
         /// <summary>
         /// Prints one section. A summary line is printed for each unit of measure, then the items.
         /// Items that share a position number print only once, but only if they are adjacent in the
-        /// list. tmp holds the last printed position number.
+        /// list. lastPos holds the last printed position number.
         /// </summary>
         private void AddCategory(System.Collections.Generic.List<DeliveryItem> items, string label, System.Collections.Hashtable quantityUnit)
         {
-            int tmp = 0;
+            int lastPos = 0;
 
             System.Collections.IEnumerator uoms = quantityUnit.Keys.GetEnumerator();
 
@@ -308,9 +308,9 @@ namespace Vallalor.Babel.Printing.Layout
                     {
                         // An untracked item with a zero or negative delivered quantity is not
                         // printed.
-                        if (pos != tmp && item.QuantityDelivered > 0)
+                        if (pos != lastPos && item.QuantityDelivered > 0)
                         {
-                            tmp = pos;
+                            lastPos = pos;
 
                             this.InsertAtLineIndex(StringUtil.FillLeadingZeros(item.ItemNumber, 6));
 
@@ -395,14 +395,14 @@ namespace Vallalor.Babel.Printing.Layout
                             }
                         }
 
-                        if (Int32.Parse(item.ItemNumber) != tmp && containerFree != null)
+                        if (Int32.Parse(item.ItemNumber) != lastPos && containerFree != null)
                         {
                             // print containers which are free or for which the customer has permission
                             if (containerFree.Count > 0 || containerReserved.Count > 0)
                             {
-                                tmp = Int32.Parse(item.ItemNumber);
+                                lastPos = Int32.Parse(item.ItemNumber);
                                 
-                                this.InsertAtLineIndex(StringUtil.FillLeadingZeros(tmp.ToString(), 6));
+                                this.InsertAtLineIndex(StringUtil.FillLeadingZeros(lastPos.ToString(), 6));
 
                                 string matnr;
                                 // Claims and returns print the item's material number. Other items

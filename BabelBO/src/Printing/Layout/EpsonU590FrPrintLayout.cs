@@ -59,11 +59,11 @@ namespace Vallalor.Babel.Printing.Layout
         // standard header.
         switch (delivery.DeliveryType)
         {
-          case "05":
+          case Delivery.LfArtCostcenter:
             AddHeaderCostCenter();
             break;
 
-          case "08":
+          case Delivery.LfArtProductionOrder:
             AddHeaderProductionOrder();
             break;
 
@@ -362,7 +362,7 @@ namespace Vallalor.Babel.Printing.Layout
       AddLine(new PrintItem(strBuffer.ToString(), DefaultFontSize), true);
       this.Flush();
       InsertAtLineIndex(0, manager.GetString("DELIVERY_NOTE_TABLE_GAS", CultureInfo));
-      InsertAtLineIndex(15, manager.GetString("DELIVERY_NOTE_TABLE_DESCRIPTION", CultureInfo));
+      InsertAtLineIndex(tableColDescription, manager.GetString("DELIVERY_NOTE_TABLE_DESCRIPTION", CultureInfo));
       InsertAtLineIndex(tableColQuantityCombined, manager.GetString("DELIVERY_NOTE_QTY_DELIVERED", CultureInfo));
       InsertAtLineIndex(tableColQuantity, manager.GetString("DELIVERY_NOTE_QTY_RETURNED", CultureInfo));
       AddLine(new PrintItem(strBuffer.ToString(), DefaultFontSize), true);
@@ -400,12 +400,12 @@ namespace Vallalor.Babel.Printing.Layout
         if (item.IsService)
         {
           InsertAtLineIndex(0, product.ProductNumber);
-          InsertAtLineIndex(15, CutProductDescription(product.GetProductDescription(BabelContext.CultureInfo.TwoLetterISOLanguageName).Description));
+          InsertAtLineIndex(tableColDescription, CutProductDescription(product.GetProductDescription(BabelContext.CultureInfo.TwoLetterISOLanguageName).Description));
         }
         else
         {
           InsertAtLineIndex(0, item.MatNr);
-          InsertAtLineIndex(15, CutProductDescription(item.ProductDescription));
+          InsertAtLineIndex(tableColDescription, CutProductDescription(item.ProductDescription));
         }
 
         // If the product list contains batches, then
@@ -442,7 +442,7 @@ namespace Vallalor.Babel.Printing.Layout
           foreach (object batchNr in productDic.Keys)
           {
             // quantity
-            InsertAtLineIndex(15, GetBatchTerm(product, "BATCH") + " " + batchNr);
+            InsertAtLineIndex(tableColDescription, GetBatchTerm(product, "BATCH") + " " + batchNr);
 
             InsertAtLineIndex(tableColQuantity, Quantity2String(productDic[batchNr].ToString()));
 
@@ -478,7 +478,7 @@ namespace Vallalor.Babel.Printing.Layout
             // Claim labels wrap to the width between the description column and the
             // returned-quantity column less a two-space margin: 57 - 15 - 2 = 40 characters, with
             // continuation lines indented to column 16.
-            List<string> claims = CutString2Length(claimLableList, tableColQuantity - 15 - 2);
+            List<string> claims = CutString2Length(claimLableList, tableColQuantity - tableColDescription - 2);
             foreach (string claim in claims)
             {
               InsertAtLineIndex(16, claim);
@@ -620,7 +620,7 @@ namespace Vallalor.Babel.Printing.Layout
 
         // row number
         InsertAtLineIndex(0, deliveredItem.MatNr);
-        InsertAtLineIndex(15, CutProductDescription(deliveredItem.ProductDescription));
+        InsertAtLineIndex(tableColDescription, CutProductDescription(deliveredItem.ProductDescription));
 
         // If the product list contains batches, then
         // count them first and then print them on different
@@ -666,7 +666,7 @@ namespace Vallalor.Babel.Printing.Layout
           foreach (object batchNr in strPrint.Keys)
           {
             // quantity
-            InsertAtLineIndex(15, GetBatchTerm(product, "BATCH") + " " + batchNr);
+            InsertAtLineIndex(tableColDescription, GetBatchTerm(product, "BATCH") + " " + batchNr);
 
             InsertAtLineIndex(tableColQuantityCombined, Quantity2String(strPrint[batchNr].ToString()));
 
@@ -701,7 +701,7 @@ namespace Vallalor.Babel.Printing.Layout
 
         // row number
         InsertAtLineIndex(0, returnedItem.MatNr);
-        InsertAtLineIndex(15, CutProductDescription(returnedItem.ProductDescription));
+        InsertAtLineIndex(tableColDescription, CutProductDescription(returnedItem.ProductDescription));
 
         // quantity
         InsertAtLineIndex(tableColQuantityCombined, Quantity2String(returnedQty));

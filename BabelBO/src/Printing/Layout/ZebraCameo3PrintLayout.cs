@@ -69,9 +69,9 @@ namespace Vallalor.Babel.Printing.Layout
                 // header; every other type gets the customer header.
                 switch (delivery.DeliveryType)
                 {
-                    case "05": AddHeaderCostcenter(); 
+                    case Delivery.LfArtCostcenter: AddHeaderCostcenter(); 
                         break;
-                    case "08": AddHeaderProductionOrder(); 
+                    case Delivery.LfArtProductionOrder: AddHeaderProductionOrder(); 
                         break; 
                     default: 
                         AddHeader();

@@ -183,7 +183,7 @@ namespace Vallalor.Babel.Validating.ErrorHandler
 						case BabelDialogResult.Yes:
 							// Flips the state: a full container gets "01" and an empty one gets
 							// "02".
-							container.Status = container.IsFull ? "01" : "02";
+							container.Status = container.IsFull ? AContainer.Empty : AContainer.Full;
 
 							if (!session.UpdateContainer(container, true))
 								return new HandleValidationErrorException(ValidatingError.WrongContainerState);

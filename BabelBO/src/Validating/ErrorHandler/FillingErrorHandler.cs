@@ -38,9 +38,8 @@ namespace Vallalor.Babel.Validating.ErrorHandler
                 // happens silently. Any answer other than Yes returns the exception without a
                 // further message.
                 BabelDialogResult result = session.User.ParameterActive("ALERT_COMPANYCODE") ? BabelContext.Dialog.Show(String.Format(manager.GetString("CBM_WRONG_COMPANYCODE"), container.CompanyCode), String.Empty, BabelMessageBoxButtons.YesNo) : BabelDialogResult.Yes;
-                BabelDialogResult _switch = result;
 
-                switch (_switch)
+                switch (result)
                 {
                     case BabelDialogResult.Yes:
                         return CorrectContainerCompanyCode(container, session.FillBatch.StorageLocation.Number);

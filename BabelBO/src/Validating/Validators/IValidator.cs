@@ -9,10 +9,7 @@ namespace Vallalor.Babel.Validating.Validators
     /// </summary>
     public enum ValidatingError
     {
-        /// <summary>
-        /// The comment refers to an entry that is not explained here.
-        /// </summary>
-        ContainerPicked,       /* This error is raised when disabling the service card #7520 */
+        ContainerPicked,       /* This error is raised when disabling the service card */
         PlantChangeWithoutAuth,	/* user changes to another plant without being authorized to do that */
         WrongCompanyCode,		/* danger! message has to be build in cyl and check*/
         ContainerOffline,		/* container not available per offline mode */

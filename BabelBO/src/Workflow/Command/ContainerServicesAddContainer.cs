@@ -12,18 +12,18 @@ namespace Vallalor.Babel.Workflow.Command
 	{
 		private ContainerServicesAddContainerOperation operation;
   		private IContainer container;
-  		private ContainerServices testing;
+  		private ContainerServices containerServices;
 		
-		public ContainerServicesAddContainer(ContainerServicesAddContainerOperation operation, IContainer container, ContainerServices testing)
+		public ContainerServicesAddContainer(ContainerServicesAddContainerOperation operation, IContainer container, ContainerServices containerServices)
 		{
   			this.operation = operation;
   			this.container = container;
-  			this.testing = testing;
+  			this.containerServices = containerServices;
 		}
 
 		public void Execute()
 		{
-  			operation.Operate(container, testing);
+  			operation.Operate(container, containerServices);
   		}
 	}
 }

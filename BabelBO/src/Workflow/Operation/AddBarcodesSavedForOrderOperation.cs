@@ -43,7 +43,7 @@ namespace Vallalor.Babel.Workflow.Operation
 		
 		private void AddReturned(Delivery delivery, IContainer container) {
 			if (container.PickingNumber.Equals(string.Empty)) {
-				container.Status = "01";
+				container.Status = AContainer.Empty;
 			}
 			Add(delivery, container, Transactions.OnlineDeliveryReturn, DeliveryItemType.AnyReturn);
 		}

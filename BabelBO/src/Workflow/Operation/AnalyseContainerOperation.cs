@@ -20,7 +20,7 @@ namespace Vallalor.Babel.Workflow.Operation
         public void Operate(IBatchable chargeable)
         {
             if (session.Analysing.IsValidContainer(chargeable.Barcode))
-            {   //1.b
+            {
                 // scanned chargeable is already in valid container list, prompt user
                 BabelDialogResult result = BabelContext.Dialog.Show(manager.GetString("BARCODE_ALREADY_SCANNED"),
                     string.Empty, BabelMessageBoxButtons.YesNo);
@@ -34,7 +34,7 @@ namespace Vallalor.Babel.Workflow.Operation
                 //Else do nothing
             }
             else
-            {   //1.a
+            {
                 session.Analysing.AddValidContainer(chargeable);
             }
         }

@@ -18,20 +18,20 @@ namespace Vallalor.Babel.Workflow.Operation
             // For any other result code GoodsMovement is left unchanged.
             switch (analysing.AnalysisResult)
             {
-                case "01":
-                case "06":
+                case Analysing.Passed:
+                case Analysing.PackagingRelease:
                     analysing.GoodsMovement = new OutOfQualityStockMovement("321");
                     break;
-                case "05":
+                case Analysing.ConfOnProductionLevel:
                     analysing.GoodsMovement = new OutOfQualityStockMovement("321");
                     break;
-                case "02": // downgrade
+                case Analysing.Downgrade:
                     analysing.GoodsMovement = new OutOfQualityStockMovement("309", analysing.DowngradeProduct);
                     break;
-                case "03":
+                case Analysing.ScrapGas:
                     analysing.GoodsMovement = new ScrapMovement("101", "2", false);
                     break;
-                case "04":
+                case Analysing.ScrapAll:
                     analysing.GoodsMovement = new ScrapMovement("553", "2", false);
                     break;
             }

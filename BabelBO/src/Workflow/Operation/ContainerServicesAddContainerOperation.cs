@@ -37,7 +37,7 @@ namespace Vallalor.Babel.Workflow.Operation
             // failure is logged under the testing operation's names.
             if (container is Cylinder && ((Cylinder)container).Pallet != null)
             {
-                PalletDialogResult result = BabelContext.PalletDialog.Show((byte)PalletDialogButtons.TakeContainerOut);
+                PalletDialogResult result = BabelContext.PalletDialog.Show(PalletDialogButtons.TakeContainerOut);
                 switch (result)
                 {
                     case PalletDialogResult.TakeContainerOut:

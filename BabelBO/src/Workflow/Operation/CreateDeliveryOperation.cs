@@ -55,11 +55,11 @@ namespace Vallalor.Babel.Workflow.Operation
       // STOCK_BLANK_VOUCHER
       // For DLV type "Blanco Voucher" (09), DLV type is set to "01" because the function to
       // create a blanco voucher is invoked without using the delivery type "01"
-      if (deliveryType.Equals("09"))
+      if (deliveryType.Equals(Delivery.LfArtBlankVoucher))
       {
         // This runs after DeliveryType was first assigned, so later customer lookups see "01"; the
         // original "09" survives only as IsBlankVoucher.
-        newDelivery.DeliveryType = "01";
+        newDelivery.DeliveryType = Delivery.LfArtSdo;
         newDelivery.IsBlankVoucher = true;
       }
 
@@ -325,7 +325,7 @@ namespace Vallalor.Babel.Workflow.Operation
       Delivery newDelivery = new Delivery();
 
       newDelivery.Number = ".";    // NextNumber will get it !!!
-      newDelivery.DeliveryType = "05";
+      newDelivery.DeliveryType = Delivery.LfArtCostcenter;
       newDelivery.Costcenter = costcenter;
       newDelivery.BuKrs = session.User.CompanyCode;
       newDelivery.CustomerOrderNumber = customerPoNumber;
@@ -342,7 +342,7 @@ namespace Vallalor.Babel.Workflow.Operation
       Delivery newDelivery = new Delivery();
 
       newDelivery.Number = ".";    // NextNumber will get it !!!
-      newDelivery.DeliveryType = "08";
+      newDelivery.DeliveryType = Delivery.LfArtProductionOrder;
       newDelivery.ProductionOrder = productionOrder;
       newDelivery.BuKrs = session.User.CompanyCode;
       newDelivery.CustomerOrderNumber = customerPoNumber;

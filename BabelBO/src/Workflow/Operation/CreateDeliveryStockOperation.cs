@@ -32,7 +32,7 @@ namespace Vallalor.Babel.Workflow.Operation
             delivery.BuKrs = session.User.CompanyCode;
             // Type "03" marks a stock delivery; the same value is passed on to the customer lookup
             // below.
-            delivery.DeliveryType = "03";
+            delivery.DeliveryType = Delivery.LfArtStock;
             delivery.VStel = supplyingPlant;
             delivery.VkOrg = purchOrg;
             delivery.EkGrp = purchGroup;

@@ -13,23 +13,23 @@ namespace Vallalor.Babel.Workflow.Operation
 
         public void Operate(Delivery delivery)
         {
+            var numberGoodsReceipt = string.Empty;
             var numberGoodsIssue = string.Empty;
-            var numberGoodIssueCostcenter = string.Empty;
             IGoodsMovement movement = null;
             //Prepare the goods movement object
             if (delivery.IsCostCenter)
             {
                 // Cost centre movements use 201 for issue and 202 for the reverse. Production
                 // orders use 261 and 262.
-                numberGoodIssueCostcenter = "201";
-                numberGoodsIssue = "202";
-                movement = new CostcenterMovement(numberGoodIssueCostcenter, delivery.Costcenter.Id);
+                numberGoodsIssue = "201";
+                numberGoodsReceipt = "202";
+                movement = new CostcenterMovement(numberGoodsIssue, delivery.Costcenter.Id);
             }
             else
             {
-                numberGoodIssueCostcenter = "261";
-                numberGoodsIssue = "262";
-                movement = new ProductionOrderMovement(numberGoodIssueCostcenter, delivery.ProductionOrder);
+                numberGoodsIssue = "261";
+                numberGoodsReceipt = "262";
+                movement = new ProductionOrderMovement(numberGoodsIssue, delivery.ProductionOrder);
             }
 
             // Add the items to the goods movement
@@ -38,9 +38,9 @@ namespace Vallalor.Babel.Workflow.Operation
                 // Delivered items and services take the issue number, the rest the reverse one.
                 // Whatever number the last item set is overwritten before completion.
                 if (item.IsAnyDeliver || item.IsService)
-                    movement.Number = numberGoodIssueCostcenter;
-                else
                     movement.Number = numberGoodsIssue;
+                else
+                    movement.Number = numberGoodsReceipt;
 
                 if (item.IsTracked)
                 {
@@ -67,7 +67,7 @@ namespace Vallalor.Babel.Workflow.Operation
             }
 
             // The header always carries the issue number, whatever the last item set.
-            movement.Number = numberGoodIssueCostcenter;
+            movement.Number = numberGoodsIssue;
             movement.HeaderText = delivery.CustomerOrderNumber;
 
             session.CompleteSorting(movement);

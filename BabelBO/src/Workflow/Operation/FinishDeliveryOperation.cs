@@ -53,7 +53,7 @@ namespace Vallalor.Babel.Workflow.Operation
                         {
 
                             //changed to 01 WIP
-                            delivery.Status = "01";
+                            delivery.Status = ADeliverable.StatusPicked;
 
                             // Picking mirrors exactly what was delivered: picked containers are
                             // rebuilt from delivered ones and untracked quantities copied, so no
@@ -167,7 +167,7 @@ namespace Vallalor.Babel.Workflow.Operation
                                 break;
 
                             case BabelDialogResult.Rushorder:
-                                delivery.DeliveryType = "01";
+                                delivery.DeliveryType = Delivery.LfArtSdo;
                                 dialogresult = BabelDialogResult.Yes;
                                 break;
 
@@ -261,7 +261,7 @@ namespace Vallalor.Babel.Workflow.Operation
 
                         // Only a stored status of "06" is accepted as success despite the failed
                         // result. Otherwise the delivery is reopened and the action aborted.
-                        if (dSave == null || !dSave.Status.Equals("06"))
+                        if (dSave == null || !dSave.Status.Equals(ADeliverable.StatusUpdated))
                         {
                             delivery.IsOpen = true;
                             throw new Workflow.Operation.Exceptions.ActionAbortedException();

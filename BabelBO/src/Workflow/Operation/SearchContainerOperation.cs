@@ -16,19 +16,19 @@ namespace Vallalor.Babel.Workflow.Operation
             switch (session.SelectedContainerType)
             {
                 case ContainerType.Bundle:
-                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, "02");
+                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, AContainer.ContainerTypeBundle);
                     break;
                 case ContainerType.Cylinder:
-                    session.SearchResults = session.SearchContainer(containerNumber, manufCylNumber, "01");
+                    session.SearchResults = session.SearchContainer(containerNumber, manufCylNumber, AContainer.ContainerTypeCylinder);
                     break;
                 case ContainerType.Generic:
-                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, "05");
+                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, AContainer.ContainerTypeGeneric);
                     break;
                 case ContainerType.IceBin:
-                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, "04");
+                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, AContainer.ContainerTypeIceBin);
                     break;
                 case ContainerType.Pallet:
-                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, "03");
+                    session.SearchResults = session.SearchContainer(containerNumber, string.Empty, AContainer.ContainerTypePallet);
                     break;
             }
         }

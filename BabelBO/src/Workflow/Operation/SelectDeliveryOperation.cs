@@ -123,7 +123,7 @@ namespace Vallalor.Babel.Workflow.Operation
                         return;
                     }
 
-                    /* PL001 the untracked items will be automatically delivered */
+                    /* the untracked items will be automatically delivered */
                     if (session.User.ParameterActive("DELIVERY_AUTO_DELIV_UNTRACKED")
                         && !delivery.IsPicked)
                     {
@@ -139,7 +139,7 @@ namespace Vallalor.Babel.Workflow.Operation
                                 // against stock, so the check covers the total.
                                 untrackedQty = delivery.DeliveredUntrackedQty(deliverable);
                                 try
-                                {   /* PL001 only for configurable items do we not check the qty */
+                                {   /* only for configurable items do we not check the qty */
                                     if (!deliverable.Product.IsConfigurable)
                                     {
                                         session.CheckAvailability(deliverable, deliverable.Quantity + untrackedQty, item.Unit, item.LgOrt);
@@ -160,7 +160,7 @@ namespace Vallalor.Babel.Workflow.Operation
                             }
                         }
                     }
-                    /* PL001 the service items will be automatically delivered */
+                    /* the service items will be automatically delivered */
                     if (session.User.ParameterActive("DELIVERY_AUTO_DELIV_SERVICES"))
                     {
                         AddDeliveredExtraServices(delivery, true);
@@ -194,7 +194,7 @@ namespace Vallalor.Babel.Workflow.Operation
                         {
                             BabelContext.Dialog.Show(manager.GetString("MESSAGE_CHECK_PDA_DATE"));
                         }
-                        /* PL001 the service items will be automatically delivered */
+                        /* the service items will be automatically delivered */
                         if (session.User.ParameterActive("DELIVERY_AUTO_DELIV_SERVICES"))
                         {
                             AddDeliveredExtraServices(item, false);

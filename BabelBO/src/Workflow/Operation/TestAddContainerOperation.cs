@@ -38,7 +38,7 @@ namespace Vallalor.Babel.Workflow.Operation
             // before it can be listed.
             if (container is Cylinder && ((Cylinder)container).Pallet != null)
             {
-                PalletDialogResult result = BabelContext.PalletDialog.Show((byte)PalletDialogButtons.TakeContainerOut);
+                PalletDialogResult result = BabelContext.PalletDialog.Show(PalletDialogButtons.TakeContainerOut);
                 switch (result)
                 {
                     case PalletDialogResult.TakeContainerOut:

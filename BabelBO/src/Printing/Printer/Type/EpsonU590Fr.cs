@@ -134,14 +134,14 @@ namespace Vallalor.Babel.Printing.Printer.Type
             PSExternal(266, "\u001Bc48");
             PSExternal(266, "\x1Bt\x13");
 
-            int i2 = 0;
+            int pageIndex = 0;
             foreach (StringBuilder sb in pages)
             {
                 // Waits 1.2 s before each chunk. This presumably gives the printer time to process
                 // the previous data.
                 Thread.Sleep(1200);
-                // pageFonts and pages are filled in step, so index i2 matches the current chunk.
-                switch (pageFonts[i2++])
+                // pageFonts and pages are filled in step, so pageIndex matches the current chunk.
+                switch (pageFonts[pageIndex++])
                 {
                     case FontType.Normal:
                     case FontType.Small:

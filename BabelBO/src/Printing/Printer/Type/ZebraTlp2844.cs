@@ -76,20 +76,20 @@ namespace Vallalor.Babel.Printing.Printer.Type
             string printStringTicket = string.Empty;
             string printStringRestTicket = string.Empty;
 
-            string Msgpartner = "A";
+            string textCommand = "A";
             int x_pos = 50;
             try
             {
-                int y_pos = 20;
                 int defaultLineHeight = 20;
+                int y_pos = 20;
                 string paramDelimiter = ",";
                 string fontMultiplicationString = "1,1";
 
                 for (int i = 0; i < layout.Count; i++)
                 {
-                    // lineHeight starts from the constant y_pos of 20 for every item and is
-                    // changed only by font, so each step is 15, 20 or 35 dots.
-                    int lineHeight = y_pos;
+                    // lineHeight starts from the constant defaultLineHeight of 20 for every item and
+                    // is changed only by font, so each step is 15, 20 or 35 dots.
+                    int lineHeight = defaultLineHeight;
 
                     string fontNumber = "1";
 
@@ -117,14 +117,14 @@ namespace Vallalor.Babel.Printing.Printer.Type
                     string textContent = layout.GetItem(i).Text;
                     // Each line becomes an EPL text command: A x, y, rotation 0, font,
                     // multipliers, N, "text". The y value grows by the step of the line before it.
-                    printStream = printStream + Msgpartner + x_pos + paramDelimiter + defaultLineHeight + paramDelimiter + "0" +
+                    printStream = printStream + textCommand + x_pos + paramDelimiter + y_pos + paramDelimiter + "0" +
                         paramDelimiter + fontNumber + paramDelimiter + fontMultiplicationString +
                         paramDelimiter + "N" + ",\"" + textContent + "\"" + "\n";
 
 
                     // Example: a Normal line at y=20 moves the next line to y=40, and a following
                     // Large line is drawn at y=40, moving the next to y=75.
-                    defaultLineHeight += lineHeight;
+                    y_pos += lineHeight;
                 }
 
                 printStream = printStream + "P1" + "\n";

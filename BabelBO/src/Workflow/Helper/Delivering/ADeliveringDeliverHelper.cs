@@ -56,8 +56,7 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
         public abstract override bool IsForTransaction();
 
         public override bool IsForDelivery() {
-            bool forDelivery = this.ContainerPicked4OtherDelivery();
-            return !forDelivery;
+            return !this.ContainerPicked4OtherDelivery();
         }
         #endregion
        #endregion
@@ -91,13 +90,12 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
             if (c.MatNrEmpty.Equals(c.MatNrFull)) {
                 return true;
             }
-            bool emptyMatNr = false;
-            bool fullMatNr = false;
-            // These names are swapped: emptyMaterial is the material of the opposite state and
-            // fullMaterial is the current one. So the later test emptyMatNr && !fullMatNr means
-            // only the opposite state is ordered.
-            string emptyMaterial = c.IsFull ? c.MatNrEmpty : c.MatNrFull;
-            string fullMaterial = c.IsFull ? c.MatNrFull : c.MatNrEmpty;
+            bool otherStateOrdered = false;
+            bool currentStateOrdered = false;
+            // The later test otherStateOrdered && !currentStateOrdered means only the opposite
+            // state is ordered.
+            string otherStateMaterial = c.IsFull ? c.MatNrEmpty : c.MatNrFull;
+            string currentStateMaterial = c.IsFull ? c.MatNrFull : c.MatNrEmpty;
 
             Delivery d = (Delivery)this.Deliverable;
 
@@ -127,11 +125,11 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
             if (d.Items.Count > 0) {
                 foreach (DeliveryItem item in d.Items) {
                     if (item.IsFittingItemType(itemType)) {
-                        if (item.MatNr.Equals(emptyMaterial)) {
-                            emptyMatNr = true;
+                        if (item.MatNr.Equals(otherStateMaterial)) {
+                            otherStateOrdered = true;
                         }
-                        if (item.MatNr.Equals(fullMaterial)) {
-                            fullMatNr = true;
+                        if (item.MatNr.Equals(currentStateMaterial)) {
+                            currentStateOrdered = true;
                         }
                     }
                 }
@@ -139,17 +137,17 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
             // When no item fits either state, an empty container on a new or extra-load delivery
             // is still treated as ordered in the opposite state. This applies only to deliver and
             // stock types, and never to pallets.
-            if (!emptyMatNr && !fullMatNr && session.User.ParameterActive(Parameters.ASK_BEFORE_DELIVER_EMPTY) && !c.ContainerType.Equals("03")) {
+            if (!otherStateOrdered && !currentStateOrdered && session.User.ParameterActive(Parameters.ASK_BEFORE_DELIVER_EMPTY) && !c.ContainerType.Equals(AContainer.ContainerTypePallet)) {
                 if (d.IsNew || (session.User.Credentials.IsValidTransaction(Transactions.ExtraLoad) && d.AllowsExtraLoad)) {
                     if (itemType.Equals(DeliveryItemType.AnyDeliver) || itemType.Equals(DeliveryItemType.Stock)) {
                         if (c.IsEmpty) {
-                            emptyMatNr = true;
+                            otherStateOrdered = true;
                         }
                     }
                 }
             }
 
-            if (emptyMatNr && !fullMatNr) {
+            if (otherStateOrdered && !currentStateOrdered) {
                 if (!c.AllowsContainerStateChange()) {
                     BabelDialogResult response = BabelAppContext.BabelContext.Dialog.Show(string.Format(this.manager.GetString(LanguageKeys.ERROR_WRONG_CONTAINER_STATE), c.IsEmpty ? this.manager.GetString(LanguageKeys.EMPTY) : this.manager.GetString(LanguageKeys.FULL), c.IsEmpty ? this.manager.GetString(LanguageKeys.FULL) : this.manager.GetString(LanguageKeys.EMPTY)) + "\n\n" + this.manager.GetString(LanguageKeys.QUESTION_STILL_DELIVER_CONTAINER), c.Barcode, BabelMessageBoxButtons.YesNo);
                     return response.Equals(BabelDialogResult.Yes) && CheckIfCanDeliverEmpties(c);

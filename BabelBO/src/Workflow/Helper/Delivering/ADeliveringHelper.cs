@@ -297,7 +297,7 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
                 else {
                     buttons = container is Pallet ? ((Pallet)container).Cylinder.Count > 0 ? (byte)3 : (byte)1 : (byte)7;
                 }
-                return buttons == 1 ? (byte)0 : buttons;
+                return buttons == PalletDialogButtons.TakePallet ? PalletDialogButtons.None : buttons;
             }
         }
 
@@ -398,7 +398,7 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
                                 // Type "04" is cast to IceBin. A full bin counts as mapped only
                                 // when its content is needed as untracked, so otherwise the bin
                                 // also ends up in extra load.
-                                if ("04".Equals(container.ContainerType) && container.IsFull) {
+                                if (AContainer.ContainerTypeIceBin.Equals(container.ContainerType) && container.IsFull) {
                                     ((IceBin)container).ContainerMapped = true;
                                     mapped = DeliveringHelperFactory.GetInstance(deliveryItemType, delivery, ((IceBin)container).Content).UntrackedNeeded();
                                     ((IceBin)container).ContentMapped = mapped;
@@ -595,19 +595,19 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering {
         public virtual BabelDialogResult ShowAlreadyDeliveredDialog() {
             string type = string.Empty;
             switch (container.ContainerType) {
-                case "01":
+                case AContainer.ContainerTypeCylinder:
                     type = this.manager.GetString(LanguageKeys.CYLINDER);
                     break;
-                case "02":
+                case AContainer.ContainerTypeBundle:
                     type = this.manager.GetString(LanguageKeys.BUNDLE);
                     break;
-                case "04":
+                case AContainer.ContainerTypeIceBin:
                     type = this.manager.GetString(LanguageKeys.ICEBIN);
                     break;
-                case "03":
+                case AContainer.ContainerTypePallet:
                     type = this.manager.GetString(LanguageKeys.PALLET);
                     break;
-                case "05":
+                case AContainer.ContainerTypeGeneric:
                     type = this.manager.GetString(LanguageKeys.GENERIC_CONTAINER);
                     break;
             }

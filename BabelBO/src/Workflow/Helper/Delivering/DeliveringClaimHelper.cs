@@ -44,12 +44,12 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering
       {
         // If the state change is not allowed, the answer counts as No, and the delivery is refused
         // with an error.
-        BabelDialogResult dialogResult = (BabelDialogResult)(this.Container.AllowsContainerStateChange()?
+        BabelDialogResult dialogResult = this.Container.AllowsContainerStateChange()?
                  BabelContext.Dialog.Show(
                      string.Format(manager.GetString("QUESTION_WRONG_CONTAINERSTATE"),
                      Container.Barcode, manager.GetString("EMPTY"),
                      manager.GetString("FULL")), string.Empty, BabelMessageBoxButtons.YesNoCancel) : 
-                 BabelDialogResult.No);
+                 BabelDialogResult.No;
                               
 
         switch (dialogResult)

@@ -32,7 +32,7 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering
             // rejects the whole list.
             foreach (IContainer container in containerItemMapping.ExtraLoad)
             {
-                if (!container.ContainerType.Equals("03") && !container.ContainerType.Equals("04"))
+                if (!container.ContainerType.Equals(AContainer.ContainerTypePallet) && !container.ContainerType.Equals(AContainer.ContainerTypeIceBin))
                 {
                     return false;
                 }

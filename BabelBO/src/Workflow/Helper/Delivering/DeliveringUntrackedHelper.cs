@@ -52,17 +52,17 @@ namespace Vallalor.Babel.Workflow.Helper.Delivering
             {
                 return true;
             }
-            decimal notNeededQty = 0;
+            decimal neededQty = 0;
             foreach (DeliveryItem item in delivery.Items)
             {
                 if (item.IsFittingItemType(deliveryItemType) && 
                     item.MatNr.Equals(untracked.ProductNumber) && 
                     !item.IsTracked)
                 {
-                    notNeededQty = notNeededQty + item.NeededQty;
+                    neededQty = neededQty + item.NeededQty;
                 }
             }
-            if (notNeededQty >= untracked.Quantity)
+            if (neededQty >= untracked.Quantity)
             {
                 return true;
             }

@@ -116,7 +116,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
                     }
                     else if (this.Container is IceBin && item.MatNr.Equals((this.Container as IceBin).ContentMatNr))
                     {
-                        // WORKAROUND - BABELONE-2777
+                        // WORKAROUND
                         // Eine bestehende Füllung wird durch das Scannen des bereits gepickten Containers bestätigt.
                         // Daher wird der ActualAmount der Eiskifte von der Gut-Menge des Lieferpositionsmaterials subtrahiert.
                         item.QuantityActual -= (this.Container as IceBin).ActualAmount;
@@ -144,7 +144,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
                 if (container is IceBin && (container as IceBin).ContentMapped)
                 {
                     //HACK: Da wir hier gerade programmatisch einen Command erstelle umen an einer bestimmten Stelle teit der Command Kette einsteigen zu können...
-                    PickingHelperFactory.GetInstance(Deliverable, (IUntracked)(container as IceBin).Content, "02").AddUntracked();
+                    PickingHelperFactory.GetInstance(Deliverable, (container as IceBin).Content, "02").AddUntracked();
                 }
             }
         }
@@ -270,9 +270,9 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
         protected virtual void CheckContainerState(string status, IContainer container2check)
         {
             //Versender-Hakenkusten werden immer mit dem Status voll hinzugefügt
-            if (!container2check.ContainerType.Equals("03")
-                   && !container2check.ContainerType.Equals("05")
-                   && !(container2check.ContainerType.Equals("04") && container2check.Status.Equals("01"))
+            if (!container2check.ContainerType.Equals(AContainer.ContainerTypePallet)
+                   && !container2check.ContainerType.Equals(AContainer.ContainerTypeGeneric)
+                   && !(container2check.ContainerType.Equals(AContainer.ContainerTypeIceBin) && container2check.Status.Equals(AContainer.Empty))
                    && !container2check.Status.Equals(status)
                )
             {

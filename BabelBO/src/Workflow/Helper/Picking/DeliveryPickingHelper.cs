@@ -147,7 +147,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
                             mapped = true;
 
                             // in case of ice bins the content must also be mapped
-                            if ("04".Equals(container.ContainerType) && container.IsFull)
+                            if (AContainer.ContainerTypeIceBin.Equals(container.ContainerType) && container.IsFull)
                             {
                                 // The content is checked against the delivery that owns the
                                 // matched item. If that delivery is not found or the content is
@@ -248,7 +248,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
             {
                 foreach (IContainer c in containerItemMapping.ExtraLoad)
                 {
-                    if (!c.ContainerType.Equals("03") && !c.ContainerType.Equals("04"))
+                    if (!c.ContainerType.Equals(AContainer.ContainerTypePallet) && !c.ContainerType.Equals(AContainer.ContainerTypeIceBin))
                     {
                         return false;
                     }

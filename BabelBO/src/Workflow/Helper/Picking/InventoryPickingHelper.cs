@@ -59,7 +59,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
         {
             get
             {
-                return 0;
+                return PalletDialogButtons.None;
             }
         }
 
@@ -76,7 +76,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
 
             // Status "02" counts against the full product; any other status counts against the
             // empty product.
-            Product containerProduct = this.inventory.ContainerStatus.Equals("02") ?
+            Product containerProduct = this.inventory.ContainerStatus.Equals(AContainer.Full) ?
                 this.container.FullProduct : this.container.EmptyProduct;
 
             Product icebinContentProduct = container is IceBin ? 
@@ -131,7 +131,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
 
             // The content item is only looked up for status "02" and only once the bin itself has
             // matched.
-            if (this.inventory.CurrentItem != null && this.inventory.ContainerStatus.Equals("02") && icebinContentProduct != null)
+            if (this.inventory.CurrentItem != null && this.inventory.ContainerStatus.Equals(AContainer.Full) && icebinContentProduct != null)
             {
                 foreach (InventoryItem item in this.inventory.Items)
                 {
@@ -189,9 +189,9 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
         public override void CheckContainerState(string status)
         {
             // Types "03", and "04" with status "01", are exempt from the state check.
-            if (!container.ContainerType.Equals("03") &&
-                !(container.ContainerType.Equals("04") &&
-               container.Status.Equals("01")))
+            if (!container.ContainerType.Equals(AContainer.ContainerTypePallet) &&
+                !(container.ContainerType.Equals(AContainer.ContainerTypeIceBin) &&
+               container.Status.Equals(AContainer.Empty)))
             {
                 if (!container.Status.Equals(status))
                 {
@@ -219,7 +219,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
             {
                 BabelContext.Dialog.Show(this.manager.GetString("ERROR_WRONG_CONTAINER_STATE_CONF"));
             }
-            else if (container.IsEmpty && "04".Equals(container.ContainerType))
+            else if (container.IsEmpty && AContainer.ContainerTypeIceBin.Equals(container.ContainerType))
             {
                 BabelContext.Dialog.Show(this.manager.GetString("ERROR_WRONG_CONTAINER_STATE_ICEBIN"));
             }

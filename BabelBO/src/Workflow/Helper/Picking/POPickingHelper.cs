@@ -112,7 +112,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
         private ContainerItemMapping MapContainerList2Items()
         {
             ContainerItemMapping mapping = new ContainerItemMapping();
-            Hashtable quantityOrdered = new Hashtable();
+            Hashtable quantityBooked = new Hashtable();
             // Containers used as-is (cross-company, locked to this order) skip the selected-item
             // path and the mandatory selection prompt.
             if (!useContainerAsIs)
@@ -138,7 +138,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
             // overfill a line.
             foreach (PurchaseOrderItem item in Deliverable.Items)
             {
-                quantityOrdered.Add(item, item.QuantityActual);
+                quantityBooked.Add(item, item.QuantityActual);
             }
 
             bool match;
@@ -151,12 +151,12 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
                 mappedQuantities = new Hashtable();
                 choosenPOI = null;
                 pois = new List<IMultipleChoiceItem>();
-                foreach (DictionaryEntry entry in quantityOrdered)
+                foreach (DictionaryEntry entry in quantityBooked)
                 {
                     choosenPOI = entry.Key as PurchaseOrderItem;
                     // Lines with container status "02" match on the full material number, all
                     // others on the empty one.
-                    if (choosenPOI.MatNr.Equals(choosenPOI.ContainerStatus.Equals("02") ? con.MatNrFull : con.MatNrEmpty))
+                    if (choosenPOI.MatNr.Equals(choosenPOI.ContainerStatus.Equals(AContainer.Full) ? con.MatNrFull : con.MatNrEmpty))
                     {
                         decimal quantity = (decimal) entry.Value;
 
@@ -208,10 +208,9 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
                 {
                     // The count rises by one per container, so a line drops out of the candidates
                     // once it reaches QuantityOrdered.
-                    object o = quantityOrdered[choosenPOI];
-                    decimal i = (decimal) o;
-                    i++;
-                    quantityOrdered[choosenPOI] = i;
+                    decimal bookedQuantity = (decimal) quantityBooked[choosenPOI];
+                    bookedQuantity++;
+                    quantityBooked[choosenPOI] = bookedQuantity;
 
                     mapping.Add(con, choosenPOI);
                     match = true;
@@ -263,7 +262,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
         {
             foreach (IContainer container in containerItemMapping.ExtraLoad)
             {
-                if (!(container.ContainerType.Equals("03") || container.ContainerType.Equals("04")))
+                if (!(container.ContainerType.Equals(AContainer.ContainerTypePallet) || container.ContainerType.Equals(AContainer.ContainerTypeIceBin)))
                     return false;
             }
             return true;
@@ -509,7 +508,7 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
 			}
 
 			// Type "03" containers are never flipped between full and empty.
-			if (!container.ContainerType.Equals("03") && !container.Status.Equals(status))
+			if (!container.ContainerType.Equals(AContainer.ContainerTypePallet) && !container.Status.Equals(status))
 			{
 				ChangeContainerState(container);
 			}
@@ -579,15 +578,15 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
             get
             {
                 Pallet querriedPallet = container as Pallet;
-                byte bitMask = 0;
+                byte bitMask = PalletDialogButtons.None;
                 if (container is Cylinder)
                 {
-                    bitMask |= 4;
+                    bitMask |= PalletDialogButtons.TakeContainerOut;
                     querriedPallet = (container as Cylinder).Pallet;
                 }
                 else
                 {
-                     bitMask = 1;
+                     bitMask = PalletDialogButtons.TakePallet;
                 }
 
                 if (querriedPallet.Cylinder.Count > 0)
@@ -606,15 +605,15 @@ namespace Vallalor.Babel.Workflow.Helper.Picking
 							}
 						}
 					}
-                    bitMask |= 2;
+                    bitMask |= PalletDialogButtons.BreakPallet;
                 }
 
                 if (!PalletIsAlreadyPicked() && services.User.Credentials.IsValidTransaction(Transactions.Palletisation))
                 {
-                    bitMask |= 8;
+                    bitMask |= PalletDialogButtons.Palletise;
                 }
 
-                return (bitMask == 1) ? (byte)0 : bitMask;
+                return (bitMask == PalletDialogButtons.TakePallet) ? PalletDialogButtons.None : bitMask;
             }
         }
 

@@ -52,7 +52,7 @@ namespace Vallalor.Babel.Workflow.Helper.SortingArea
                 // A full container scanned as an empty is booked with status "01".
                 if ((container.IsFull) && (clp.Status == SelectionItemType.Empties))
                 {
-                    container.Status = "01";
+                    container.Status = AContainer.Empty;
                 }
 
                 goodsMovement.Add(container);

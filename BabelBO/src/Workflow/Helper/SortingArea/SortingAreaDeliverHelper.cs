@@ -42,7 +42,7 @@ namespace Vallalor.Babel.Workflow.Helper.SortingArea
 				delivery.Number =  "." + container.LockNumber + BookingDate + container.StockType;
 				// Empties become type "11" when ALLOW_RETURN_EMPTIES is active, else "01"; full
 				// containers with stock type "5" become "15", all other full containers "02".
-				delivery.DeliveryType = clp.Status == SelectionItemType.Empties ? session.User.ParameterActive("ALLOW_RETURN_EMPTIES") ? "11" : "01" : container.StockType.Equals("5") ? "15" : "02";
+				delivery.DeliveryType = clp.Status == SelectionItemType.Empties ? session.User.ParameterActive("ALLOW_RETURN_EMPTIES") ? Delivery.LfArtReturnEmpties : Delivery.LfArtSdo : container.StockType.Equals("5") ? Delivery.LfArtConsignmentPickup : Delivery.LfArtClaim;
 				// Without division-level delivering, every new delivery uses the shared division
 				// "99".
 				delivery.Spart = session.User.ParameterActive("DELIVER_ON_SPART_LEVEL") ? (clp.Status == SelectionItemType.Empties ? container.EmptyProduct.Spart : container.FullProduct.Spart) : "99";
@@ -207,7 +207,7 @@ namespace Vallalor.Babel.Workflow.Helper.SortingArea
 			{
 				// External returns of type "11" or "02" reuse their own delivery by number, first
 				// in the area, then from the session if still initial.
-				if (externalReturn.DeliveryType.Equals("11") || externalReturn.DeliveryType.Equals("02"))
+				if (externalReturn.DeliveryType.Equals(Delivery.LfArtReturnEmpties) || externalReturn.DeliveryType.Equals(Delivery.LfArtClaim))
 				{
 					if (deliverables != null)
 					{

@@ -80,7 +80,7 @@ namespace Vallalor.Babel.Workflow.Helper.SortingArea
         // "fulls" are wrong in operation already
         if (this.clp.Status.Equals(Process.SelectionItemType.Empties) &&
             !(this.container is Pallet) &&  // for "pallets" you shouldn't work with wrong contents at all
-            this.container.Status.Equals("02"))   
+            this.container.Status.Equals(AContainer.Full))   
         {
           BabelDialogResult dialogResult = BabelContext.Dialog.Show(
             string.Format(manager.GetString("QUESTION_WRONG_CONTAINERSTATE"), container.Barcode,
@@ -94,7 +94,7 @@ namespace Vallalor.Babel.Workflow.Helper.SortingArea
           {
             // A full container scanned as empty is reset to empty, and its batch data and ice
             // amount are cleared before the update.
-            container.Status = "01";
+            container.Status = AContainer.Empty;
             if (container is IBatchable)
             {
               (container as IBatchable).BatchNumber = string.Empty;

@@ -68,14 +68,14 @@ namespace Vallalor.Babel.Workflow.Helper.SortingArea
                 // types leave the position as it was and still return er.
                 switch (er.DeliveryType)
                 {
-                    case "01":
+                    case Delivery.LfArtSdo:
                         {
                             clp.Status = SelectionItemType.Empties;
                             clp.PositionType = ContainerListPositionType.Delivery;
                             SetOfflineLock(clp.Container, er);
                             break;
                         }
-                    case "03":
+                    case Delivery.LfArtStock:
                         {
                             clp.Status = SelectionItemType.Empties;
                             if (clp.Container.LockType.Equals("01") && !clp.Container.LockNumber.Equals(string.Empty))
@@ -89,14 +89,14 @@ namespace Vallalor.Babel.Workflow.Helper.SortingArea
                             }
                             break;
                         }
-                    case "02":
+                    case Delivery.LfArtClaim:
                         {
                             clp.Status = SelectionItemType.Fulls;
                             clp.PositionType = ContainerListPositionType.Delivery;
                             SetOfflineLock(clp.Container, er);
                             break;
                         }
-                    case "11":
+                    case Delivery.LfArtReturnEmpties:
                         {
                             clp.Status = SelectionItemType.Empties;
                             clp.PositionType = ContainerListPositionType.Delivery;
