@@ -68,7 +68,7 @@ namespace Vallalor.Babel.Session
 
             SetDelayedRetry(false, true);
 
-            string deviceName = string.Empty;
+            string containerId = string.Empty;
             string material = string.Empty;
 
             // Only the first item is used to identify the process for the checker.
@@ -76,7 +76,7 @@ namespace Vallalor.Babel.Session
             {
                 if (goodsMovement.Items[0].PickedContainerCount > 0)
                 {
-                    deviceName = goodsMovement.Items[0].GetPickedContainer(0).ContainerId;
+                    containerId = goodsMovement.Items[0].GetPickedContainer(0).ContainerId;
                 }
                 else
                 {
@@ -87,7 +87,7 @@ namespace Vallalor.Babel.Session
             // The checker gets the process name and either the id of the first picked container
             // or, when the first item has no picked containers, its material. Only one of the two
             // values is filled; both stay empty when the movement has no items.
-            InitSapSoapChecker("Z_MCT_SOAP_CHECK_SORT_PROCESS", new string[] { deviceName, material });
+            InitSapSoapChecker("Z_MCT_SOAP_CHECK_SORT_PROCESS", new string[] { containerId, material });
 
             try
             {

@@ -665,8 +665,7 @@ namespace Vallalor.Babel.Session
                 log.Debug("Start: Z_MCT_SOAP_GET_CUSTOMER_TEXTS");
                 sapwas.Z_MCT_SOAP_GET_CUSTOMER_TEXTS(kunag, kunnr, sessionId, spart, ref tdesc, ref msgs, ref textlines);
                 log.Debug("End:   Z_MCT_SOAP_GET_CUSTOMER_TEXTS");
-                CustomerText customerText = new CustomerText(tdesc, textlines, language);
-                return customerText;
+                return new CustomerText(tdesc, textlines, language);
             }
             catch (Exception ex)
             {

@@ -38,7 +38,7 @@ namespace Vallalor.Babel.Session
             {
                 container.AeDat = DateTime.Now.Date.ToString("dd.MM.yyyy");
                 container.AeNam = User.UserId;
-                container.AeType = "01";
+                container.AeType = babelUser;
             }
             // A container with no filling, or whose full product is not configurable, gets no
             // production order or position sent.
@@ -201,7 +201,7 @@ namespace Vallalor.Babel.Session
             {
                 container.AeDat = DateTime.Now.Date.ToString("dd.MM.yyyy");
                 container.AeNam = User.UserId;
-                container.AeType = "01";
+                container.AeType = babelUser;
             }
 
             headerData[0] = container.ContainerData;

@@ -19,22 +19,22 @@ namespace Vallalor.Babel.Session
             switch (checker)
             {
                 case "Z_MCT_SOAP_CHECK_SORT_PROCESS":
-                    ((RfcService) sapwas).SapProtocolOptions.SoapProcessChecker = new CompleteSortingChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
+                    sapwas.SapProtocolOptions.SoapProcessChecker = new CompleteSortingChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
                     break;
                 case "Z_MCT_SOAP_CHECK_DELIVERY":
-                    ((RfcService) sapwas).SapProtocolOptions.SoapProcessChecker = new SetDeliveryChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
+                    sapwas.SapProtocolOptions.SoapProcessChecker = new SetDeliveryChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
                     break;
                 case "Z_MCT_SOAP_CHECK_SHIPMENT":
-                    ((RfcService) sapwas).SapProtocolOptions.SoapProcessChecker = new SetShipmentChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
+                    sapwas.SapProtocolOptions.SoapProcessChecker = new SetShipmentChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
                     break;
                 case "Z_MCT_SOAP_CHECK_FILL_PROCESS":
-                    ((RfcService) sapwas).SapProtocolOptions.SoapProcessChecker = new CompleteFillingChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
+                    sapwas.SapProtocolOptions.SoapProcessChecker = new CompleteFillingChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
                     break;
                 case "Z_MCT_SOAP_CHECK_TOLLM_PROCESS":
-                    ((RfcService)sapwas).SapProtocolOptions.SoapProcessChecker = new CompleteTollmaChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
+                    sapwas.SapProtocolOptions.SoapProcessChecker = new CompleteTollmaChecker(sapwas, SessionId, parameters[0], parameters[1], GetDefaultTimeout(), GetDefaultRetry());
                     break;
                 default:
-                    ((RfcService)sapwas).SapProtocolOptions.SoapProcessChecker = new DummyChecker();
+                    sapwas.SapProtocolOptions.SoapProcessChecker = new DummyChecker();
                     break;
             }
         }
@@ -459,7 +459,7 @@ namespace Vallalor.Babel.Session
                     LANGUAGE = textLines[i].Language,
                     LINE_NUMBER = textLines[i].LineNumber,
                     LINE_NUMBERSpecified = true,
-                    LINE_TEXT = textLines[i].Text.Trim(new char[] { '\r' }),
+                    LINE_TEXT = textLines[i].Text.Trim(new char[] { headerTextTrimChar }),
                     TEXT_ID = textLines[i].TextId
                 };
             }
@@ -479,7 +479,7 @@ namespace Vallalor.Babel.Session
 
         public bool PickDelivery(Delivery delivery)
         {
-            return SetDelivery(delivery, "01", false, true);
+            return SetDelivery(delivery, BabelSession.ActionPickDelivery, false, true);
         }
 
         public bool PickOnlineDelivery4P2P(Delivery delivery)
@@ -586,7 +586,7 @@ namespace Vallalor.Babel.Session
                             // This branch casts the container to Pallet without a type check.
                             // Every affected container of such an outbound item must be a Pallet,
                             // or the code throws NullReferenceException.
-                            if (item.Product.ContainerType.Equals(BabelSession.ActionLoad) && item.IsOutbound )
+                            if (item.Product.ContainerType.Equals(AContainer.ContainerTypePallet) && item.IsOutbound )
                             {
                                 ZMCT_S_CONCONTENT_BC cbc = new ZMCT_S_CONCONTENT_BC();
                                 cbc.BARCODE_SUB = String.Empty;

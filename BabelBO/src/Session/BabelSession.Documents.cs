@@ -349,8 +349,7 @@ namespace Vallalor.Babel.Session
                     switch (result)
                     {
                         case BabelDialogResult.OK:
-                            Shipment myShipment = GetShipment(number, knownContainersFlag, supressErrors);
-                            return (myShipment);
+                            return GetShipment(number, knownContainersFlag, supressErrors);
                         default:
                             return null;
                     }

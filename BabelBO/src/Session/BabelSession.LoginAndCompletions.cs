@@ -138,7 +138,7 @@ namespace Vallalor.Babel.Session
                                                                     encryptedPasswd,
                                                                     restartFlag,
                                                                     userId,
-                                                                    "01",
+                                                                    babelUser,
                                                                     fromOffline ? string.Empty : BabelContext.BabelConfig.Version,
                                                                     plant,
                                                                     ref userAuthSoap,
@@ -185,7 +185,7 @@ namespace Vallalor.Babel.Session
                             // that is not a number throws a FormatException, which the general
                             // catch below shows to the user, and the login then returns false.
                             DateTime date = new DateTime(long.Parse(lastSyncTimeStamp.TimeStamp));
-                            if (date.Ticks > DateTime.Now.AddMonths(2).Ticks)
+                            if (date.Ticks > DateTime.Now.AddMonths(timestamp2actualDateDifference).Ticks)
                             {
                                 BabelContext.Timer.SetDeviceTime(date);
                             }
@@ -591,11 +591,11 @@ namespace Vallalor.Babel.Session
                         pocSoap.MATNR_FULL = container.MatNrFull;
                         pocSoap.MATNR_EMPTY = container.MatNrEmpty;
 
-                        var e = container as IBatchable;
-                        if (e != null)
+                        var batchable = container as IBatchable;
+                        if (batchable != null)
                         {
-                            pocSoap.BATCH = e.BatchNumber;
-                            pocSoap.BESTBEFOREDATE = e.BestBeforeDate;
+                            pocSoap.BATCH = batchable.BatchNumber;
+                            pocSoap.BESTBEFOREDATE = batchable.BestBeforeDate;
                         }
 
                         // Status "01" only for empty containers with a lock number, otherwise
@@ -606,8 +606,7 @@ namespace Vallalor.Babel.Session
                         var iceBin = container as IceBin;
                         if (iceBin != null)
                         {
-                            var iceBinData = iceBin.IceBinData;
-                            ibSoapList.Add(iceBinData);
+                            ibSoapList.Add(iceBin.IceBinData);
                         }
                     }
                 }
@@ -618,7 +617,7 @@ namespace Vallalor.Babel.Session
                     {
                         var pmqSoap = new ZMCT_S_PO_ITEM_MASSPROD_QUAN();
                         pmqSoap.PO_ITEM = purchaseOrderItem.ItemNumber;
-                        pmqSoap.QUANTITY = ((IUntracked)pickedMassProduct).Quantity;
+                        pmqSoap.QUANTITY = pickedMassProduct.Quantity;
                         pmqSoap.UNIT = purchaseOrderItem.Unit;
                         pmqSoap.BATCH = pickedMassProduct.BatchNumber;
                         pmqSoap.BESTBEFOREDATE = pickedMassProduct.BestBeforeDate;

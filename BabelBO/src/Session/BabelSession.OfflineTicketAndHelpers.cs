@@ -122,8 +122,7 @@ namespace Vallalor.Babel.Session
             {
                 ScannedOfflineTicket.ContainerIdCreator = new ContainerIdCreator(ScannedOfflineTicket.OfflineTicketNumber);
             }
-            String id = ScannedOfflineTicket.ContainerIdCreator.Run2NextId();
-            return id;
+            return ScannedOfflineTicket.ContainerIdCreator.Run2NextId();
         }
 
         public bool SaveContainer(IContainer container)
@@ -621,9 +620,9 @@ namespace Vallalor.Babel.Session
 
         protected bool HasErrors(BAPIRET2[] rets)
         {
-            foreach (BAPIRET2 land in rets)
+            foreach (BAPIRET2 ret in rets)
             {
-                if (land.TYPE.Equals(ReturnParam.Error))
+                if (ret.TYPE.Equals(ReturnParam.Error))
                 {
                     return true;
                 }

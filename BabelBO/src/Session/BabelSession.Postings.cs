@@ -56,7 +56,7 @@ namespace Vallalor.Babel.Session
                 // delivery number is used only to initialise the SOAP checker.
                 shipmentNo = list[i].ShipmentNumber;
                 deliveryNo = list[i].Number;
-                deliveries[i] = (ZMCT_S_DELIVERY)list[i].DeliveryData;
+                deliveries[i] = list[i].DeliveryData;
                 itemsCount +=  list[i].Items.Count;
                 dht = list[i].HeaderText;
             }
@@ -84,7 +84,7 @@ namespace Vallalor.Babel.Session
 
             switch (action)
             {
-                case "01":
+                case BabelSession.ActionPickDelivery:
                     {
                         // One slot for each item, across all deliveries, as counted in itemsCount
                         // above.
@@ -217,7 +217,7 @@ namespace Vallalor.Babel.Session
                     {
                         // Online picking is sent to the server as action "01", so the
                         // create-number handling below applies to it too.
-                        sapAction = "01";
+                        sapAction = BabelSession.ActionPickDelivery;
 
                         foreach (Delivery delivery in list)
                         {
@@ -279,7 +279,7 @@ namespace Vallalor.Babel.Session
                     }
                 case BabelSession.ActionPickOnlineP2P:
                     {
-                        sapAction = "01";
+                        sapAction = BabelSession.ActionPickDelivery;
 
                         foreach (Delivery delivery in list)
                         {
@@ -467,7 +467,7 @@ namespace Vallalor.Babel.Session
 
             // The delivery table was passed by ref, so it now holds what the server returned,
             // including any delivery numbers it assigned.
-            if (sapAction.Equals(BabelSession.ActionCreate) || sapAction.Equals("01"))
+            if (sapAction.Equals(BabelSession.ActionCreate) || sapAction.Equals(BabelSession.ActionPickDelivery))
             {
                 List<ZMCT_S_DELIVERY> createdDeliveries = new List<ZMCT_S_DELIVERY>();
                 foreach (ZMCT_S_DELIVERY delivery in deliveries)
@@ -482,7 +482,7 @@ namespace Vallalor.Babel.Session
                     }
                     if (this.online)
                     {
-                        if (delivery.DELIVERY_TYPE.Equals("03") || delivery.DELIVERY_TYPE.Equals("07"))
+                        if (delivery.DELIVERY_TYPE.Equals(Delivery.LfArtStock) || delivery.DELIVERY_TYPE.Equals(Delivery.LfArtStockCC))
                         {
                             foreach (Delivery wfDelivery in list)
                             {
@@ -777,7 +777,6 @@ namespace Vallalor.Babel.Session
             {
                 BabelSession.log.Debug("Start: Z_MCT_SOAP_SET_CONTAINER_MSG");
 
-                string session = SessionId;
                 msgId = this.sapwas.Z_MCT_SOAP_SET_CONTAINER_MSG(
                     message.ContainerId,
                     delete ? "X" : string.Empty,
@@ -785,7 +784,7 @@ namespace Vallalor.Babel.Session
                     message.MessageNumber,
                     message.MessageText,
                     message.MessageType,
-                    session,
+                    SessionId,
                     ref ret);
 
                 BabelSession.log.Debug("End:   Z_MCT_SOAP_SET_CONTAINER_MSG");
@@ -839,12 +838,11 @@ namespace Vallalor.Babel.Session
             {
                 BabelSession.log.Debug("Start: Z_MCT_SOAP_SET_CSERVICE_HIST");
 
-                string session = this.sessionId;
                 this.sapwas.Z_MCT_SOAP_SET_CSERVICE_HIST(
                     byPlant ? "X" : string.Empty,
                     clearing_doc,
                     clearing_doctype,
-                    session,
+                    this.sessionId,
                     ref barcodes,
                     ref ret);
 

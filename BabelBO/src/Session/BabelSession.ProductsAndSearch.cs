@@ -296,7 +296,7 @@ namespace Vallalor.Babel.Session
         /// </summary>
         protected List<IContainer> GetOnlineContainer(ZMCT_S_CONT_IDENTIFICATION[] ident, string barcode, string id, string aggregationFlag, bool returnAllCont, bool getLastMovement)
         {
-            string SAPWASTime = String.Empty;
+            string returnedContainerId = String.Empty;
 
             List<IContainer> foundContainers = new List<IContainer>();
             List<IContainer> allContainers = new List<IContainer>();
@@ -322,7 +322,7 @@ namespace Vallalor.Babel.Session
                 // The string this call returns is also compared against container IDs below, as a
                 // third way a container counts as found. "X" is the flag that asks for last
                 // movements.
-                SAPWASTime = sapwas.Z_MCT_SOAP_GET_CONTAINERS(aggregationFlag, string.Empty, getLastMovement ? "X" : string.Empty, sessionId, 
+                returnedContainerId = sapwas.Z_MCT_SOAP_GET_CONTAINERS(aggregationFlag, string.Empty, getLastMovement ? "X" : string.Empty, sessionId, 
                     ref soapbundles, ref soapcheckresults, ref soapcontents, ref soapcontainers, ref ident,
                     ref soapcylinders, ref soapicebins, ref soapmessages, ref soapmovements, ref soappallets, ref soapreturn);
 
@@ -404,7 +404,7 @@ namespace Vallalor.Babel.Session
                             remainingContainer.Remove(soapContainer);
                             // Barcode is set to the last found container's barcode, so with
                             // several matches the last type processed wins.
-                            if (cyl.Barcode.Equals(barcode) || cyl.ContainerId.Equals(id) || cyl.ContainerId.Equals(SAPWASTime))
+                            if (cyl.Barcode.Equals(barcode) || cyl.ContainerId.Equals(id) || cyl.ContainerId.Equals(returnedContainerId))
                             {
                                 foundContainers.Add(cyl);
                                 if (!cyl.Barcode.Equals(Barcode))
@@ -448,7 +448,7 @@ namespace Vallalor.Babel.Session
                             remainingContainer.Remove(soapContainer);
                             // When no cylinder matched, the first bundle counts as found even if
                             // neither its barcode nor its ID matches.
-                            if (bundle.Barcode.Equals(barcode) || bundle.ContainerId.Equals(id) || foundContainers.Count == 0 || bundle.ContainerId.Equals(SAPWASTime))
+                            if (bundle.Barcode.Equals(barcode) || bundle.ContainerId.Equals(id) || foundContainers.Count == 0 || bundle.ContainerId.Equals(returnedContainerId))
                             {
                                 foundContainers.Add(bundle);
                                 if (!bundle.Barcode.Equals(Barcode))
@@ -509,7 +509,7 @@ namespace Vallalor.Babel.Session
                         {
                             IceBin icebin = new IceBin(soapIceBin, soapContainer);
                             remainingContainer.Remove(soapContainer);
-                            if (icebin.Barcode.Equals(barcode) || icebin.ContainerId.Equals(id) || icebin.ContainerId.Equals(SAPWASTime))
+                            if (icebin.Barcode.Equals(barcode) || icebin.ContainerId.Equals(id) || icebin.ContainerId.Equals(returnedContainerId))
                             {
                                 foundContainers.Add(icebin);
                                 if (!icebin.Barcode.Equals(Barcode))
@@ -540,7 +540,7 @@ namespace Vallalor.Babel.Session
                         {
                             Pallet pallet = new Pallet(soapPallet, soapContainer);
                             remainingContainer.Remove(soapContainer);
-                            if (pallet.Barcode.Equals(barcode) || pallet.ContainerId.Equals(id) || pallet.ContainerId.Equals(SAPWASTime))
+                            if (pallet.Barcode.Equals(barcode) || pallet.ContainerId.Equals(id) || pallet.ContainerId.Equals(returnedContainerId))
                             {
                                 foundContainers.Add(pallet);
                                 if (!pallet.Barcode.Equals(Barcode))
@@ -584,7 +584,7 @@ namespace Vallalor.Babel.Session
                 foreach (ZMCT_CONTAINDATA soapContainer in remainingContainer)
                 {
                     GenericContainer container = new GenericContainer(soapContainer);
-                    if (container.Barcode.Equals(barcode) || container.ContainerId.Equals(id) || container.ContainerId.Equals(SAPWASTime))
+                    if (container.Barcode.Equals(barcode) || container.ContainerId.Equals(id) || container.ContainerId.Equals(returnedContainerId))
                     {
                         foundContainers.Add(container);
                         if (!container.Barcode.Equals(Barcode))

@@ -506,8 +506,8 @@ namespace Vallalor.Babel.Session
         }
 
         /// <summary>
-        /// Maps the object-type code in MESSAGE_V2 to a localized name by the string values of the
-        /// message-number constants; for example "005" gives OBJECT_DELIVERY_ITEM. An unknown or
+        /// Maps the object-type code in MESSAGE_V2 to a localized name by the object-type constants
+        /// of ABabelObjectConst; for example "005" gives OBJECT_DELIVERY_ITEM. An unknown or
         /// null code gives an empty string, leaving {0} blank.
         /// </summary>
         private string GetObjectTypeString(string objectType)
@@ -516,49 +516,49 @@ namespace Vallalor.Babel.Session
 
             switch(objectType)
             {
-                case "001":
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeContainer:
                     translatedObjectType = this.manager.GetString("CONTAINER");
                     break;
-                case ReturnParam.sessionDataNotValid:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeDelivery:
                     translatedObjectType = this.manager.GetString("OBJECT_DELIVERY");
                     break;
-                case ReturnParam.userNotExists:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeDeliveryItem:
                     translatedObjectType = this.manager.GetString("OBJECT_DELIVERY_ITEM");
                     break;
-                case ReturnParam.containerNotFoundForBarcode:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeFillStation:
                     translatedObjectType = this.manager.GetString("OBJECT_FILLSTATION");
                     break;
-                case ReturnParam.objectNotRemovable:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeInventory:
                     translatedObjectType = this.manager.GetString("OBJECT_INVENTORY");
                     break;
-                case ReturnParam.parameterNotExists:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeInventoryItem:
                     translatedObjectType = this.manager.GetString("OBJECT_INVENTORY_ITEM");
                     break;
-                case ReturnParam.objectNotRestorable:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeMaterialDoc:
                     translatedObjectType = this.manager.GetString("OBJECT_MAT_DOC");
                     break;
-                case ReturnParam.containerNotFoundForId:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeMaterialDocItem:
                     translatedObjectType = this.manager.GetString("OBJECT_MAT_DOC_ITEM");
                     break;
-                case ReturnParam.wrongPasswd:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypePOrder:
                     translatedObjectType = this.manager.GetString("OBJECT_PO");
                     break;
-                case ReturnParam.objectNotLoadable:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypePOrderItem:
                     translatedObjectType = this.manager.GetString("OBJECT_PO_ITEM");
                     break;
-                case ReturnParam.enterIdOrBarcode:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeProcessOrder:
                     translatedObjectType = this.manager.GetString("OBJECT_PROCESS_ORDER");
                     break;
-                case ReturnParam.userAlreadyRunsASession:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeSdOrder:
                     translatedObjectType = this.manager.GetString("OBJECT_SD_ORDER");
                     break;
-                case ReturnParam.connectionNotPossible:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeSdOrderItem:
                     translatedObjectType = this.manager.GetString("OBJECT_SD_ORDER_ITEM");
                     break;
-                case ReturnParam.invalidType:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeSepProcess:
                     translatedObjectType = this.manager.GetString("OBJECT_SEP_PROCESS");
                     break;
-                case ReturnParam.userNotUpdatable:
+                case Vallalor.Babel.BO.ABabelObjectConst.ObjectTypeTour:
                     translatedObjectType = this.manager.GetString("OBJECT_TRANSPORT");
                     break;
                 default:

@@ -37,10 +37,7 @@ namespace Vallalor.Babel.SAP.Checkers
 
         protected override string RunSoapCheck()
         {
-            string result =
-                sapwas.Z_MCT_SOAP_CHECK_TOLLM_PROCESS(ContainerId, MaterialNumber, SessionId);
-
-            return result;
+            return sapwas.Z_MCT_SOAP_CHECK_TOLLM_PROCESS(ContainerId, MaterialNumber, SessionId);
         }
     }
 }

@@ -40,7 +40,7 @@ namespace Vallalor.Babel.SAP.Checkers
         /// </summary>
         protected override string RunSoapCheck()
         {
-            return "D";
+            return CHECKER_RESULT_DUMMY;
         }
     }
 }

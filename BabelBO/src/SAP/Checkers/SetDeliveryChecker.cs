@@ -1,6 +1,7 @@
 namespace Vallalor.Babel.SAP.Checkers
 {
     using Vallalor.Babel.SapWas;
+    using Vallalor.Babel.Session;
 
     /// <summary>
     /// Asks SAP to check a delivery for an action and may take back a delivery number returned by
@@ -63,7 +64,7 @@ namespace Vallalor.Babel.SAP.Checkers
             string result = this.sapwas.Z_MCT_SOAP_CHECK_DELIVERY(this.ActionId, this.DeliveryNumber, this.SessionId, out returnedDeliveryNumber);
             // For action "05" the number sent is kept and whatever SAP returns is ignored; for
             // every other action the returned number replaces it, even if empty.
-            if (this.ActionId != "05")
+            if (this.ActionId != BabelSession.ActionUpdate)
             {
                 this.deliveryNumber = returnedDeliveryNumber;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Web.Services;
 using Vallalor.Babel.SapWas;
+using Vallalor.Babel.Session;
 
 namespace Vallalor.Babel.SAP.Checkers
 {
@@ -52,7 +53,7 @@ namespace Vallalor.Babel.SAP.Checkers
                 string result = shipmentNumber;
                 string callStatus = sapwas.Z_MCT_SOAP_CHECK_SHIPMENT(ActionId, SessionId, ShipmentNumber, out result);
                 // For action 05 the shipment number stays as passed in.
-                if (ActionId != "05")
+                if (ActionId != BabelSession.ActionUpdate)
                 {
                     shipmentNumber = result;
                 }

@@ -143,7 +143,7 @@ namespace Vallalor.Babel.Session.Http
             }
             else if (returnType == typeof(int))
             {
-                return_values.Add(C_RETURN_PARAM, (int)0);
+                return_values.Add(C_RETURN_PARAM, 0);
             }
 
             foreach (ParameterInfo p in pis)
@@ -156,8 +156,7 @@ namespace Vallalor.Babel.Session.Http
                     Type type = Type.GetType(p.ParameterType.FullName.Substring(0, p.ParameterType.FullName.Length - 1));
                     if (type.IsArray)
                     {
-                        object[] parameterType = (object[])Array.CreateInstance(type.GetElementType(), 0);
-                        return_values.Add(p.Name, parameterType);
+                        return_values.Add(p.Name, (object[])Array.CreateInstance(type.GetElementType(), 0));
                     }
                     else if (type == typeof(string))
                     {
