@@ -282,20 +282,20 @@ namespace Vallalor.Babel.Droid
         /// </summary>
         private string SetValidConnection(string connectionType)
         {
-            var browser = connectionType;
+            var setting = connectionType;
 
-            if(browser.Equals(string.Empty))
+            if(setting.Equals(string.Empty))
             {
                 // An empty setting never reaches MapSetting2Url here, so the probed address is
                 // never empty.
-                browser = connectionProdInternal;
+                setting = connectionProdInternal;
             }
 
-            var addressBase = MapSetting2Url(browser);
+            var addressBase = MapSetting2Url(setting);
 
             if (!IsUrlReachable(addressBase))
             {
-                var connectionTypeChanged = SwitchInternalExternal(browser);
+                var connectionTypeChanged = SwitchInternalExternal(setting);
                 var addressBaseChanged = MapSetting2Url(connectionTypeChanged);
                 if (IsUrlReachable(addressBaseChanged))
                 {
@@ -316,7 +316,7 @@ namespace Vallalor.Babel.Droid
                 // needs saving.
                 if (connectionType.Equals(string.Empty))
                 {
-                    UpdatePreference(prefConnectionType, browser);
+                    UpdatePreference(prefConnectionType, setting);
                 }
             }
             return addressBase;

@@ -63,8 +63,7 @@ namespace Vallalor.Babel.Droid
             {
                 ISharedPreferences prefs =
                     Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Application.Context);
-                var printer = prefs.GetString("prefPrintLayout", String.Empty);
-                return printer;
+                return prefs.GetString("prefPrintLayout", String.Empty);
             }
             set{}
         }

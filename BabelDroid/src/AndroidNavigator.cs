@@ -247,15 +247,15 @@ namespace Vallalor.Babel.Droid
                 if (this.activity != null && !this.forcedUpdateRunning)
                 {
                     var prefs = PreferenceManager.GetDefaultSharedPreferences(this.activity);
-                    var fu = prefs.GetBoolean("prefForceUpdate", false);
-                    if (fu)
+                    var forceUpdate = prefs.GetBoolean("prefForceUpdate", false);
+                    if (forceUpdate)
                     {
                         this.forcedUpdateRunning = true;
                         // Sets the version to V0, so the next version comparison treats any server
                         // version as newer.
                         Vallalor.Babel.BabelAppContext.BabelContext.BabelConfig.Version = "V0";
                     }
-                    return fu;
+                    return forceUpdate;
                 }
                 return false;
             }

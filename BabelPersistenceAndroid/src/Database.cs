@@ -381,7 +381,7 @@ namespace Vallalor.Babel.Droid
             List<AvailableExtraService> retVal = new List<AvailableExtraService>();
             // The product cache can be null before products are loaded. An empty list is then
             // returned.
-            Hashtable productCache = (Hashtable)cacheManager.Get(typeof(Product));
+            Hashtable productCache = cacheManager.Get(typeof(Product));
             if (productCache != null)
             {
                 foreach (object obj in productCache.Values)
@@ -632,8 +632,7 @@ namespace Vallalor.Babel.Droid
 
         private void LoadPlant()
         {
-            List<Plant> plts = connection.Query<Plant>("select * from Plant");
-            foreach (Plant plant in plts)
+            foreach (Plant plant in connection.Query<Plant>("select * from Plant"))
             {
                 // Not for driver application
                 plant.DePalletSto = string.Empty;

@@ -65,7 +65,7 @@ namespace Vallalor.Babel.Droid.Activities
 
             // Runtime permissions exist from Android 6 (API 23) on; before they are granted at
             // install time.
-            if ((int)Build.VERSION.SdkInt < 23 || CheckSelfPermission(Android.Manifest.Permission.WriteExternalStorage) == Permission.Granted)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.M || CheckSelfPermission(Android.Manifest.Permission.WriteExternalStorage) == Permission.Granted)
             {
                 isPermissionGranted = true;
             }
@@ -268,7 +268,7 @@ namespace Vallalor.Babel.Droid.Activities
 
             if (Array.IndexOf(emdkManufacturers, Build.Manufacturer) >= 0)
             {
-                if ((int)Build.VERSION.SdkInt >= 23)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
                 {
                     return AndroidEmdk_3_0_Scanner.GetInstance(Application);
                 }

@@ -271,16 +271,16 @@ namespace Vallalor.Babel.Droid.Activities
             CustomerPropertyIsChecked = searchParameter.CustomerOwned;
             switch (searchParameter.ContainerType)
             {
-                case "02":
+                case AContainer.ContainerTypeBundle:
                     ActivateContainerType(Resource.Id.DeliverySelectProductClassBundleLabel);
                     break;
-                case "03":
+                case AContainer.ContainerTypePallet:
                     ActivateContainerType(Resource.Id.DeliverySelectProductClassPalletLabel);
                     break;
-                case "04":
+                case AContainer.ContainerTypeIceBin:
                     ActivateContainerType(Resource.Id.DeliverySelectProductClassIceBoxLabel);
                     break;
-                case "05":
+                case AContainer.ContainerTypeGeneric:
                     ActivateContainerType(Resource.Id.DeliverySelectProductClassGenericContainerLabel);
                     break;
                 default:

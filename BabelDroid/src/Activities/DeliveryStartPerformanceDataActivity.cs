@@ -82,8 +82,7 @@ namespace Vallalor.Babel.Droid.Activities
             {
                 // This returns what is currently in the field, which may be the driver's own input
                 // rather than the last value set.
-                Android.Views.View v = FindViewById<EditText>(Resource.Id.date_text_edit);
-                return ((TextView)v).Text;
+                return FindViewById<EditText>(Resource.Id.date_text_edit).Text;
             }
         }
 
@@ -111,8 +110,7 @@ namespace Vallalor.Babel.Droid.Activities
             {
                 // Distance is returned as raw text, so any parsing or range check has to happen in
                 // the caller.
-                Android.Views.View v = this.FindViewById<EditText>(Resource.Id.distance_text_edit);
-                return ((TextView)v).Text;
+                return this.FindViewById<EditText>(Resource.Id.distance_text_edit).Text;
             }
         }
 
@@ -179,8 +177,7 @@ namespace Vallalor.Babel.Droid.Activities
             get
             {
                 // Time is returned exactly as typed, with no format check here.
-                Android.Views.View v = FindViewById<EditText>(Resource.Id.time_text_edit);
-                return ((TextView)v).Text;
+                return FindViewById<EditText>(Resource.Id.time_text_edit).Text;
             }
         }
 

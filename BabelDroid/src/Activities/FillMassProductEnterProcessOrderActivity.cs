@@ -76,10 +76,9 @@ namespace Vallalor.Babel.Droid.Activities
 
             get
             {
-                Android.Views.View v = FindViewById<EditText>(Resource.Id.processOrder_oeingabe);
                 // The text is returned unparsed, so SetInputFocus tests it against an empty
                 // string.
-                return ((TextView)v).Text;
+                return FindViewById<EditText>(Resource.Id.processOrder_oeingabe).Text;
             }
         }
 
@@ -105,8 +104,7 @@ namespace Vallalor.Babel.Droid.Activities
             }
             get
             {
-                Android.Views.View v = FindViewById<EditText>(Resource.Id.fillingStation_oeingabe);
-                return ((TextView)v).Text;
+                return FindViewById<EditText>(Resource.Id.fillingStation_oeingabe).Text;
             }
         }
 
@@ -127,10 +125,9 @@ namespace Vallalor.Babel.Droid.Activities
         public bool FillingStationFocused {
             get
             {
-                Android.Views.View v = FindViewById<EditText>(Resource.Id.fillingStation_oeingabe);
                 // This is true only while the filling station field itself has focus. It is false
                 // both when the process order field has focus and when neither field does.
-                return v.IsFocused;
+                return FindViewById<EditText>(Resource.Id.fillingStation_oeingabe).IsFocused;
             }
         }
 

@@ -99,7 +99,7 @@ namespace Vallalor.Babel.Droid.Activities
                         {
                             AndroidHoneywellScanner.GetInstance(Application).Init();
                         }
-                        else if ((int)Build.VERSION.SdkInt >= 23)
+                        else if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
                         {
                             AndroidEmdk_3_0_Scanner.GetInstance(Application).Init();
                         }

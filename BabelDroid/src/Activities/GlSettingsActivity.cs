@@ -203,18 +203,18 @@ namespace Vallalor.Babel.Droid.Activities
 
         private void AddPrinterTypes()
         {
-            ListPreference preferenceListBtHost = settingsFragment.FindPreference("prefPrinterType") as ListPreference;
+            ListPreference preference = settingsFragment.FindPreference("prefPrinterType") as ListPreference;
             List<string> printerList = PrinterFactory.Instance.AvailablePrinters;
 
-            AddPreferenceListEntries(preferenceListBtHost, printerList, true);
+            AddPreferenceListEntries(preference, printerList, true);
         }
 
         private void AddPrintLayouts()
         {
-            ListPreference preferenceListBtHost = settingsFragment.FindPreference("prefPrintLayout") as ListPreference;
+            ListPreference preference = settingsFragment.FindPreference("prefPrintLayout") as ListPreference;
             List<string> layoutList = PrintLayoutFactory.Instance.AvailableLayouts;
 
-            AddPreferenceListEntries(preferenceListBtHost, layoutList, true);
+            AddPreferenceListEntries(preference, layoutList, true);
         }
 
         private void AddInfoContent(ListPreference preference)

@@ -127,7 +127,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public string ExpiryDate
         {
-            get { return ((TextView)FindViewById<EditText>(Resource.Id.txtMdmContainerMessagesExpirydate)).Text; }
+            get { return FindViewById<EditText>(Resource.Id.txtMdmContainerMessagesExpirydate).Text; }
             set { SetTextViewValue(Resource.Id.txtMdmContainerMessagesExpirydate, value); }
         }
 
@@ -142,7 +142,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public string FreeTextMessage
         {
-            get { return ((TextView)FindViewById<EditText>(Resource.Id.txtMdmContainerMessagesFreetextmessage)).Text; }
+            get { return FindViewById<EditText>(Resource.Id.txtMdmContainerMessagesFreetextmessage).Text; }
         }
 
         public string MessageType

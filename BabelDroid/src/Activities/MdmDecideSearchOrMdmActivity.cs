@@ -35,13 +35,11 @@ namespace Vallalor.Babel.Droid.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.mdm_create_or_search);
 
-            // The local names come from the bundle screen, but these are the create and search
-            // buttons.
-            Button buttonBundling = FindViewById<Button>(Resource.Id.btnMdmDecisionCreateNewMdm);
-            buttonBundling.Click += MdmDecideSearchOrMdmButtonCreate_Click;
+            Button buttonCreate = FindViewById<Button>(Resource.Id.btnMdmDecisionCreateNewMdm);
+            buttonCreate.Click += MdmDecideSearchOrMdmButtonCreate_Click;
 
-            Button breakBundle = FindViewById<Button>(Resource.Id.btnMdmDecisionSearchMdm);
-            breakBundle.Click += MdmDecideSearchOrMdmButtonSearch_Click;
+            Button buttonSearch = FindViewById<Button>(Resource.Id.btnMdmDecisionSearchMdm);
+            buttonSearch.Click += MdmDecideSearchOrMdmButtonSearch_Click;
         }
 
         #endregion Protected Methods
@@ -115,7 +113,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public bool BookSapCheckBoxChecked
         {
-            get { return ((global::Android.Widget.CompoundButton)FindViewById<global::Android.Widget.CheckBox>(Resource.Id.chkMdmDecideSearchOrMdmBooksap)).Checked; }
+            get { return FindViewById<global::Android.Widget.CheckBox>(Resource.Id.chkMdmDecideSearchOrMdmBooksap).Checked; }
         }
 
         public bool BookSapCheckBoxVisible
@@ -129,7 +127,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public bool WithTemplateCheckBoxChecked
         {
-            get { return ((global::Android.Widget.CompoundButton)FindViewById<global::Android.Widget.CheckBox>(Resource.Id.chkMdmDecideSearchOrMdmWithTemplates)).Checked; }
+            get { return FindViewById<global::Android.Widget.CheckBox>(Resource.Id.chkMdmDecideSearchOrMdmWithTemplates).Checked; }
         }
 
         public bool WithTemplateCheckBoxVisible

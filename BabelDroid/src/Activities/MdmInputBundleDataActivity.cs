@@ -69,7 +69,7 @@ namespace Vallalor.Babel.Droid.Activities
             // Every text change in the product field, including text set by MaterialNumber, fires
             // ProductNumberChanged, so the presenter must tolerate calls it caused itself.
             EditText materialNumberTextView = FindViewById<EditText>(Resource.Id.inputBundleDataProduct);
-            ((TextView)materialNumberTextView).TextChanged += ProductNumberChanged_Event;
+            materialNumberTextView.TextChanged += ProductNumberChanged_Event;
 
             // The spinners start empty so the presenter's later AddToStampedFor and AddTextOnCyl
             // calls do not append to entries from the layout.
@@ -213,7 +213,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public string ContainerNumb
         {
-            get { return ((TextView)FindViewById<EditText>(Resource.Id.inputBundleContainerNumber)).Text; }
+            get { return FindViewById<EditText>(Resource.Id.inputBundleContainerNumber).Text; }
             set { SetTextViewValue(Resource.Id.inputBundleContainerNumber, value); }
         }
 
@@ -224,7 +224,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string CustomerNumber
         {
-            get { return ((TextView)FindViewById<EditText>(Resource.Id.inputBundleDataCustNo)).Text; }
+            get { return FindViewById<EditText>(Resource.Id.inputBundleDataCustNo).Text; }
             set { SetTextViewValue(Resource.Id.inputBundleDataCustNo, value); }
         }
 
@@ -239,7 +239,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public string MaterialNumber
         {
-            get { return ((TextView)FindViewById<EditText>(Resource.Id.inputBundleDataProduct)).Text; }
+            get { return FindViewById<EditText>(Resource.Id.inputBundleDataProduct).Text; }
             set { SetTextViewValue(Resource.Id.inputBundleDataProduct, value); }
         }
 
@@ -263,7 +263,7 @@ namespace Vallalor.Babel.Droid.Activities
         /// </summary>
         public string NextImpDate
         {
-            get { return ((TextView)FindViewById<EditText>(Resource.Id.inputBundleDataNextImpDate)).Text; }
+            get { return FindViewById<EditText>(Resource.Id.inputBundleDataNextImpDate).Text; }
             set { SetTextViewValue(Resource.Id.inputBundleDataNextImpDate, value); }
         }
 
@@ -274,7 +274,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string OriginCode
         {
-            get { return ((TextView)FindViewById<EditText>(Resource.Id.inputBundleDataRegenOrigCountry)).Text; }
+            get { return FindViewById<EditText>(Resource.Id.inputBundleDataRegenOrigCountry).Text; }
             set { SetTextViewValue(Resource.Id.inputBundleDataRegenOrigCountry, value); }
         }
 
@@ -350,7 +350,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public string ValveSerNumber
         {
-            get { return ((TextView)FindViewById<EditText>(Resource.Id.inputBundleDataValveNo)).Text; }
+            get { return FindViewById<EditText>(Resource.Id.inputBundleDataValveNo).Text; }
             set { SetTextViewValue(Resource.Id.inputBundleDataValveNo, value); }
         }
 

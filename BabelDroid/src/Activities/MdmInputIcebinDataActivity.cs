@@ -251,8 +251,8 @@ namespace Vallalor.Babel.Droid.Activities
         {
             get
             {
-                var number = FindViewById<TextView>(Resource.Id.MdmInputIcebinControl_contentProductUOM_Label).Text;
-                return number.Equals("--") ? string.Empty : number;
+                var unit = FindViewById<TextView>(Resource.Id.MdmInputIcebinControl_contentProductUOM_Label).Text;
+                return unit.Equals("--") ? string.Empty : unit;
             }
             // The value must not be null, since Equals is called on it before the placeholder
             // check.

@@ -112,7 +112,7 @@ namespace Vallalor.Babel.Droid.Activities
 
         public void InitContainerListColumns(ProductListConfig plc, bool largeScreen)
         {
-            productListAdapter.Init(plc, false, 0);
+            productListAdapter.Init(plc, false, (int)SortType.None);
         }
 
         public void InitContainerListHeader(ProductListColumnType type, String headerText)

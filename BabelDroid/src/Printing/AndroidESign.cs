@@ -342,7 +342,7 @@ namespace Vallalor.Babel.Droid.Printing
 							{
 								batchTable.Add(batchable.BatchNumber, new List<IContainer>());
 							}
-							(batchTable[batchable.BatchNumber] as List<IContainer>).Add(cont as IContainer);
+							(batchTable[batchable.BatchNumber] as List<IContainer>).Add(cont);
 						}
 					}
 					foreach (IUntracked ut in item.Untracked)
@@ -463,7 +463,7 @@ namespace Vallalor.Babel.Droid.Printing
 				foreach (IContainer container in containers)
 				{
 					if ((!session.BabelIsOnline && session.GetOfflineContainer(container.Barcode) != null) ||
-						(session.BabelIsOnline && (!(!delivery.IsStock && !delivery.IsStockCC && !container.LockNumber.Equals(string.Empty)) || (container.LockType.Equals("01") && container.LockNumber.Equals(delivery.ShipToParty)))))
+						(session.BabelIsOnline && (!(!delivery.IsStock && !delivery.IsStockCC && !container.LockNumber.Equals(string.Empty)) || (container.LockType.Equals(AContainer.LockTypeCustomer) && container.LockNumber.Equals(delivery.ShipToParty)))))
 					{
 						barcodeList1.Add(container);
 					}

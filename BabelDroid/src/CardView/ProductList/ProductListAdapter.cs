@@ -31,7 +31,7 @@ namespace Vallalor.Babel.Droid.CardView.ProductList
         {
             var matchValues = new List<IProductItem>();
             // An empty constraint matches every item, because IndexOf of an empty string is 0.
-            matchValues.AddRange(adapter.UnfilteredData.Where(IProductItem => IProductItem.DisplayedDescription.IndexOf(constraint.ToString(), StringComparison.OrdinalIgnoreCase) >= 0));
+            matchValues.AddRange(adapter.UnfilteredData.Where(item => item.DisplayedDescription.IndexOf(constraint.ToString(), StringComparison.OrdinalIgnoreCase) >= 0));
 
             // Items are wrapped in JavaHolder because FilterResults can only carry Java objects
             // across to PublishResults.
