@@ -33,7 +33,7 @@ FILE_FOLDERS = {'layout', 'drawable', 'mipmap', 'raw', 'xml', 'menu', 'anim', 'a
 VALUE_TAGS = {'string': 'string', 'color': 'color', 'dimen': 'dimen', 'integer': 'integer', 'bool': 'bool',
               'array': 'array', 'string-array': 'array', 'integer-array': 'array', 'style': 'style',
               'attr': 'attr', 'plurals': 'plurals'}
-# android.R.layout ids the app code takes from its own Resource.Layout (droid.md 7.4)
+# android.R.layout ids the app code takes from its own Resource.Layout
 FRAMEWORK_ALIASES = {'Layout': {'SimpleSpinnerItem': 17367048, 'SimpleSpinnerDropDownItem': 17367049}}
 
 ID_REF = re.compile(r'@\+id/([A-Za-z0-9_.]+)')

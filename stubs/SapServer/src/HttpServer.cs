@@ -192,8 +192,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             string target = request.Target;
             if (target.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || target.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
-                var uri = new Uri(target);
-                target = uri.PathAndQuery;
+                target = new Uri(target).PathAndQuery;
             }
             int q = target.IndexOf('?');
             request.Path = q < 0 ? target : target.Substring(0, q);

@@ -157,8 +157,7 @@ namespace Vallalor.Babel.Stubs.SapServer
             var row = new Row();
             for (int i = 0; i < columns.Count; i++)
             {
-                Type ft = columns[i].PropertyType;
-                row[columns[i].Name] = (ft == typeof(decimal)) ? NormaliseDecimal(fields[i]) : fields[i];
+                row[columns[i].Name] = columns[i].PropertyType == typeof(decimal) ? NormaliseDecimal(fields[i]) : fields[i];
             }
             return row;
         }

@@ -682,7 +682,7 @@ namespace Android.App
 
 		internal string Message => message;
 
-		internal IList<Button> Buttons => buttons.OrderBy(b => b.Key == -1 ? 2 : b.Key == -2 ? 1 : 0).Select(b => b.Value).ToList();
+		internal IList<Button> Buttons => buttons.OrderBy(b => b.Key == (int)DialogButtonType.Positive ? 2 : b.Key == (int)DialogButtonType.Negative ? 1 : 0).Select(b => b.Value).ToList();
 
 		internal string[] Items => items;
 
@@ -784,17 +784,17 @@ namespace Android.App
 
 			public Builder SetCancelable(bool cancelable) => Step(d => d.SetCancelable(cancelable));
 
-			public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(-1, text, handler));
+			public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Positive, text, handler));
 
-			public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(-1, context.GetString(textId), handler));
+			public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Positive, context.GetString(textId), handler));
 
-			public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(-2, text, handler));
+			public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Negative, text, handler));
 
-			public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(-2, context.GetString(textId), handler));
+			public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Negative, context.GetString(textId), handler));
 
-			public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(-3, text, handler));
+			public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Neutral, text, handler));
 
-			public Builder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(-3, context.GetString(textId), handler));
+			public Builder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Neutral, context.GetString(textId), handler));
 
 			public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetItems(items, -2, handler));
 
