@@ -456,7 +456,7 @@ namespace Vallalor.Babel.Printing.Layout
                                 {
                                     matnr = item.Product.ProductNumber;
                                 }
-                                if(matnr == null || matnr.Equals(string.Empty))
+                                if(string.IsNullOrEmpty(matnr))
                                 {
                                     matnr = item.MatNr;
                                 }
