@@ -1302,10 +1302,10 @@ namespace Vallalor.Babel.BO
                 return;
             }
 
-            // The lines for the id are reset before appending, so the new text replaces the old
-            // text instead of adding to it. Lines are numbered from 1 in the order they appear in
-            // the text.
-            this.headerText.InitLinesForNewId(id);
+            // The lines for the id in this language are reset before appending, so the new text
+            // replaces the old text instead of adding to it. Lines are numbered from 1 in the
+            // order they appear in the text.
+            this.headerText.InitLinesForNewId(id, language);
             string[] textLines = text.Split('\n');
 
             for (int i = 0; i < textLines.Length; i++)

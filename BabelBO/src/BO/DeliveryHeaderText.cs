@@ -35,16 +35,16 @@ namespace Vallalor.Babel.BO
         /// <summary>
         /// Initializes the text lines for an ID
         /// </summary>
-        internal void InitLinesForNewId(string id)
+        internal void InitLinesForNewId(string id, string language)
         {
-            // An existing id is replaced, so its earlier lines are discarded.
+            // Only the id's earlier lines in this language are discarded; its other languages stay.
             if (!textIDs.ContainsKey(id))
             {
                 textIDs.Add(id, new DeliveryHeaderTextId());
             }
             else
             {
-                textIDs[id] = new DeliveryHeaderTextId();
+                textIDs[id].RemoveLanguage(language);
             }
         }
 
@@ -106,8 +106,8 @@ namespace Vallalor.Babel.BO
         public void SetText(string id, string language, string text)
         {
 
-            // SetText replaces every language of this id, not just the given one.
-            textIDs[id] = new DeliveryHeaderTextId();
+            // SetText replaces the text of this id in the given language only.
+            InitLinesForNewId(id, language);
 
             // Create separate texts for each new-line in text
             string[] textLines = text.Split('\n');
@@ -130,7 +130,7 @@ namespace Vallalor.Babel.BO
             }
             // The id must already exist in the dictionary, otherwise KeyNotFoundException is
             // thrown.
-            textIDs[id].AppendTextLine(new DeliveryHeaderTextLine(deliveryNumber, id, language, lineNumber, text));
+            textIDs[id].AppendTextLine(new DeliveryHeaderTextLine(deliveryNumber, id, BabelAppContext.BabelContext.Languages.GetSapConnector(language), lineNumber, text));
         }
     }
 }

@@ -37,6 +37,10 @@ namespace Vallalor.Babel.BO {
       this.languageDict[textLine.Language].Add(textLine);
     }
 
+    public void RemoveLanguage(string language) {
+      this.languageDict.Remove(BabelContext.Languages.GetSapConnector(language));
+    }
+
     public string GetText(string language, bool canReturnOtherLanguage) {
       // The caller's language is mapped to the connector's language key before lookup, because the
       // dictionary is keyed that way.
