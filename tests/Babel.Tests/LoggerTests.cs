@@ -22,6 +22,7 @@ namespace Babel.Tests
 			ILogger log = LogManager.GetLogger();
 			for( int i = 0; i < 400; i++ )
 				log.Info( "message number " + i );
+			log.Warn( "warned in info mode" );
 			log.Debug( "filtered in info mode" );
 			LogManager.Shutdown();
 
@@ -30,6 +31,7 @@ namespace Babel.Tests
 			string all = string.Join( "", Directory.GetFiles( dir ).Select( File.ReadAllText ) );
 			Assert.Contains( "message number 399", all );
 			Assert.DoesNotContain( "message number 0\n", all );
+			Assert.Contains( "warned in info mode", all );
 			Assert.DoesNotContain( "filtered in info mode", all );
 		}
 	}

@@ -132,13 +132,14 @@ namespace Vallalor.Babel.Utility.Logger
 		public void Warn(
 			string				message)
 		{
-			// return if not in mode warn
+			// return if not in mode warn or a more verbose one
 			if(     LogManager.Mode != LogMode.Persistence
 				&&  LogManager.Mode != LogMode.Debug 
+				&&  LogManager.Mode != LogMode.Info 
 				&&  LogManager.Mode != LogMode.Warn )
 				return;
 
-			// Warn messages pass in Persistence, Debug and Warn modes only.
+			// Warn messages pass in Persistence, Debug, Info and Warn modes.
 			Write( " Warn           " + message );                
 		}
 
@@ -151,9 +152,10 @@ namespace Vallalor.Babel.Utility.Logger
 			string				message,
 			System.Exception	ex)
 		{
-			// return if not in mode warn
+			// return if not in mode warn or a more verbose one
 			if(     LogManager.Mode != LogMode.Persistence
 				&&  LogManager.Mode != LogMode.Debug
+				&&  LogManager.Mode != LogMode.Info 
 				&&  LogManager.Mode != LogMode.Warn )
 				return;
 
@@ -172,9 +174,10 @@ namespace Vallalor.Babel.Utility.Logger
 			string				format,
 			params object[]		list)
 		{
-			// return if not in mode warn
+			// return if not in mode warn or a more verbose one
 			if(     LogManager.Mode != LogMode.Persistence
 				&&  LogManager.Mode != LogMode.Debug
+				&&  LogManager.Mode != LogMode.Info 
 				&&  LogManager.Mode != LogMode.Warn )
 				return;
 
