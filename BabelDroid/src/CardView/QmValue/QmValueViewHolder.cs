@@ -9,14 +9,15 @@ namespace Vallalor.Babel.Droid.CardView.QmValue
 {
     class QmValueViewHolder : RecyclerView.ViewHolder
     {
+        private EventHandler<Android.Text.TextChangedEventArgs> textChanged;
+
         public QmValueViewHolder(Android.Views.View itemView) : base(itemView)
         {
         }
 
         /// <summary>
-        /// TextChanged is subscribed on every bind and never removed. A recycled holder therefore
-        /// keeps earlier handlers, and setting Text on the line before raises any handlers already
-        /// attached.
+        /// The handler of the previous bind is removed before the text is set, so a recycled holder
+        /// writes each edit back once, and setting the text during bind writes nothing back.
         /// </summary>
         public void SetQmValueData(string charName, string charValue, string charValueHeader, Action<int, string> listener)
         {
@@ -26,10 +27,12 @@ namespace Vallalor.Babel.Droid.CardView.QmValue
             headerView.Text = charValueHeader;
 
             var editBoxView = ItemView.FindViewById<EditText>(Resource.Id.l);
+            editBoxView.TextChanged -= textChanged;
             editBoxView.Text = charValue;
             // LayoutPosition is read when the text changes, so the edit goes to the row the holder
             // shows at that moment.
-            editBoxView.TextChanged += (sender, e) => listener(LayoutPosition, editBoxView.Text);
+            textChanged = (sender, e) => listener(LayoutPosition, editBoxView.Text);
+            editBoxView.TextChanged += textChanged;
         }
     }
 }
