@@ -69,7 +69,7 @@ namespace Babel.Tests
 				Assert.Contains( "activity DeliveryEndPerformanceDataActivity", app.Do( "click DeliveryEnterDeliveryNumberSync" ) );
 				app.Do( "type DeliveryEndPerformanceDataDistance 1042" );
 				app.Do( "type DeliveryEndPerformanceDataEndPlant 0100" );
-				app.Do( "type DeliveryEndPerformanceDataRestTime 0" );
+				app.Do( "type DeliveryEndPerformanceDataRestTime 0:45" );
 				Assert.Equal( requests, app.SapRequests );
 				Assert.Equal( "03", app.Sap["DELIVERY"].First( d => d["DELIVERY_NUMBER"] == "0080000023" )["STATUS"] );
 
@@ -80,6 +80,8 @@ namespace Babel.Tests
 				Assert.Equal( "0000100001", app.Sap["CONTAINDATA"].First( c => c["BARCODE"] == "CYL00065" )["CUSTOMERNUMBER"] );
 				// driven: end mileage less start mileage
 				Assert.Equal( "42", app.Sap["SHIPMENT"].First( s => s["SHIPMENT_NUMBER"] == "0000001001" )["DISTANCE"] );
+				// rest time typed as hh:mm, in minutes
+				Assert.Equal( "45", app.Sap["SHIPMENT"].First( s => s["SHIPMENT_NUMBER"] == "0000001001" )["REST_PERIOD"] );
 			}
 		}
 

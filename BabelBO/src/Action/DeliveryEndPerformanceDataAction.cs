@@ -50,7 +50,8 @@ namespace Vallalor.Babel.Action
 													   view.Time, 
 													   decimal.Parse(view.Distance), 
 													   view.DistanceUnit, 
-													   decimal.Parse(view.RestTime),
+													   // hh:mm, as the label asks, is taken as minutes
+												   view.RestTime.Contains(":") ? (decimal)TimeSpan.Parse(view.RestTime).TotalMinutes : decimal.Parse(view.RestTime),
 													   view.EndPlant.ToUpper(),
 													   session.ScannedOfflineTicket.Shipment);
 
