@@ -130,8 +130,7 @@ namespace Vallalor.Babel.Validating.ErrorHandler
 
 		protected virtual HandleValidationErrorException HandleExpiredBestBeforeDate(IContainer container, string message, string caption, List<string> messages)
 		{
-			// Reports BundledCylinderScanned, not ExpiredBestBeforeDate, as the error code.
-			return ShowAndReturnException(message, caption, ValidatingError.BundledCylinderScanned);
+			return ShowAndReturnException(message, caption, ValidatingError.ExpiredBestBeforeDate);
 		}
 
 		protected virtual HandleValidationErrorException HandleUnderRunMinRemainingShelfLife(IContainer container, string message, string caption, List<string> messages)
