@@ -229,7 +229,7 @@ namespace Vallalor.Babel.Workflow.Operation
 
         if (contacts.Count == 1)
         {
-          newDelivery.SoldToParty = StringUtil.ConvertCustomerNumberToInternalFormat((contacts[0] as CustomerContact).KunNr);
+          newDelivery.SoldToParty = StringUtil.ConvertCustomerNumberToInternalFormat((contacts[0] as CustomerContact).KunNr2);
           newDelivery.Spart = (contacts[0] as CustomerContact).Spart;
 
           try
@@ -259,7 +259,6 @@ namespace Vallalor.Babel.Workflow.Operation
           {
             try
             {
-              // This takes KunNr2, while the single-contact case above takes KunNr.
               newDelivery.SoldToParty = StringUtil.ConvertCustomerNumberToInternalFormat((selectedContact as CustomerContact).KunNr2);
               newDelivery.Spart = (selectedContact as CustomerContact).Spart;
               newDelivery.SoldToCustomer = session.GetCustomer(newDelivery.SoldToParty,
