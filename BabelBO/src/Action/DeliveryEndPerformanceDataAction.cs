@@ -51,7 +51,7 @@ namespace Vallalor.Babel.Action
 													   decimal.Parse(view.Distance), 
 													   view.DistanceUnit, 
 													   // hh:mm, as the label asks, is taken as minutes
-												   view.RestTime.Contains(":") ? (decimal)TimeSpan.Parse(view.RestTime).TotalMinutes : decimal.Parse(view.RestTime),
+													   view.RestTime.Contains(":") ? (decimal)TimeSpan.Parse(view.RestTime).TotalMinutes : decimal.Parse(view.RestTime),
 													   view.EndPlant.ToUpper(),
 													   session.ScannedOfflineTicket.Shipment);
 
